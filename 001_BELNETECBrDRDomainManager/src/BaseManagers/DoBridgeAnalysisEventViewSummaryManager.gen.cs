@@ -1,0 +1,38 @@
+namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
+{
+	using System.Collections.Generic;
+	
+	using BELNETEC.BrDR.Domain.General;
+    using BELNETEC.BrDR.Payload;
+	using BELNETEC.BrDR.Payload.General;
+
+    /// <summary>
+    /// Abstract base for managers that turn bridge analysis event view rows into read-only
+    /// summaries.
+    /// </summary>
+    public abstract class DoBridgeAnalysisEventViewSummaryManager : DoManagerBase
+    {
+        #region Public Abstract Methods
+        public abstract IReadOnlyList<DoBridgeAnalysisEventViewSummary> RetrieveAll();
+
+        public abstract IReadOnlyList<AbwVBridgeAnalysisEventsPayload> RetrieveAllPayloads();
+        #endregion
+
+        /// <summary>
+        /// Always returns a summary, never null. A failed Create only adds an entry to SysError. A
+        /// payload of another type throws InvalidCastException at the cast.
+        /// </summary>
+        protected DoBridgeAnalysisEventViewSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
+        {
+            DoBridgeAnalysisEventViewSummary doBridgeAnalysisEventViewSummary = new DoBridgeAnalysisEventViewSummary();
+            var abwVBridgeAnalysisEventsPayload = (AbwVBridgeAnalysisEventsPayload)payloadBase;
+
+			if (!((IDoDataControlSummaryObject)doBridgeAnalysisEventViewSummary).Create(abwVBridgeAnalysisEventsPayload))
+            {
+                Sys.Error.SysError.Add("Failed to create  DoBridgeAnalysisEventViewSummary class in DoBridgeAnalysisEventViewSummaryManager!");
+            }
+            
+			return doBridgeAnalysisEventViewSummary;
+        }
+    }
+}

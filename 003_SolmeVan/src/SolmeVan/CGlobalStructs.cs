@@ -1,0 +1,11 @@
+namespace SolmeVan
+{
+    /// <summary>
+    /// Empty holder with nothing but a public parameterless constructor.
+    /// </summary>
+    public class CGlobalStructs
+    {
+
+        public CGlobalStructs() { }
+    }
+}
