@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using BridgeAnalysis;
 
 
 namespace Evvivex
@@ -154,6 +153,7 @@ namespace Evvivex
                     t.IsPermitVehicle = br.ReadBoolean();
 
                     int count = br.ReadInt32();
+                    t.ClearAxles();
                     for (int k = 0; k < count; k++)
                     {
                         AXLE axle = new AXLE();

@@ -139,20 +139,6 @@ namespace MovingLoads
     }
 }
 
-namespace TextEdit
-{
-    public enum FieldTypes
-    {
-        String,
-        Real,
-        Integer,
-        Notation,
-        Station,
-        BearingDDMMSS,
-        BearingDecimal
-    }
-}
-
 namespace SolmeVan.LoadCombinations
 {
     public enum AremaLoadGroups
