@@ -10,47 +10,47 @@ namespace Renledex {
         /// Gets float in rad from float in degrees
         /// </summary>
         /// <param name="self">The number, in degrees</param>
-        public static float DEG_RAD(this float self) => self * (float)Math.PI / 180f;
+        public static float DEG_RAD(this float self) => self * (float)System.Math.PI / 180f;
         /// <summary>
         /// Gets float in degrees from float in rad
         /// </summary>
         /// <param name="self">The number, in rad</param>
-        public static float RAD_DEG(this float self) => self * 180f / (float)Math.PI;
+        public static float RAD_DEG(this float self) => self * 180f / (float)System.Math.PI;
         /// <summary>
         /// Gets <paramref name="self"/> to the <paramref name="power"/>
         /// </summary>
         /// <param name="self">The float to be raised to a power</param>
         /// <param name="power">The number being the power</param>
-        public static float Power(this float self, float power) => (float)Math.Pow(self, power);
+        public static float Power(this float self, float power) => (float)System.Math.Pow(self, power);
         /// <summary>
         /// Gets the sqrt of the float
         /// </summary>
-        public static float Sqrt(this float self) => (float)Math.Sqrt(self);
+        public static float Sqrt(this float self) => (float)System.Math.Sqrt(self);
         /// <summary>
         /// Gets the smaller of two numbers
         /// </summary>
         /// <param name="b">The second number to test</param>
-        public static float Min(this float self, float b) => Math.Min(self, b);
+        public static float Min(this float self, float b) => System.Math.Min(self, b);
         /// <summary>
         /// Gets the larger of two numbers
         /// </summary>
         /// <param name="b">The second number to test</param>
-        public static float Max(this float self, float b) => Math.Max(self, b);
+        public static float Max(this float self, float b) => System.Math.Max(self, b);
         /// <summary>
         /// Gets the smaller of the absolute values of two numbers
         /// </summary>
         /// <param name="b">The second number to test</param>
-        public static float AbsMin(this float self, float b) => Math.Min(Math.Abs(self), Math.Abs(b));
+        public static float AbsMin(this float self, float b) => System.Math.Min(System.Math.Abs(self), System.Math.Abs(b));
         /// <summary>
         /// Gets the larger of the absolute values of two numbers
         /// </summary>
         /// <param name="b">The second number to test</param>
-        public static float AbsMax(this float self, float b) => Math.Max(Math.Abs(self), Math.Abs(b));
+        public static float AbsMax(this float self, float b) => System.Math.Max(System.Math.Abs(self), System.Math.Abs(b));
         /// <summary>
         /// Gets the absolute value of this structure.
         /// </summary>
         /// <returns>The absolute value of this structure.</returns>
-        public static float Abs(this float self) => Math.Abs(self);
+        public static float Abs(this float self) => System.Math.Abs(self);
 
         /// <summary>
         /// The length methods are plain scale factors, and the area, volume and fourth-power

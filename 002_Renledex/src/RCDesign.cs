@@ -42,7 +42,7 @@ namespace Renledex
                 {
                     beta1 = 0.85 - (fc - 4) * 0.05;
                 }
-                beta1 = Math.Max(beta1, 0.65);
+                beta1 = System.Math.Max(beta1, 0.65);
                 //  Stress Block Height, in.
                 double a = As * fy / (0.85 * fc * b);
                 //  Neutral Axis, in.
@@ -57,11 +57,11 @@ namespace Renledex
                     // + Es·As·ecu·c − Es·As·ecu·dc = 0. This line builds the discriminant B² −
                     // 4AC.
                     c = (Es * As * ecu) * (Es * As * ecu) - 4 * (0.85 * fc * b * beta1) * (-Es * As * ecu * dc);
-                    // A discriminant that is zero or negative is clamped to 0 so that Math.Sqrt
+                    // A discriminant that is zero or negative is clamped to 0 so that System.Math.Sqrt
                     // never receives a negative value.
                     if (c > 0)
                     {
-                        c = Math.Sqrt(c);
+                        c = System.Math.Sqrt(c);
                     }
                     else
                     {
@@ -125,7 +125,7 @@ namespace Renledex
                 {
                     beta1 = 0.85 - (fc - 4) * 0.05;
                 }
-                beta1 = Math.Max(beta1, 0.65);
+                beta1 = System.Math.Max(beta1, 0.65);
                 //  Stress Block Height, in.
                 double a = As * fy / (0.85 * fc * b);
                 //  Neutral Axis, in.
@@ -141,7 +141,7 @@ namespace Renledex
                     c = (Es * As * ecu) * (Es * As * ecu) - 4 * (0.85 * fc * b * beta1) * (-Es * As * ecu * dc);
                     if (c > 0)
                     {
-                        c = Math.Sqrt(c);
+                        c = System.Math.Sqrt(c);
                     }
                     else
                     {
@@ -277,20 +277,20 @@ namespace Renledex
                 // This is a fixed-point iteration on theta, starting at 30 degrees. thetaOld = 0
                 // forces at least one pass. The loop stops once successive angles differ by less
                 // than about 0.03 degrees.
-                while (Math.Pow(thetaOld - thetaDefault, 2) > 0.001)
+                while (System.Math.Pow(thetaOld - thetaDefault, 2) > 0.001)
                 {
                     //  Check iteration count
                     if (counter++ > 1000) { thetaDefault = 0.5 * (thetaDefault + thetaOld); counter = 0; }
                     thetaOld = thetaDefault;
 
                     //  Calculate Avg Strain
-                    Es_ave = Math.Abs(Mu * 12) / dv + 0.5 * Nu + 0.5 * Math.Abs(Vu) * (1 / Math.Tan(thetaDefault * (2 * Math.PI / 360)));
+                    Es_ave = System.Math.Abs(Mu * 12) / dv + 0.5 * Nu + 0.5 * System.Math.Abs(Vu) * (1 / System.Math.Tan(thetaDefault * (2 * System.Math.PI / 360)));
                     Es_ave = Es_ave / (Es * As);
                     // A negative strain is recomputed with the concrete area included in the
                     // stiffness, which gives a much smaller compressive strain.
                     if (Es_ave < 0)
                     {
-                        Es_ave = Math.Abs(Mu * 12) / dv + 0.5 * Nu + 0.5 * Math.Abs(Vu) * (1 / Math.Tan(thetaDefault * (2 * Math.PI / 360)));
+                        Es_ave = System.Math.Abs(Mu * 12) / dv + 0.5 * Nu + 0.5 * System.Math.Abs(Vu) * (1 / System.Math.Tan(thetaDefault * (2 * System.Math.PI / 360)));
                         Es_ave = Es_ave / (2 * (Ec * Ac + Es * As));
                     }
 
@@ -403,7 +403,7 @@ namespace Renledex
                 if (nominal) phi = 1;
                 // 0.0316·beta·√fc gives the concrete shear stress in ksi when fc is in ksi.
                 // Multiplying by bv·dv gives kips. The result is never negative.
-                return DoubleExtensionMethods.Max(phi * 0.0316 * betaDefault * Math.Sqrt(fc) * bv * dv, 0);
+                return DoubleExtensionMethods.Max(phi * 0.0316 * betaDefault * System.Math.Sqrt(fc) * bv * dv, 0);
             }
 
             /// <summary>

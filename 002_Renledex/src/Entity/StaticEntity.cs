@@ -1,4 +1,5 @@
 using Renledex.Interfaces;
+using INotifyPropertyChanged = System.ComponentModel.INotifyPropertyChanged;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Renledex.DesignCodes.BELNETEC_LRFD_6th;
+using static Renledex.DesignCodes.BELNETEC_LRFD_6th;
 using Renledex.Geometry;
 using Renledex.LinAlg;
 using Renledex.Math;

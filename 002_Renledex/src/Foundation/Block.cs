@@ -2,7 +2,6 @@ using System;
 using Renledex.Geometry;
 using Renledex.Force;
 using Renledex.Material;
-using Renledex.Solvers;
 using Renledex.LinAlg;
 
 namespace Renledex.Foundation {

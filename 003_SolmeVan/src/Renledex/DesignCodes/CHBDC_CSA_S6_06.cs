@@ -2,6 +2,7 @@ using System;
 
 namespace Renledex.DesignCodes
 {
+    using Math = System.Math;
     /// <summary>
     /// Static holder for CSA S6-06 clause and table formulas. Units follow each method's parameter
     /// notes.
