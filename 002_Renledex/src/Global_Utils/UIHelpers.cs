@@ -1,11 +1,7 @@
-using Renledex.Structures.Combination;
-using Renledex.Structures.Instances;
-using Renledex.Structures.Reverb;
 using System.CodeDom;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Xml.Serialization;
-using Renledex.Structures.Reverb.SelectableFRFR;
 
 namespace Renledex.Global_Utils
 {

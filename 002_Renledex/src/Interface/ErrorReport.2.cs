@@ -3,8 +3,7 @@ using System.Reflection;
 
 namespace Renledex.Interface
 {
-	[Serializable]
-	public class ErrorReport
+	public partial class ErrorReport
 	{
 		#region Public Fields
 		public string customerEmail = "xxxxx@xxxxxx.xxx";

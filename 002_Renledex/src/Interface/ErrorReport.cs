@@ -10,30 +10,9 @@ namespace Renledex.Interface
     /// projectFile holds, must be serializable as well.
     /// </summary>
     [Serializable()]
-    public class ErrorReport
+    public partial class ErrorReport
     {
         public object projectFile;
-
-        // Name of the customer
-        public string customerName;
-
-        // Customer's email
-        public string customerEmail;
-
-        // A description of what the customer wants
-        public string description;
-
-        // True if the customer wants to receive a response
-        public bool emailReponseExpected;
-
-        // The name of the program. This can be updated if not up to date.
-        public string programName;
-
-        // The version of the program. This can be updated if not up to date.
-        public string programVersion;
-
-        // The error message
-        public string errorMessage;
 
         /// <summary>
         /// Determines of the project can save and with the current build

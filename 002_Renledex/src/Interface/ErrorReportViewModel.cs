@@ -10,8 +10,6 @@ using System.Windows.Input;
 using Renledex.Core;
 
 using ZendeskApi_v2;
-using ZendeskApi_v2.Models;
-using ZendeskApi_v2.Models.Search;
 using ZendeskApi_v2.Models.Tickets;
 using ZendeskApi_v2.Models.Shared;
 

@@ -1,4 +1,3 @@
-using Renledex.General_Methods;
 using System;
 using System.Windows;
 using System.Windows.Controls;
