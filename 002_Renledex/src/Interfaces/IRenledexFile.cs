@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Windows.Documents;
 using System.IO;
 
 namespace Renledex.Interfaces
@@ -18,9 +20,16 @@ namespace Renledex.Interfaces
     }
 
     /// <summary>
-    /// A window that writes a text report (the strip-footing design).
+    /// A window that keeps a project and its text report (the strip-footing design).
     /// </summary>
     public interface ITextReport
     {
+        void InvalidateReport(Exception ex = null);
+        void NewProject(bool firstrun = false);
+        void PrintReport(FlowDocument doc);
+        void PrintReport();
+        void RefreshReport();
+        void RefreshView();
+        void SaveProject();
     }
 }
