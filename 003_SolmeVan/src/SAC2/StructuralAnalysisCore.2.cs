@@ -626,7 +626,7 @@ namespace SAC2
                             "ends is not allowed for element number " + i.ToString());
                     }
 
-                    if (Release[ReleaseNo - 1, 8] == 1 && Release[ReleaseNo - 1, 4] == 1 && Release[ReleaseNo - 1, 11] == 1)
+                    if (Release[ReleaseNo - 1, 8] == 1 && Release[ReleaseNo - 1, 4] == 1 && Release[ReleaseNo - 1, 10] == 1)
                     {
                         throw new ArgumentOutOfRangeException("Release", ReleaseNo,
                             "Shear release about local z axis at one jend and moment release about local y axis at bnoth " +

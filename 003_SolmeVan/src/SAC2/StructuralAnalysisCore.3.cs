@@ -10,7 +10,7 @@ using System.Collections.Concurrent;
 
 namespace SAC2
 {
-    public class StructuralAnalysisCore
+    public partial class StructuralAnalysisCore
     {
         /// <summary>
         /// For each of nels elements, sums the fixed-end force vectors of every load on that
