@@ -19,7 +19,6 @@ namespace BELNETEC.BrDR.Domain.Manager
     using System.Reflection;
     using System.Security.Principal;
     using System.Data.OleDb;
-    using BELNETEC.BrDR.Sys.License.UnMan;
     using BELNETEC.BrDR.Domain.Library;
     using BELNETEC.BrDR.Domain.General;
 
@@ -542,7 +541,7 @@ namespace BELNETEC.BrDR.Domain.Manager
                 var status = BRIDGEWareLicense.CloseSession();
                 // Failure to release the seat is reported but does not stop shutdown. EndSession
                 // still returns true.
-                if (status == LicenseNetworkSessionStatus.Error) // did not close session
+                if (status == LicenseNetworkSessionStatus.WebServiceFailed) // did not close session
                 {
                     SysError.Add("Unable to close license session");
                     SysError.ReportErrors();
@@ -594,7 +593,7 @@ namespace BELNETEC.BrDR.Domain.Manager
                 return false;
             }
 
-            if (BRIDGEWareLicense.BrdrLicenseType == LicenseBrdrType.None)
+            if (BRIDGEWareLicense.BrdrLicenseType == BrLicenseType.Unlicensed)
             {
                 SysError.Add("BrDR is not licensed!  Please open BrDR application to activate license.");
                 BRIDGEWare.OnFeedbackChanged("BrDR is not licensed!  Please open BrDR application to activate license.");

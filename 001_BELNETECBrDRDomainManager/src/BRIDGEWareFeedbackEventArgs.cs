@@ -3,7 +3,7 @@ namespace BELNETEC.BrDR.Domain.Manager {
     /// <summary>
     /// Event payload carrying one feedback text for listeners.
     /// </summary>
-    public class BRIDGEWareFeedbackEventArgs : EventArgs {
+    public class BRIDGEWareFeedbackEventArgs : System.EventArgs {
         public BRIDGEWareFeedbackEventArgs(string sMessage) {
             Message = sMessage;
         }

@@ -42,7 +42,8 @@ namespace BELNETEC.BrDR.Domain.Manager
             m_License = null;
             // Starts as true so the first refresh schedules a normal poll rather than a retry.
             m_LastPollSuccessful = true;
-            m_WebServiceHelper = null;
+            m_WebServiceHelper = new WebServiceHelper();
+            Initialize();
         }
 
         public static BrLicenseType BrdrLicenseType
@@ -415,8 +416,8 @@ namespace BELNETEC.BrDR.Domain.Manager
             }
             catch (System.Exception error)
             {
-                Sys.Error.SysError.Add(error.Message, System.Reflection.MethodInfo.GetCurrentMethod().Name, "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BRIDGEWareLicense.cs", 452);
-                Sys.Error.SysError.ReportErrors();
+                BrDR.Sys.Error.SysError.Add(error.Message, System.Reflection.MethodInfo.GetCurrentMethod().Name, "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BRIDGEWareLicense.cs", 452);
+                BrDR.Sys.Error.SysError.ReportErrors();
             }
         }
 
@@ -613,8 +614,8 @@ namespace BELNETEC.BrDR.Domain.Manager
 
         private static BELNETEC.BrDR.Domain.Manager.Helpers.License.BrDRLicense m_License;
 
-        private static Timer pollTimer;
-        private static Timer checkoutExpiredTimer;
+        private static Timer pollTimer = new Timer();
+        private static Timer checkoutExpiredTimer = new Timer();
 
         private static LicenseError m_lValidationError;
 

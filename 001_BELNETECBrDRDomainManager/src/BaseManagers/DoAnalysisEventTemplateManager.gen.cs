@@ -48,7 +48,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             if (!doDataControlObject.CreateNew(abwAnalysisEventTemplateCache,
                 abwAnalysisEventTemplateCache.AnalysisEventTemplatePayloadRecord.Current))
             {
-                Sys.Error.SysError.Add("Failed to create new DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create new DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager!");
                 return null;
             }
 
@@ -68,7 +68,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// the relationships exist, and the late hook sees the defaulted values.
 			if (!doDataControlObject.PostCreateNewEarly())
             {
-                Sys.Error.SysError.Add("Failed to post create new early DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new early DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager");
                 return null;
             }
 
@@ -76,7 +76,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!doDataControlObject.PostCreateNewLate())
             {
-                Sys.Error.SysError.Add("Failed to post create new late DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new late DoAnalysisEventTemplate class in DoAnalysisEventTemplateManager");
                 return null;
             }
 
@@ -107,7 +107,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// values stay as read.
 			if (doDataControlObject.Create(payloadCache, payload.Current) == false)
             {
-                Sys.Error.SysError.Add("Failed to create DoAnalysisEventTemplate in DoAnalysisEventTemplateManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create DoAnalysisEventTemplate in DoAnalysisEventTemplateManager!");
                 return null;
             }
 

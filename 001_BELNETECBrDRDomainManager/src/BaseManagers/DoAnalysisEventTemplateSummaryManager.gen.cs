@@ -33,7 +33,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!((IDoDataControlSummaryObject)doAnalysisEventTemplateSummary).Create(abwAnalysisEventTemplatePayload))
             {
-                Sys.Error.SysError.Add("Failed to create  DoAnalysisEventTemplateSummary class in DoAnalysisEventTemplateSummaryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create  DoAnalysisEventTemplateSummary class in DoAnalysisEventTemplateSummaryManager!");
             }
             
 			return doAnalysisEventTemplateSummary;

@@ -29,7 +29,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!((IDoDataControlSummaryObject)doBridgeAnalysisEventViewSummary).Create(abwVBridgeAnalysisEventsPayload))
             {
-                Sys.Error.SysError.Add("Failed to create  DoBridgeAnalysisEventViewSummary class in DoBridgeAnalysisEventViewSummaryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create  DoBridgeAnalysisEventViewSummary class in DoBridgeAnalysisEventViewSummaryManager!");
             }
             
 			return doBridgeAnalysisEventViewSummary;

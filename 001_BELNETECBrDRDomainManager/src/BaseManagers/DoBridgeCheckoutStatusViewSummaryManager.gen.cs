@@ -29,7 +29,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!((IDoDataControlSummaryObject)doBridgeCheckoutStatusViewSummary).Create(abwVBridgeCheckoutStatusPayload))
             {
-                Sys.Error.SysError.Add("Failed to create  DoBridgeCheckoutStatusViewSummary class in DoBridgeCheckoutStatusViewSummaryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create  DoBridgeCheckoutStatusViewSummary class in DoBridgeCheckoutStatusViewSummaryManager!");
             }
             
 			return doBridgeCheckoutStatusViewSummary;

@@ -12,7 +12,6 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
   using BELNETEC.BrDR.Domain.Enums;
   using BELNETEC.BrDR.Domain.Event;
   using BELNETEC.BrDR.Domain.Load;
-  using BELNETEC.BrDR.Domain.Manager.Payload;
   using BELNETEC.BrDR.Domain.Sys;
   using BELNETEC.BrDR.Payload;
   using BELNETEC.BrDR.Payload.BridgeResults;

@@ -36,7 +36,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             IDoDataControlObject doDataControlObject = newDoControlOption;
 			if (doDataControlObject.Create(payloadCache, payload.Current) == false)
             {
-                Sys.Error.SysError.Add("Failed to create DoControlOption in DoControlOptionManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create DoControlOption in DoControlOptionManager!");
                 return null;
             }
 

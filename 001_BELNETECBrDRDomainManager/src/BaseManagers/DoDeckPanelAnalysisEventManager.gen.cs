@@ -45,7 +45,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             if (!doDataControlObject.CreateNew(abwDeckPanelAnalysisEventsCache,
                 abwDeckPanelAnalysisEventsCache.DeckPanelAnalysisEventsPayloadRecord.Current))
             {
-                Sys.Error.SysError.Add("Failed to create new DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create new DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager!");
                 return null;
             }
 
@@ -65,7 +65,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// relationships exist, and the late hook sees them.
 			if (!doDataControlObject.PostCreateNewEarly())
             {
-                Sys.Error.SysError.Add("Failed to post create new early DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new early DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager");
                 return null;
             }
 
@@ -73,7 +73,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!doDataControlObject.PostCreateNewLate())
             {
-                Sys.Error.SysError.Add("Failed to post create new late DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new late DoDeckPanelAnalysisEvent class in DoDeckPanelAnalysisEventManager");
                 return null;
             }
 
@@ -101,7 +101,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             IDoDataControlObject doDataControlObject = newDoDeckPanelAnalysisEvent;
 			if (doDataControlObject.Create(payloadCache, payload.Current) == false)
             {
-                Sys.Error.SysError.Add("Failed to create DoDeckPanelAnalysisEvent in DoDeckPanelAnalysisEventManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create DoDeckPanelAnalysisEvent in DoDeckPanelAnalysisEventManager!");
                 return null;
             }
 

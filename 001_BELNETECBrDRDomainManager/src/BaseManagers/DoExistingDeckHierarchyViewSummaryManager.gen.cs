@@ -29,7 +29,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!((IDoDataControlSummaryObject)doExistingDeckHierarchyViewSummary).Create(abwVExistDeckHierarchyPayload))
             {
-                Sys.Error.SysError.Add("Failed to create  DoExistingDeckHierarchyViewSummary class in DoExistingDeckHierarchyViewSummaryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create  DoExistingDeckHierarchyViewSummary class in DoExistingDeckHierarchyViewSummaryManager!");
             }
             
 			return doExistingDeckHierarchyViewSummary;

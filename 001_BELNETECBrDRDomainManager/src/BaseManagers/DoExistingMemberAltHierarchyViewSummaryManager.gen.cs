@@ -29,7 +29,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!((IDoDataControlSummaryObject)doExistingMemberAltHierarchyViewSummary).Create(abwVExistMbrAltHierarchyPayload))
             {
-                Sys.Error.SysError.Add("Failed to create  DoExistingMemberAltHierarchyViewSummary class in DoExistingMemberAltHierarchyViewSummaryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create  DoExistingMemberAltHierarchyViewSummary class in DoExistingMemberAltHierarchyViewSummaryManager!");
             }
             
 			return doExistingMemberAltHierarchyViewSummary;

@@ -48,7 +48,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             if (!doDataControlObject.CreateNew(abwGeneralPreferenceCatCache,
                 abwGeneralPreferenceCatCache.GeneralPreferenceCatPayloadRecord.Current))
             {
-                Sys.Error.SysError.Add("Failed to create new DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create new DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager!");
                 return null;
             }
 
@@ -68,7 +68,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// relationships exist, and the late hook sees the defaulted values.
 			if (!doDataControlObject.PostCreateNewEarly())
             {
-                Sys.Error.SysError.Add("Failed to post create new early DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new early DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager");
                 return null;
             }
 
@@ -76,7 +76,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
 			if (!doDataControlObject.PostCreateNewLate())
             {
-                Sys.Error.SysError.Add("Failed to post create new late DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager");
+                BrDR.Sys.Error.SysError.Add("Failed to post create new late DoGeneralPreferenceCategory class in DoGeneralPreferenceCategoryManager");
                 return null;
             }
 
@@ -104,7 +104,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             IDoDataControlObject doDataControlObject = newDoGeneralPreferenceCategory;
 			if (doDataControlObject.Create(payloadCache, payload.Current) == false)
             {
-                Sys.Error.SysError.Add("Failed to create DoGeneralPreferenceCategory in DoGeneralPreferenceCategoryManager!");
+                BrDR.Sys.Error.SysError.Add("Failed to create DoGeneralPreferenceCategory in DoGeneralPreferenceCategoryManager!");
                 return null;
             }
 

@@ -23,7 +23,6 @@ using BELNETEC.BrDR.CommandEngine;
 using BELNETEC.BrDR.Delegates.Idrc;
 using BELNETEC.BrDR.Delegates.Repository;
 using BELNETEC.BrDR.Delegates.Repository.Library;
-using BRIDGEWare;
 using BELNETEC.BrDR.Domain.Library;
 using BELNETEC.BrDR.Payload.Library;
 

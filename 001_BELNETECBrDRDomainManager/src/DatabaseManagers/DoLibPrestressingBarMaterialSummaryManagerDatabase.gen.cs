@@ -20,7 +20,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         { 
             // The connection is taken once at construction and shared by every repository built on
             // this context.
-            var conn = Sys.Database.SysDatabase.GetConnection();
+            var conn = BrDR.Sys.Database.SysDatabase.GetConnection();
             m_BrContext = new Db.BrContext(conn);
         }
 

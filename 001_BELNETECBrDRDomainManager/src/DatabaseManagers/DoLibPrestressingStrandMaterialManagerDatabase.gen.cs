@@ -108,9 +108,9 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
                 
             if (bIsNew)
             {
-                if (!Sys.Security.SysSecurity.CanCreate(8))
+                if (!BrDR.Sys.Security.SysSecurity.CanCreate(8))
                 {
-                    Sys.Error.SysError.Add("User does not have " + Sys.Security.SysSecurity.GetPrivilegeName(8) + " create privilege for DoLibPrestressingStrandMaterial");
+                    BrDR.Sys.Error.SysError.Add("User does not have " + BrDR.Sys.Security.SysSecurity.GetPrivilegeName(8) + " create privilege for DoLibPrestressingStrandMaterial");
                     return false;                                           
                 }
                 else
@@ -118,9 +118,9 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
             }
             else
             {
-                if (!Sys.Security.SysSecurity.CanWrite(8))
+                if (!BrDR.Sys.Security.SysSecurity.CanWrite(8))
                 {
-                    Sys.Error.SysError.Add("User does not have " + Sys.Security.SysSecurity.GetPrivilegeName(8) + " write privilege for DoLibPrestressingStrandMaterial");
+                    BrDR.Sys.Error.SysError.Add("User does not have " + BrDR.Sys.Security.SysSecurity.GetPrivilegeName(8) + " write privilege for DoLibPrestressingStrandMaterial");
                     return false;                                           
                 }
                 else
@@ -138,9 +138,9 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         {
             // The privilege is checked before PreDelete, so a user without delete rights never
             // reaches the delete hooks.
-            if (!Sys.Security.SysSecurity.CanDelete(8))
+            if (!BrDR.Sys.Security.SysSecurity.CanDelete(8))
             {
-                Sys.Error.SysError.Add("User does not have " + Sys.Security.SysSecurity.GetPrivilegeName(8) + " delete privilege for DoLibPrestressingStrandMaterial");
+                BrDR.Sys.Error.SysError.Add("User does not have " + BrDR.Sys.Security.SysSecurity.GetPrivilegeName(8) + " delete privilege for DoLibPrestressingStrandMaterial");
                 return false;                                           
             }
 

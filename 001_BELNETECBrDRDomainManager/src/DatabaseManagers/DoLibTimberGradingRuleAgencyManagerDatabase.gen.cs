@@ -44,7 +44,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
          if (domObj == null)
             return null;
 
-         ((DoLibTimberGradingRuleAgencyManager)this).PostRetrieve(domObj);            
+         PostRetrieve(domObj);            
          return domObj;
       }
 

@@ -207,7 +207,7 @@ namespace BELNETEC.BrDR.Domain.Manager.LibraryImportExport
             {
                 // Any exception from opening, parsing or item import ends here, so callers only
                 // ever see a bool and never an exception.
-                Error.SysError.Add("Error opening library import file!", e);
+                BrDR.Sys.Error.SysError.Add("Error opening library import file!", e);
                 return false;
             }
             return true;
@@ -290,7 +290,7 @@ namespace BELNETEC.BrDR.Domain.Manager.LibraryImportExport
             {
                 // A failure at any step, including delete or move, is logged and reported as
                 // false. A scratch file written before the failure is left on disk.
-                Error.SysError.Add("Error saving library export file!", e);
+                BrDR.Sys.Error.SysError.Add("Error saving library export file!", e);
                 return false;
             }
 

@@ -2,7 +2,7 @@ using System;
 
 namespace BELNETEC.BrDR.Domain.Manager.Helpers.Licensing
 {
-    public class LicenseStatusEventArgs : EventArgs
+    public class LicenseStatusEventArgs : System.EventArgs
     {
         public LicenseStatusEventArgs(LicenseNetworkSessionStatus status)
         {
