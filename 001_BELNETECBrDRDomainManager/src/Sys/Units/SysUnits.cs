@@ -31,7 +31,7 @@ namespace BELNETEC.BrDR.Sys.Units
     }
 
     /// <summary>
-    /// Reads the unit categories, units and tolerances of abw_sys_unit_category, abw_sys_unit and abw_sys_unit_tolerance.
+    /// Reads the unit categories, units and tolerances of abw_sys_unit_category, abw_sys_unit and abw_unit_tolerance.
     /// </summary>
     public class SysUnitAttributeParser
     {
@@ -45,7 +45,7 @@ namespace BELNETEC.BrDR.Sys.Units
                 r => CategoryIdMap[Convert.ToInt32(r[0])] = new SysUnitCategory { CategoryId = Convert.ToInt32(r[0]), Name = r[1].ToString() });
             SysTableReader.Read("SELECT unit_id, unit_category_id, unit_name, conversion_factor, conversion_offset FROM abw_sys_unit",
                 r => SysUnitIdMap[Convert.ToInt32(r[0])] = new SysUnit { UnitId = Convert.ToInt32(r[0]), CategoryId = Convert.ToInt32(r[1]), Name = r[2].ToString(), ConversionFactor = Convert.ToDouble(r[3]), ConversionOffset = Convert.ToDouble(r[4]) });
-            SysTableReader.Read("SELECT unit_id, tolerance, min_tolerance, max_tolerance FROM abw_sys_unit_tolerance",
+            SysTableReader.Read("SELECT unit_id, tolerance, min_tolerance, max_tolerance FROM abw_unit_tolerance",
                 r => SysUnitToleranceMap[Convert.ToInt32(r[0])] = new SysUnitToleranceItem { UnitId = Convert.ToInt32(r[0]), Tolerance = SysTableReader.GetDouble(r, 1), MinTolerance = SysTableReader.GetDouble(r, 2), MaxTolerance = SysTableReader.GetDouble(r, 3) });
         }
     }

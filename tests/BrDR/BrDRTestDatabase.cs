@@ -1,0 +1,28 @@
+using System;
+using BELNETEC.BrDR.Sys.Database;
+using Npgsql;
+using Xunit;
+
+namespace SolmeVan.Tests.BrDR
+{
+    /// <summary>
+    /// The PostgreSQL test database made by .ci/run from 001's schema; BRDR_TEST_CONNECTION names it.
+    /// </summary>
+    public static class BrDRTestDatabase
+    {
+        public static NpgsqlConnectionStringBuilder Settings => new NpgsqlConnectionStringBuilder(
+            Environment.GetEnvironmentVariable("BRDR_TEST_CONNECTION") ?? "Host=localhost;Port=5432;Database=brdr_test;Username=brdr;Password=brdr");
+
+        public static void Connect()
+        {
+            var settings = Settings;
+            Assert.True(SysDatabase.CreateConnectionPostgreSql(settings.Username, settings.Password, settings.Database, settings.Host, settings.Port));
+        }
+    }
+
+    /// <summary>
+    /// The system layer is static, one session per process: its tests run one at a time.
+    /// </summary>
+    [CollectionDefinition("BrDR session", DisableParallelization = true)]
+    public class BrDRSessionCollection { }
+}
