@@ -4,7 +4,6 @@ using PLUSManaged;
 using BELNETEC.BrDR.Sys;
 using BELNETEC.BrDR.Sys.Security;
 using BELNETEC.BrDR.Sys.Error;
-using BELNETEC.BrDR.Sys.Exception;
 using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Data;
 using BELNETEC.BrDR.Payload.Cache.Database;

@@ -12,7 +12,6 @@ using BELNETEC.BrDR.Domain.Library;
 using BELNETEC.BrDR.Sys;
 using BELNETEC.BrDR.Sys.Error;
 using BELNETEC.BrDR.Sys.Logging;
-using BELNETEC.BrDR.Sys.DateTime;
 using BELNETEC.BrDR.Sys.Database;
 using BELNETEC.BrDR.Sys.Security;
 
