@@ -160,6 +160,10 @@ namespace BELNETEC.BrDR.Sys.Security
     public enum SecurityFeaturesId { BridgeExplorerReportColumns = 30 }
     public enum AddInModuleEnum { cmRating = 32, cmDesignReview = 33 }
     public enum AccessPrivilegeList { User = 2 }
+    public enum AppFeature { DoLibStandardLoadGroup = 8 }
+    public enum SecureResource { Library = 8 }
+    public enum ePrivilege { LIBRARY = 8, OPTION_TABLE_PRIV = 19 }
+    public enum ePrivType { PermitData = 31, RatingData = 32, DesignReviewData = 33 }
 
     public static class SecurityUtilities
     {
