@@ -26,3 +26,8 @@ namespace devDept.Geometry
         public double X, Y;
     }
 }
+
+namespace devDept.Graphics
+{
+    public enum projectionType { Perspective, Orthographic }
+}
