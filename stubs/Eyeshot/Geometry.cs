@@ -142,13 +142,11 @@ namespace devDept.Geometry
     }
 
     /// <summary>
-    /// A rotation held as given (the viewport's camera keeps it).
+    /// A camera rotation, which the stand-in viewport takes and does not keep.
     /// </summary>
     public class Quaternion
     {
-        public double X, Y, Z, W;
-
-        public Quaternion(double x, double y, double z, double w) { X = x; Y = y; Z = z; W = w; }
+        public Quaternion(double x, double y, double z, double w) { }
     }
 
     /// <summary>
