@@ -9,7 +9,7 @@ using devDept.Geometry;
 
 namespace devDept.Eyeshot.Entities
 {
-    public enum sweepMethodType { Simple, RotationMinimizing, RotationMinimizingFrames }
+    public enum sweepMethodType { RotationMinimizing, RotationMinimizingFrames }
 
     /// <summary>
     /// Base of every entity: its layer and the points it holds, which give its bounding box and
@@ -311,7 +311,7 @@ namespace devDept.Eyeshot.Entities
             return r;
         }
 
-        public Solid SweepAsSolid(ICurve rail, double tol, sweepMethodType sweepMethod = sweepMethodType.Simple)
+        public Solid SweepAsSolid(ICurve rail, double tol, sweepMethodType sweepMethod = sweepMethodType.RotationMinimizing)
         {
             return Solid.Sweep(rail, this, tol, sweepMethod);
         }
@@ -331,7 +331,7 @@ namespace devDept.Eyeshot.Entities
     /// </summary>
     public class Mesh : Entity
     {
-        public enum natureType { Plain, Smooth, RichPlain, RichSmooth }
+        public enum natureType { Plain, RichPlain, RichSmooth }
 
         internal Mesh(IEnumerable<Point3D> points) { vertices = points.ToArray(); }
 

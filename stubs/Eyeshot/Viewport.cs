@@ -202,7 +202,7 @@ namespace devDept.Eyeshot
 
     public enum displayType { Rendered }
     public enum viewType { Top, Trimetric }
-    public enum orientationType { UpAxisY, UpAxisZ }
+    public enum orientationType { UpAxisZ }
     public enum shadowType { None }
     public enum originSymbolStyleType { Ball }
     public enum coordinateSystemPositionType { BottomLeft, TopRight }
