@@ -5,6 +5,7 @@ using System.Linq;
 
 namespace Renledex.Core.Section
 {
+    using Math = System.Math;
     /// <summary>
     /// Fillet or chamfer settings for one corner of a section outline. A new instance has Type
     /// None, so GetPoints leaves the corner sharp.
