@@ -28,7 +28,7 @@ namespace Renledex.Section
 
         public double FlexureCapacity(Enums.Spec spec) => RCDesign.LRFD.FlexuralCapacity(fy, fc, b, h, cover, barDiameter, As, Es);
         public double ShearCapacity(Enums.Spec spec, bool nominal) =>
-            RCDesign.LRFD.ShearCapacity(System.Math.Abs(Moment) * 12, DepthShear, Axial, System.Math.Abs(Shear), Es, As, h, ag, b, fc, Ec, b * h / 2, nominal);
+            RCDesign.LRFD.ShearCapacity(System.Math.Abs(Moment), DepthShear, Axial, System.Math.Abs(Shear), Es, As, h, ag, b, fc, Ec, b * h / 2, nominal);
         public double TwoWayShearCapacity(Enums.Spec spec, bool nominal, double betaC) => RCDesign.LRFD.TwoWayShearCapacity(betaC, fc, bo, DepthShear, nominal);
         public double BearingCapacity(Enums.Spec spec, bool uniform, bool nominal, double A2) => RCDesign.LRFD.BearingCapacity_Factored(A2, A1, fc, uniform, nominal);
 
