@@ -1,12 +1,8 @@
-using Shared;
 using System;
 using System.IO;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
-using devDept.Eyeshot.Translators;
-using devDept.Eyeshot.Labels;
-using devDept.Graphics;
 
 
 

@@ -1,4 +1,3 @@
-using Shared;
 using System;
 using SolmeVan.Critical_Sections;
 using System.Collections;

@@ -1,10 +1,4 @@
 using System;
-using BridgeAhead;
-using BridgeAhead.Cell;
-using BridgeAhead.Culvert;
-using BridgeAhead.CulvertFramework;
-using BridgeAhead.FiniteElement;
-using devDept.Eyeshot.Translators;
 
 namespace SolmeVan
 {

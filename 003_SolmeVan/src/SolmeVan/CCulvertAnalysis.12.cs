@@ -1,6 +1,4 @@
 using System;
-using SolmeVan.Culvert;
-using PLUSMGT;
 namespace SolmeVan
 {
     /// <summary>

@@ -6,7 +6,6 @@ using System.IO;
 using SolmeVan.Culvert_Loads;
 using Renledex;
 using Renledex.DesignCodes;
-using SolmeVan.Base_Classes;
 using SAC2;
 using SolmeVan.Structural_Model;
 using SolmeVan.Results;

@@ -4,7 +4,6 @@ using SolmeVan.Properties;
 using Renledex;
 using Renledex.DesignCodes;
 using System.Linq;
-using BrDr.TenthPointsLibrary;
 namespace SolmeVan
 {
     // CCulvertAnalysis Class: Analyzes a Culvert definition.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Evvivex;
-using BELNETEC.BrDR.Domain;
 
 namespace SolmeVan
 {

@@ -5,16 +5,6 @@ using Evvivex;
 
 namespace SolmeVan {
     public partial class CCulvertAnalysis {
-        public double c1;
-        public double c2;
-        uint uUseSimplifiedShearMethod;
-
-        public GlobalVariables gv;
-        public ArrayList oPositionCorrMaxLoad;
-        public ArrayList oPositionLabelList;
-        public ArrayList oPositionMaxLoad;
-        public ArrayList oUnitLabel;
-
         /// <summary>
         /// Fills defaults and derives loads, factors and starting thicknesses on gv in place. Steps
         /// depend on earlier ones, so the order matters. gv and the four lists must be non-null.

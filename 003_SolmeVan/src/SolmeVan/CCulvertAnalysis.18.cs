@@ -1,6 +1,5 @@
 using System;
 using Renledex;
-using SolmeVan.Lang;
 
 namespace SolmeVan
 {

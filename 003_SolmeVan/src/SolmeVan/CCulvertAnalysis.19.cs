@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using SolmeVan.Reinforcement;
-using ReinforcementDll;
 
 #endregion
 

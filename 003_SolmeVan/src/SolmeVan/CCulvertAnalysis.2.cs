@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using BELNETEC.BrDR.Domain.Codes;
-using BELNETEC.Sys.EXCEPTION;
-using BELNETEC.BrDR.Sys.Exception;
 using SolmeVan;
 
 namespace SolmeVan

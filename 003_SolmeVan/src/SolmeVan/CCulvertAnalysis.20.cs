@@ -4,15 +4,8 @@ using System.Runtime.CompilerServices;
 
 namespace SolmeVan
 {
-	public class CCulvertAnalysis
+	public partial class CCulvertAnalysis
 	{
-		public double c1;
-
-		public double c2;
-
-		public GlobalVariables gv;
-
-
 		/// <summary>
 		/// One service-load pass. Members 2 and 5 take the top thickness, 4 and 7 the bottom, 1 the
 		/// exterior and 3 and 6 the interior thickness. uMemberDepthChanged is set whenever any

@@ -1,9 +1,7 @@
 namespace SolmeVan
 {
-	public class CCulvertAnalysis
+	public partial class CCulvertAnalysis
 	{
-		public GlobalVariables    gv;
-
 		private void ComputeAllowableMomentLRFD(CulvertProject oCulvertData)
 		{
 			double rAuxiliar;

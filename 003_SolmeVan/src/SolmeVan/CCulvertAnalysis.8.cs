@@ -3,23 +3,8 @@ using System.Windows;
 using System.Windows.Forms;
 
 using Renledex;
-using Renledex.Shape.Structure;
-using Renledex.Shape.SimpleShape;
-using Renledex.Shape.Section;
-using Renledex.Shape.Section.Section2D;
-using Renledex.Shape.SectionIntersection;
-using Renledex.Shape.Object;
-using Renledex.Shape.Load;
-using Renledex.Shape.FailurePoint;
-using Renledex.Utility;
-using Renledex.Collection;
-using Renledex.Coordinate;
-using Renledex.TermString;
-using Renledex.BELNETEC;
 using Renledex.DesignCodes;
-using Renledex.DxfWorld;
 
-using Renledex.BELNETEC2020;
 
 namespace SolmeVan
 {

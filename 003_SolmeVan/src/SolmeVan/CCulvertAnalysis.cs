@@ -1,20 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SolmeVan.Supports;
 using Renledex;
 using Renledex.DesignCodes;
-using Renledex.UnitConversion;
 using MovingLoads;
 using Evvivex;
 using SAC2;
-using SolmeVan.Set;
 using SolmeVan.Structural_Model;
 using SolmeVan.Reinforcement;
 
 namespace SolmeVan
 {
-    public class CCulvertAnalysis
+    public partial class CCulvertAnalysis
     {
         public GlobalVariables gv = new GlobalVariables();
         public ArrayList oBotSlabDistLoads = new ArrayList();

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
-using Renledex.Reinforcement.Bar;
 
 namespace SolmeVan
 {

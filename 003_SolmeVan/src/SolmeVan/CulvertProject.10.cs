@@ -2,13 +2,11 @@ using System;
 using System.Collections;
 using Renledex;
 using Renledex.Reinforcement.Mesh;
-using SolmeVan.CircularCulvert;
 using SolmeVan.Culvert_Loads;
 using Evvivex;
-
 using Ini;
 
-using SourceGrid;
+
 
 
 
@@ -18,175 +16,14 @@ namespace SolmeVan
     /// Obsolete fields and properties stay declared so that older files still load into them.
     /// Renaming or removing any member changes which stored values load.
     /// </summary>
-    [Serializable]
-    public class CulvertProject
+    public partial class CulvertProject
     {
-        public AgencyType Agency { get; set; } // BELNETEC, WSDOT
-        public float BottomSlabThickness { get; set; }
-        public float ClearHeight { get; set; }
-        public float ClearSpan { get; set; }
-        public bool? CombineAxleOverlaps { get; set; }// obsolete, Moved into TransverseAxleDistribution and LongitudinalAxleDistribution, v4.0
-        public bool? CombineAxleOverlapsTransverse { get; set; } // obsolete, Moved into TransverseAxleDistribution and LongitudinalAxleDistribution, v4.0
-        public bool? ConsiderHaunchesInAnalysis { get; set; }// obsolete, v4.0
-        public bool? ConsiderInternalWaterPressure { get; set; } // obsolete, v4.0
-        public bool? ExtendCriticalSection { get; set; }// obsolete, Moved into FlexureCriticalSectionLocation, ShearCriticalSectionLocation, v4.0
-        public float ExteriorWallThickness { get; set; }
-        public float? GammaFactor3 { get; set; } // made obsolete, v4.1.0.0, April, 2016
-        public float Length { get; set; }
-        public float LoadFactorDCMaximum { get; set; }
-        public float LoadFactorDCMinimum { get; set; }
-        public float LoadFactorDWMaximum { get; set; }
-        public float LoadFactorDWMinimum { get; set; }
-        public float LoadFactorEHMaximum { get; set; }
-        public float LoadFactorEHMinimum { get; set; }
-        public float LoadFactorEQ { get; set; }
-        public float LoadFactorEVMaximum { get; set; }
-        public float LoadFactorEVMinimum { get; set; }
-        public float LoadFactorStrengthIILL { get; set; }
-        public float LoadFactorStrengthILL { get; set; }
-        public float LoadFactorWAMaximum { get; set; }
-        public bool? NeglectDepthsGreaterThan8FeetOrSpanLength { get; set; } // obsolete in v4.0, see NeglectLL
-        public int NumberOfBoxes { get; set; }
-        public float SteelAllowStress { get; set; } // obsolete, v3.0, changed to FssLimit which is a ratio, not a stress
-        public float SteelYield { get; set; } // obsolete, v3.0
-        public float TopHaunchX { get; set; }
-        public float TopSlabThickness { get; set; }
-        public bool? UseHaunchesInShearMomEquations { get; set; } // obsolete, v4.0
-
-        /// <remarks>
-        /// moved to scSpectra, v4.2.
-        /// </remarks>
-        public ArrayList ShearSteelZonesExteriorWalls { get; set; }
-        /// <remarks>
-        /// moved to scSpectra, v4.2.
-        /// </remarks>
-        public ArrayList ShearSteelZonesInteriorWalls { get; set; }
-        public LimitLLDistributionToCulvertLengthOptions LiveLoadDistributionLimit { get; set; }
-        public LiveLoadDistributionCombinationMethods TransverseAxleDistribution { get; set; }
-        public LiveLoadDistributionCombinationMethods LongitudinalAxleDistribution { get; set; }
-        public CTruck Truck { get; set; }
-        public TruckTypes TruckType { get; set; }
-
-        public CBarSchedule BarSchedule { get; set; }
-        public BottomSlabSupportTypes BottomSlabSupport { get; set; }
-
         // the following have NOT been implemented
         public struct TruckAndFill
         {
             public float FillDepth;
             public string TruckName;
         }
-
-        public float ConcreteDensity_Bot;
-        public float ConcreteDensity_Top;
-        public float ConcreteDensityEc_Bot;
-        public float ConcreteDensityEc_Top;
-        public CulvertDesignTypes CulvertDesignType;
-        public BarEpoxyTypes EpoxyType;
-
-        /// <remarks>
-        /// ratio, not a stress, v3.0.
-        /// </remarks>
-        public double FssLimit;
-
-        public LapLoc LapLocInt;
-
-        /// <summary>
-        /// Multiplers to apply to live load for Check - Analysis Mode
-        /// </summary>
-        public double LoadFactorMultiplier_AnalysisMode;
-
-        /// <summary>
-        /// Multiplers to apply to live load for Check - Design Mode
-        /// </summary>
-        public double LoadFactorMultiplier_DesignMode;
-
-        /// <summary>
-        /// v5.2.9.0
-        /// </summary>
-        public bool? IncludeMinMinLoadCombination;
-
-        [Obsolete("Moved to LapLocInt enum, v4.0")]
-        public bool noIntLaps; // obsolete, v3.0, moved to LapLocInt enum
-
-        /// <remarks>
-        /// try to use InteriorPressureHead and ExteriorPressureHead instead, v3.1.
-        /// </remarks>
-        [Obsolete("Moved to InteriorPressureHead and ExteriorPressureHead")]
-        public double? PressureHead;
-
-        public double InteriorPressureHead;
-        public double ExteriorPressureHead;
-
-        [Obsolete]
-        public bool? seismicAnalysis; // obsolete, replaced with IncludeSeismic v5.2.15.1
-
-        /// <remarks>
-        /// obsolete, replaced with SeismicForceDirection v5.2.15.1
-        /// </remarks>
-        [Obsolete]
-        public SeismicMotionDirections? SeismicMotion;
-
-        public NeglectLiveLoadOptions NeglectLL;
-        public SeismicMotionDirections SeismicForceDirection;
-
-        /// <summary>
-        /// v5.2.15.1
-        /// </summary>
-        public IncludeSeismicAnalysis IncludeSeismic;
-
-        public FreeFieldGroundStrainCalculationMethod FFGSmethod;
-        public double FFGSuserdefined;
-        public FreeFieldGroundDispCalculationMethod FFGDmethod;
-        public double FFGDuserDefined;
-        public DesignLimits Limits;
-
-        /// <remarks>
-        /// v5.1.9.2 - I added support for internal water pressure and only exists the option to include water pressure to one direction
-        /// </remarks>
-        public WaterPressureDirections WaterPressure;
-
-        public HaunchDepthForCriticalSections UseHaunchDepthAtCriticalSections;
-        public InvertedThreeSidedLoads InvertedLoads;
-
-        [Obsolete("Moved to InvertedLoads, v6")]
-        public double? WallLoad_DL;
-
-        [Obsolete("Moved to InvertedLoads, v6")]
-        public double? WallLoadEcc_DL;
-
-        [Obsolete("Moved to InvertedLoads, v6")]
-        public double? WallLoad_LL;
-
-        [Obsolete("Moved to InvertedLoads, v6")]
-        public double? WallLoadEcc_LL;
-
-        [Obsolete("Moved to InvertedLoads, v6")]
-        public double? WallLoadEcc_WS;
-
-        public FlexureCriticalSectionLocations FlexureCriticalSectionLocation;
-        public ShearCriticalSectionLocations ShearCriticalSectionLocation;
-
-        /// <remarks>
-        /// Moved to LimitLLDistributionToCulvertLengthOptions enum, v4.7.0.
-        /// </remarks>
-        [Obsolete("Moved to LimitLLDistributionToCulvertLengthOptions enum, v4.7.0")]
-        private bool? m_bLimitDistributionWidthToCulvertLengthFillGreaterThanTwoFeet;
-
-        /// <remarks>
-        /// Moved to LimitLLDistributionToCulvertLengthOptions enum, v4.7.0.
-        /// </remarks>
-        [Obsolete("Moved to LimitLLDistributionToCulvertLengthOptions enum, v4.7.0")]
-        private bool? m_bLimitDistributionWidthToCulvertLengthFillLessThanTwoFeet;
-
-        [Obsolete]
-        private bool m_bSteelEpoxyCoated; // made obsolete to many conditions v4,0.0.0, 09-May-2015
-
-        public Gamma3Types Gamma3Type;
-        public double GammaFactor3UserDefined;
-        public ReinforcementLibrary Reinforcement;
-
-        public TruckLibrary Trucks;
 
         /// <summary>
         /// Upgrades values stored by older files into the current fields and fills defaults. Each

@@ -7,12 +7,7 @@ using Evvivex;
 using static Renledex.DesignCodes.CHBDC_CSA_S6_06;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
-using SolmeVan.BELNETEC_LRFD;
 using SolmeVan.LoadCombinations;
-using SolmeVan.XML;
-using SolmeVan.PlusSupport;
-using SolmeVan.BELNETEC_STND;
-using SolmeVan.CHBDC;
 using SolmeVan.Culvert_Loads;
 using SolmeVan.Critical_Sections;
 
@@ -21,7 +16,6 @@ namespace SolmeVan
     /// <summary>
     /// This class contains information about the file in the pipe Culvert design program
     /// </summary>
-    [Serializable()]
     public partial class CulvertProject
     {
         /// <summary>

@@ -1,13 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Renledex.Analysis;
-using Renledex.MemberDesign;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
 using Evvivex;
 using SolmeVan.Reinforcement;
-using SolmeVan.Settings;
 
 namespace SolmeVan
 {

@@ -1,5 +1,4 @@
 using Evvivex;
-using Renledex.Data;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
 

@@ -3,18 +3,10 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Forms;
-using ExcelLib;
-using EngineeringMath;
-using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
-using SolmeVan.Dialog_Boxes;
-using SolmeVan.Bar_Schedule;
 using SolmeVan.Critical_Sections;
 using Renledex.Reinforcement.Mesh;
-using LRFDCulvertDesign;
-using SolmeVan.Bars_and_Meshes;
 using System.Linq;
-using CircularPipeCulvertDesign;
 
 namespace SolmeVan 
 {

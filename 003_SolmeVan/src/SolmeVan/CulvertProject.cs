@@ -3,11 +3,10 @@ using Renledex;
 using Renledex.Reinforcement.Mesh;
 using Renledex.Foundation;
 using Evvivex;
-using Renledex.DesignCodes.CHBDC_CSA_S6_06;
+using static Renledex.DesignCodes.CHBDC_CSA_S6_06;
 using SolmeVan.Critical_Sections;
 using System.Collections;
 using System.Collections.Generic;
-using SolmeVan.Engine.Loads.Live;
 using SolmeVan.Culvert_Loads;
 
 namespace SolmeVan
@@ -21,7 +20,7 @@ namespace SolmeVan
     /// or removing a field changes what is written and read back.
     /// </summary>
     [Serializable]
-    public class CulvertProject
+    public partial class CulvertProject
     {
         #region Fields
         public Gamma3Types Gamma3Type;

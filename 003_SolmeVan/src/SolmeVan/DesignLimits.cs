@@ -6,10 +6,6 @@ using System.Windows.Forms;
 using System.Windows;
 using MessageBox = System.Windows.MessageBox;
 using MessageBoxButton = System.Windows.MessageBoxButton;
-using com.softwarekey.Client.Gui;
-using com.softwarekey.Client.Licensing;
-using com.softwarekey.Client.Utils;
-using com.softwarekey.Client.Licensing.Network;
 
 namespace SolmeVan
 {

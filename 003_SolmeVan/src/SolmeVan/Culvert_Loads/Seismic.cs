@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SolmeVan.Culvert_Loads.LoadModeling;
 using SolmeVan.Critical_Sections;
 using SolmeVan.Structural_Model;
 using MemberLocations = System.Collections.Generic.Dictionary<SolmeVan.Structural_Model.MemberType, System.Collections.Generic.List<int>>;

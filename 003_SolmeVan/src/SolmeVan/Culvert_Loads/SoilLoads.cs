@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using SAC2;
-using SolmeVan.Analysis.Loads;
-using SolmeVan.Culvert_Loads.EarthPressures;
-using SolmeVan.Utilities;
 using SolmeVan.Structural_Model;
 using SolmeVan.Results;
-using ResultsLibrary;
+using static SolmeVan.ResultsLibrary;
 
 
 namespace SolmeVan.Culvert_Loads
@@ -18,7 +15,7 @@ namespace SolmeVan.Culvert_Loads
         /// reactions or spring forces, and wall-joint results under the EV load type. It returns
         /// the applied pressure.
         /// </summary>
-        public static ResultsLibrary.PressureLoad RunVerticalAnalysis(CulvertProject culvertProj, CCulvertAnalysis culvertAnalysis, ref GlobalVariables gv, ref ResultsLibrary.ResultsLibrary Results, InputData Model, AnalysisModel SACmodel, Dictionary<MemberType, List<int>> MemberLocations, int[] BottomOfWallNodes, List<int> WallJointNodes)
+        public static ResultsLibrary.PressureLoad RunVerticalAnalysis(CulvertProject culvertProj, CCulvertAnalysis culvertAnalysis, ref GlobalVariables gv, ref ResultsLibrary Results, InputData Model, AnalysisModel SACmodel, Dictionary<MemberType, List<int>> MemberLocations, int[] BottomOfWallNodes, List<int> WallJointNodes)
         {
             ResultsLibrary.PressureLoad SoilPressure = new PressureLoad();
 
@@ -73,7 +70,7 @@ namespace SolmeVan.Culvert_Loads
         /// The horizontal analysis runs for every culvert type. The sign and shape of the wall
         /// loads depend on the design type.
         /// </summary>
-        public static void RunHorizontalAnalysis(CulvertProject culvertProj, CCulvertAnalysis culvertAnalysis, ref GlobalVariables gv, ref ResultsLibrary.ResultsLibrary Results, InputData Model, AnalysisModel SACmodel, Dictionary<MemberType, List<int>> MemberLocations, int[] BottomOfWallNodes, List<int> WallJointNodes)
+        public static void RunHorizontalAnalysis(CulvertProject culvertProj, CCulvertAnalysis culvertAnalysis, ref GlobalVariables gv, ref ResultsLibrary Results, InputData Model, AnalysisModel SACmodel, Dictionary<MemberType, List<int>> MemberLocations, int[] BottomOfWallNodes, List<int> WallJointNodes)
         {
             double rTempTop;
             double rTempBot;
@@ -100,7 +97,7 @@ namespace SolmeVan.Culvert_Loads
             SoilLoads.StoreJointReactions(culvertProj, Model, AnalysisResults, WallJointNodes, false, ref Results, ref gv);
         }
 
-        static void StoreFlexibleFoundationResults(InputData Model, CulvertProject culvertProj, StaticOutput AnalysisResults, bool vertical, ref ResultsLibrary.ResultsLibrary Results)
+        static void StoreFlexibleFoundationResults(InputData Model, CulvertProject culvertProj, StaticOutput AnalysisResults, bool vertical, ref ResultsLibrary Results)
         {
             List<double[]> BottomSlabNodes = SolmeVan.Structural_Model.BuildModel.GetBottomSlabNodes(Model);
 
@@ -117,7 +114,7 @@ namespace SolmeVan.Culvert_Loads
             }
         }
 
-        static void StoreFrameReactions(CulvertProject culvertProj, StaticOutput AnalysisResults, int[] BottomOfWallNodes, bool vertical, ref ResultsLibrary.ResultsLibrary Results, ref GlobalVariables gv)
+        static void StoreFrameReactions(CulvertProject culvertProj, StaticOutput AnalysisResults, int[] BottomOfWallNodes, bool vertical, ref ResultsLibrary Results, ref GlobalVariables gv)
         {
             foreach (int Node in BottomOfWallNodes)
             {
@@ -144,7 +141,7 @@ namespace SolmeVan.Culvert_Loads
             }
         }
 
-        static void StoreJointReactions(CulvertProject culvertProj, InputData model, StaticOutput AnalysisResults, List<int> WallJointNodes, bool vertical, ref ResultsLibrary.ResultsLibrary Results, ref GlobalVariables gv)
+        static void StoreJointReactions(CulvertProject culvertProj, InputData model, StaticOutput AnalysisResults, List<int> WallJointNodes, bool vertical, ref ResultsLibrary Results, ref GlobalVariables gv)
         {
             foreach (int Node in WallJointNodes)
             {

@@ -1,7 +1,6 @@
 using SolmeVan.Results;
 using SolmeVan.Structural_Model;
 using SAC2;
-using SAC2.Classes.Loads.MemberLoads;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,3 @@
-using SolmeVan.CalculationResults;
-using SolmeVan.Project;
-using EvmeVex;
 
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using System;
 
-using SolmeVan.Project;
-using EvmeVex;
 
 
 namespace SolmeVan.LoadCombinations

@@ -1,5 +1,4 @@
 using SolmeVan.Culvert_Loads;
-using SolmeVan.SectionProperties;
 
 namespace SolmeVan.LoadCombinations
 {

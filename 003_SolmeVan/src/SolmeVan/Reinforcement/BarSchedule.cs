@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Renledex_GeomLib;
 
 namespace SolmeVan.Reinforcement
 {

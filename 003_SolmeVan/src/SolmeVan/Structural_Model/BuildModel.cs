@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using BELNETEC.BrDR.Com;
 using SAC2;
 using SectionProps = SAC2.SectionProps;
 
