@@ -3364,7 +3364,7 @@ namespace MovingLoads
 
                             // Bottom-slab load is applied only for full support on a foundation
                             // that is not flexible.
-                            if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Full && oCulvertData.FoundationModel != FoundationModels.Flexible)
+                            if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && oCulvertData.FoundationModel != FoundationModels.Flexible)
                             {
                                 foreach (int Member in MemberLocations[MemberType.BottomSlab])
                                 {
@@ -3471,7 +3471,7 @@ namespace MovingLoads
             m_rTempCulvertV = new float[7, 11];
 
             // Check on horizontal movement for single cell culverts on pinned supports
-            if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.Full && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
+            if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
             {
                 if (Math.Abs(AnalysisResults.Displacement[1, 0]) > Math.Abs(m_rMaxHorizMoveTruck))
                     m_rMaxHorizMoveTruck = (float)AnalysisResults.Displacement[0, 0];
@@ -3710,7 +3710,7 @@ namespace MovingLoads
             BottomSlabSupportTypes BottomSlab, ResultsStorageTypes eResultsStorage, int nElems, int nCells, Dictionary<MemberType, List<int>> MemberLocations)
         {
             // Check on horizontal movement for single cell culverts on pinned supports
-            if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.Full && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
+            if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
             {
                 if (Math.Abs(AnalysisResults.Displacement[0, 0]) > Math.Abs(m_rMaxHorizMoveLane))
                     m_rMaxHorizMoveLane = (float)AnalysisResults.Displacement[0, 0];

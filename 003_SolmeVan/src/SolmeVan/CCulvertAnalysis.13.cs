@@ -805,7 +805,7 @@ namespace SolmeVan
                         return;
 
                     // bypass slab if unfilled
-                    if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.Filled && (gv.Steel.k == 5 || gv.Steel.k == 6))
+                    if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab && (gv.Steel.k == 5 || gv.Steel.k == 6))
                         continue;
 
                     // if bottom slab is bypassed, bypass vertical slab also

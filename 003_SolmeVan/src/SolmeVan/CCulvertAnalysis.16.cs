@@ -151,16 +151,16 @@ namespace SolmeVan {
             oPositionMaxLoad.Add("Maximum +Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at End :");
             // oUnitLabel is appended to here without the Clear the other lists get.
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum -Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at Mid :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum +Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             oPositionMaxLoad.Add("Maximum -Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             if (gv.Analysis.bDeflectionCheckReqd) {
                 // Filler rows keep the load and unit lists index-aligned with the label list when
                 // a deflection row is present.
@@ -170,16 +170,16 @@ namespace SolmeVan {
             }
             oPositionMaxLoad.Add("Maximum +Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at End :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum -Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at Mid :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum +Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             oPositionMaxLoad.Add("Maximum -Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             if (gv.Analysis.bDeflectionCheckReqd) {
                 oPositionMaxLoad.Add("xxx");
                 oPositionCorrMaxLoad.Add("xxx");

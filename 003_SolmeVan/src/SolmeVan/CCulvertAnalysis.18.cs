@@ -423,7 +423,7 @@ namespace SolmeVan
 
                 if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                 {
-                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                         gv.Steel.rAsCalc[10] = Math.Max(longmin, longFactor);
                     else
                         gv.Steel.rAsCalc[10] = longmin;
@@ -450,7 +450,7 @@ namespace SolmeVan
 
                 if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                 {
-                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                         long2 = Math.Max(longmin, longFactor);
                     else
                         long2 = longmin;
@@ -479,7 +479,7 @@ namespace SolmeVan
                 {
                     if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                     {
-                        if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                        if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                             gv.Steel.rAsCalc[11] = Math.Max(longmin, longFactor);
                         else
                             gv.Steel.rAsCalc[11] = longmin;
@@ -504,7 +504,7 @@ namespace SolmeVan
 
                 if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                 {
-                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                         long3 = Math.Max(longmin, longFactor);
                     else
                         long3 = longmin;
@@ -528,7 +528,7 @@ namespace SolmeVan
 
                 if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                 {
-                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                         longbot = Math.Max(longmin, longFactor);
                     else
                         longbot = longmin;
@@ -544,7 +544,7 @@ namespace SolmeVan
 
                 if (culvertData.LongitudinalSteelCalcMethod == LongitudinalSteelCalcMethods.FollowSpec)
                 {
-                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.HaunchedBottomSlab && gv.AnalysisModel.rCLLength > 16)
+                    if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && gv.AnalysisModel.rCLLength > 16)
                         longtop = Math.Max(longmin, longFactor);
                     else
                         longtop = longmin;

@@ -354,7 +354,7 @@ namespace SolmeVan
             // 4. In analysis mode without a bottom slab and without fixed supports, only the call
             // with 1 is made. Design mode always makes both.
             if (gv.Analysis.sAnalysisDesignFlag == "ANALYZ" &&
-                oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.BottomSlab &&
+                oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab &&
                 oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.NoBottomSlabFixedSupports)
             {
                 gv.Steel.k = 1;
@@ -547,7 +547,7 @@ namespace SolmeVan
 
             // Runs after the single-cell block, so without a bottom slab any region 5 bar chosen
             // there is removed.
-            if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.BottomSlab && gv.Analysis.sAnalysisDesignFlag != "ANALYZ")
+            if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab && gv.Analysis.sAnalysisDesignFlag != "ANALYZ")
             {
                 gv.Steel.iMasterRebarSizeList[5] = 0;
                 gv.Steel.rAllowBarStress[3] = 0.0;

@@ -114,9 +114,9 @@ namespace SolmeVan
 						{
 							continue;
 						}
-						// Bottom members are designed only for RookedEdge support. For other
+						// Bottom members are designed only for FullBottomSlab support. For other
 						// supports the loop values set the bottom thickness to zero.
-						if (oCulvertData.BottomSlabSupport != SolutionOptimization.BottomSlabSupportTypes.RookedEdge)
+						if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
 						{
 							continue;
 						}
@@ -367,7 +367,7 @@ namespace SolmeVan
 		/// Sets the fill depth, loop mode and centreline design height and span for the coming
 		/// pass.
 		/// </summary>
-		private void SetAnalysisLoopValues(int nCells, double ClearHeight, double ClearSpan, SolutionOptimization.BottomSlabSupportTypes BottomSlabSupport)
+		private void SetAnalysisLoopValues(int nCells, double ClearHeight, double ClearSpan, BottomSlabSupportTypes BottomSlabSupport)
 		{
 			gv.Fill.rDesignFillDepth = 0.0;
 			gv.Analysis.iMainLoopFlag = 1;
@@ -400,7 +400,7 @@ namespace SolmeVan
 				gv.Fill.rDesignFillDepth = 0.0;
 			}
 			gv.Analysis.iResetStorage = 0;
-			if (BottomSlabSupport != SolutionOptimization.BottomSlabSupportTypes.RookedEdge)
+			if (BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
 			{
 				gv.AnalysisModel.rCalcBotThick = 0.0;
 			}

@@ -94,7 +94,7 @@ namespace SolmeVan
 
             double countd = 1.0;
             // When the bottom slab is not on soil, its thickness drops out of the volume.
-            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.Onsoil)
+            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                 countd = 0.0;
 
             // The walls use clear height only, so the corner regions are counted in the slab
@@ -217,7 +217,7 @@ namespace SolmeVan
 
             double countd = 1.0;
             // When the bottom slab is not on soil, its thickness drops out of the volume.
-            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.Onsoil)
+            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                 countd = 0.0;
 
             gv.Conc.rConcVolumePerFt = (gv.AnalysisModel.rCalcTopThick + gv.AnalysisModel.rCalcBotThick * countd) * gv.AnalysisModel.rTotOutWidth +
@@ -325,7 +325,7 @@ namespace SolmeVan
                 gv.Steel.iWtBarsPerFt += (int)(gv.Steel.rBarScheduleWeights[c] + 0.5);
 
             double countd = 1.0;
-            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.Onsoil)
+            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                 countd = 0.0;
 
             gv.Conc.rConcVolumePerFt = (gv.AnalysisModel.rCalcTopThick + gv.AnalysisModel.rCalcBotThick * countd) * gv.AnalysisModel.rTotOutWidth +

@@ -56,7 +56,7 @@ namespace SolmeVan
 						}
 						else
 						{
-							if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+							if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 								gv.Analysis.rPhiFactor = 0.95;
 							else
 								gv.Analysis.rPhiFactor = 1;
@@ -79,7 +79,7 @@ namespace SolmeVan
 						}
 						else
 						{
-							if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+							if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 								gv.Analysis.rPhiFactor = 0.95;
 							else
 								gv.Analysis.rPhiFactor = 1;
@@ -107,7 +107,7 @@ namespace SolmeVan
 							}
 							else
 							{
-								if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+								if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 									gv.Analysis.rPhiFactor = 0.95;
 								else
 									gv.Analysis.rPhiFactor = 1;
@@ -135,7 +135,7 @@ namespace SolmeVan
 							}
 							else
 							{
-								if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+								if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 									gv.Analysis.rPhiFactor = 0.95;
 								else
 									gv.Analysis.rPhiFactor = 1;

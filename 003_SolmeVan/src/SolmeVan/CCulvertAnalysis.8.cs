@@ -397,12 +397,12 @@ namespace SolmeVan
                 bool bCalls_No_LRFDCalcs;
                 // The inner test is "ideal OR (not ideal AND flag)", so it reduces to three
                 // conditions: fill of at least 2 ft, a slab member (2, 4, 5 or 7), and either
-                // ideal reaction distribution or UseLRFD5_14_5_3. Every other case takes the
+                // a full bottom slab or UseLRFD5_14_5_3. Every other case takes the
                 // general LRFD path.
                 if (gv.Fill.rDesignFillDepth >= 2.0 &&
                     (iCurrMem == 2 || iCurrMem == 4 || iCurrMem == 5 || iCurrMem == 7)  // Omit ConcStd Vc for Interior Wall, 2/6/2018
-                    && (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.IdealReactionDistribution ||
-                        (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.IdealReactionDistribution &&
+                    && (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab ||
+                        (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab &&
                         oCulvertData.UseLRFD5_14_5_3 == true)))
                     bCalls_No_LRFDCalcs = true;
                 else

@@ -182,7 +182,7 @@ namespace SolmeVan
             gv.Load.rFWS = gv.Load.rAddConcDL1Mag = 0.0F;
             gv.Steel.uBarSchedPrintout = gv.Results.uTenthPointPrintout = 1;
 
-            oUnits = new Renledex.Converter((oCulvertData.Units == TypeOfUnits.Metric));
+            oUnits = new Renledex.Converter((oCulvertData.Units == UnitTypes.Metric));
 
             //load the bar schedule
             for (int i = 0; i < 38; i++)
@@ -202,14 +202,14 @@ namespace SolmeVan
             // 15 or less.
             if (oCulvertData.IsSpecificationLRFD() && oCulvertData.Agency == AgencyType.NYSDOT)
             {
-                if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.NoBottomSlab && oCulvertData.ClearSpan > 15 && !oCulvertData.IncludeLaneLoad)
+                if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && oCulvertData.ClearSpan > 15 && !oCulvertData.IncludeLaneLoad)
                 {
                     oCulvertData.IncludeLaneLoad = true;
                     oCulvert.LRFD3_6_1_3_3LandLoadReqd = true;
                 }
                 if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
                     oCulvertData.IncludeLaneLoad = false;
-                if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.NoBottomSlab && oCulvertData.ClearSpan <= 15)
+                if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && oCulvertData.ClearSpan <= 15)
                     oCulvertData.IncludeLaneLoad = false;
             }
             // BarSched uses AnalysisDesign Flag

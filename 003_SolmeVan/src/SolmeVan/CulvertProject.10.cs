@@ -36,8 +36,8 @@ namespace SolmeVan
             CheckForZeros();
 
             // query if a three sided culvert
-            if (CulvertDesignType == CulvertDesignTypes.Box_Culvert)
-                if (BottomSlabSupport != BottomSlabSupportTypes.Slab)
+            if (CulvertDesignType == CulvertDesignTypes.Four_Sided)
+                if (BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                     CulvertDesignType = CulvertDesignTypes.Three_Sided; // three sided for inverted load culverts and from older synchro files
 
             // The old single epoxy flag maps to TopBarsOnly, and it is cleared so the mapping runs

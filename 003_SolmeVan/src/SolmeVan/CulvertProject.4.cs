@@ -351,8 +351,8 @@ namespace SolmeVan
                     cornerBotMark.SheetsContributing = SheetCountExt == SheetCount.Single && LapLocExt == LapLoc.Wires ? "L&R" : "Bot";
                     // The nest and adder suffixes come from the master size list. A nonzero size
                     // there means that extra bar is present.
-                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.CornerBottom] != 0 ? " w/ nest" : "";
-                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.CornerBottomExt] != 0 ? " w/ adder" : "";
+                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.A2_Nest] != 0 ? " w/ nest" : "";
+                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.A2_Adder] != 0 ? " w/ adder" : "";
                     cornerBotMark.FillDepth = cornerMark.FillDepth;
                     // The truck comes from the last longitudinal mark built above, which always
                     // copies the C1 template's truck.
@@ -397,8 +397,8 @@ namespace SolmeVan
 
                     barOneBot.AsProvided = (float)CalculateAreaPerFtMesh(barOneBot);
                     barOneBot.SheetsContributing = SheetCountExt == SheetCount.Single && LapLocExt == LapLoc.Wires ? "L&R" : "Bot";
-                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabOutside] != 0 ? " w/ nest" : "";
-                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabOutsideExt] != 0 ? " w/ adder" : "";
+                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A400_Nest] != 0 ? " w/ nest" : "";
+                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A400_Adder] != 0 ? " w/ adder" : "";
                     barOneBot.FillDepth = barOne.FillDepth;
                     barOneBot.Truck = barMark.Truck;
                     BarSchedule.AddUniqueBarMark(barOneBot, Trucks);
@@ -439,8 +439,8 @@ namespace SolmeVan
 
                     barTwoBot.AsProvided = (float)CalculateAreaPerFtMesh(barTwoBot);
                     barTwoBot.SheetsContributing = SheetCountInt == SheetCount.Single && LapLocInt == LapLoc.Wires ? "L&R" : "Bot";
-                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabInside] != 0 ? " w/ nest" : "";
-                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabInsideExt] != 0 ? " w/ adder" : "";
+                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A200_Nest] != 0 ? " w/ nest" : "";
+                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A200_Adder] != 0 ? " w/ adder" : "";
                     barTwoBot.FillDepth = barTwo.FillDepth;
                     barTwoBot.Truck = barMark.Truck;
                     BarSchedule.AddUniqueBarMark(barTwoBot, Trucks);

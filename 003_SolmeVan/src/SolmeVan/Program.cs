@@ -226,9 +226,9 @@ namespace SolmeVan
             if (Math.Abs(culvertData.InteriorWallThickness) > 0.00001)
                 intWallThickness = (culvertData.InteriorWallThickness / 12.0);
 
-            // The bottom slab is drawn only for BearingOnSoilButNotDesigned. For any other support
+            // The bottom slab is drawn only for FullBottomSlab. For any other support
             // its thickness counts as zero.
-            if (culvertData.BottomSlabSupport != BottomSlabSupportType.BearingOnSoilButNotDesigned)
+            if (culvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                 bottomSlabThickness = 0.0;
 
             double TMargin = 10;
@@ -261,7 +261,7 @@ namespace SolmeVan
                         
             // With a bottom slab, the section is the outer rectangle with one closed figure per
             // cell cut out (Exclude). It is built with y pointing up from the base.
-            if (culvertData.BottomSlabSupport == BottomSlabSupportType.BearingOnSoilButNotDesigned && culvertData.CulvertDesignType != CulvertDesignTypes.VerticalBox)
+            if (culvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && culvertData.CulvertDesignType != CulvertDesignTypes.VerticalBox)
             {
 
                 System.Windows.Media.CombinedGeometry combinedGeom = new System.Windows.Media.CombinedGeometry();

@@ -494,7 +494,7 @@ namespace SolmeVan
             if (System.Convert.ToDouble(txtAddedThicknessBottomSlab.Text) != (double)m_oCulvertData.AddedThicknessForBottomSlab)
                 txtAddedThicknessBottomSlab.ForeColor = System.Drawing.Color.Blue;
 
-            TextEdit.CTextEdit.ControlLeave(this.txtAddedThicknessBottomSlab, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 0);
+            TextEdit.CTextEdit.ControlLeave(this.txtAddedThicknessBottomSlab, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
             // The entry is divided by oUnits.in_to_mm and stored as a float, then the views are
             // redrawn.
             m_oCulvertData.AddedThicknessForBottomSlab = (float)System.Convert.ToDouble(txtAddedThicknessBottomSlab.Text) / (float)oUnits.in_to_mm;
@@ -543,7 +543,7 @@ namespace SolmeVan
                     txtBottomHaunchX.ForeColor = System.Drawing.Color.Blue;
             }
 
-            TextEdit.CTextEdit.ControlLeave(this.txtBottomHaunchX, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 0);
+            TextEdit.CTextEdit.ControlLeave(this.txtBottomHaunchX, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
 
             double dVal = (float)System.Convert.ToDouble(txtBottomHaunchX.Text) / (float)oUnits.in_to_mm;
             // The cap is half the clear span, with ClearSpan taken in feet and multiplied by 12 to
@@ -581,7 +581,7 @@ namespace SolmeVan
                     txtBottomHaunchY.ForeColor = System.Drawing.Color.Blue;
             }
 
-            TextEdit.CTextEdit.ControlLeave(this.txtBottomHaunchY, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 0);
+            TextEdit.CTextEdit.ControlLeave(this.txtBottomHaunchY, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
 
             double dVal = (float)System.Convert.ToDouble(txtBottomHaunchY.Text) / (float)oUnits.in_to_mm;
             // The vertical haunch is capped at half the clear height in the same way. For example,
@@ -642,7 +642,7 @@ namespace SolmeVan
             }
             txtBottomSlabThickness.ForeColor = color;
 
-            TextEdit.CTextEdit.ControlLeave(txtBottomSlabThickness, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 0);
+            TextEdit.CTextEdit.ControlLeave(txtBottomSlabThickness, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
             if (string.IsNullOrWhiteSpace(txtBottomSlabThickness.Text)) txtBottomSlabThickness.Text = "0.0";
             // Design mode edits the optional minimum thickness and analysis mode edits the actual
             // thickness. This is the same split SetPhysicalDimensions uses when loading the field.
@@ -697,7 +697,7 @@ namespace SolmeVan
 
             // Clear height keeps 4 decimals in English and 2 in metric. It is divided by
             // oUnits.ft_to_m before storing.
-            TextEdit.CTextEdit.ControlLeave(this.txtClearHeight, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 2);
+            TextEdit.CTextEdit.ControlLeave(this.txtClearHeight, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 2);
             m_oCulvertData.ClearHeight = (float)System.Convert.ToDouble(txtClearHeight.Text) / (float)oUnits.ft_to_m;
             DrawViews();
         }
@@ -718,7 +718,7 @@ namespace SolmeVan
 
             // Clear span follows the same decimals and conversion as clear height. It also bounds
             // the horizontal haunch cap, which is computed only when a haunch field is left.
-            TextEdit.CTextEdit.ControlLeave(this.txtClearSpan, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.English ? 4 : 2);
+            TextEdit.CTextEdit.ControlLeave(this.txtClearSpan, TextEdit.FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 2);
             m_oCulvertData.ClearSpan = (float)System.Convert.ToDouble(txtClearSpan.Text) / (float)oUnits.ft_to_m;
             DrawViews();
         }

@@ -54,7 +54,7 @@ namespace SolmeVan
 
 			// Rounding comes before the store, so the model keeps the number as shown: 3 decimals
 			// for English units, none for metric.
-			CTextEdit.ControlLeave(txtConcreteDensity, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 0);
+			CTextEdit.ControlLeave(txtConcreteDensity, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 0);
 			m_oCulvertData.ConcreteDensity_Bot = (float)Convert.ToDouble(txtConcreteDensity.Text) / (float)oUnits.kcf_to_kgm3;
 
 			// When the OK button handler calls this method with the button as sender, the
@@ -95,7 +95,7 @@ namespace SolmeVan
 			if (string.IsNullOrWhiteSpace(txtDensityEc.Text)) txtDensityEc.Text = "0.0";
 			if (Convert.ToDouble(txtDensityEc.Text) != m_oCulvertData.ConcreteDensityEc_Bot) txtDensityEc.ForeColor = Color.Blue;
 
-			CTextEdit.ControlLeave(txtDensityEc, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 0);
+			CTextEdit.ControlLeave(txtDensityEc, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 0);
 			m_oCulvertData.ConcreteDensityEc_Bot = (float)Convert.ToDouble(txtDensityEc.Text) / (float)oUnits.kcf_to_kgm3;
 
 			if (sender.ToString() != "System.Windows.Forms.Button, Text: OK")
@@ -147,7 +147,7 @@ namespace SolmeVan
 			if (Convert.ToDouble(txtConcreteDensity2.Text) != m_oCulvertData.ConcreteDensity_Top)
 				txtConcreteDensity2.ForeColor = Color.Blue;
 
-			CTextEdit.ControlLeave(txtConcreteDensity2, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 0);
+			CTextEdit.ControlLeave(txtConcreteDensity2, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 0);
 			m_oCulvertData.ConcreteDensity_Top = (float)Convert.ToDouble(txtConcreteDensity2.Text) / (float)oUnits.kcf_to_kgm3;
 
 			// Same OK-button test as the bottom density handler, with the same dependence on the
@@ -184,7 +184,7 @@ namespace SolmeVan
 			if (Convert.ToDouble(txtDensityEc_top.Text) != m_oCulvertData.ConcreteDensityEc_Top)
 				lblDensityEc_top.ForeColor = Color.Blue;
 
-			CTextEdit.ControlLeave(txtDensityEc_top, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 0);
+			CTextEdit.ControlLeave(txtDensityEc_top, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 0);
 			m_oCulvertData.ConcreteDensityEc_Top = (float)Convert.ToDouble(txtDensityEc_top.Text) / (float)oUnits.kcf_to_kgm3;
 
 			if (sender.ToString() != "System.Windows.Forms.Button, Text: OK")
@@ -258,7 +258,7 @@ namespace SolmeVan
 
 			if (Convert.ToDouble(txtConcreteStrength.Text) != m_oCulvertData.ConcreteStrength_Bot)
 				txtConcreteStrength.ForeColor = Color.Blue;
-			CTextEdit.ControlLeave(txtConcreteStrength, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 2);
+			CTextEdit.ControlLeave(txtConcreteStrength, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 2);
 			// There is no OK-sender test in this handler, so stiffness is recomputed on every
 			// leave, including the final one from OK, and overwrites any hand-edited elasticity.
 			m_oCulvertData.ConcreteStrength_Bot = (float)Convert.ToDouble(txtConcreteStrength.Text) / (float)oUnits.ksi_to_mpa;
@@ -306,7 +306,7 @@ namespace SolmeVan
 
 			if (Convert.ToDouble(txtConcreteStrength2.Text) != m_oCulvertData.ConcreteStrength_Top)
 				txtConcreteStrength2.ForeColor = Color.Blue;
-			CTextEdit.ControlLeave(txtConcreteStrength2, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 3 : 2);
+			CTextEdit.ControlLeave(txtConcreteStrength2, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 3 : 2);
 			// Same flow as the bottom strength handler, but it writes the top fields.
 			m_oCulvertData.ConcreteStrength_Top = (float)Convert.ToDouble(txtConcreteStrength2.Text) / (float)oUnits.ksi_to_mpa;
 			float fElasticity;
@@ -399,7 +399,7 @@ namespace SolmeVan
             {
                 if (Convert.ToDouble(txtExtCoverBottomSlab.Text) != m_oCulvertData.CoverExteriorBottomSlab)
                     txtExtCoverBottomSlab.ForeColor = Color.Blue;
-                CTextEdit.ControlLeave(txtExtCoverBottomSlab, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+                CTextEdit.ControlLeave(txtExtCoverBottomSlab, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
                 // Covers are rounded to 4 decimals in English units and to whole numbers in
                 // metric, then divided by in_to_mm.
                 m_oCulvertData.CoverExteriorBottomSlab = (float)Convert.ToDouble(txtExtCoverBottomSlab.Text) / (float)oUnits.in_to_mm;
@@ -408,7 +408,7 @@ namespace SolmeVan
             {
                 if (Convert.ToDouble(txtExtCoverBottomSlab.Text) != m_oCulvertData.CoverExteriorTopSlab)
                     txtExtCoverBottomSlab.ForeColor = Color.Blue;
-                CTextEdit.ControlLeave(txtExtCoverBottomSlab, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+                CTextEdit.ControlLeave(txtExtCoverBottomSlab, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
                 m_oCulvertData.CoverExteriorTopSlab = (float)Convert.ToDouble(txtExtCoverBottomSlab.Text) / (float)oUnits.in_to_mm;
             }
         }
@@ -429,7 +429,7 @@ namespace SolmeVan
 
             if (Convert.ToDouble(txtExtCoverTopSlab.Text) != m_oCulvertData.CoverExteriorTopSlab)
                 txtExtCoverTopSlab.ForeColor = Color.Blue;
-            CTextEdit.ControlLeave(txtExtCoverTopSlab, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+            CTextEdit.ControlLeave(txtExtCoverTopSlab, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
             // For inverted three-sided culverts the text is formatted but not stored, because the
             // bottom-slab box owns CoverExteriorTopSlab in that layout.
             if (m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided)
@@ -452,7 +452,7 @@ namespace SolmeVan
 
             if (Convert.ToDouble(txtExtCoverWalls.Text) != m_oCulvertData.CoverExteriorWalls)
                 txtExtCoverWalls.ForeColor = Color.Blue;
-            CTextEdit.ControlLeave(txtExtCoverWalls, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+            CTextEdit.ControlLeave(txtExtCoverWalls, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
             m_oCulvertData.CoverExteriorWalls = (float)Convert.ToDouble(txtExtCoverWalls.Text) / (float)oUnits.in_to_mm;
         }
 
@@ -477,14 +477,14 @@ namespace SolmeVan
             {
                 if (Convert.ToDouble(txtExteriorWallThickness.Text) != m_oCulvertData.OptionalMinValueExteriorWall)
                     txtExteriorWallThickness.ForeColor = Color.Blue;
-                CTextEdit.ControlLeave(txtExteriorWallThickness, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+                CTextEdit.ControlLeave(txtExteriorWallThickness, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
                 m_oCulvertData.OptionalMinValueExteriorWall = (float)Convert.ToDouble(txtExteriorWallThickness.Text) / (float)oUnits.in_to_mm;
             }
             else
             {
                 if (Convert.ToDouble(txtExteriorWallThickness.Text) != m_oCulvertData.ExteriorWallThickness)
                     txtExteriorWallThickness.ForeColor = Color.Blue;
-                CTextEdit.ControlLeave(txtExteriorWallThickness, FieldTypes.Real, m_oCulvertData.Units == UnitsTypes.English ? 4 : 0);
+                CTextEdit.ControlLeave(txtExteriorWallThickness, FieldTypes.Real, m_oCulvertData.Units == UnitTypes.US ? 4 : 0);
                 m_oCulvertData.ExteriorWallThickness = (float)Convert.ToDouble(txtExteriorWallThickness.Text) / (float)oUnits.in_to_mm;
             }
             // Wall thickness changes the drawn section, so the preview is redrawn after the store.

@@ -730,9 +730,9 @@ namespace SolmeVan
 
             if (oReturn != DialogResult.Cancel)
             {
-                if (oForm.CulvertDataObject.CulvertType == CulvertTypes.RegularPipe)
+                if (oForm.CulvertDataObject.CulvertType == CulvertTypes.Precast)
                 {
-                    // The resistance factors are reset only when a RegularPipe's bottom support
+                    // The resistance factors are reset only when a Precast culvert's bottom support
                     // actually changes, so factors the user entered otherwise are kept. A full
                     // bottom slab gives 1.0 for moment; other supports give 0.95. Shear is 0.9 in
                     // both cases.

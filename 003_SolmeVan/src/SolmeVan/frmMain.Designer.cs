@@ -172,7 +172,7 @@ namespace SolmeVan
                 double conc_strength = m_oCulvertData.ConcreteStrength_Bot;
                 double conc_elasticity = m_oCulvertData.ConcreteElasticity_Bot;
                 double conc_density = m_oCulvertData.ConcreteDensity_Bot;
-                if (m_oCulvertData.WallJointLocation != WallJointLocations.Single)
+                if (m_oCulvertData.WallJointLocation != WallJointLocations.None)
                 {
                     if (m_oCulvertData.ConcreteStrength_Top < conc_strength) conc_strength = m_oCulvertData.ConcreteStrength_Top;
                     if (m_oCulvertData.ConcreteElasticity_Top < conc_elasticity) conc_elasticity = m_oCulvertData.ConcreteElasticity_Top;
@@ -1503,7 +1503,7 @@ namespace SolmeVan
                 double conc_strength = m_oCulvertData.ConcreteStrength_Bot;
                 double conc_elasticity = m_oCulvertData.ConcreteElasticity_Bot;
                 double conc_density = m_oCulvertData.ConcreteDensity_Bot;
-                if (m_oCulvertData.WallJointLocation != WallJointLocations.Single)
+                if (m_oCulvertData.WallJointLocation != WallJointLocations.None)
                 {
                     if (m_oCulvertData.ConcreteStrength_Top < conc_strength) conc_strength = m_oCulvertData.ConcreteStrength_Top;
                     if (m_oCulvertData.ConcreteElasticity_Top < conc_elasticity) conc_elasticity = m_oCulvertData.ConcreteElasticity_Top;

@@ -209,7 +209,7 @@ namespace SolmeVan
 		{
 			// ft is 1 only for English units; the converter uses it to format dimension strings.
 			var ft = 0;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -607,7 +607,7 @@ namespace SolmeVan
 		private void DrawBottomSlabExteriorReinfView(Graphics dc, Rectangle rectBottomSlabExtReinf, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -877,7 +877,7 @@ namespace SolmeVan
 		private void DrawBottomSlabInteriorReinfView(Graphics dc, Rectangle rectBottomSlabIntReinf, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -1135,7 +1135,7 @@ namespace SolmeVan
 			DrawPlanView(Graphics dc, Rectangle rectPlanView, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -1525,7 +1525,7 @@ namespace SolmeVan
 		private void DrawSectionView(Graphics dc, Rectangle rectSectionView, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -3017,7 +3017,7 @@ namespace SolmeVan
 		private void DrawTopSlabCornerReinfView(Graphics dc, Rectangle rectTopSlabCornerReinf, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -3413,7 +3413,7 @@ namespace SolmeVan
 		private void DrawTopSlabExtReinfView(Graphics dc, Rectangle rectTopSlabExtReinf, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;
@@ -3699,7 +3699,7 @@ namespace SolmeVan
 		private void DrawTopSlabIntReinfView(Graphics dc, Rectangle rectTopSlabIntReinf, bool IsPrinting)
 		{
 			int ft;
-			if (m_oCulvertData.Units != CulvertUnitTypes.English)
+			if (m_oCulvertData.Units != UnitTypes.US)
 				ft = 0;
 			else
 				ft = 1;

@@ -283,12 +283,12 @@ namespace SolmeVan
                 if (m_oCulvertData.NumberOfBoxes < 3)
                     DisableTopSlabInteriorGrid();
 
-                // Bottom slab exterior zones apply only when the bottom slab is OnGround.
-                if (m_oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.OnGround)
+                // Bottom slab exterior zones apply only when the bottom slab is FullBottomSlab.
+                if (m_oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                     DisableBottomSlabExteriorGrid();
 
-                // Bottom slab interior zones need both three or more boxes and OnGround support.
-                if (m_oCulvertData.NumberOfBoxes < 3 || m_oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.OnGround)
+                // Bottom slab interior zones need both three or more boxes and FullBottomSlab support.
+                if (m_oCulvertData.NumberOfBoxes < 3 || m_oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
                     DisableBottomSlabInteriorGrid();
             }
         }

@@ -152,33 +152,33 @@ namespace SolmeVan
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 2)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slabs");
 				cmbMember.Items.Add("Interior wall");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slabs");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slabs");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 3)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for exterior cells");
 				cmbMember.Items.Add("Interior walls");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for interior cell");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cell");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cell");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 4)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for exterior cells");
 				cmbMember.Items.Add("Interior wall for exterior cells");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for interior cells");
 				cmbMember.Items.Add("Interior wall for interior cells");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cells");
 			}			
 
 			m_eBottomSlabSupport = m_oCulvertData.BottomSlabSupport;
@@ -417,7 +417,7 @@ namespace SolmeVan
 			// throws InvalidCastException. With no list entries, the project FillDepth is used.
 			float rFillDepth = cmbFillDepth.SelectedItem == null ? m_oCulvertData.FillDepth : (float)cmbFillDepth.SelectedItem;
 			int iUnits;
-			if(m_oCulvertData.Units == UnitTypes.Standard) iUnits = 0; else iUnits = 1;
+			if(m_oCulvertData.Units == UnitTypes.US) iUnits = 0; else iUnits = 1;
 			Converter oUnits = new Converter(iUnits==1 ? true : false);
 			int MemberIndex;
 			float Increment, TotalLength;
@@ -1322,33 +1322,33 @@ namespace SolmeVan
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 2)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slabs");
 				cmbMember.Items.Add("Interior wall");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slabs");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slabs");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 3)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for exterior cells");
 				cmbMember.Items.Add("Interior walls");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for interior cell");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cell");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cell");
 			}
 			else if(m_oCulvertData.NumberOfBoxes == 4)
 			{
 				cmbMember.Items.Add("Exterior walls");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for exterior cells");
 				cmbMember.Items.Add("Interior wall for exterior cells");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for exterior cells");
 				if(m_oCulvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Top slab for interior cells");
 				cmbMember.Items.Add("Interior wall for interior cells");
-				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.Supported || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cells");
+				if(m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab || m_oCulvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided) cmbMember.Items.Add("Bottom slab for interior cells");
 			}			
 
 			//cmbLoadType

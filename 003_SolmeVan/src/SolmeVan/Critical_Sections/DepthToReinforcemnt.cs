@@ -494,7 +494,7 @@ namespace SolmeVan.Critical_Sections
 			{
 				if (CriticalSection == 1 || CriticalSection == 4)
 				{
-					BarList barType = includeTopCornerBars ? BarList.A0 : BarList.A2;
+					BarList barType = includeTopCornerBars ? BarList.A1 : BarList.A300;
 					rbCritThkSec = CalculateDsForMesh(barType, gv.AnalysisModel.rCalcTopThick, gv.Conc.rCoverTop, oCulvertData.Reinforcement.SpecType, gv.Steel.iMasterRebarSizeList, gv.Steel.rMasterRebarSpacingList, gv.Steel.hafbar);
 				}
 				else if (CriticalSection == 2)
@@ -605,7 +605,7 @@ namespace SolmeVan.Critical_Sections
 			{
 				returnValue = CalculateDsForMesh(BarList.A200, rCalcBotThick, rCoverIntBot, spec, iMasterRebarSizeList, rMasterRebarSpacingList, halfbar);
 				returnValue2 = CalculateDsForMesh(BarList.A400, rCalcBotThick, rCoverBot, spec, iMasterRebarSizeList, rMasterRebarSpacingList, halfbar);
-				BarList barType = includeBottomCornerBars ? BarList.A3 : BarList.A5;
+				BarList barType = includeBottomCornerBars ? BarList.A2 : BarList.A400;
 				rbCritThkSec = CalculateDsForMesh(barType, rCalcBotThick, rCoverBot, spec, iMasterRebarSizeList, rMasterRebarSpacingList, halfbar) + rFishBot;
 			}
 
@@ -718,7 +718,7 @@ namespace SolmeVan.Critical_Sections
 			{
 				if (CriticalSection == 1)
 				{
-					BarList barType = includeBottomCornerBars ? BarList.A3 : BarList.A6;
+					BarList barType = includeBottomCornerBars ? BarList.A2 : BarList.B2;
 					return CalculateDsForMesh(barType, rCalcExtThick, rCoverExt, spec, iMasterRebarSizeList, rMasterRebarSpacingList, hafbar);
 				}
 				else if (CriticalSection == 2)
@@ -744,7 +744,7 @@ namespace SolmeVan.Critical_Sections
 				}
 				else
 				{
-					BarList barType = includeTopCornerBars ? BarList.A0 : BarList.A6;
+					BarList barType = includeTopCornerBars ? BarList.A1 : BarList.B2;
 					return CalculateDsForMesh(barType, rCalcExtThick, rCoverExt, spec, iMasterRebarSizeList, rMasterRebarSpacingList, hafbar);
 				}
 			}

@@ -146,12 +146,12 @@ namespace SolmeVan.Critical_Sections
 			double num3 = 0.5 * gv.AnalysisModel.rCalcExtThick;
 			double num4 = 0.5 * gv.AnalysisModel.rCalcIntThick;
 			gv.CriticleSec.ds1 = 0.5 * gv.AnalysisModel.rCalcTopThick * num;
-			gv.CriticleSec.ds2 = ((BottomSlab != BottomSlabSupportTypes.Pinned) ? 0.0 : (0.5 * gv.AnalysisModel.rCalcBotThick * num));
+			gv.CriticleSec.ds2 = ((BottomSlab != BottomSlabSupportTypes.FullBottomSlab) ? 0.0 : (0.5 * gv.AnalysisModel.rCalcBotThick * num));
 			gv.CriticleSec.ds3 = num3 * num2;
 			// A single box has no interior wall, so the far slab section mirrors the exterior one.
 			gv.CriticleSec.ds4 = ((nBoxes != 1) ? (num4 * num2) : gv.CriticleSec.ds3);
 			gv.CriticleSec.ds5 = 0.5 * gv.AnalysisModel.rCalcTopThick * num;
-			gv.CriticleSec.ds6 = ((BottomSlab != BottomSlabSupportTypes.Pinned) ? 0.0 : (0.5 * gv.AnalysisModel.rCalcBotThick * num));
+			gv.CriticleSec.ds6 = ((BottomSlab != BottomSlabSupportTypes.FullBottomSlab) ? 0.0 : (0.5 * gv.AnalysisModel.rCalcBotThick * num));
 			gv.CriticleSec.ds7 = num3 * num2;
 			gv.CriticleSec.ds8 = ((nBoxes != 1) ? (num4 * num2) : gv.CriticleSec.ds7);
 		}
@@ -176,13 +176,13 @@ namespace SolmeVan.Critical_Sections
 			double num9 = 0.5 * gv.AnalysisModel.rCalcExtThick;
 			double num10 = 0.5 * gv.AnalysisModel.rCalcIntThick;
 			gv.CriticleSec.ds1 = (num7 + num) * num5;
-			// Unless the bottom slab is Pinned, the wall's bottom shear section sits at the member
+			// Unless the bottom slab is FullBottomSlab, the wall's bottom shear section sits at the member
 			// end, position 0.
-			gv.CriticleSec.ds2 = ((oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.Pinned) ? 0.0 : ((num8 + num) * num5));
+			gv.CriticleSec.ds2 = ((oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab) ? 0.0 : ((num8 + num) * num5));
 			gv.CriticleSec.ds3 = (num9 + num2) * num6;
 			gv.CriticleSec.ds4 = ((oCulvertData.NumberOfBoxes == 1) ? gv.CriticleSec.ds3 : ((num10 + num2) * num6));
 			gv.CriticleSec.ds5 = (num7 + num3) * num5;
-			gv.CriticleSec.ds6 = ((oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.Pinned) ? 0.0 : ((num8 + num3) * num5));
+			gv.CriticleSec.ds6 = ((oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab) ? 0.0 : ((num8 + num3) * num5));
 			gv.CriticleSec.ds7 = (num9 + num4) * num6;
 			gv.CriticleSec.ds8 = ((oCulvertData.NumberOfBoxes == 1) ? gv.CriticleSec.ds7 : ((num10 + num4) * num6));
 		}

@@ -96,7 +96,7 @@ namespace SolmeVan.Reinforcement
         {
             // With the option off, corner steel is never used, whatever the joint location.
             if (!culvertData.IncludeBottomCornerBars) return false;
-            if (culvertData.WallJointLocation == WallJointLocations.Top || culvertData.WallJointLocation == WallJointLocations.Null || culvertData.IncludeBottomCornerBars)
+            if (culvertData.WallJointLocation == WallJointLocations.Top || culvertData.WallJointLocation == WallJointLocations.None || culvertData.IncludeBottomCornerBars)
                 return true;
 
             if (culvertData.WallJointLocation == WallJointLocations.Bottom) return false;
@@ -121,7 +121,7 @@ namespace SolmeVan.Reinforcement
         public static bool UseCornerSteelForTopCriticalSection(CulvertProject culvertData, double criticalSecLocation, double slabThickness)
         {
             if (!culvertData.IncludeTopCornerBars) return false;
-            if (culvertData.WallJointLocation == WallJointLocations.Bottom || culvertData.WallJointLocation == WallJointLocations.Null || culvertData.IncludeTopCornerBars) return true;
+            if (culvertData.WallJointLocation == WallJointLocations.Bottom || culvertData.WallJointLocation == WallJointLocations.None || culvertData.IncludeTopCornerBars) return true;
 
             if (culvertData.WallJointLocation == WallJointLocations.Top) return false;
 

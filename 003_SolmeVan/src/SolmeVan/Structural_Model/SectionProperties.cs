@@ -50,9 +50,9 @@ namespace SolmeVan.Structural_Model
             double rBotHaunchX = CulvertData.BottomHaunchX;
             double rBotHaunchY = CulvertData.BottomHaunchY;
 
-            // Any bottom slab support type drops the bottom haunch, so sections 7, 8 and 13 to 16
+            // Without a full bottom slab, the support drops the bottom haunch, so sections 7, 8 and 13 to 16
             // take the plain slab and wall thicknesses.
-            if (CulvertData.BottomSlabSupport != BottomSlabSupportType.None)
+            if (CulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
             {
                 rBotHaunchX = 0;
                 rBotHaunchY = 0;
