@@ -129,7 +129,7 @@ namespace SolmeVan
             if (cp.ConcreteDensity_Bot != 0.155f || cp.ConcreteDensity_Top != 0.155f)
                 nonCompliance.Add("Concrete density must be 0.155 kcf");
 
-            if (cp.FeFactorType != Fe.compactedBackfill)
+            if (cp.FeFactorType != FeFactorTypes.CompactedFill)
                 nonCompliance.Add("Fe factor must be compacted fill");
 
             if (cp.IncludeSeismic == IncludeSeismicAnalysis.Never)
@@ -186,7 +186,7 @@ namespace SolmeVan
                 nonCompliance.Add("LLDF must be 1.15");
 
 
-            if (cp.LiveLoadDistributionLimit != LiveLoadDistributionLimits.None)
+            if (cp.LiveLoadDistributionLimit != LimitLLDistributionToCulvertLengthOptions.None)
                 nonCompliance.Add("Limit LL Distributions must be: None");
 
             if (cp.IncludeLaneLoad)

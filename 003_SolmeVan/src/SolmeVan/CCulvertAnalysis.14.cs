@@ -718,7 +718,7 @@ namespace SolmeVan
 		}
 
 		// Returns the array address from the member and critical section index values
-		public static int IndexIntoCriticalSectionArray(int mem, int critSec)
+		public static int IndexIntoCriticalSectionArray(int mem, int critSec = 1)
 		{
 			// Arrays are laid out by critical section, seven members per section. For example, mem
 			// 3 and critSec 2 give 2 + 7 = 9, and the largest index, mem 7 and critSec 4, is 27.

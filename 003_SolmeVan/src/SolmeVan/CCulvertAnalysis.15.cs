@@ -17,7 +17,7 @@ namespace SolmeVan
 
             // Sizes are chosen only when designing or when longitudinal steel is not user defined;
             // otherwise the user's sizes stand. Bar counts below are recomputed in every case.
-            if (oCulvertData.ProgramOperation == ProgramActionType.Design ||
+            if (oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode ||
                 !oCulvertData.UserDefinedLongitudinalSteel)
             {
                 if (oCulvertData.Agency == AgencyType.NYSDOT)
@@ -119,7 +119,7 @@ namespace SolmeVan
             // Epoxy bars are taken out of the plain count so the two counts add up to the total.
             gv.Steel.iNC1Bars -= gv.Steel.iNCE1Bars;
 
-            if (oCulvertData.ProgramOperation == ProgramActionType.Design ||
+            if (oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode ||
                 !oCulvertData.UserDefinedLongitudinalSteel)
             {
                 // The floor must come before SelectSizeSpacing so that the chosen size and spacing
@@ -136,7 +136,7 @@ namespace SolmeVan
                 gv.Steel.iMasterRebarSizeList[10] = gv.Steel.iCurrBarSize;
             }
 
-            if (oCulvertData.ProgramOperation == ProgramActionType.Design ||
+            if (oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode ||
                 !oCulvertData.UserDefinedLongitudinalSteel)
             {
                 if (oCulvertData.Agency == AgencyType.NYSDOT)

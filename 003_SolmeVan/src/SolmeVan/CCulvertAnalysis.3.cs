@@ -217,7 +217,7 @@ namespace SolmeVan
                                     sMemberName[iPrevMem - 1], sLoc, oCulvertData.UseMaxMomentWithMaxShear, 
                                     fLocalMomentDv, fLocalShearDv,
                                     rVTotal, rDv, rVuCritDv, rAvCritDv, rAs2, rV1, rV2, rAv, rAvMin,
-                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, bExterior: true);
+                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, PosDesignMoment: true);
 
                                 bCriticalSectionCaseExists = true;
                             }
@@ -231,7 +231,7 @@ namespace SolmeVan
                                     sMemberName[iPrevMem - 1], "MID", oCulvertData.UseMaxMomentWithMaxShear,
                                     fLocalMomentDv, fLocalShearDv,
                                     rVTotal, rDv, rVuCritDv, rAvCritDv, rAs2, rV1, rV2, rAv, rAvMin,
-                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, bExterior: false);
+                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, PosDesignMoment: false);
 
                                 bCriticalSectionCaseExists = true;
                             }
@@ -239,7 +239,7 @@ namespace SolmeVan
                             {
                                 // For members 1, 2 and 4, section 3 is an interior point labelled
                                 // "MID-". For other members it is the far end, labelled like
-                                // section 4 with bExterior true.
+                                // section 4 with PosDesignMoment true.
                                 if (iCurrMem == 1 || iCurrMem == 2 || iCurrMem == 4)
                                 {
                                     LoadRating.General.ComputeLoadRating(oCulvertData, gv, iCurrMem, iCritStart,
@@ -250,7 +250,7 @@ namespace SolmeVan
                                         sMemberName[iPrevMem - 1], "MID-", oCulvertData.UseMaxMomentWithMaxShear,
                                         fLocalMomentDv, fLocalShearDv,
                                         rVTotal, rDv, rVuCritDv, rAvCritDv, rAs2, rV1, rV2, rAv, rAvMin,
-                                        rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, bExterior: false);
+                                        rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, PosDesignMoment: false);
 
                                     bCriticalSectionCaseExists = true;
                                 } 
@@ -275,7 +275,7 @@ namespace SolmeVan
                                     sMemberName[iPrevMem - 1], sLoc, oCulvertData.UseMaxMomentWithMaxShear, 
                                     fLocalMomentDv, fLocalShearDv,
                                     rVTotal, rDv, rVuCritDv, rAvCritDv, rAs2, rV1, rV2, rAv, rAvMin,
-                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, bExterior: true);
+                                    rAvSpacing, dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, PosDesignMoment: true);
 
                                     bCriticalSectionCaseExists = true;
                                 }
@@ -303,7 +303,7 @@ namespace SolmeVan
                                 fLocalMomentDv, fLocalShearDv,
                                 rVTotal, rDv, rVuCritDv, rAvCritDv, rAs2, 
                                 rV1, rV2, rAv, rAvMin, rAvSpacing,
-                                dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, bExterior: true);
+                                dScalarTotal, dAdj1Total, dAdj2Total, dAdj3Total, PosDesignMoment: true);
 
                                 bCriticalSectionCaseExists = true;
                             }

@@ -145,19 +145,19 @@ namespace SolmeVan
         {
             truckLibrary = oCulvertData.Trucks;
             
-            if (oCulvertData.Truck.Type == TruckTypes.Design)
+            if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Design)
             {
                 // Design trucks keep separate inventory and operating factors. Legal and permit
                 // trucks use one factor for both.
                 gv.Load.InventoryLF = oCulvertData.Truck.InvLoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.OpLoadFactor;
             }
-            else if (oCulvertData.Truck.Type == TruckTypes.Legal)
+            else if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Legal)
             {
                 gv.Load.InventoryLF = oCulvertData.Truck.Legal_LoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.Legal_LoadFactor;
             }
-            else if (oCulvertData.Truck.Type == TruckTypes.Permit)
+            else if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Permit)
             {
                 gv.Load.InventoryLF = oCulvertData.Truck.Permit_LoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.Permit_LoadFactor;

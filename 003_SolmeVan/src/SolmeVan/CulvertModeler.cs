@@ -93,9 +93,9 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
 
-            // The split is made only when the bottom slab support is None and a wall joint
+            // The split is made only when the bottom slab support is FullBottomSlab and a wall joint
             // location is set; otherwise the box is returned whole.
-            if (_culvert.BottomSlabSupport != BottomSlabSupports.None || _culvert.WallJointLocation == WallJointLocations.None)
+            if (_culvert.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab || _culvert.WallJointLocation == WallJointLocations.None)
             {
                 returnVal.Add(baseSolid);
             }

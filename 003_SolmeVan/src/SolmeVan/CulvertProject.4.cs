@@ -84,7 +84,7 @@ namespace SolmeVan
                 {
                     // Add more bars to the bottom slab
                     barMark.LocationType = BarLocationTypes.LongitudinalBottomSlabOutsideFace;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Quantity = BarMark.Quantity;
                     barMark.Length = topBarMark.Length;
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
@@ -122,7 +122,7 @@ namespace SolmeVan
                     var tqty = (int)Math.Ceiling(spanLength / (topBarMark.Spacing / 12));
                     barMark.Quantity = tqty;
                     barMark.Length = topBarMark.Length;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
                     barMark.NumberOfSets = topBarMark.NumberOfSets;
                     barMark.Shape = BarShapeTypes.Straight;
@@ -152,7 +152,7 @@ namespace SolmeVan
                         LocationType = BarLocationTypes.LongitudinalBottomSlabOutsideFace,
                         Quantity = tqty,
                         Length = topBarMark.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                         Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                         NumberOfSets = topBarMark.NumberOfSets,
                         Shape = BarShapeTypes.Straight,
@@ -192,7 +192,7 @@ namespace SolmeVan
                     var tqty = (int)Math.Ceiling(spanLength / (topBarMark.Spacing / 12));
                     barMark.Quantity = tqty;
                     barMark.Length = topBarMark.Length;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
                     barMark.NumberOfSets = topBarMark.NumberOfSets;
                     barMark.Shape = BarShapeTypes.Straight;
@@ -226,7 +226,7 @@ namespace SolmeVan
                 LocationType = BarLocationTypes.LongitudinalExtWallOutsideFace,
                 Quantity = tqty3,
                 Length = topBarMark.Length,
-                EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                 Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                 NumberOfSets = topBarMark.NumberOfSets,
                 Shape = BarShapeTypes.Straight,
@@ -258,7 +258,7 @@ namespace SolmeVan
                 LocationType = BarLocationTypes.LongitudinalExtWallInsideFace,
                 Quantity = tqty3,
                 Length = topBarMark.Length,
-                EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                 Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                 NumberOfSets = topBarMark.NumberOfSets,
                 Shape = BarShapeTypes.Straight,
@@ -293,7 +293,7 @@ namespace SolmeVan
                     LocationType = BarLocationTypes.LongitudinalIntWall,
                     Quantity = tqty3 * (NumberOfBoxes - 1),
                     Length = topBarMark.Length,
-                    EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                    EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                     Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                     NumberOfSets = topBarMark.NumberOfSets,
                     Shape = BarShapeTypes.Straight,
@@ -332,7 +332,7 @@ namespace SolmeVan
                         HorizLegLength = cornerMark.HorizLegLength,
                         VertLegLength = cornerMark.VertLegLength,
                         Length = cornerMark.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(cornerMark.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(cornerMark.LocationType, EpoxyType, FillDepth),
                         Mark = cornerMark.EpoxyCoated ? "AE2" : "A2",
                         NumberOfSets = cornerMark.NumberOfSets,
                         Shape = cornerMark.Shape,
@@ -380,7 +380,7 @@ namespace SolmeVan
                         HorizLegLength = barOne.HorizLegLength,
                         VertLegLength = barOne.VertLegLength,
                         Length = barOne.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barOne.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barOne.LocationType, EpoxyType, FillDepth),
                         Mark = barOne.EpoxyCoated ? "AE400" : "A400",
                         NumberOfSets = barOne.NumberOfSets,
                         Shape = barOne.Shape,
@@ -422,7 +422,7 @@ namespace SolmeVan
                         HorizLegLength = barTwo.HorizLegLength,
                         VertLegLength = barTwo.VertLegLength,
                         Length = barTwo.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barTwo.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barTwo.LocationType, EpoxyType, FillDepth),
                         Mark = barTwo.EpoxyCoated ? "AE200" : "A200",
                         NumberOfSets = barTwo.NumberOfSets,
                         Shape = barTwo.Shape,

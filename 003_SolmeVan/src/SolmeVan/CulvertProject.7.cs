@@ -414,7 +414,7 @@ namespace SolmeVan
 			// 0.5 is also the value given to files that lack this setting.
 			SoilPoissons = 0.5;
 
-			TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+			TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
 			MaxCrossWireSpacing = 8.0;
 
@@ -448,7 +448,7 @@ namespace SolmeVan
             ACI350_Flexure.ApplyEnvironmentalFactors = false;
             ACI350_Shear.ApplyEnvironmentalFactors = false;
 
-            TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+            TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
             LoadFactorMultiplier_DesignMode = 1.0;
             LoadFactorMultiplier_AnalysisMode = 1.0;
@@ -582,7 +582,7 @@ namespace SolmeVan
             ACI350_Flexure.ApplyEnvironmentalFactors = false;
             ACI350_Shear.ApplyEnvironmentalFactors = false;
 
-            TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+            TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
             LoadFactorMultiplier_DesignMode = 1.0;
             LoadFactorMultiplier_AnalysisMode = 1.0;

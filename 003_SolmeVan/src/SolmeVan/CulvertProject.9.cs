@@ -518,7 +518,7 @@ namespace SolmeVan
             try // to read and deserialize the stream
             {
                 var oFormatter = new BinaryFormatter();
-                this.ReinforcementLib = ((ReinforcementLibrary)oFormatter.Deserialize(oInputStream));
+                this.ReinforcementLib = ((Renledex.Reinforcement.ReinforcementLibrary)oFormatter.Deserialize(oInputStream));
                 oInputStream.Close();
             }
             catch (SerializationException se)

@@ -572,4 +572,15 @@ namespace SolmeVan
         Flexure,
         Shear
     }
+
+    /// <summary>
+    /// Critical sections after the first, as IndexIntoCriticalSectionArray numbers them: 2 the
+    /// middle of the member, 3 the far end, 4 the far end again for members 1, 2 and 4.
+    /// </summary>
+    public static class CSType
+    {
+        public const int TopOfBottomSlab = 2;
+        public const int BeginSkewBottomSlab = 3;
+        public const int EndSkewBottomSlab = 4;
+    }
 }

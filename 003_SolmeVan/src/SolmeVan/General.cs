@@ -95,7 +95,7 @@ namespace SolmeVan
 
                 // The live-load beta depends on the truck load factor type and is applied to every
                 // live-load term of combination 1.
-                double Beta_LL_co1 = (oCulvertData.Truck.LoadFactorType == LoadFactorTypes.BELNETEC_StrengthIorIV) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
+                double Beta_LL_co1 = (oCulvertData.Truck.LoadFactorType == Evvivex.TruckLoadFactors.Strength_I) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
                 double dLoadModifier;
                 // When the earth and surcharge moments together are non-negative they add to
                 // positive moment, so they take full value here. Otherwise they are reduced by ks.

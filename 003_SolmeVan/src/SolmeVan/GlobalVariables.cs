@@ -35,6 +35,11 @@ namespace SolmeVan
             this.Load = new AppliedLoading();
         }
 
+        /// <summary>
+        /// Design locations k of the mesh design loop, numbered as the bar list slots k - 1.
+        /// </summary>
+        public enum VertexNum { SlopeInside = 3, Haunch, BottomInside, BottomOutside, MiddleInside, SlopeOutside = 9 }
+
         public class AnalysisModelParameters
         {
             public double cj;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SolmeVan.Critical_Sections;
 using SolmeVan.Structural_Model;
-using MemberLocations = System.Collections.Generic.Dictionary<SolmeVan.Structural_Model.MemberType, System.Collections.Generic.List<int>>;
+using MemberLocations = System.Collections.Generic.Dictionary<SolmeVan.MemberType, System.Collections.Generic.List<int>>;
 
 
 namespace SolmeVan.Culvert_Loads

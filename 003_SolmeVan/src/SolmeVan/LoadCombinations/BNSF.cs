@@ -40,7 +40,7 @@ namespace SolmeVan.LoadCombinations
             Double s = oCulvertData.LateralPressureCoefficientMin;
             // The live factor depends on the truck's load factor type: Versipack uses rBetaLISTND,
             // every other type rBetaLIbSTND.
-            Double f = (oCulvertData.Truck.LoadFactorType == BNSFLoadFactorTypes.Versipack) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
+            Double f = (oCulvertData.Truck.LoadFactorType == Evvivex.TruckLoadFactors.Strength_I) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
 
             // Earth pressure is scaled by the coefficient with no sign test, so the positive and
             // negative values differ only in their live load term.
@@ -69,7 +69,7 @@ namespace SolmeVan.LoadCombinations
             #region BNSF Load Combination 2 (Moment/Shear) Pos
 
             Double s = oCulvertData.LateralPressureCoefficientMin;
-            Double f = (oCulvertData.Truck.LoadFactorType == BNSFLoadFactorTypes.Versipack) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
+            Double f = (oCulvertData.Truck.LoadFactorType == Evvivex.TruckLoadFactors.Strength_I) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
 
             Double fmomp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rMdlUnfTenth[index11] + gv.Results.rMevUnfTenth[index11] + gv.Results.rMdwUnfTenth[index11] + s * (gv.Results.rMspUnfTenth[index11] + gv.Results.rMlsUnfTenth[index11])) + f * gv.Results.rMllposUnfTenth[index12]);
             Double fpldp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rPdlUnfTenth[index11] + gv.Results.rPevUnfTenth[index11] + gv.Results.rPdwUnfTenth[index11] + s * (gv.Results.rPspUnfTenth[index11] + gv.Results.rPlsUnfTenth[index11])) + f * gv.Results.rPllposUnfTenth[index12]);
@@ -95,7 +95,7 @@ namespace SolmeVan.LoadCombinations
             #region BNSF Load Combination 3 (Moment/Shear) Pos
 
             Double s = oCulvertData.LateralPressureCoefficientMax;
-            Double f = (oCulvertData.Truck.LoadFactorType == BNSFLoadFactorTypes.Versipack) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
+            Double f = (oCulvertData.Truck.LoadFactorType == Evvivex.TruckLoadFactors.Strength_I) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
 
             Double fmomp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rMdlUnfTenth[index11] + gv.Results.rMevUnfTenth[index11] + gv.Results.rMdwUnfTenth[index11] + s * (gv.Results.rMspUnfTenth[index11] + gv.Results.rMlsUnfTenth[index11])) + f * gv.Results.rMllposUnfTenth[index12]);
             Double fpldp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rPdlUnfTenth[index11] + gv.Results.rPevUnfTenth[index11] + gv.Results.rPdwUnfTenth[index11] + s * (gv.Results.rPspUnfTenth[index11] + gv.Results.rPlsUnfTenth[index11])) + f * gv.Results.rPllposUnfTenth[index12]);
@@ -122,7 +122,7 @@ namespace SolmeVan.LoadCombinations
             #region BNSF Load Combination 4 (Moment/Shear) Pos
 
             Double s = oCulvertData.LateralPressureCoefficientMax;
-            Double f = (oCulvertData.Truck.LoadFactorType == BNSFLoadFactorTypes.Versipack) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
+            Double f = (oCulvertData.Truck.LoadFactorType == Evvivex.TruckLoadFactors.Strength_I) ? gv.AnalysisModel.rBetaLISTND : gv.AnalysisModel.rBetaLIbSTND;
 
             Double fmomp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rMdlUnfTenth[index11] + gv.Results.rMevUnfTenth[index11] + gv.Results.rMdwUnfTenth[index11] + s * (gv.Results.rMspUnfTenth[index11] + gv.Results.rMlsUnfTenth[index11])));
             Double fpldp = oCulvertData.LoadFactorGamma * (gv.AnalysisModel.rBetaDSTND * (gv.Results.rPdlUnfTenth[index11] + gv.Results.rPevUnfTenth[index11] + gv.Results.rPdwUnfTenth[index11] + s * (gv.Results.rPspUnfTenth[index11] + gv.Results.rPlsUnfTenth[index11])));

@@ -92,7 +92,7 @@ namespace SolmeVan.LoadRating
                 }
                 // A negative inventory rating is flagged "NC" only when a wall joint is present.
                 // Otherwise the negative value passes on and General clamps it to -99.99.
-                if ((CP.WallJointLocation != WallJointLocationsCHBDC.None))
+                if ((CP.WallJointLocation != WallJointLocations.None))
                 {
                     if (rInvRatingMom < 0)
                         sNC_moment = "NC";
@@ -156,7 +156,7 @@ namespace SolmeVan.LoadRating
                 rOperRatingShr = ((double)gv.Load.InventoryLF / gv.Load.OperatingLF) * rInvRatingShr;
                 // As for moment, a negative shear rating becomes "NC" only when a wall joint is
                 // present.
-                if ((CP.WallJointLocation != WallJointLocationsCHBDC.None))
+                if ((CP.WallJointLocation != WallJointLocations.None))
                 {
                     if (rInvRatingShr < 0)
                         sNC_shear = "NC";

@@ -39,7 +39,7 @@ namespace SolmeVan.LoadRating
             // Case 1's minimum earth pressure factor is rEHmax scaled by the soil pressure ratio
             // for at-rest pressure, and rEHmin otherwise. The LRFD 5th specification always uses
             // rEHmin.
-            if (CP.EarthPressureType == EarthPressureTypes.AtRest)
+            if (CP.EarthPressureType == EarthPressureCalculations.AtRest)
                ssEarthMin = gv.Load.rEHmax * gv.Fill.rSoilPressRatio;
             else
                ssEarthMin = gv.Load.rEHmin;
@@ -276,7 +276,7 @@ namespace SolmeVan.LoadRating
                 { rIn_Q = gv.Results.rVlsSumUnfLFD[index]; }
 
             double ssEarthMin;
-            if (CP.EarthPressureType == EarthPressureTypes.AtRest)
+            if (CP.EarthPressureType == EarthPressureCalculations.AtRest)
                ssEarthMin = gv.Load.rEHmax * gv.Fill.rSoilPressRatio;
             else
                ssEarthMin = gv.Load.rEHmin;
@@ -336,7 +336,7 @@ namespace SolmeVan.LoadRating
                 // is present. Without one it reaches General and is clamped.
                 if (rInvRatingShr == 99.99)
                     sNC_shear = "NC";
-                if ((CP.WallJointLocation != WallJointLocationsCHBDC.None))
+                if ((CP.WallJointLocation != WallJointLocations.None))
                 {
                     if (rInvRatingShr < 0)
                         sNC_shear = "NC";
