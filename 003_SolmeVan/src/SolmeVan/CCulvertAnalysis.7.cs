@@ -1,9 +1,7 @@
 namespace SolmeVan
 {
-	public class CCulvertAnalysis
+	public partial class CCulvertAnalysis
 	{
-		public GlobalVariables    gv;
-
 		private void ComputeAllowableMomentLRFD(CulvertProject oCulvertData)
 		{
 			double rAuxiliar;
@@ -58,7 +56,7 @@ namespace SolmeVan
 						}
 						else
 						{
-							if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+							if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 								gv.Analysis.rPhiFactor = 0.95;
 							else
 								gv.Analysis.rPhiFactor = 1;
@@ -81,7 +79,7 @@ namespace SolmeVan
 						}
 						else
 						{
-							if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+							if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 								gv.Analysis.rPhiFactor = 0.95;
 							else
 								gv.Analysis.rPhiFactor = 1;
@@ -109,7 +107,7 @@ namespace SolmeVan
 							}
 							else
 							{
-								if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+								if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 									gv.Analysis.rPhiFactor = 0.95;
 								else
 									gv.Analysis.rPhiFactor = 1;
@@ -137,7 +135,7 @@ namespace SolmeVan
 							}
 							else
 							{
-								if (oCulvertData.BottomSlabSupport != SoilSupports.WithoutBottomSlab)
+								if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
 									gv.Analysis.rPhiFactor = 0.95;
 								else
 									gv.Analysis.rPhiFactor = 1;

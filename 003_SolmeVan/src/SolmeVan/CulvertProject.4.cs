@@ -1,13 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Renledex.Analysis;
-using Renledex.MemberDesign;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
 using Evvivex;
 using SolmeVan.Reinforcement;
-using SolmeVan.Settings;
 
 namespace SolmeVan
 {
@@ -87,7 +84,7 @@ namespace SolmeVan
                 {
                     // Add more bars to the bottom slab
                     barMark.LocationType = BarLocationTypes.LongitudinalBottomSlabOutsideFace;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Quantity = BarMark.Quantity;
                     barMark.Length = topBarMark.Length;
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
@@ -125,7 +122,7 @@ namespace SolmeVan
                     var tqty = (int)Math.Ceiling(spanLength / (topBarMark.Spacing / 12));
                     barMark.Quantity = tqty;
                     barMark.Length = topBarMark.Length;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
                     barMark.NumberOfSets = topBarMark.NumberOfSets;
                     barMark.Shape = BarShapeTypes.Straight;
@@ -155,7 +152,7 @@ namespace SolmeVan
                         LocationType = BarLocationTypes.LongitudinalBottomSlabOutsideFace,
                         Quantity = tqty,
                         Length = topBarMark.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                         Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                         NumberOfSets = topBarMark.NumberOfSets,
                         Shape = BarShapeTypes.Straight,
@@ -195,7 +192,7 @@ namespace SolmeVan
                     var tqty = (int)Math.Ceiling(spanLength / (topBarMark.Spacing / 12));
                     barMark.Quantity = tqty;
                     barMark.Length = topBarMark.Length;
-                    barMark.EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
+                    barMark.EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth);
                     barMark.Mark = barMark.EpoxyCoated ? "CE1" : "C1";
                     barMark.NumberOfSets = topBarMark.NumberOfSets;
                     barMark.Shape = BarShapeTypes.Straight;
@@ -229,7 +226,7 @@ namespace SolmeVan
                 LocationType = BarLocationTypes.LongitudinalExtWallOutsideFace,
                 Quantity = tqty3,
                 Length = topBarMark.Length,
-                EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                 Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                 NumberOfSets = topBarMark.NumberOfSets,
                 Shape = BarShapeTypes.Straight,
@@ -261,7 +258,7 @@ namespace SolmeVan
                 LocationType = BarLocationTypes.LongitudinalExtWallInsideFace,
                 Quantity = tqty3,
                 Length = topBarMark.Length,
-                EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                 Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                 NumberOfSets = topBarMark.NumberOfSets,
                 Shape = BarShapeTypes.Straight,
@@ -296,7 +293,7 @@ namespace SolmeVan
                     LocationType = BarLocationTypes.LongitudinalIntWall,
                     Quantity = tqty3 * (NumberOfBoxes - 1),
                     Length = topBarMark.Length,
-                    EpoxyCoated = BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
+                    EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barMark.LocationType, EpoxyType, FillDepth),
                     Mark = barMark.EpoxyCoated ? "CE1" : "C1",
                     NumberOfSets = topBarMark.NumberOfSets,
                     Shape = BarShapeTypes.Straight,
@@ -335,7 +332,7 @@ namespace SolmeVan
                         HorizLegLength = cornerMark.HorizLegLength,
                         VertLegLength = cornerMark.VertLegLength,
                         Length = cornerMark.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(cornerMark.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(cornerMark.LocationType, EpoxyType, FillDepth),
                         Mark = cornerMark.EpoxyCoated ? "AE2" : "A2",
                         NumberOfSets = cornerMark.NumberOfSets,
                         Shape = cornerMark.Shape,
@@ -354,8 +351,8 @@ namespace SolmeVan
                     cornerBotMark.SheetsContributing = SheetCountExt == SheetCount.Single && LapLocExt == LapLoc.Wires ? "L&R" : "Bot";
                     // The nest and adder suffixes come from the master size list. A nonzero size
                     // there means that extra bar is present.
-                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.CornerBottom] != 0 ? " w/ nest" : "";
-                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.CornerBottomExt] != 0 ? " w/ adder" : "";
+                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.A2_Nest] != 0 ? " w/ nest" : "";
+                    cornerBotMark.SheetsContributing += iMasterRebarSizeList[(int)BarList.A2_Adder] != 0 ? " w/ adder" : "";
                     cornerBotMark.FillDepth = cornerMark.FillDepth;
                     // The truck comes from the last longitudinal mark built above, which always
                     // copies the C1 template's truck.
@@ -383,7 +380,7 @@ namespace SolmeVan
                         HorizLegLength = barOne.HorizLegLength,
                         VertLegLength = barOne.VertLegLength,
                         Length = barOne.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barOne.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barOne.LocationType, EpoxyType, FillDepth),
                         Mark = barOne.EpoxyCoated ? "AE400" : "A400",
                         NumberOfSets = barOne.NumberOfSets,
                         Shape = barOne.Shape,
@@ -400,8 +397,8 @@ namespace SolmeVan
 
                     barOneBot.AsProvided = (float)CalculateAreaPerFtMesh(barOneBot);
                     barOneBot.SheetsContributing = SheetCountExt == SheetCount.Single && LapLocExt == LapLoc.Wires ? "L&R" : "Bot";
-                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabOutside] != 0 ? " w/ nest" : "";
-                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabOutsideExt] != 0 ? " w/ adder" : "";
+                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A400_Nest] != 0 ? " w/ nest" : "";
+                    barOneBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A400_Adder] != 0 ? " w/ adder" : "";
                     barOneBot.FillDepth = barOne.FillDepth;
                     barOneBot.Truck = barMark.Truck;
                     BarSchedule.AddUniqueBarMark(barOneBot, Trucks);
@@ -425,7 +422,7 @@ namespace SolmeVan
                         HorizLegLength = barTwo.HorizLegLength,
                         VertLegLength = barTwo.VertLegLength,
                         Length = barTwo.Length,
-                        EpoxyCoated = BarSchedule.EpoxyBarMark(barTwo.LocationType, EpoxyType, FillDepth),
+                        EpoxyCoated = SolmeVan.Reinforcement.BarSchedule.EpoxyBarMark(barTwo.LocationType, EpoxyType, FillDepth),
                         Mark = barTwo.EpoxyCoated ? "AE200" : "A200",
                         NumberOfSets = barTwo.NumberOfSets,
                         Shape = barTwo.Shape,
@@ -442,8 +439,8 @@ namespace SolmeVan
 
                     barTwoBot.AsProvided = (float)CalculateAreaPerFtMesh(barTwoBot);
                     barTwoBot.SheetsContributing = SheetCountInt == SheetCount.Single && LapLocInt == LapLoc.Wires ? "L&R" : "Bot";
-                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabInside] != 0 ? " w/ nest" : "";
-                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.BottomSlabInsideExt] != 0 ? " w/ adder" : "";
+                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A200_Nest] != 0 ? " w/ nest" : "";
+                    barTwoBot.SheetsContributing += iMasterRebarSizeList[(int)BarList.A200_Adder] != 0 ? " w/ adder" : "";
                     barTwoBot.FillDepth = barTwo.FillDepth;
                     barTwoBot.Truck = barMark.Truck;
                     BarSchedule.AddUniqueBarMark(barTwoBot, Trucks);

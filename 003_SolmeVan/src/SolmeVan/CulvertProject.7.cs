@@ -3,18 +3,10 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Forms;
-using ExcelLib;
-using EngineeringMath;
-using DevExpress.Xpf.Grid;
 using System.Windows.Controls;
-using SolmeVan.Dialog_Boxes;
-using SolmeVan.Bar_Schedule;
 using SolmeVan.Critical_Sections;
 using Renledex.Reinforcement.Mesh;
-using LRFDCulvertDesign;
-using SolmeVan.Bars_and_Meshes;
 using System.Linq;
-using CircularPipeCulvertDesign;
 
 namespace SolmeVan 
 {
@@ -422,7 +414,7 @@ namespace SolmeVan
 			// 0.5 is also the value given to files that lack this setting.
 			SoilPoissons = 0.5;
 
-			TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+			TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
 			MaxCrossWireSpacing = 8.0;
 
@@ -456,7 +448,7 @@ namespace SolmeVan
             ACI350_Flexure.ApplyEnvironmentalFactors = false;
             ACI350_Shear.ApplyEnvironmentalFactors = false;
 
-            TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+            TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
             LoadFactorMultiplier_DesignMode = 1.0;
             LoadFactorMultiplier_AnalysisMode = 1.0;
@@ -590,7 +582,7 @@ namespace SolmeVan
             ACI350_Flexure.ApplyEnvironmentalFactors = false;
             ACI350_Shear.ApplyEnvironmentalFactors = false;
 
-            TransverseAxleDistribution = Wheel_Load_Distributions.LiveLoadDistributionCombinationMethods.DoNotCombine;
+            TransverseAxleDistribution = LiveLoadDistributionCombinationMethods.DoNotCombine;
 
             LoadFactorMultiplier_DesignMode = 1.0;
             LoadFactorMultiplier_AnalysisMode = 1.0;
