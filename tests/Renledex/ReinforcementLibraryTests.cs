@@ -6,6 +6,8 @@ using Xunit;
 
 namespace SolmeVan.Tests.Renledex
 {
+    using ReinforcementLibrary = global::Renledex.Reinforcement.ReinforcementLibrary;
+
     public class ReinforcementLibraryTests
     {
         [Fact]

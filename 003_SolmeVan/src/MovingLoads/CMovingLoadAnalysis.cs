@@ -881,7 +881,7 @@ namespace MovingLoads
                 var Analysis = new AnalysisStaticLoads();
                 // A fresh load set is allocated for each strip so that loads from the previous
                 // strip do not carry over.
-                Analysis = Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
+                Analysis = SolmeVan.Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
 
                 int LoadIndex = 0;
                 // The top-slab load is negative and divided by 12, the same factor that turns
@@ -3089,7 +3089,7 @@ namespace MovingLoads
                             // at rPosLoc.
                             rAxlePos = (float)alTruckAxleLocation[iAxleLoc] - rPosLoc;
                             var AnalysisModel = new AnalysisStaticLoads();
-                            AnalysisModel = Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
+                            AnalysisModel = SolmeVan.Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
 
                             var DistributedLoad = 0.0f;
                             int LoadIndex = 0;
@@ -3152,7 +3152,7 @@ namespace MovingLoads
                                 else if (oCulvertData.FoundationModel == FoundationModels.Trapezoidal)
                                 {
                                     // Flexible foundations get no bottom-slab load in this method.
-                                    Culvert_Loads.LiveLoad.Apply_TrapezoidalBottomSlabLoad(ref AnalysisModel, CulvertInputs, MemberLocations, ref LoadIndex);
+                                    SolmeVan.Culvert_Loads.LiveLoad.Apply_TrapezoidalBottomSlabLoad(ref AnalysisModel, CulvertInputs, MemberLocations, ref LoadIndex);
                                 }
 
 
@@ -3290,7 +3290,7 @@ namespace MovingLoads
                             rPosLoc = (float)alMovingLoadLocations[iStartLocation];
                             rAxlePos = (float)alTruckAxleLocation[iAxleLoc] - rPosLoc;
                             var AnalysisModel = new AnalysisStaticLoads();
-                            AnalysisModel = Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
+                            AnalysisModel = SolmeVan.Culvert_Loads.General.AllocateInitialDataStructures(CulvertInputs);
 
                             int LIndex = 0;
                             var DistributedLoad = 0.0f;
@@ -3684,7 +3684,7 @@ namespace MovingLoads
             if (oAnalysis.gv.Analysis.bDeflectionCheckReqd)
             {
                 // Now get the deflections
-                int nI = Structural_Model.BuildModel.WhatNodeIsMidTopSlab(oAnalysis, Model, oCulvertData.ClearSpan, oCulvertData.NumberOfBoxes, MemberLocations[MemberType.TopSlab]);
+                int nI = SolmeVan.Structural_Model.BuildModel.WhatNodeIsMidTopSlab(oAnalysis, Model, oCulvertData.ClearSpan, oCulvertData.NumberOfBoxes, MemberLocations[MemberType.TopSlab]);
                 double AxDisp = AnalysisResults.Displacement[nI, 1];
 
                 if (Math.Abs(AxDisp) > m_rDeflCulvert[1])
@@ -3733,7 +3733,7 @@ namespace MovingLoads
                     var rI = 0.0;
 
                     // Determine the deflection at the centerline
-                    int nJ = Structural_Model.BuildModel.WhatNodeIsMidTopSlab(oAnalysis, CulvertModel, oCulvertData.ClearSpan, oCulvertData.NumberOfBoxes, MemberLocations[MemberType.TopSlab]);
+                    int nJ = SolmeVan.Structural_Model.BuildModel.WhatNodeIsMidTopSlab(oAnalysis, CulvertModel, oCulvertData.ClearSpan, oCulvertData.NumberOfBoxes, MemberLocations[MemberType.TopSlab]);
                     if (oAnalysis.gv.Analysis.bDeflectionCheckReqd)
                         rI = AnalysisResults.Displacement[nJ, 1];
 

@@ -888,7 +888,7 @@ namespace SolmeVan
                 fLpos = IndexIntoCriticalSectionArray(7, 3);
 
                 gv.Results.rVdesignLFD[fLneg] =
-                    Interpolate(gv.Results.rVposLFDTenth[gv.CriticleSec.k10 + 71], gv.Results.rVposLFDTenth[gv.CriticleSec.n10 + 72],
+                    Interpolate(gv.Results.rVposLFDTenth[gv.CriticleSec.k10 + 71], gv.Results.rVposLFDTenth[gv.CriticleSec.n10 + 71],
                                 gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
 
                 // Bottom Slab Left Outter Shear Forces Vneg
@@ -905,14 +905,14 @@ namespace SolmeVan
                 {
                     gv.Results.rMuVdesignLFD[fLneg] =
                        Interpolate(gv.Results.rMnegLFDTenth[gv.CriticleSec.k10 + 71],
-                                       gv.Results.rMnegLFDTenth[gv.CriticleSec.n10 + 72],
+                                       gv.Results.rMnegLFDTenth[gv.CriticleSec.n10 + 71],
                                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 }
                 else
                 {
                     gv.Results.rMuVdesignLFD[fLneg] =
                     Interpolate(gv.Results.rMposLFDTenth[gv.CriticleSec.k10 + 71],
-                                   gv.Results.rMposLFDTenth[gv.CriticleSec.n10 + 72],
+                                   gv.Results.rMposLFDTenth[gv.CriticleSec.n10 + 71],
                                    gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 }
 
@@ -936,23 +936,23 @@ namespace SolmeVan
 
                 gv.Results.rVdcSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVdlUnfTenth[gv.CriticleSec.k10 + 65],
-                       gv.Results.rVdlUnfTenth[gv.CriticleSec.n10 + 65 + 1],
+                       gv.Results.rVdlUnfTenth[gv.CriticleSec.n10 + 65],
                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 gv.Results.rVevSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVevUnfTenth[gv.CriticleSec.k10 + 65],
-                       gv.Results.rVevUnfTenth[gv.CriticleSec.n10 + 65 + 1],
+                       gv.Results.rVevUnfTenth[gv.CriticleSec.n10 + 65],
                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 gv.Results.rVdwSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVdwUnfTenth[gv.CriticleSec.k10 + 65],
-                       gv.Results.rVdwUnfTenth[gv.CriticleSec.n10 + 65 + 1],
+                       gv.Results.rVdwUnfTenth[gv.CriticleSec.n10 + 65],
                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 gv.Results.rVehSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVspUnfTenth[gv.CriticleSec.k10 + 65],
-                       gv.Results.rVspUnfTenth[gv.CriticleSec.n10 + 65 + 1],
+                       gv.Results.rVspUnfTenth[gv.CriticleSec.n10 + 65],
                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 gv.Results.rVwaSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVwpUnfTenth[gv.CriticleSec.k10 + 65],
-                       gv.Results.rVwpUnfTenth[gv.CriticleSec.n10 + 65 + 1],
+                       gv.Results.rVwpUnfTenth[gv.CriticleSec.n10 + 65],
                        gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
 
                 // Bottom Slab Left Outter Shear Forces Vneg

@@ -133,7 +133,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.TopSlabInsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInteriorTop;
             // The bars span from the middle of one exterior wall to the middle of the other.
             double startPos = _culvert.ExteriorWallThickness / 2;
@@ -163,7 +163,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.CornerTopBar);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float coverTop = _culvert.CoverExteriorTopSlab;
             float coverWall = _culvert.CoverExteriorWalls;
 
@@ -205,7 +205,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.BottomSlabInsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInteriorBottom;
             // The bar centre sits cover plus half a diameter below the top of the bottom slab.
             double bottomElevation = _culvert.BottomSlabThickness - cover - diameter / 2;
@@ -227,7 +227,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.CornerBottomBar);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float coverBottom = _culvert.CoverExteriorBottomSlab;
             float coverWall = _culvert.CoverExteriorWalls;
 
@@ -264,7 +264,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.TopSlabOutsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorTopSlab;
             double topElevation = _culvert.Height() - cover - diameter / 2;
 
@@ -288,7 +288,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.BottomSlabOutsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorBottomSlab;
             double bottomElevation = cover + diameter / 2;
             double startPos = cover;
@@ -313,7 +313,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.ExteriorWallInsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInterior;
 
 
@@ -349,7 +349,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.ExteriorWallOutsideFace);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorWalls;
 
 
@@ -380,7 +380,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.InteriorWall);
             if (mark == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInterior;
             // One pair of faces per interior wall; a single cell has none and returns an empty
             // list.
@@ -426,8 +426,8 @@ namespace SolmeVan
             // every polygon edge non-zero, and the other three haunch checks below do the same.
             if (_culvert.BottomHaunchX == 0)
             {
-                leftHaunchBottom += 0.001;
-                leftHaunchTop -= 0.001;
+                leftHaunchBottom += 0.001f;
+                leftHaunchTop -= 0.001f;
             }
 
             var leftWallEnd = _culvert.ExteriorWallThickness + _culvert.ClearSpan * 12;
@@ -435,8 +435,8 @@ namespace SolmeVan
             var rightHaunchTop = _culvert.ExteriorWallThickness + _culvert.TopHaunchX;
             if (_culvert.TopHaunchX == 0)
             {
-                rightHaunchTop += 0.001;
-                rightWallEnd -= 0.001;
+                rightHaunchTop += 0.001f;
+                rightWallEnd -= 0.001f;
             }
 
 
@@ -444,7 +444,7 @@ namespace SolmeVan
             var bottomSubgradeY = _culvert.BottomSlabThickness + _culvert.BottomHaunchY;
             if (_culvert.BottomHaunchY == 0)
             {
-                bottomSubgradeY += 0.001;
+                bottomSubgradeY += 0.001f;
             }
 
             var bottomTopY = _culvert.BottomSlabThickness;
@@ -452,7 +452,7 @@ namespace SolmeVan
             var topBottomY = _culvert.BottomSlabThickness + _culvert.ClearHeight * 12 - _culvert.TopHaunchY;
             if (_culvert.TopHaunchY == 0)
             {
-                topBottomY -= 0.001;
+                topBottomY -= 0.001f;
             }
             var topTopY = _culvert.BottomSlabThickness + _culvert.ClearHeight * 12;
 
@@ -600,7 +600,7 @@ namespace SolmeVan
             CBarMark longitudinalBars = _culvert.BarSchedule.GetBarMark(longitudinalBarMark);
             if (longitudinalBars == null)
                 return returnVal;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, longitudinalBars.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, longitudinalBars.Size);
             GetLongitudinalBarLocations(longitudinalBarMark, out List<LayoutRegion> regions);
             foreach (var region in regions)
                 returnVal.AddRange(region.LayoutBars(diameter, longitudinalBars.Spacing));
@@ -903,10 +903,10 @@ namespace SolmeVan
             var retval = new devDept.Eyeshot.EntityList();
             // Mesh sizes are divided by 100 before the diameter lookup, whereas the bar builders
             // pass Size unscaled.
-            double topMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.AdderSize / 100d);
-            double topMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
-            double topTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
+            double topMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.AdderSize / 100d);
+            double topMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
+            double topTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
 
             // Profile of a downward-opening C: leg end, top corner, top corner, leg end. The web
             // runs cover plus half a diameter below the top face.
@@ -921,10 +921,10 @@ namespace SolmeVan
 
             if (mainBot != null)
             {
-                double bottomMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.AdderSize / 100d);
-                double bottomMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
-                double bottomTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
+                double bottomMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.AdderSize / 100d);
+                double bottomMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
+                double bottomTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
 
                 // The base term is the culvert bottom when Height() equals both slabs plus the
                 // clear height. The bottom C opens upward from there.
@@ -943,10 +943,10 @@ namespace SolmeVan
         private System.Collections.Generic.IEnumerable<devDept.Eyeshot.Entities.Entity> ExteriorMeshSlabFlatSheets(CBarMark mainTop, CBarMark transTop, CBarMark mainBot, CBarMark transBot)
         {
             var retval = new devDept.Eyeshot.EntityList();
-            double topMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
-            double topTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
+            double topMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
+            double topTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
 
             double[] topPointY = new[] { _culvert.Height() - _culvert.CoverExteriorTopSlab - topMainDiameter / 2,
                                              _culvert.Height() - _culvert.CoverExteriorTopSlab - topMainDiameter / 2 };
@@ -958,10 +958,10 @@ namespace SolmeVan
 
             if (mainBot != null)
             {
-                double bottomMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
-                double bottomTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
+                double bottomMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
+                double bottomTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
 
                 double[] bottomPointY = new[] { _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness - _culvert.BottomSlabThickness + _culvert.CoverExteriorBottomSlab + bottomMainDiameter / 2,
                                                 _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness - _culvert.BottomSlabThickness + _culvert.CoverExteriorBottomSlab + bottomMainDiameter / 2 };
@@ -981,10 +981,10 @@ namespace SolmeVan
                 botLegLength = _culvert.Width() / 2 + 6;
             }
             var retval = new devDept.Eyeshot.EntityList();
-            double mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
-            double mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
-            double mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
-            double transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
+            double mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
+            double mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
+            double mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
+            double transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
 
             // The Y list (bottom cover line twice, then top cover line twice), combined with the Z
             // list, gives a C lying on its side: legs along the slabs and the web up the outer
@@ -1014,10 +1014,10 @@ namespace SolmeVan
         private System.Collections.Generic.IEnumerable<devDept.Eyeshot.Entities.Entity> ExteriorMeshWallFlatSheets(CBarMark main, CBarMark trans)
         {
             var retval = new devDept.Eyeshot.EntityList();
-            double mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
-            double mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
-            double mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
-            double transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
+            double mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
+            double mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
+            double mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
+            double transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
 
             double[] pointY = new[] { _culvert.Height() - _culvert.TopSlabThickness - _culvert.ClearHeight * 12 - _culvert.BottomSlabThickness + _culvert.CoverInterior + mainDiameter / 2,
                                      _culvert.Height() - _culvert.CoverInterior - mainDiameter / 2 };
@@ -1195,7 +1195,7 @@ namespace SolmeVan
             CBarMark mark = _culvert.BarSchedule.GetBarMark(longitudinalBarMark);
             if (mark == null)
                 return;
-            double diameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mark.Size);
+            double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = GetLongitudinalBarCover(longitudinalBarMark);
             switch (longitudinalBarMark)
             {
@@ -1402,10 +1402,10 @@ namespace SolmeVan
                 botlegLength = _culvert.Height() / 2;
             }
             var retval = new devDept.Eyeshot.EntityList();
-            double topMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
-            double topTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
+            double topMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
+            double topTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
 
             // A downward C under the top slab: leg ends hang toplegLength below the slab
             // underside, and the web is cover plus half a diameter up into the slab.
@@ -1429,10 +1429,10 @@ namespace SolmeVan
             if (mainBot != null)
             {
 
-                double bottomMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
-                double bottomTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
+                double bottomMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
+                double bottomTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
 
                 double[] bottomPointY = new[] { _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness + botlegLength,
                                                 _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness - _culvert.CoverInterior - bottomMainDiameter / 2,
@@ -1455,10 +1455,10 @@ namespace SolmeVan
         private System.Collections.Generic.IEnumerable<devDept.Eyeshot.Entities.Entity> InteriorMeshSlabFlatSheets(CBarMark mainTop, CBarMark transTop, CBarMark mainBot, CBarMark transBot)
         {
             var retval = new devDept.Eyeshot.EntityList();
-            double topMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
-            double topMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
-            double topTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
+            double topMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.Size / 100d);
+            double topMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainTop.NestSize / 100d);
+            double topTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transTop.Size / 100d);
 
             double[] topPointY = new[] { _culvert.Height() - _culvert.TopSlabThickness + _culvert.CoverInteriorTop + topMainDiameter / 2,
                                          _culvert.Height() - _culvert.TopSlabThickness + _culvert.CoverInteriorTop + topMainDiameter / 2 };
@@ -1474,10 +1474,10 @@ namespace SolmeVan
             if (mainBot != null)
             {
 
-                double bottomMainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
-                double bottomMainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
-                double bottomTransDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
+                double bottomMainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.Size / 100d);
+                double bottomMainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainBot.NestSize / 100d);
+                double bottomTransDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transBot.Size / 100d);
 
                 double[] bottomPointY = new[] { _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness - _culvert.CoverInterior - bottomMainDiameter / 2,
                                                 _culvert.Height() - _culvert.ClearHeight * 12 - _culvert.TopSlabThickness - _culvert.CoverInterior - bottomMainDiameter / 2};
@@ -1504,10 +1504,10 @@ namespace SolmeVan
                 legLengthBot = _culvert.Width() / 2;
             }
             var retval = new devDept.Eyeshot.EntityList();
-            double mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
-            double mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
-            double mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
-            double transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
+            double mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
+            double mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
+            double mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
+            double transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
 
             // Bottom points sit cover plus half a diameter below the top of the bottom slab. Top
             // points sit the same distance above the underside of the top slab, so both legs lie
@@ -1535,10 +1535,10 @@ namespace SolmeVan
             // mainInt and transInt must be present whenever there is more than one cell.
             if (_culvert.NumberOfBoxes > 1)
             {
-                mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.Size / 100d);
-                mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.AdderSize / 100d);
-                mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.NestSize / 100d);
-                transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
+                mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.Size / 100d);
+                mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.AdderSize / 100d);
+                mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.NestSize / 100d);
+                transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
 
 
                 for (int ii = 0; ii < _culvert.NumberOfBoxes; ii++)
@@ -1569,10 +1569,10 @@ namespace SolmeVan
         private System.Collections.Generic.IEnumerable<devDept.Eyeshot.Entities.Entity> InteriorMeshWallFlatSheets(CBarMark main, CBarMark trans, CBarMark mainInt, CBarMark transInt)
         {
             var retval = new devDept.Eyeshot.EntityList();
-            double mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
-            double mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
-            double mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
-            double transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
+            double mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.Size / 100d);
+            double mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.AdderSize / 100d);
+            double mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, main.NestSize / 100d);
+            double transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, trans.Size / 100d);
 
             double[] pointY = new[] { _culvert.Height() - _culvert.TopSlabThickness - _culvert.ClearHeight * 12 - _culvert.BottomSlabThickness / 2,
                                      _culvert.Height() - _culvert.TopSlabThickness / 2 };
@@ -1588,10 +1588,10 @@ namespace SolmeVan
 
             if (_culvert.NumberOfBoxes > 1)
             {
-                mainDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.Size / 100d);
-                mainDiameterAdder = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.AdderSize / 100d);
-                mainDiameterNest = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, mainInt.NestSize / 100d);
-                transDiameter = AbstractReinforcement.Diameter(_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
+                mainDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.Size / 100d);
+                mainDiameterAdder = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.AdderSize / 100d);
+                mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.NestSize / 100d);
+                transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
 
                 for (int ii = 0; ii < _culvert.NumberOfBoxes; ii++)
                 {
