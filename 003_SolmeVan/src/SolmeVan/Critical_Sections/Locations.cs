@@ -606,7 +606,7 @@ namespace SolmeVan.Critical_Sections
 				gv.CriticleSec.fk7 = gv.CriticleSec.k7 - 1;
 				gv.CriticleSec.fn8 = 12 - gv.CriticleSec.n8;
 				gv.CriticleSec.fk9 = gv.CriticleSec.k9 - 1;
-				gv.CriticleSec.k10 = gv.CriticleSec.k10 - 1;
+				gv.CriticleSec.fk10 = gv.CriticleSec.k10 - 1;
 			}
 		}
 

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace SolmeVan.Tests.Culvert
+{
+    public class CulvertAnalysisTests
+    {
+        /// <summary>
+        /// Fill load on a closed frame of one cell with equal members (centre-line span L, height
+        /// H): the top and bottom slabs carry w = Fe·γs·fill (LRFD 12.11.2.2, Fe = 1 + 0.2·fill/Bc),
+        /// the walls carry the constant corner moment w·L²/12 · L/(L + H), and the slab mid-span
+        /// moment is w·L²/8 less that.
+        /// </summary>
+        [Fact]
+        public void SingleCellBoxUnderHl93WithFill_EarthMomentsMatchTheFrameHandCalculation()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
+
+            var run = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single();
+
+            double L = cp.ClearSpan + 10 / 12.0, H = cp.ClearHeight + 10 / 12.0, outsideWidth = cp.ClearSpan + 20 / 12.0;
+            double w = (1 + 0.2 * cp.FillDepth / outsideWidth) * cp.SoilDensity * cp.FillDepth;
+            double corner = w * L * L / 12 * L / (L + H), midSpan = w * L * L / 8 - corner;
+            double[] ev = run.analysis.gv.Results.rMevUnfTenth;
+            Assert.Equal(-corner, ev[11], 0.005 * corner);        // top slab (member 2) at the wall
+            Assert.Equal(midSpan, ev[16], 0.005 * midSpan);       // top slab mid-span
+            Assert.All(ev.Take(11), m => Assert.Equal(-corner, m, 0.005 * corner)); // wall (member 1)
+            Assert.True(run.analysis.gv.Results.rMllposUnfTenth.Max() > 0);
+        }
+
+        /// <summary>
+        /// Sizing, bar design and check passes of a three-cell box under 2 ft of fill.
+        /// </summary>
+        [Fact]
+        public void ThreeCellBoxInDesignMode_SelectsBarsAtEachCriticalSectionWithPositiveRatings()
+        {
+            var cp = CulvertRun.Project(3, 2, ProgramOperationTypes.DesignMode);
+
+            var runs = CulvertRun.Analyse(cp, new ResultsLibrary(), out bool noDesignSolution);
+
+            Assert.False(noDesignSolution);
+            Assert.Equal(ProgramOperationTypes.DesignMode, cp.ProgramOperation);
+            foreach (var run in runs)
+            {
+                var sections = run.culvert.m_oCriticalSection.Cast<Critical_Sections.CriticalSection>().ToList();
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 7 }, sections.Select(s => s.MemberNumber).Distinct().OrderBy(m => m));
+                Assert.All(sections, s =>
+                {
+                    Assert.True(s.AsProv > 0, s.MemberString + " " + s.Location);
+                    Assert.True(s.InvLoadRatingMoment > 0 && s.OperLoadRatingMoment > 0, s.MemberString + " " + s.Location);
+                    Assert.True(s.InvLoadRatingShear > 0 && s.OperLoadRatingShear > 0, s.MemberString + " " + s.Location);
+                });
+                // designed for the HL-93 under Strength I, so it rates at least 1 for it
+                Assert.InRange(sections.Min(s => s.InvLoadRatingMoment), 1, 99.99);
+            }
+            Assert.Contains(cp.BarSchedule.m_oBarMark.Cast<CBarMark>(), m => m.Mark == "B3" && m.Size >= 3);
+        }
+
+        /// <summary>
+        /// A bar library that offers only #3 bars cannot carry the slab moments: the design pass
+        /// returns error code 0, which RunAnalysis reports as "No design solution found".
+        /// </summary>
+        [Fact]
+        public void DesignWithTooSmallABarLibrary_ReportsNoDesignSolution()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.DesignMode);
+            foreach (var size in cp.ReinforcementLib.Sizes)
+                size.Included = size.Size == 3;
+            cp.Reinforcement = new ReinforcementLibrary(cp.ReinforcementLib);
+
+            CulvertRun.Analyse(cp, new ResultsLibrary(), out bool noDesignSolution);
+
+            Assert.True(noDesignSolution);
+        }
+    }
+}
