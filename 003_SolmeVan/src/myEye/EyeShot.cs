@@ -8,7 +8,7 @@ using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using devDept.Graphics;
 
-using Renledex.Reinforcement.Rebar;
+using static Renledex.Reinforcement.Rebar;
 using Renledex.Geometry;
 using Renledex.Foundation;
 using Renledex.LinAlg;
