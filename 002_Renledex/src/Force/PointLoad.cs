@@ -33,6 +33,7 @@ namespace Renledex.Force
             label = P.label;
         }
 
+        public string Label { get => label; set => label = value; }
         public override double xComponent { get => force.data[0]; set => force.data[0] = value; }
         public override double yComponent { get => force.data[1]; set => force.data[1] = value; }
         public override double zComponent { get => force.data[2]; set => force.data[2] = value; }

@@ -22,5 +22,10 @@ namespace Renledex.Interfaces
     /// </summary>
     public interface ITextReport
     {
+        /// <summary>
+        /// Marks the report as valid, or warns that its results are invalid because of ex.
+        /// </summary>
+        void InvalidateReport(System.Exception ex = null);
+        void RefreshReport();
     }
 }

@@ -186,7 +186,7 @@ namespace SolmeVan
 
             if (m_oCulvertData.Wall == null)
             {
-                m_oCulvertData.Wall = new Renledex.Foundation.RetainingWall();
+                m_oCulvertData.Wall = new Renledex.Foundation.LRFD_6th_RetainingWall();
             }
             // The wall gets a deep copy, so changes made through the wall do not alter the
             // project's reinforcement library.
