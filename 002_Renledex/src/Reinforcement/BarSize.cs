@@ -76,7 +76,11 @@ namespace Renledex.Reinforcement
         public double _Area => _BarArea * _Layers * 12 / _Spacing;
         public double BarSize => _BarSize;
         public double Spacing => _Spacing;
-        public double Area => _Area;
+        /// <summary>Area (in²), diameter (in) and inside bend diameter (in) of one bar.</summary>
+        public double Area() => _BarArea;
+        public double Diameter() => _Diameter;
+        public double BendDiameter() => (_Diameter <= 1.0 ? 6 : _Diameter <= 1.41 ? 8 : 10) * _Diameter;
+        public override string ToString() => "#" + _BarSize;
         public int Layers => _Layers;
     }
 }
