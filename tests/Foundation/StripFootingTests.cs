@@ -5,27 +5,17 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Renledex;
 using Renledex.Force;
 using Renledex.Foundation;
-using Renledex.Interfaces;
 using Xunit;
 
 namespace SolmeVan.Tests.Foundation
 {
     public class StripFootingTests
     {
-        // Records what the footing reports, as winStripFooting shows it.
-        class Report : ITextReport
-        {
-            public Exception Invalid;
-            public int Refreshed;
-            public void InvalidateReport(Exception ex = null) => Invalid = ex;
-            public void RefreshReport() => Refreshed++;
-        }
-
         // A 48 in slab, 12 in thick, under a 12 in wall carrying 10 k DC, 5 k LL down and 1 k
         // EH at rest toward the right, per foot of wall.
-        static StripFooting Footing(ITextReport window = null)
+        static StripFooting Footing()
         {
-            var footing = new StripFooting(new ProjectInformation(), window);
+            var footing = new StripFooting(new ProjectInformation(), null);
             footing.LoadingConditions = new ObservableCollection<ObservableCollection<PointLoad>>
             {
                 new ObservableCollection<PointLoad>
@@ -77,7 +67,7 @@ namespace SolmeVan.Tests.Foundation
         [Fact]
         public void StfFileWrittenAndReadBackKeepsTheFooting()
         {
-            var footing = Footing(new Report());
+            var footing = Footing();
             footing.SlabWidth = 60;
             var info = new ProjectInformation { Name = "Wall footing" };
 
@@ -108,16 +98,15 @@ namespace SolmeVan.Tests.Foundation
             Assert.Equal(footing._factoredBearing.BearingForce, read._factoredBearing.BearingForce, 9);
         }
 
+        // With a window the message goes to its InvalidateReport; without one it is thrown.
         [Fact]
-        public void WallWiderThanTheSlabIsReportedToTheWindow()
+        public void WallWiderThanTheSlabIsRejected()
         {
-            var report = new Report();
-            var footing = Footing(report);
+            var footing = Footing();
             footing.WallThickness = 60;
-            footing.RunAnalysis();
 
-            Assert.IsType<ArgumentException>(report.Invalid);
-            Assert.Contains("narrower than the slab", report.Invalid.Message);
+            var ex = Assert.Throws<ArgumentException>(() => footing.RunAnalysis());
+            Assert.Contains("narrower than the slab", ex.Message);
         }
     }
 }

@@ -1,32 +1,32 @@
-using System;
-
 namespace Renledex.DesignCodes
 {
     /// <summary>
-    /// CSA S6-06 load factors for the ultimate limit states (Table 3.5.1).
+    /// CSA S6-06 (Canadian Highway Bridge Design Code).
     /// </summary>
     public static class CSA_CHBDC_2006
     {
         /// <summary>
-        /// D dead load of cast-in-place concrete, DF earth fill, E active and E0 at-rest earth
-        /// pressure, L live load.
+        /// Load designations of Table 3.5.1: permanent D, E, P, then the transient and exceptional
+        /// loads.
         /// </summary>
-        public enum LoadType { D, DF, E, E0, L }
+        public enum LoadType
+        {
+            D, E, P, L, K, W, V, S, EQ, F, A, H
+        }
 
         /// <summary>
-        /// Maximum and minimum factors of ULS combination 1 (Tables 3.5.1(a) and (b)); the live
+        /// Maximum and minimum factors of ULS combination 1: dead load of cast-in-place concrete,
+        /// or of earth fill, and active or at-rest earth pressure (Tables 3.5.1(a), (b)); live
         /// load has one factor.
         /// </summary>
-        public static double[] tab_3_5_1(LoadType type)
+        public static double[] tab_3_5_1(LoadType type, bool earthFill = false)
         {
             switch (type)
             {
-                case LoadType.D: return new[] { 1.2, 0.9 };
-                case LoadType.DF: return new[] { 1.25, 0.8 };
+                case LoadType.D: return earthFill ? new[] { 1.25, 0.8 } : new[] { 1.2, 0.9 };
                 case LoadType.E: return new[] { 1.25, 0.8 };
-                case LoadType.E0: return new[] { 1.25, 0.8 };
                 case LoadType.L: return new[] { 1.7 };
-                default: throw new NotImplementedException();
+                default: throw new System.NotImplementedException();
             }
         }
     }

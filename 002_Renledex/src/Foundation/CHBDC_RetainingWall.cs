@@ -22,10 +22,9 @@ namespace Renledex.Foundation
         }
 
         protected override string CombinationName => "ULS 1";
-        protected override int TypeOf(Load load) => (int)(load == Load.Concrete ? LoadType.D : load == Load.Fill || load == Load.EarthSurcharge ? LoadType.DF
-            : load == Load.Earth ? LoadType.E : load == Load.EarthAtRest ? LoadType.E0 : LoadType.L);
+        protected override int TypeOf(Load load) => (int)(load == Load.Concrete || load == Load.Fill ? LoadType.D : load == Load.LiveSurcharge ? LoadType.L : LoadType.E);
         protected override string TypeName(int loadType) => ((LoadType)loadType).ToString();
-        protected override double[] Factors(int loadType) => tab_3_5_1((LoadType)loadType);
+        protected override double[] Factors(Load load) => tab_3_5_1((LoadType)TypeOf(load), load == Load.Fill);
         protected override double SlidingFactor => 0.8;
 
         double Rupture => Clause_8_4_1_8_1(fc.KSI_MPA(), ConcreteTypes.NormalDensity);

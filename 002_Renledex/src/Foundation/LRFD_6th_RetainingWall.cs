@@ -22,7 +22,7 @@ namespace Renledex.Foundation
         protected override int TypeOf(Load load) => (int)(load == Load.Concrete ? LoadType.DC : load == Load.Fill ? LoadType.EV_ret : load == Load.Earth ? LoadType.EH_active
             : load == Load.EarthAtRest ? LoadType.EH_atRest : load == Load.EarthSurcharge ? LoadType.ES : LoadType.LS);
         protected override string TypeName(int loadType) => ((LoadType)loadType).ToString();
-        protected override double[] Factors(int loadType) => tab_3_4_1d1(LimitState.StrengthI, loadType);
+        protected override double[] Factors(Load load) => tab_3_4_1d1(LimitState.StrengthI, TypeOf(load));
         protected override double SlidingFactor => tab_10_5_5_2_2d1(1, 1);
 
         protected override double Flexure(double h, double cover, CustomReinforcement bar, double spacing) =>

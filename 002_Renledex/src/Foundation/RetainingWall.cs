@@ -36,6 +36,8 @@ namespace Renledex.Foundation
         {
             public string label;
             public int loadType;
+            /// <summary>Maximum and, where given, minimum load factor.</summary>
+            internal double[] factors;
             public double SL_Resist, SL_Force, OT_Moment, BR_Force;
             public double[] H_shear, H_moment, H_axial, S_shear, S_moment, S_axial, T_shear, T_moment, T_axial;
 
@@ -109,7 +111,7 @@ namespace Renledex.Foundation
         protected abstract int TypeOf(Load load);
         protected abstract string TypeName(int loadType);
         /// <summary>Maximum and, where given, minimum load factor of the strength limit state.</summary>
-        protected abstract double[] Factors(int loadType);
+        protected abstract double[] Factors(Load load);
         protected abstract double SlidingFactor { get; }
         /// <summary>Factored flexural resistance of a one-foot strip h in thick, kip-ft/ft.</summary>
         protected abstract double Flexure(double h, double cover, CustomReinforcement bar, double spacing);
@@ -205,7 +207,7 @@ namespace Renledex.Foundation
         /// </summary>
         RW_Results Case(string label, Load load, double[] vertical, double[] horizontal, double[][] heel, double[][] toe, Func<double, double[]> stem)
         {
-            var res = new RW_Results(label, TypeOf(load), Stations);
+            var res = new RW_Results(label, TypeOf(load), Stations) { factors = Factors(load) };
             double B = widthTotal, xr = B - lengthHeel, tan = System.Math.Tan(SlidingFrictionAngle.DEG_RAD());
             for (int i = 0; i < vertical.Length; i += 2) { res.BR_Force += vertical[i]; res.OT_Moment -= vertical[i] * vertical[i + 1]; }
             for (int i = 0; i < horizontal.Length; i += 2) { res.SL_Force += horizontal[i]; res.OT_Moment += horizontal[i] * horizontal[i + 1]; }
@@ -343,7 +345,7 @@ namespace Renledex.Foundation
                 for (int c = 0; c < all.Count; c++)
                 {
                     var r = all[c];
-                    var f = Factors(r.loadType);
+                    var f = r.factors;
                     double min = f.Length > 1 ? f[1] : transient.Contains(r) ? 0 : f[0];
                     factors[c] = set == 1 || r.SL_Force > 0 ? f[0] : min;
                     label += factors[c].ToString("0.00") + TypeName(r.loadType) + (c < all.Count - 1 ? " + " : ";");

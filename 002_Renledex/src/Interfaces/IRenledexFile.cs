@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Windows.Documents;
 using System.IO;
 
 namespace Renledex.Interfaces
@@ -18,14 +20,16 @@ namespace Renledex.Interfaces
     }
 
     /// <summary>
-    /// A window that writes a text report (the strip-footing design).
+    /// A window that keeps a project and its text report (the strip-footing design).
     /// </summary>
     public interface ITextReport
     {
-        /// <summary>
-        /// Marks the report as valid, or warns that its results are invalid because of ex.
-        /// </summary>
-        void InvalidateReport(System.Exception ex = null);
+        void InvalidateReport(Exception ex = null);
+        void NewProject(bool firstrun = false);
+        void PrintReport(FlowDocument doc);
+        void PrintReport();
         void RefreshReport();
+        void RefreshView();
+        void SaveProject();
     }
 }

@@ -5,16 +5,6 @@ using Evvivex;
 
 namespace SolmeVan {
     public partial class CCulvertAnalysis {
-        public double c1;
-        public double c2;
-        uint uUseSimplifiedShearMethod;
-
-        public GlobalVariables gv;
-        public ArrayList oPositionCorrMaxLoad;
-        public ArrayList oPositionLabelList;
-        public ArrayList oPositionMaxLoad;
-        public ArrayList oUnitLabel;
-
         /// <summary>
         /// Fills defaults and derives loads, factors and starting thicknesses on gv in place. Steps
         /// depend on earlier ones, so the order matters. gv and the four lists must be non-null.
@@ -161,16 +151,16 @@ namespace SolmeVan {
             oPositionMaxLoad.Add("Maximum +Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at End :");
             // oUnitLabel is appended to here without the Clear the other lists get.
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum -Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at Mid :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum +Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             oPositionMaxLoad.Add("Maximum -Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             if (gv.Analysis.bDeflectionCheckReqd) {
                 // Filler rows keep the load and unit lists index-aligned with the label list when
                 // a deflection row is present.
@@ -180,16 +170,16 @@ namespace SolmeVan {
             }
             oPositionMaxLoad.Add("Maximum +Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at End :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum -Moment             :");
             oPositionCorrMaxLoad.Add("Corresponding Moment at Mid :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k-ft" : "kN-m");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k-ft" : "kN-m");
             oPositionMaxLoad.Add("Maximum +Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             oPositionMaxLoad.Add("Maximum -Shear              :");
             oPositionCorrMaxLoad.Add("Corresponding Shear at Mid  :");
-            oUnitLabel.Add(oCulvertData.Units == Enum_Units.English ? "k" : "kN");
+            oUnitLabel.Add(oCulvertData.Units == UnitTypes.US ? "k" : "kN");
             if (gv.Analysis.bDeflectionCheckReqd) {
                 oPositionMaxLoad.Add("xxx");
                 oPositionCorrMaxLoad.Add("xxx");

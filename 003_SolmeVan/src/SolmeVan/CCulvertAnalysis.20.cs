@@ -4,15 +4,8 @@ using System.Runtime.CompilerServices;
 
 namespace SolmeVan
 {
-	public class CCulvertAnalysis
+	public partial class CCulvertAnalysis
 	{
-		public double c1;
-
-		public double c2;
-
-		public GlobalVariables gv;
-
-
 		/// <summary>
 		/// One service-load pass. Members 2 and 5 take the top thickness, 4 and 7 the bottom, 1 the
 		/// exterior and 3 and 6 the interior thickness. uMemberDepthChanged is set whenever any
@@ -121,9 +114,9 @@ namespace SolmeVan
 						{
 							continue;
 						}
-						// Bottom members are designed only for RookedEdge support. For other
+						// Bottom members are designed only for FullBottomSlab support. For other
 						// supports the loop values set the bottom thickness to zero.
-						if (oCulvertData.BottomSlabSupport != SolutionOptimization.BottomSlabSupportTypes.RookedEdge)
+						if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
 						{
 							continue;
 						}
@@ -374,7 +367,7 @@ namespace SolmeVan
 		/// Sets the fill depth, loop mode and centreline design height and span for the coming
 		/// pass.
 		/// </summary>
-		private void SetAnalysisLoopValues(int nCells, double ClearHeight, double ClearSpan, SolutionOptimization.BottomSlabSupportTypes BottomSlabSupport)
+		private void SetAnalysisLoopValues(int nCells, double ClearHeight, double ClearSpan, BottomSlabSupportTypes BottomSlabSupport)
 		{
 			gv.Fill.rDesignFillDepth = 0.0;
 			gv.Analysis.iMainLoopFlag = 1;
@@ -407,7 +400,7 @@ namespace SolmeVan
 				gv.Fill.rDesignFillDepth = 0.0;
 			}
 			gv.Analysis.iResetStorage = 0;
-			if (BottomSlabSupport != SolutionOptimization.BottomSlabSupportTypes.RookedEdge)
+			if (BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
 			{
 				gv.AnalysisModel.rCalcBotThick = 0.0;
 			}

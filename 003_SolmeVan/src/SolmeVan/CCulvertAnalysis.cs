@@ -1,20 +1,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SolmeVan.Supports;
 using Renledex;
 using Renledex.DesignCodes;
-using Renledex.UnitConversion;
 using MovingLoads;
 using Evvivex;
 using SAC2;
-using SolmeVan.Set;
 using SolmeVan.Structural_Model;
 using SolmeVan.Reinforcement;
 
 namespace SolmeVan
 {
-    public class CCulvertAnalysis
+    public partial class CCulvertAnalysis
     {
         public GlobalVariables gv = new GlobalVariables();
         public ArrayList oBotSlabDistLoads = new ArrayList();
@@ -148,19 +145,19 @@ namespace SolmeVan
         {
             truckLibrary = oCulvertData.Trucks;
             
-            if (oCulvertData.Truck.Type == TruckTypes.Design)
+            if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Design)
             {
                 // Design trucks keep separate inventory and operating factors. Legal and permit
                 // trucks use one factor for both.
                 gv.Load.InventoryLF = oCulvertData.Truck.InvLoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.OpLoadFactor;
             }
-            else if (oCulvertData.Truck.Type == TruckTypes.Legal)
+            else if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Legal)
             {
                 gv.Load.InventoryLF = oCulvertData.Truck.Legal_LoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.Legal_LoadFactor;
             }
-            else if (oCulvertData.Truck.Type == TruckTypes.Permit)
+            else if (oCulvertData.Truck.Type == Evvivex.TruckTypes.Permit)
             {
                 gv.Load.InventoryLF = oCulvertData.Truck.Permit_LoadFactor;
                 gv.Load.OperatingLF = oCulvertData.Truck.Permit_LoadFactor;
@@ -185,7 +182,7 @@ namespace SolmeVan
             gv.Load.rFWS = gv.Load.rAddConcDL1Mag = 0.0F;
             gv.Steel.uBarSchedPrintout = gv.Results.uTenthPointPrintout = 1;
 
-            oUnits = new Renledex.Converter((oCulvertData.Units == TypeOfUnits.Metric));
+            oUnits = new Renledex.Converter((oCulvertData.Units == UnitTypes.Metric));
 
             //load the bar schedule
             for (int i = 0; i < 38; i++)
@@ -205,14 +202,14 @@ namespace SolmeVan
             // 15 or less.
             if (oCulvertData.IsSpecificationLRFD() && oCulvertData.Agency == AgencyType.NYSDOT)
             {
-                if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.NoBottomSlab && oCulvertData.ClearSpan > 15 && !oCulvertData.IncludeLaneLoad)
+                if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && oCulvertData.ClearSpan > 15 && !oCulvertData.IncludeLaneLoad)
                 {
                     oCulvertData.IncludeLaneLoad = true;
                     oCulvert.LRFD3_6_1_3_3LandLoadReqd = true;
                 }
                 if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
                     oCulvertData.IncludeLaneLoad = false;
-                if (oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.NoBottomSlab && oCulvertData.ClearSpan <= 15)
+                if (oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab && oCulvertData.ClearSpan <= 15)
                     oCulvertData.IncludeLaneLoad = false;
             }
             // BarSched uses AnalysisDesign Flag
