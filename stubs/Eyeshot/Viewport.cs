@@ -39,8 +39,19 @@ namespace devDept.Eyeshot
         public Layer(string name, Color color) : this(name) { Color = color; }
     }
 
+    /// <summary>
+    /// The viewport's layers; layer 0 is the "Default" layer, which is always there.
+    /// </summary>
     public class LayerKeyedCollection : List<Layer>
     {
+        public LayerKeyedCollection() { Clear(); }
+
+        public new void Clear()
+        {
+            base.Clear();
+            Add(new Layer("Default"));
+        }
+
         /// <summary>
         /// Adds the layer and returns its index.
         /// </summary>
