@@ -533,7 +533,8 @@ namespace SolmeVan
         ASTM_1433,
         ASTM_1577,
         MnDOT,
-        WSDOT
+        WSDOT,
+        SOLNORA
     }
 
     public enum BottomSlabSupportTypes

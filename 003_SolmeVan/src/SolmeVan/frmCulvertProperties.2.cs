@@ -108,7 +108,7 @@ namespace SolmeVan
 
                 lblWallJointDeflection.Enabled = (m_oCulvertData.ProgramOperation==ProgramOperationTypes.DesignMode);
                 cmbWallJointDeflection.Enabled = (m_oCulvertData.ProgramOperation==ProgramOperationTypes.DesignMode);
-                cmbWallJointDeflection.SelectedIndex = (m_oCulvertData.WallJointDeflection==WallJointDeflectionTypes.Restrained) ?
+                cmbWallJointDeflection.SelectedIndex = (m_oCulvertData.WallJointDeflection==WallJointDeflectionss.Restrained) ?
                     0 : 1;
             }
 
@@ -786,7 +786,7 @@ namespace SolmeVan
         private void frmCulvertProperties_Load(object sender, System.EventArgs e)
         {
             // English units pass true to the converter.
-            oUnits = new Renledex.Converter(m_oCulvertData.Units==eUnitOfMeasure.English);
+            oUnits = new Renledex.Converter(m_oCulvertData.Units==UnitTypes.US);
 
             SetDesignTypeComboBoxes(true);
             SetSupportTypeComboBox(true);

@@ -383,7 +383,7 @@ namespace SolmeVan
             {
                 this.lblWallJointDeflection.Enabled = m_oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode;
                 this.cmbWallJointDeflection.Enabled = m_oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode;
-                cmbWallJointDeflection.SelectedIndex = (m_oCulvertData.WallJointDeflection == WallJointDeflections.Restrained) ? 0 : 1;
+                cmbWallJointDeflection.SelectedIndex = (m_oCulvertData.WallJointDeflection == WallJointDeflectionss.Restrained) ? 0 : 1;
             }
             else
             {

@@ -159,7 +159,7 @@ namespace SolmeVan {
             // The partial options are offered only for a non-default joint location. With the
             // default location the list holds just index 0, so the project must then have both
             // corner-bar flags set, or the selection below asks for an index that does not exist.
-            if (m_oCulvertData.WallJointLocation != default(WallJointLocationTypes)) {
+            if (m_oCulvertData.WallJointLocation != default(WallJointLocations)) {
                 cmbCornerBars.Items.Add("Only Top Corner Bars");
                 cmbCornerBars.Items.Add("Only Bottom Corner Bars");
                 cmbCornerBars.Items.Add("No Corner Bars");
