@@ -470,7 +470,7 @@ namespace Renledex
             /// <param name="fc">Concrete Compressive Strength [ksi]</param>
             /// <param name="uniform">True = Uniform Bearing on Area A1</param>
             /// <returns>Bearing Capacity of Concrete [kips]</returns>
-            public static double BearingCapacity_Nominal(double A2, double A1, double fc, bool uniform)
+            public static double BearingCapacity_Nominal(double A2, double A1, double fc, bool uniform = true)
             {
                 double m;
                 // The choice of m follows the same uniform or non-uniform rule as the factored

@@ -79,7 +79,7 @@ namespace Renledex.Reinforcement
         /// <summary>Area (in²), diameter (in) and inside bend diameter (in) of one bar.</summary>
         public double Area() => _BarArea;
         public double Diameter() => _Diameter;
-        public double BendDiameter() => (_Diameter <= 1.0 ? 6 : _Diameter <= 1.41 ? 8 : 10) * _Diameter;
+        public double BendDiameter() => Bend(_Diameter);
         public override string ToString() => "#" + _BarSize;
         public int Layers => _Layers;
     }

@@ -60,5 +60,11 @@ namespace Renledex.Reinforcement
             type == Types.Rebar ? Rebar.Area(spec, size) : spec == Specification.US ? Mesh.UScustomary.Area(size) : Mesh.Metric.Area(size);
         public static double Diameter(Types type, Specification spec, double size) =>
             type == Types.Rebar ? Rebar.Diameter(spec, size) : System.Math.Sqrt(4 * Area(type, spec, size) / System.Math.PI);
+        public static double BendDiameter(Types type, Specification spec, double size) => Bend(Diameter(type, spec, size));
+        /// <summary>
+        /// Inside bend diameter of a standard hook: 6 bar diameters up to 1 in, 8 up to 1.41 in,
+        /// else 10.
+        /// </summary>
+        protected static double Bend(double diameter) => (diameter <= 1.0 ? 6 : diameter <= 1.41 ? 8 : 10) * diameter;
     }
 }

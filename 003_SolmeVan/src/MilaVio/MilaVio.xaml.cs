@@ -17,6 +17,8 @@ using System.Windows.Forms.Integration;
 using System.Windows.Threading;
 
 using Renledex;
+using Foundation = Renledex.Foundation;
+using Reinforcement = Renledex.Reinforcement;
 
 namespace MilaVio
 {
@@ -262,13 +264,6 @@ namespace MilaVio
             fDoc.FontSize = 12;
             reader.Width = this.ActualWidth - 20 - 600 - 20;
         }
-        //Number, LoadType and Magnitude for each surcharge in List View.
-        public class surcharge
-        {
-            public int Number { get; set; }
-            public double Magnitude { get; set; }
-            public string LoadType { get; set; }
-        };
         int state = 0;
 
         /// <summary>
@@ -617,7 +612,7 @@ namespace MilaVio
         private void cmbReinType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (!IsLoaded) return;
-            Wall.ReinLibrary.ReinType = Reinforcement.Types.MaterialWeight;
+            Wall.ReinLibrary.ReinType = Reinforcement.Types.Rebar;
 
             // Clearing the items raises SelectionChanged on each bar combo, and
             // cmbStemBar_SelectionChanged then sets Wall.stemRein to null. The assignments below
@@ -627,7 +622,7 @@ namespace MilaVio
             cmbToeBar.Items.Clear();
             cmbHeelBar.Items.Clear();
             cmbStemSTBar.Items.Clear();
-            Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.ASTM_A615M_390_Imp;
+            Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.US;
             List<Reinforcement.CustomReinforcement> newReinforcement;
 
             if (((System.Windows.Controls.ComboBox)sender).SelectedIndex == 0)
@@ -635,7 +630,7 @@ namespace MilaVio
                 // In each branch ReinSpec is set before Sizes is read, so the bar list follows the
                 // chosen specification. Combo index 0, 1 and 2 map to the three specifications in
                 // this order.
-                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.ASTM_A615M_390_Imp;
+                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.US;
 
                 newReinforcement = new List<Reinforcement.CustomReinforcement>();
                 foreach (Reinforcement.BarSize b in Wall.ReinLibrary.Sizes)
@@ -658,7 +653,7 @@ namespace MilaVio
             }
             else if (((System.Windows.Controls.ComboBox)sender).SelectedIndex == 1)
             {
-                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.ASTM_A615M;
+                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.Metric;
 
                 newReinforcement = new List<Reinforcement.CustomReinforcement>();
                 foreach (Reinforcement.BarSize b in Wall.ReinLibrary.Sizes)
@@ -681,7 +676,7 @@ namespace MilaVio
             }
             else if (((System.Windows.Controls.ComboBox)sender).SelectedIndex == 2)
             {
-                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.ASTM_A240;
+                Wall.ReinLibrary.ReinSpec = Reinforcement.Specification.AS;
 
                 newReinforcement = new List<Reinforcement.CustomReinforcement>();
                 foreach (Reinforcement.BarSize b in Wall.ReinLibrary.Sizes)

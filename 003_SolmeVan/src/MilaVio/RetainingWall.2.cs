@@ -1,4 +1,4 @@
-using Renledex.Foundation.RetainingWall;
+using static Renledex.Foundation.RetainingWall;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Documents;

@@ -6,9 +6,8 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Automation.Peers;
 using BELNETEC.BrDR;
-using LimitStates = BELNETEC.BrDR.LimitStates;
 
-using Renledex.Foundation.RetainingWall;
+using static Renledex.Foundation.RetainingWall;
 
 namespace MilaVio
 {

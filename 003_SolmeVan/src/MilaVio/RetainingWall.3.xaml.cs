@@ -7,9 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Renledex.Foundation;
 using Renledex.Material;
-using Renledex.Shape;
 using Renledex.Section;
-using Renledex.Load;
 
 namespace MilaVio
 {

@@ -1,4 +1,3 @@
-using Renledex.Utility.XPS;
 using Microsoft.CSharp;
 using System.Collections.Generic;
 using System.IO.Packaging;

@@ -5,8 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 
-using BridgeAnalysisDesign.RetainingWall;
-using CivilDevDataParse;
 
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
@@ -14,14 +12,7 @@ using devDept.Geometry;
 using devDept.Graphics;
 using System.Windows.Forms;
 
-using BridgeAnalysisDesign.Combination;
-using BridgeAnalysisDesign.Culvert;
-using Limit = BridgeAnalysisDesign.ProjectStage.Limit;
-using BELNETEC.BrDR.PW;
-using static BELNETEC.BrDR.PW.Vectors;
-using static BELNETEC.BrDR.PW.VectorExtensions;
 using System.Windows.Media.Animation;
-using BELNETEC.BrDR.Load;
 using System.Xml.Schema;
 using static MilaVio.RetainingWall;
 
@@ -58,7 +49,7 @@ namespace MilaVio
         /// <summary>
         /// MyBlock.
         /// </summary>
-        private class MyBlock
+        internal class MyBlock
         {
             /// <summary>
             /// The brush.

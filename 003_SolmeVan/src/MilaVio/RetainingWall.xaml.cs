@@ -6,21 +6,30 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Printing;
-using Renledex.Settings;
 using Renledex.Reinforcement;
-using Renledex.RCDesign;
-using Renledex.RefreshGraph;
+using static Renledex.RCDesign;
 using Renledex.Units;
-using Renledex.Documents;
 
 namespace MilaVio
 {
-    public partial class RetainingWall : UserControl
+    /// <summary>
+    /// A window or control that draws a retaining wall and its report.
+    /// </summary>
+    internal interface IWallReport
     {
+        void Redraw();
+    }
+
+    public partial class RetainingWall : UserControl, IWallReport
+    {
+        private void ColumnSize(Table myTable, int iRowGroup, int eRowGroup, int iRow, int eRow, int iCol, int eCol) =>
+            ColumnSize(fDoc, myTable, iRowGroup, eRowGroup, iRow, eRow, iCol, eCol);
+
         /// <summary>
         /// Sizes the columns iCol to eCol from the text of the rows and row groups selected.
+        /// Shared with winRetainingWall.
         /// </summary>
-        private void ColumnSize(Table myTable, int iRowGroup, int eRowGroup, int iRow, int eRow, int iCol, int eCol)
+        internal static void ColumnSize(FlowDocument fDoc, Table myTable, int iRowGroup, int eRowGroup, int iRow, int eRow, int iCol, int eCol)
         {
             // This is set before measuring so the table uses the document's font size.
             myTable.FontSize = fDoc.FontSize;
@@ -80,14 +89,26 @@ namespace MilaVio
 
         /// <summary>
         /// The date is part of the report header, so the report is rebuilt whenever the date
-        /// changes.
+        /// changes. Shared with winRetainingWall: the report is the one holding the date picker.
         /// </summary>
-        private void Date_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
+        internal static void Date_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-            Redraw();
+            for (var parent = (DependencyObject)sender; parent != null; parent = LogicalTreeHelper.GetParent(parent))
+                if (parent is IWallReport report)
+                {
+                    report.Redraw();
+                    return;
+                }
         }
 
-        private void DrawCombinations(ref List<MyBlock> blockList)
+        private void DrawCombinations(ref List<MyBlock> blockList) =>
+            DrawCombinations(ref blockList, fDoc, Wall, shearUnitsConv, shearUnits, momentUnitsConv, momentUnits, lenLargeConv, preLargeConv, preLarge, FeetToString);
+
+        /// <summary>
+        /// Adds the sliding, eccentricity and bearing checks. Shared with winRetainingWall.
+        /// </summary>
+        internal static void DrawCombinations(ref List<MyBlock> blockList, FlowDocument fDoc, Renledex.Foundation.RetainingWall Wall, double shearUnitsConv, string shearUnits,
+            double momentUnitsConv, string momentUnits, double lenLargeConv, double preLargeConv, string preLarge, Func<double, string> FeetToString)
         {
             Table tblSubmittal = new Table();
 

@@ -202,8 +202,8 @@ namespace Renledex
 
                 g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
                 g.Children.Add(TextBlockConst(item.Key, marg, row, 1, 0, 1, TextAlignment.Center));
-                g.Children.Add(TextBlockConst(item.Value.SlidingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
-                g.Children.Add(TextBlockConst(item.Value.BearingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
+                g.Children.Add(TextBlockConst(item.Value.SlidingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
+                g.Children.Add(TextBlockConst(item.Value.BearingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
 
                 // Totals are signed sums. Forces of opposite sign cancel, and only the resistance
                 // line and the ratio take absolute values.
@@ -219,8 +219,8 @@ namespace Renledex
             // column.
             row += 1;
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
-            g.Children.Add(TextBlockConst(X_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
-            g.Children.Add(TextBlockConst(Y_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
+            g.Children.Add(TextBlockConst(X_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
+            g.Children.Add(TextBlockConst(Y_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
 
             row++;
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
@@ -244,18 +244,18 @@ namespace Renledex
                 grdFormula.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(1.0, GridUnitType.Auto) });
             row++;
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
-            grdFormula.Children.Add(TextBlockConst("Sliding Force = " + Math.Abs(X_Force).ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, "") + " " + ProjectInfo.ForceLarge_Str,
+            grdFormula.Children.Add(TextBlockConst("Sliding Force = " + System.Math.Abs(X_Force).ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, "") + " " + ProjectInfo.ForceLarge_Str,
                                             marg, 0, 1, 0, 3, TextAlignment.Left));
-            // Resistance is phiSliding * tan(friction) * |vertical total|. Math.Tan works in
+            // Resistance is phiSliding * tan(friction) * |vertical total|. System.Math.Tan works in
             // radians, so SlidingInterfaceFriction must be in radians.
-            grdFormula.Children.Add(TextBlockConst("Sliding Resistance = " + (StripFooting.phiSliding * Math.Tan(StripFooting.SlidingInterfaceFriction) * Math.Abs(Y_Force)).ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, "") + " " + ProjectInfo.ForceLarge_Str,
+            grdFormula.Children.Add(TextBlockConst("Sliding Resistance = " + (StripFooting.phiSliding * System.Math.Tan(StripFooting.SlidingInterfaceFriction) * System.Math.Abs(Y_Force)).ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, "") + " " + ProjectInfo.ForceLarge_Str,
                                             marg, 1, 1, 0, 3, TextAlignment.Left));
 
             if (ratio == null)
             {
                 // Example: phi 0.8, friction 0.5236 rad (tan 0.577), totals Y -20 and X 4 give 0.8
                 // * 0.577 * 5 = 2.31.
-                var slideRatio = Math.Abs(StripFooting.phiSliding * Math.Tan(StripFooting.SlidingInterfaceFriction) * Y_Force / X_Force);
+                var slideRatio = System.Math.Abs(StripFooting.phiSliding * System.Math.Tan(StripFooting.SlidingInterfaceFriction) * Y_Force / X_Force);
                 string stringRatio = ">> 1.0";
                 // A zero horizontal total gives infinity, which fails this test, so ">> 1.0" is
                 // printed in place of the number. Ratios of 1,000,000 or more are printed the same
@@ -268,7 +268,7 @@ namespace Renledex
             }
             else if (ratio.Value)
             {
-                var slideRatio = Math.Abs(StripFooting.phiSliding * Math.Tan(StripFooting.SlidingInterfaceFriction) * Y_Force / X_Force);
+                var slideRatio = System.Math.Abs(StripFooting.phiSliding * System.Math.Tan(StripFooting.SlidingInterfaceFriction) * Y_Force / X_Force);
                 string stringRes = "✗", stringRatio = ">> 1.0";
                 var c = Brushes.Red;
 
@@ -350,8 +350,8 @@ namespace Renledex
 
                 g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
                 g.Children.Add(TextBlockConst(item.Key, marg, row, 1, 0, 1, TextAlignment.Center));
-                g.Children.Add(TextBlockConst(item.Value.BearingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
-                g.Children.Add(TextBlockConst(item.Value.OverturningMoment.ToFormattedString(ProjectInfo.stringFormat, Units.Moment.footpounds, ProjectInfo.MomentLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
+                g.Children.Add(TextBlockConst(item.Value.BearingForce.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
+                g.Children.Add(TextBlockConst(item.Value.OverturningMoment.ToFormattedString(ProjectInfo.stringFormat, Units.Moment.kip_ft, ProjectInfo.MomentLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
 
                 // Moments and reactions are signed sums over all cases. The reaction location is
                 // their quotient, so the sign convention of SF_Results must be the same across all
@@ -366,8 +366,8 @@ namespace Renledex
             g.Children.Add(BorderConst(1, 0, row + 1, 0, 3));
             row += 1;
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
-            g.Children.Add(TextBlockConst(Y_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
-            g.Children.Add(TextBlockConst(X_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Moment.footpounds, ProjectInfo.MomentLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
+            g.Children.Add(TextBlockConst(Y_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, ""), marg, row, 1, 1, 1, TextAlignment.Center));
+            g.Children.Add(TextBlockConst(X_Force.ToFormattedString(ProjectInfo.stringFormat, Units.Moment.kip_ft, ProjectInfo.MomentLarge, ""), marg, row, 1, 2, 1, TextAlignment.Center));
 
             row++;
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
@@ -396,8 +396,8 @@ namespace Renledex
             g.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1.0, GridUnitType.Auto) });
             // Both totals are printed negated. The quotient is unchanged, so the shown division
             // still equals m.
-            grdFormula.Children.Add(TextBlockConst("Reaction location at " + (-X_Force).ToFormattedString(_projectInfo.stringFormat, Units.Moment.footpounds, ProjectInfo.MomentLarge, "") +
-                                                    " / " + (-Y_Force).ToFormattedString(ProjectInfo.stringFormat, Units.Force.pounds, ProjectInfo.ForceLarge, "") +
+            grdFormula.Children.Add(TextBlockConst("Reaction location at " + (-X_Force).ToFormattedString(_projectInfo.stringFormat, Units.Moment.kip_ft, ProjectInfo.MomentLarge, "") +
+                                                    " / " + (-Y_Force).ToFormattedString(ProjectInfo.stringFormat, Units.Force.kip, ProjectInfo.ForceLarge, "") +
                                                     " = " + m.ToFormattedString(ProjectInfo.stringFormat, Units.Length.feet, ProjectInfo.LengthLarge, "") + " " + ProjectInfo.LengthLarge_Str,
                                             marg, 0, 1, 0, 3, TextAlignment.Left));
             grdFormula.Children.Add(TextBlockConst("Eccentricity = (" + m.ToFormattedString(ProjectInfo.stringFormat, Units.Length.feet, ProjectInfo.LengthLarge, "") + " - " +
@@ -421,11 +421,11 @@ namespace Renledex
 
             grdFormula.Children.Add(TextBlockConst("Start", marg, 4, 1, 0, 1, TextAlignment.Center));
             grdFormula.Children.Add(TextBlockConst(l.ToFormattedString(ProjectInfo.stringFormat, Units.Length.feet, ProjectInfo.LengthLarge, ""), marg, 4, 1, 1, 1, TextAlignment.Center));
-            grdFormula.Children.Add(TextBlockConst(max.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.pounds_ft2, ProjectInfo.PressureLarge, ""), marg, 4, 1, 2, 1, TextAlignment.Center));
+            grdFormula.Children.Add(TextBlockConst(max.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.KSF, ProjectInfo.PressureLarge, ""), marg, 4, 1, 2, 1, TextAlignment.Center));
 
             grdFormula.Children.Add(TextBlockConst("End", marg, 5, 1, 0, 1, TextAlignment.Center));
             grdFormula.Children.Add(TextBlockConst(r.ToFormattedString(ProjectInfo.stringFormat, Units.Length.feet, ProjectInfo.LengthLarge, ""), marg, 5, 1, 1, 1, TextAlignment.Center));
-            grdFormula.Children.Add(TextBlockConst(min.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.pounds_ft2, ProjectInfo.PressureLarge, ""), marg, 5, 1, 2, 1, TextAlignment.Center));
+            grdFormula.Children.Add(TextBlockConst(min.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.KSF, ProjectInfo.PressureLarge, ""), marg, 5, 1, 2, 1, TextAlignment.Center));
 
             grdFormula.Children.Add(BorderConst(0.5, 3, 3, 0, 1));
             grdFormula.Children.Add(BorderConst(0.5, 3, 3, 1, 2));
@@ -434,13 +434,13 @@ namespace Renledex
 
             if (ratio == null)
             {
-                grdFormula.Children.Add(TextBlockConst("Max Bearing Pressure = " + StripFooting.BearingStrength.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.pounds_ft2, ProjectInfo.PressureLarge, "") +
+                grdFormula.Children.Add(TextBlockConst("Max Bearing Pressure = " + StripFooting.BearingStrength.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.KSF, ProjectInfo.PressureLarge, "") +
                                                     " " + ProjectInfo.PressureLarge_Str,
                                             marg, 2, 1, 0, 3, TextAlignment.Left));
                 // Bearing ratio is phiSoilBearing * BearingStrength divided by whatever AbsMax
                 // picks from the two edge pressures. Example: phi 0.5, strength 4000, pressure
                 // 1500 gives 1.33.
-                var p_ratio = Math.Abs(StripFooting.phiSoilBearing * StripFooting.BearingStrength / DoubleExtensionMethods.AbsMax(min, max));
+                var p_ratio = System.Math.Abs(StripFooting.phiSoilBearing * StripFooting.BearingStrength / DoubleExtensionMethods.AbsMax(min, max));
                 string stringRatio = ">> 1.0";
                 // A zero picked pressure gives infinity, which prints as ">> 1.0". Ratios of
                 // 1,000,000 or more do the same.
@@ -452,11 +452,11 @@ namespace Renledex
             }
             else if (ratio.Value)
             {
-                grdFormula.Children.Add(TextBlockConst("Max Bearing Pressure = " + StripFooting.BearingStrength.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.pounds_ft2, ProjectInfo.PressureLarge, "") +
+                grdFormula.Children.Add(TextBlockConst("Max Bearing Pressure = " + StripFooting.BearingStrength.ToFormattedString(ProjectInfo.stringFormat, Units.Pressure.KSF, ProjectInfo.PressureLarge, "") +
                                                     " " + ProjectInfo.PressureLarge_Str,
                                             marg, 2, 1, 0, 3, TextAlignment.Left));
 
-                var p_ratio = Math.Abs(StripFooting.phiSoilBearing * StripFooting.BearingStrength / DoubleExtensionMethods.AbsMax(min, max));
+                var p_ratio = System.Math.Abs(StripFooting.phiSoilBearing * StripFooting.BearingStrength / DoubleExtensionMethods.AbsMax(min, max));
                 string stringRes = "✗", stringRatio = ">> 1.0";
                 var c = Brushes.Red;
 
@@ -504,7 +504,7 @@ namespace Renledex
         /// Builds a text block already placed in a grid cell. A null color becomes black. The run
         /// keeps that foreground even if the block's own Foreground is set later.
         /// </summary>
-        private TextBlock TextBlockConst(string run, Thickness margins, int row, int rowSpan, int col, int ColSpan, TextAlignment alignment, Brush color = null)
+        private TextBlock TextBlockConst(string run, Thickness margins, int row, int rowSpan, int col = 0, int columnSpan = 1, TextAlignment alignment = TextAlignment.Left, Brush color = null)
         {
             if (color == null) color = Brushes.Black;
             TextBlock t = new TextBlock(new Run(run) { Foreground = color });
@@ -512,7 +512,7 @@ namespace Renledex
             t.SetValue(Grid.RowProperty, row);
             t.SetValue(Grid.RowSpanProperty, rowSpan);
             t.SetValue(Grid.ColumnProperty, col);
-            t.SetValue(Grid.ColumnSpanProperty, ColSpan);
+            t.SetValue(Grid.ColumnSpanProperty, columnSpan);
             t.TextAlignment = alignment;
             return t;
         }

@@ -7,15 +7,14 @@ using Renledex.Controls;
 using Renledex.Foundation;
 using Renledex.Force;
 using Renledex.Interfaces;
-using Renledex.Result;
 using Renledex.Section;
-using Geometry;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Forms;
 using System.Windows.Media;
+using Grid = System.Windows.Controls.Grid;
 namespace Renledex
 {
 	public partial class winStripFooting : Window, ITextReport

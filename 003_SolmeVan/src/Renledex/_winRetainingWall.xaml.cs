@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
+using static MilaVio.RetainingWall;
 
 
 namespace Renledex
@@ -18,7 +19,7 @@ namespace Renledex
 		void DrawHeel(ref List<MyBlock> blockList)
 		{
 			Paragraph para;
-			Section section = new Section();
+			System.Windows.Documents.Section section = new System.Windows.Documents.Section();
 			// Element names must be valid identifiers, hence the underscore; WPF rejects a name
 			// containing a space.
 			section.Name = "Heel_Forces";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
+using static MilaVio.RetainingWall;
 
 namespace Renledex
 {
@@ -87,11 +88,11 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // Top bars count only negative moment as demand. A non-negative moment is shown as 0.
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
             // Ratio = capacity / demand. For example, 45.00 / -30.00 gives |-1.5| = 1.50, which
             // passes. When the demand is 0, the division gives Infinity, which never counts as a
             // failure. If capacity is also 0, it gives NaN, which also never counts as a failure.
-            bool heelTopFailFlexure = Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)) < 1;
+            bool heelTopFailFlexure = System.Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)) < 1;
 
             tr = t.RowGroups[2].Rows[1];
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
@@ -103,8 +104,8 @@ namespace Renledex
             // Bottom bars count only positive moment as demand. A non-positive moment is shown as
             // 0.
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool heelBotFailFlexure = Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool heelBotFailFlexure = System.Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)) < 1;
 
             Block b = t.RowGroups[0].Rows[0].Cells[0].Blocks.First();
             b.Name = "Flexure_Design";
@@ -136,8 +137,8 @@ namespace Renledex
             tmp = Wall.toeFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool toeTopFailFlexure = Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool toeTopFailFlexure = System.Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)) < 1;
 
             tr = t.RowGroups[3].Rows[1];
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
@@ -147,8 +148,8 @@ namespace Renledex
             tmp = Wall.toeFlexure[1] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool toeBotFailFlexure = Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool toeBotFailFlexure = System.Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)) < 1;
 
             b = t.RowGroups[2].Rows[0].Cells[0].Blocks.First();
             b.Name = "Toe";
@@ -170,7 +171,7 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // The displayed stem row checks only positive moment against stemFlexure[0].
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
 
             b = t.RowGroups[3].Rows[0].Cells[0].Blocks.First();
             b.Name = "Stem";
@@ -190,7 +191,7 @@ namespace Renledex
             // later column or page.
             fig.CanDelayPlacement = false;
             fig.Blocks.Add(t);
-            var s = new Section();
+            var s = new System.Windows.Documents.Section();
             s.Blocks.Add(new Paragraph(fig));
             fDoc.Blocks.Add(s);
 

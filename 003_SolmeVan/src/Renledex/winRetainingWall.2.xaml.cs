@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using Renledex.Foundation;
+using static MilaVio.RetainingWall;
 
 namespace Renledex
 {
@@ -30,7 +31,7 @@ namespace Renledex
             }
 
             // Add a header
-            Section sec = new Section();
+            System.Windows.Documents.Section sec = new System.Windows.Documents.Section();
             Run run = new Run("Unfactored Load Case Results");
             run.FontWeight = FontWeights.Bold;
             Paragraph para = new Paragraph(run);
@@ -278,7 +279,7 @@ namespace Renledex
             myRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall.heelShear[1] * shearUnitsConv).ToString("0.00")))));
             // Ratio is capacity over demand. Zero demand makes the division give infinity or NaN
             // rather than throw.
-            myRow.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(Wall.heelShear[0] / Wall.heelShear[1]).ToString("0.00")))));
+            myRow.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(Wall.heelShear[0] / Wall.heelShear[1]).ToString("0.00")))));
             myRow.Background = Brushes.LightGray;
 
             myTable.RowGroups[0].Rows.Add(new TableRow());
@@ -287,7 +288,7 @@ namespace Renledex
             myRow.Cells.Add(new TableCell(new Paragraph(new Run("Toe"))));
             myRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall.toeShear[0] * shearUnitsConv).ToString("0.00")))));
             myRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall.toeShear[1] * shearUnitsConv).ToString("0.00")))));
-            myRow.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(Wall.toeShear[0] / Wall.toeShear[1]).ToString("0.00")))));
+            myRow.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(Wall.toeShear[0] / Wall.toeShear[1]).ToString("0.00")))));
 
             myTable.RowGroups[0].Rows.Add(new TableRow());
             myRow = myTable.RowGroups[0].Rows[4];
@@ -295,7 +296,7 @@ namespace Renledex
             myRow.Cells.Add(new TableCell(new Paragraph(new Run("Stem"))));
             myRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemShear[0] * shearUnitsConv).ToString("0.00")))));
             myRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemShear[1] * shearUnitsConv).ToString("0.00")))));
-            myRow.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(Wall.stemShear[0] / Wall.stemShear[1]).ToString("0.00")))));
+            myRow.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(Wall.stemShear[0] / Wall.stemShear[1]).ToString("0.00")))));
             myRow.Background = Brushes.LightGray;
 
 
@@ -308,7 +309,7 @@ namespace Renledex
             flt1.Blocks.Add(myTable);
 
             // Add a section to the document
-            var sec = new Section();
+            var sec = new System.Windows.Documents.Section();
             sec.Blocks.Add(new Paragraph(flt1));
             fDoc.Blocks.Add(sec);
 
@@ -324,21 +325,21 @@ namespace Renledex
             var blk2 = new MyBlock(myBlock, blk);
             // A ratio below 1 means demand exceeds capacity and the row is marked failing. A NaN
             // ratio compares false and is marked passing.
-            if (Math.Abs(Wall.heelShear[0] / Wall.heelShear[1]) < 1) blk2.brush = Brushes.DarkRed;
+            if (System.Math.Abs(Wall.heelShear[0] / Wall.heelShear[1]) < 1) blk2.brush = Brushes.DarkRed;
             else blk2.brush = Brushes.Green;
             blockList.Add(blk2);
 
             blk = myTable.RowGroups[0].Rows[3].Cells[0].Blocks.First();
             blk.Name = "Toe";
             blk2 = new MyBlock(myBlock, blk);
-            if (Math.Abs(Wall.toeShear[0] / Wall.toeShear[1]) < 1) blk2.brush = Brushes.DarkRed;
+            if (System.Math.Abs(Wall.toeShear[0] / Wall.toeShear[1]) < 1) blk2.brush = Brushes.DarkRed;
             else blk2.brush = Brushes.Green;
             blockList.Add(blk2);
 
             blk = myTable.RowGroups[0].Rows[4].Cells[0].Blocks.First();
             blk.Name = "Stem";
             blk2 = new MyBlock(myBlock, blk);
-            if (Math.Abs(Wall.stemShear[0] / Wall.stemShear[1]) < 1) blk2.brush = Brushes.DarkRed;
+            if (System.Math.Abs(Wall.stemShear[0] / Wall.stemShear[1]) < 1) blk2.brush = Brushes.DarkRed;
             else blk2.brush = Brushes.Green;
             blockList.Add(blk2);
 

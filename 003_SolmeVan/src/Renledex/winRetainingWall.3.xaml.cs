@@ -10,6 +10,7 @@ using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.Windows.Controls;
 using Renledex.Foundation;
+using static MilaVio.RetainingWall;
 
 
 namespace Renledex
@@ -25,7 +26,7 @@ namespace Renledex
         private void DrawStem(ref List<MyBlock> blockList)
         {
             Paragraph p0 = new Paragraph();
-            Section s0 = new Section() { Name = "Stem_Forces" };
+            System.Windows.Documents.Section s0 = new System.Windows.Documents.Section() { Name = "Stem_Forces" };
             Run r0 = new Run("Stem Analysis");
             // The section is registered before it has any content, so its entry comes ahead of the
             // table entries that refer back to mb0.

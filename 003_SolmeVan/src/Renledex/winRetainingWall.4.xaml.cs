@@ -1,10 +1,11 @@
-using Renledex.Foundation.RetainingWall;
+using static Renledex.Foundation.RetainingWall;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
+using static MilaVio.RetainingWall;
 namespace Renledex
 {
     /// <summary>
@@ -21,7 +22,7 @@ namespace Renledex
         private void DrawToe(ref List<MyBlock> blockList)
         {
             Paragraph para = new Paragraph();
-            Section mainSection = new Section();
+            System.Windows.Documents.Section mainSection = new System.Windows.Documents.Section();
             Table mainTable;
             TableRow tableRow;
             FormattedText text;
@@ -44,7 +45,7 @@ namespace Renledex
             // The third dimension of _internal is the station count. Every per-station loop below
             // reads indices 0 to elements - 1, so T_shear, T_moment, T_axial and the third
             // dimension of _sliding and _bearing must each hold at least that many values.
-            int elements = Renledex.Foundation.RetainingWall.Wall._internal.GetLength(2);
+            int elements = Wall._internal.GetLength(2);
             // There is one label column plus one column per station, so each row must add exactly
             // elements + 1 cells to fill the table.
             for (int i = 0; i <= elements; i++)
@@ -66,12 +67,12 @@ namespace Renledex
                 // Stations are spread evenly from 0 to the full toe length, with the last one at i
                 // = elements - 1. For example, 5 stations on a toe of length 4.0 give 0, 1, 2, 3
                 // and 4 before lenLargeConv is applied.
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             // Permanent cases are listed before transient ones. The moment and axial tables repeat
             // the same order, so a case sits on the same row in every unfactored table.
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.permanent)
+            foreach (RW_Results result in Wall.permanent)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -93,7 +94,7 @@ namespace Renledex
                     tableRow.Cells.Add(new TableCell(new Paragraph(new Run((result.T_shear[i] * shearUnitsConv).ToString("0.00")))));
                 }
             }
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.transient)
+            foreach (RW_Results result in Wall.transient)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -133,8 +134,8 @@ namespace Renledex
             // quantity: 4 for shear, 5 for moment and 3 for axial in this section. The second
             // index selects the minimum (0) or maximum (1). The label's last character is dropped,
             // so each label must be non-empty or Substring throws.
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Shear Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[4, 0].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[4, 0].Length - 1)))));
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Shear Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[4, 1].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[4, 1].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Shear Load Case\n" + Wall._internalLabel[4, 0].Substring(0, Wall._internalLabel[4, 0].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Shear Load Case\n" + Wall._internalLabel[4, 1].Substring(0, Wall._internalLabel[4, 1].Length - 1)))));
             // The blank third cell fills the table's third column, so the row matches the three
             // columns added above.
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(""))));
@@ -161,7 +162,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -172,14 +173,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[4, 0, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[4, 0, i] * shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Sliding Shear"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[4, 1, i]* shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[4, 1, i]* shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[3];
@@ -187,14 +188,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[4, 0, i]* shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[4, 0, i]* shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[4];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Bearing Shear"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[4, 1, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[4, 1, i] * shearUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Bearing and Sliding Shear" + shearUnits);
             figure = new Figure();
@@ -219,7 +220,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -228,14 +229,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[4, 0, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[4, 0, i] * shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Shear"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[4, 1, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[4, 1, i] * shearUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Controlling Load Combination for Shear" + shearUnits);
             figure = new Figure();
@@ -264,10 +265,10 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.permanent)
+            foreach (RW_Results result in Wall.permanent)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -282,7 +283,7 @@ namespace Renledex
                 }
             }
 
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.transient)
+            foreach (RW_Results result in Wall.transient)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -313,8 +314,8 @@ namespace Renledex
             mainTable.RowGroups.Add(new TableRowGroup());
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[0];
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Moment Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[5, 0].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[5, 0].Length - 1)))));
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Moment Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[5, 1].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[5, 1].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Moment Load Case\n" + Wall._internalLabel[5, 0].Substring(0, Wall._internalLabel[5, 0].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Moment Load Case\n" + Wall._internalLabel[5, 1].Substring(0, Wall._internalLabel[5, 1].Length - 1)))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(""))));
             AddTitle(mainTable, "Factored Moment" + momentUnits);
             figure = new Figure();
@@ -340,7 +341,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -349,14 +350,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[5, 0, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[5, 0, i] * momentUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Sliding Moment"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[5, 1, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[5, 1, i] * momentUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[3];
@@ -364,14 +365,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[5, 0, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[5, 0, i] * momentUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[4];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Bearing Moment"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[5, 1, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[5, 1, i] * momentUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Bearing and Sliding Moment" + momentUnits);
             figure = new Figure();
@@ -398,7 +399,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -407,14 +408,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[5, 0, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[5, 0, i] * momentUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Moment"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[5, 1, i] * momentUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[5, 1, i] * momentUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Controlling Load Combination for Moment" + momentUnits);
             figure = new Figure();
@@ -442,10 +443,10 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.permanent)
+            foreach (RW_Results result in Wall.permanent)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -461,7 +462,7 @@ namespace Renledex
                 }
             }
 
-            foreach (RW_Results result in Renledex.Foundation.RetainingWall.Wall.transient)
+            foreach (RW_Results result in Wall.transient)
             {
                 mainTable.RowGroups[0].Rows.Add(new TableRow());
                 tableRow = mainTable.RowGroups[0].Rows[mainTable.RowGroups[0].Rows.Count - 1];
@@ -496,8 +497,8 @@ namespace Renledex
             tableRow = mainTable.RowGroups[0].Rows[0];
             // Index 3 holds the axial results. This table has four columns, so two blank cells
             // fill the rest of the row.
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Axial Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[3, 0].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[3, 0].Length - 1)))));
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Axial Load Case\n" + Renledex.Foundation.RetainingWall.Wall._internalLabel[3, 1].Substring(0, Renledex.Foundation.RetainingWall.Wall._internalLabel[3, 1].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Minimum Axial Load Case\n" + Wall._internalLabel[3, 0].Substring(0, Wall._internalLabel[3, 0].Length - 1)))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Axial Load Case\n" + Wall._internalLabel[3, 1].Substring(0, Wall._internalLabel[3, 1].Length - 1)))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(""))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(""))));
             AddTitle(mainTable, "Factored Axial" + shearUnits);
@@ -522,7 +523,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -531,14 +532,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[3, 0, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[3, 0, i] * shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Sliding Axial"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._sliding[3, 1, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._sliding[3, 1, i] * shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[3];
@@ -546,14 +547,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[3, 0, i]* shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[3, 0, i]* shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[4];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Bearing Axial"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._bearing[3, 1, i]* shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._bearing[3, 1, i]* shearUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Bearing and Sliding Axial" + shearUnits);
             figure = new Figure();
@@ -576,7 +577,7 @@ namespace Renledex
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Distance along toe"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Renledex.Foundation.RetainingWall.Wall.lengthToe * lenLargeConv)))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run(FeetToString(((double)i / ((double)elements - 1)) * Wall.lengthToe * lenLargeConv)))));
             }
 
             mainTable.RowGroups[0].Rows.Add(new TableRow());
@@ -585,14 +586,14 @@ namespace Renledex
             tableRow.Background = Brushes.LightGray;
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[3, 0, i] * shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[3, 0, i] * shearUnitsConv).ToString("0.00")))));
             }
             mainTable.RowGroups[0].Rows.Add(new TableRow());
             tableRow = mainTable.RowGroups[0].Rows[2];
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run("Maximum Axial"))));
             for (int i = 0; i < elements; ++i)
             {
-                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Renledex.Foundation.RetainingWall.Wall._internal[3, 1, i]* shearUnitsConv).ToString("0.00")))));
+                tableRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[3, 1, i]* shearUnitsConv).ToString("0.00")))));
             }
             AddTitle(mainTable, "Controlling Load Combination for Axial" + shearUnits);
             figure = new Figure();

@@ -1,18 +1,14 @@
 using Renledex;
 using SolmeVan;
-using Renledex.BELNETEC;
-using Renledex.CHBDC;
 using Renledex.DesignCodes;
-using Renledex.DesignCodes.BELNETEC_LRFD_6th;
-using Renledex.DesignCodes.CSA_CHBDC_2006;
+using static Renledex.DesignCodes.BELNETEC_LRFD_6th;
+using static Renledex.DesignCodes.CSA_CHBDC_2006;
 using Renledex.Force;
 using Renledex.Foundation;
 using Renledex.Interfaces;
 using Renledex.Material;
 using Renledex.Reinforcement;
-using Renledex.Template;
-using Renledex.myEye;
-using Renledex.Properties;
+using myEye;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -30,7 +26,7 @@ using System.Windows.Media;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps.Serialization;
 using System.Windows.Threading;
-using Renledex.Library;
+using static MilaVio.RetainingWall;
 
 namespace Renledex
 {
@@ -492,9 +488,9 @@ namespace Renledex
             txtSlidingFriction.Text = Wall.SlidingFrictionAngle.ToString("0.00");
             // phi is stored in radians and shown in degrees, e.g. 0.5236 becomes 30.000. Slope,
             // delta and sliding friction are shown without conversion.
-            txtFrontPhi.Text = (Wall.frontFill.soilProps.phi * (180 / Math.PI)).ToString("F3");
+            txtFrontPhi.Text = (Wall.frontFill.soilProps.phi * (180 / System.Math.PI)).ToString("F3");
             txtFrontDryUnitWeight.Text = (Wall.frontFill.soilProps.unitWeight * weightConv).ToString("F3");
-            txtBackPhi.Text = (Wall.backFill.soilProps.phi * (180 / Math.PI)).ToString("F3");
+            txtBackPhi.Text = (Wall.backFill.soilProps.phi * (180 / System.Math.PI)).ToString("F3");
             txtBackDryUnitWeight.Text = (Wall.backFill.soilProps.unitWeight * this.weightConv).ToString("F3");
             txtWallLength.Text = (Wall.lengthWall * this.lenLargeConv).ToString("F3");
             txtAllowableBearing.Text = (Wall.AllowableBearing * this.preLargeConv).ToString("F3");
@@ -510,8 +506,8 @@ namespace Renledex
 
             if (steel)
             {
-                txtToeCover.Text = (lenSmallConv * Wall.footTopBarCover).ToString();
-                txtHeelCover.Text = (lenSmallConv * Wall.footBotBarCover).ToString();
+                txtToeCover.Text = (lenSmallConv * Wall.footBotBarCover).ToString();
+                txtHeelCover.Text = (lenSmallConv * Wall.footTopBarCover).ToString();
                 txtStemCover.Text = (lenSmallConv * Wall.stemBarCover).ToString();
 
                 double barSpacing = Wall.footBotBarSpacing;

@@ -1,9 +1,5 @@
-using BELNETEC.BrDR.Domain.Manager.Series;
-using DevExpress.Mvvm.Native;
 using Renledex.Foundation;
-using Renledex.Graphics;
 using Microsoft.Win32;
-using PLUSManaged;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -11,6 +7,7 @@ using System.Windows.Annotations;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
+using static MilaVio.RetainingWall;
 
 namespace Renledex
 {

@@ -4,20 +4,14 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using RCDesign;
+using static Renledex.RCDesign;
 using BELNETEC;
-using Renledex.HTMLOutputter;
-using Renledex.ReportImages;
 using Renledex.Force;
 using Renledex.Units;
 using Renledex.Foundation;
 using Renledex.Reinforcement;
 using System.Windows.Controls;
-using static BELNETEC.ASTM;
-using static BELNETEC.BrDR.SpecLiveLoads;
 using static Renledex.Force.AbstractForce;
-using static BELNETEC.BrDR.OutPutter;
-using static BELNETEC.BrDR.Combos;
 using System.Windows.Documents;
 using System.Windows.Threading;
 using Media = System.Windows.Media;
@@ -312,10 +306,10 @@ namespace Renledex
         {
           if ((block as Paragraph).Name != "") { Document.Add((block as Paragraph).Name, (block as Paragraph)); }
         }
-        else if (block is Section)
+        else if (block is System.Windows.Documents.Section)
         {
-          if ((block as Section).Name != "") { Document.Add((block as Section).Name, (block as Section)); }
-          CreateTableOfContents((block as Section).Blocks);
+          if ((block as System.Windows.Documents.Section).Name != "") { Document.Add((block as System.Windows.Documents.Section).Name, (block as System.Windows.Documents.Section)); }
+          CreateTableOfContents((block as System.Windows.Documents.Section).Blocks);
         }
         else if (block is Table)
         {

@@ -21,11 +21,11 @@ namespace Renledex
                 // Text height follows the largest overall extent, so labels scale with the
                 // footing. A width of 36 and a total height of 30 give d = 1.2 and a text height
                 // of 0.6.
-                d = Math.Max(e.SlabWidth, e.SlabThickness + e.PedestalHeight) / 30.0;
+                d = System.Math.Max(e.SlabWidth, e.SlabThickness + e.PedestalHeight) / 30.0;
             }
             else
             {
-                d = Math.Max(e.SlabWidth, e.SlabThickness) / 30.0;
+                d = System.Math.Max(e.SlabWidth, e.SlabThickness) / 30.0;
             }
             var lColor = System.Drawing.Color.FromArgb(50, System.Drawing.Color.LightGray.R, System.Drawing.Color.LightGray.G, System.Drawing.Color.LightGray.B);
             string strLayerName = "Dimensions";

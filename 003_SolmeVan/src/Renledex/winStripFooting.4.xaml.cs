@@ -9,11 +9,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Renledex.Factories;
 using Renledex.Force;
 using Renledex.Foundation;
 using Renledex.Reinforcement;
-using Renledex.Reports;
 using Microsoft.Win32;
 
 namespace Renledex
@@ -136,7 +134,7 @@ namespace Renledex
 					str = feet.ToString() + "'-";
 				}
 				double remainder = dim - feet * 12;
-				str += Math.Round(remainder, 2).ToString().ToString() + "\"";
+				str += System.Math.Round(remainder, 2).ToString().ToString() + "\"";
 				return str;
 			}
 			else

@@ -6,6 +6,8 @@ namespace Renledex
 
     using Reinforcement;
 
+    using SolmeVan;
+
     using System;
     using System.ComponentModel;
     using System.IO;

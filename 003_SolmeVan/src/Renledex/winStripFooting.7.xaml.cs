@@ -1,19 +1,10 @@
-using BELNETEC.BrDR.CmnRptMgr;
 using BELNETEC.BrDR.Domain;
 using BELNETEC.BrDR.Sys;
-using BarManager;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Graphics;
 using Renledex;
-using Renledex.BridgeAnalysisReport;
-using Renledex.BridgeAnalysisReport.Report;
-using Renledex.Extensions.GridControl;
-using Engine.VariousReport;
 using Renledex.Interfaces;
-using Renledex.Reader;
-using Renledex.StripFooting;
 using Microsoft.Win32;
-using PhAssist;
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -21,18 +12,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using Arrow = devDept.Eyeshot.Entities.Arrow;
-using PLUSManagedGui;
 using System.Windows.Data;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
 using System.IO.Packaging;
 using devDept.Eyeshot.Translators;
-using Renledex.Document.Interfaces;
-using Renledex.v2.ViewModels.ModelEntityViews;
-using DevExpress.Xpf.Layout.Core;
 namespace Renledex
 {
-    [Serializable]
     public partial class winStripFooting : Window, ITextReport, Renledex.Interfaces.INotifyPropertyChanged
     {
 

@@ -5,8 +5,6 @@ using devDept.Eyeshot.Translators;
 using Renledex.Force;
 using Renledex.Foundation;
 using Renledex.Interfaces;
-using Renledex.Rebar;
-using Renledex.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,9 +18,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
-using static Renledex.Utils.AuxMath;
 using TableRow = System.Windows.Documents.TableRow;
 using TextBox = System.Windows.Controls.TextBox;
+using Grid = System.Windows.Controls.Grid;
 
 namespace Renledex
 {
@@ -369,9 +367,9 @@ namespace Renledex
                 {
                     this._usCustomary = value;
                     if (this._usCustomary)
-                        this._projectInfo.ProjectUnits = Enums.Units.US;
+                        _projectInfo.ProjectUnits = Enums.Units.US;
                     else
-                        this._projectInfo.ProjectUnits = Enums.Units.Metric;
+                        _projectInfo.ProjectUnits = Enums.Units.Metric;
                     NotifyPropertyChanged("USCustomary");
                     UpdateTextBoxes();
                 }
