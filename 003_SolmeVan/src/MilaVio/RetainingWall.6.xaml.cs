@@ -144,6 +144,7 @@ namespace MilaVio
             redrawing = true;
             try
             {
+                if (fDoc == null) Initialize();
                 if (txtHeightStem.Text == "") SetDefaultValues();
                 else ReadInputs(this, Wall, Factors);
                 DrawWall();
