@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using System.Linq;
 using System.Xml.Schema;
 
+using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Sys;
 using BELNETEC.BrDR.Payload.General;
 
@@ -150,6 +151,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			{ }
 
 
+
+		protected string sourceFilePath => GetType().Name;
+		protected int GetLineNumber([System.Runtime.CompilerServices.CallerLineNumber] int iLineNumber = 0) => iLineNumber;
 
 		/// <summary>
 		/// GetDelimitedName

@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Xml.Schema;
 
+using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Sys;
 // Payload cases for owner = ChildObject.
 using BELNETEC.BrDR.Payload.Cache;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Xml.Schema;
 
+using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Sys;
 // Payload cases for owner = ChildObject.
 using BELNETEC.BrDR.Payload.Cache;

@@ -7,6 +7,7 @@ using BELNETEC.BrDR.Domain.Bridge;
 using BELNETEC.BrDR.Domain.LoadRating;
 using BELNETEC.BrDR.Domain.Errors;
 using BELNETEC.BrDR.Domain.Manager.BaseManagers;
+using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Bridge;
 using BELNETEC.BrDR.Payload.Cache;
 using BELNETEC.BrDR.Payload.Xml;

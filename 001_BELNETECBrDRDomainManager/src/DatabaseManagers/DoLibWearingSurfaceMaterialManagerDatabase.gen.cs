@@ -11,6 +11,7 @@ using BELNETEC.BrDR.Repository;
 namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 {
 	using BELNETEC.BrDR.Payload.Cache;
+	using BELNETEC.BrDR.Payload.Library;
 	using BELNETEC.BrDR.Repository.Cache;
 	using BELNETEC.BrDR.Domain.Library;
 	using BELNETEC.BrDR.Domain.Manager.BaseManagers;

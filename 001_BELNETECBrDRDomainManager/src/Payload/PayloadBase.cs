@@ -34,7 +34,8 @@ namespace BELNETEC.BrDR.Payload
     /// <summary>
     /// One row of a table: the table is named by the class's [Table], each public read-write property is a column (named by
     /// [Column] or in snake case) and the [Key] property is the primary key. A new row gets a negative key, unique in the
-    /// process, that the repository replaces by the database's key when it is saved; rows that refer to it follow.
+    /// process, that the repository replaces by the database's key when it is saved (rows that refer to it follow), or a new
+    /// GUID where the key is a string.
     /// </summary>
     public abstract class PayloadBase
     {
@@ -45,6 +46,8 @@ namespace BELNETEC.BrDR.Payload
             var key = Table.Key;
             if (key != null && key.Property.PropertyType == typeof(int))
                 key.Property.SetValue(this, NewTemporaryKey());
+            else if (key != null && key.Property.PropertyType == typeof(string))
+                key.Property.SetValue(this, Guid.NewGuid().ToString().ToUpperInvariant());
         }
 
         public PayloadStatus Status { get; set; } = PayloadStatus.New;
@@ -60,6 +63,10 @@ namespace BELNETEC.BrDR.Payload
         /// </summary>
         public void SetValue(PayloadColumn column, object value)
         {
+            if (value != null && column.Type.IsEnum)
+                value = Enum.ToObject(column.Type, value);
+            else if (value != null && value.GetType() != column.Type && value is IConvertible)
+                value = Convert.ChangeType(value, column.Type);
             if (Equals(column.Property.GetValue(this), value))
                 return;
             column.Property.SetValue(this, value);

@@ -40,6 +40,11 @@ namespace BELNETEC.BrDR.Payload
 
         public IEnumerable<PayloadBase> Payloads => Records.Select(r => r.Payload);
 
+        /// <summary>
+        /// Marks every record as saved.
+        /// </summary>
+        public void CommitChanges() => SetStatus(PayloadStatus.Unchanged);
+
         public void SetStatus(PayloadStatus status)
         {
             foreach (var record in Records)

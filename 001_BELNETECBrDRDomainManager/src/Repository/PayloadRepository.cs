@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -19,9 +20,9 @@ namespace BELNETEC.BrDR.Repository
     /// </summary>
     public class BrContext
     {
-        public BrContext(DbConnection connection)
+        public BrContext(IDbConnection connection)
         {
-            Connection = connection;
+            Connection = (DbConnection)connection;
         }
 
         public DbConnection Connection { get; }
@@ -143,19 +144,23 @@ namespace BELNETEC.BrDR.Repository
         }
 
         /// <summary>
-        /// Gives the new rows among the payloads the next keys of their tables in place of their negative ones, then
-        /// replaces the negative keys of saved rows held in the payloads' other columns.
+        /// Gives the new rows among the payloads (key 0 or negative) the next keys of their tables, then replaces the
+        /// negative keys of saved rows held in the payloads' other columns.
         /// </summary>
         public static void AssignKeys(DbConnection connection, IEnumerable<PayloadBase> payloads)
         {
             lock (s_SavedKeys)
             {
                 var list = payloads.ToList();
-                foreach (var group in list.Where(p => p.Table.Key != null && p.GetValue(p.Table.Key) is int iKey && iKey < 0).GroupBy(p => p.Table))
+                foreach (var group in list.Where(p => p.Table.Key != null && p.GetValue(p.Table.Key) is int iKey && iKey <= 0).GroupBy(p => p.Table))
                 {
                     int iNextKey = Convert.ToInt32(Scalar(connection, "SELECT COALESCE(MAX(" + group.Key.Key.Name + "), 0) + 1 FROM " + group.Key.Name));
                     foreach (var payload in group)
-                        s_SavedKeys[(int)payload.GetValue(group.Key.Key)] = iNextKey++;
+                    {
+                        if ((int)payload.GetValue(group.Key.Key) < 0)
+                            s_SavedKeys[(int)payload.GetValue(group.Key.Key)] = iNextKey;
+                        group.Key.Key.Property.SetValue(payload, iNextKey++);
+                    }
                 }
                 foreach (var payload in list)
                     foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int)))
@@ -229,9 +234,39 @@ namespace BELNETEC.BrDR.Repository
 
         public IReadOnlyList<T> ReadAllWhere(string sWhere) => Run(() => PayloadSql.Select<T>(Context.Connection, sWhere).AsReadOnly());
 
+        protected static string Parameter(int i) => (SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@") + "p" + i;
+
+        /// <summary>
+        /// The rows from the start position to the end position (both counted from 0) in the order of the key given.
+        /// </summary>
+        protected static IReadOnlyList<T> Range(IReadOnlyList<T> rows, int? iStartRange, int? iEndRange, Func<T, int> orderBy)
+        {
+            var ordered = rows.OrderBy(orderBy).Skip(iStartRange ?? 0);
+            return (iEndRange.HasValue ? ordered.Take(iEndRange.Value - (iStartRange ?? 0) + 1) : ordered).ToList().AsReadOnly();
+        }
+
+        /// <summary>
+        /// The number of rows of each bridge that match the fragment.
+        /// </summary>
+        protected IReadOnlyList<Payload.General.AbwNumberOfStructuresPayload> NumberOfStructures(string sWhere) => Run(() =>
+        {
+            var rows = new List<Payload.General.AbwNumberOfStructuresPayload>();
+            using (var command = Context.Connection.CreateCommand())
+            {
+                command.CommandText = "SELECT bridge_id, COUNT(*) FROM " + PayloadTable.Of(typeof(T)).Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere) + " GROUP BY bridge_id";
+                command.Transaction = BrUnitOfWork.Current?.Transaction;
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read())
+                        rows.Add(new Payload.General.AbwNumberOfStructuresPayload { BridgeId = Convert.ToInt32(reader[0]), NumberOfStructures = Convert.ToInt32(reader[1]) });
+            }
+            return (IReadOnlyList<Payload.General.AbwNumberOfStructuresPayload>)rows.AsReadOnly();
+        });
+
+        protected int Count(string sWhere, params object[] values) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Context.Connection, "SELECT COUNT(*) FROM " + PayloadTable.Of(typeof(T)).Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere), values)));
+
         public bool Create(IBrUnitOfWork brUnitOfWork, T payload) => Run(() => { PayloadSql.Insert(Context.Connection, payload); return true; });
 
-        internal static string Parameter0 => (SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@") + "p0";
+        internal static string Parameter0 => Parameter(0);
 
         protected TResult Run<TResult>(Func<TResult> action, [CallerMemberName] string sMemberName = "", [CallerFilePath] string sSourceFilePath = "", [CallerLineNumber] int iSourceLineNumber = 0)
         {

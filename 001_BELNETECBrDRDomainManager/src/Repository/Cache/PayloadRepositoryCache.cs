@@ -60,9 +60,30 @@ namespace BELNETEC.BrDR.Repository.Cache
         public bool Delete(IBrUnitOfWork brUnitOfWork, object key) => Delete(key);
 
         /// <summary>
-        /// True when no other object of the table (another key than the given one) has the name, in any case.
+        /// Deletes every object whose root row matches the fragment.
         /// </summary>
-        public bool IsUniqueName(string sName, int iId) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + " WHERE UPPER(" + NameColumn + ") = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, iId)) == 0);
+        public bool DeleteAllWhere(string sWhere) => InTransaction(() =>
+        {
+            foreach (var cache in Load(sWhere))
+                if (!Delete(cache.RootRecord.Payload.GetValue(RootTable.Key)))
+                    return false;
+            return true;
+        });
+
+        public bool DeleteAllWhere(IBrUnitOfWork brUnitOfWork, string sWhere) => DeleteAllWhere(sWhere);
+
+        public bool Exists(object key) => GetCountWhere(RootTable.Key.Name + " = " + Parameter0, key) > 0;
+
+        public int GetCount() => GetCountWhere(null);
+
+        public int GetCountWhere(string sWhere, params object[] values) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere), values)));
+
+        /// <summary>
+        /// True when no other object of the table (another key than the given one; 0 for none) has the name, in any case.
+        /// </summary>
+        public bool IsUniqueName(string sName, object key) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + " WHERE UPPER(" + NameColumn + ") = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, key)) == 0);
+
+        public bool IsUniqueName(string sName) => IsUniqueName(sName, 0);
 
         public bool IsUniqueName(IBrUnitOfWork brUnitOfWork, string sName) => IsUniqueName(sName, 0);
 
@@ -70,7 +91,9 @@ namespace BELNETEC.BrDR.Repository.Cache
         /// The first unique name of sName, sName Copy, sName Copy(1), sName Copy(2), ..., where sName is first cut at a '('
         /// and stripped of a trailing " Copy".
         /// </summary>
-        public string FindUniqueName(string sName, int iId)
+        public string FindUniqueName(string sName, object key) => FindUniqueName(sName, n => IsUniqueName(n, key));
+
+        protected string FindUniqueName(string sName, Func<string, bool> isUnique)
         {
             var sBaseName = (sName ?? string.Empty).Split('(')[0].TrimEnd();
             if (sBaseName.EndsWith(" Copy"))
@@ -78,12 +101,17 @@ namespace BELNETEC.BrDR.Repository.Cache
             for (int i = 1; ; i++)
             {
                 var sTestName = i == 1 ? sBaseName : i == 2 ? sBaseName + " Copy" : sBaseName + " Copy(" + (i - 2) + ")";
-                if (IsUniqueName(sTestName, iId))
+                if (isUnique(sTestName))
                     return sTestName;
             }
         }
 
         public string FindUniqueName(IBrUnitOfWork brUnitOfWork, string sName) => FindUniqueName(sName, 0);
+
+        /// <summary>
+        /// The number of bridges that have rows of the analysis event in the root table.
+        /// </summary>
+        protected int BridgeCount(int iEventId) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(DISTINCT bridge_id) FROM " + RootTable.Name + " WHERE event_id = " + Parameter0, iEventId)));
 
         protected static string Parameter0 => Parameter(0);
 

@@ -62,6 +62,8 @@ namespace BELNETEC.BrDR.Sys.Data
 
         public void SetValue(string sValue) => Value = sValue;
 
+        public int GetMaxLength() => Initializer.StringMaxLength;
+
         protected override object DefaultValue(bool bIsSi) => Initializer.StringDefaultValue;
     }
 
@@ -121,9 +123,16 @@ namespace BELNETEC.BrDR.Sys.Data
     {
         public BrDouble(string sTableName, string sAttributeName, Func<object> get, Action<object> set) : base(sTableName, sAttributeName, get, set) { }
 
-        public double GetValue(int iUnitId) => SysUnits.Convert(Convert.ToDouble(Value ?? 0.0), Initializer.StoredUnitId, iUnitId);
+        public double GetValue(int iUnitId) => SysUnits.Convert(GetValue(), Initializer.StoredUnitId, iUnitId);
 
-        public void SetValue(double dValue, int iUnitId) => Value = SysUnits.Convert(dValue, iUnitId, Initializer.StoredUnitId);
+        public void SetValue(double dValue, int iUnitId) => SetValue((double?)SysUnits.Convert(dValue, iUnitId, Initializer.StoredUnitId));
+
+        /// <summary>
+        /// The value in the stored unit.
+        /// </summary>
+        public double GetValue() => Convert.ToDouble(Value ?? 0.0);
+
+        public void SetValue(double? dValue) => Value = dValue;
 
         /// <summary>
         /// The unit a value is shown in for the system of units (10402 SI, else US).

@@ -96,3 +96,16 @@ namespace BELNETEC.BrDR.Sys.Error
         }
     }
 }
+
+namespace BELNETEC.BrDR.Sys.Error
+{
+    /// <summary>
+    /// Where a call to the error log stands in the source.
+    /// </summary>
+    public static class Utility
+    {
+        public static string GetSourceFileDirectory([System.Runtime.CompilerServices.CallerFilePath] string sSourceFilePath = "") => System.IO.Path.GetDirectoryName(sSourceFilePath);
+
+        public static int GetSourceLineNumber([System.Runtime.CompilerServices.CallerLineNumber] int iSourceLineNumber = 0) => iSourceLineNumber;
+    }
+}
