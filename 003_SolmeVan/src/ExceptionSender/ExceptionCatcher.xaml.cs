@@ -1,4 +1,3 @@
-using BridgeDataMgrSQL;
 using SolmeVan;
 using Microsoft.Win32;
 using System;

@@ -23,7 +23,7 @@ namespace SolmeVan
       InitializeComponent();
       // Closes at once when no file was chosen.
       if (close)
-        Close();
+        Loaded += (sender, e) => DialogResult = false;
     }
 
     void SelectLogFile()
@@ -45,7 +45,7 @@ namespace SolmeVan
 
     void Window_Loaded(object sender, RoutedEventArgs e)
     {
-      PropertyChanged(this, new PropertyChangedEventArgs(""));
+      PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(""));
     }
   }
 }

@@ -14,7 +14,6 @@ using Renledex.Units;
 using System.IO;
 using Microsoft.Win32;
 using Ini;
-using Renledex.UDot;
 using Renledex.Reinforcement;
 
 namespace Renledex.Reinforcement
