@@ -33,6 +33,8 @@ namespace com.softwarekey.Client.Gui
         public string Contents { get; set; }
     }
 
+    public enum LicensingGuiDialog { ManageLicense }
+
     /// <summary>The licence management dialog: it lists the licence status; closing it completes the action.</summary>
     public class LicensingGui
     {
@@ -46,6 +48,8 @@ namespace com.softwarekey.Client.Gui
         {
             LicenseManagementActionComplete?.Invoke(this, new LicenseManagementActionCompleteEventArgs { LastError = ApplicationLicense?.LastError ?? new LicenseError(0) });
         }
+
+        public void ShowDialog(LicensingGuiDialog dialog) => ShowDialog();
 
         internal void SetStatus(bool isValid, LicenseError error)
         {

@@ -30,6 +30,7 @@ namespace com.softwarekey.Client.Licensing
         public AuthorEncryptionKey(string key, string envelope, bool envelopeIsEncrypted) { Key = key; Envelope = envelope; }
         public string Key { get; }
         public string Envelope { get; }
+        public LicenseError LastError { get; } = new LicenseError(0);
     }
 
     /// <summary>A way of identifying this machine; the stand-in identifies none.</summary>
@@ -59,7 +60,7 @@ namespace com.softwarekey.Client.Licensing
 
     public class LicenseProductOption
     {
-        public enum ProductOptionType { None, OnlineDownload }
+        public enum ProductOptionType { None, OnlineDownload, ValueVolume }
         public ProductOptionType OptionType { get; set; }
     }
 
@@ -134,6 +135,8 @@ namespace com.softwarekey.Client.Licensing
     {
         public SelfSignedLicense(LicensingGui gui) { }
         public static SelfSignedLicense CreateNewLicense(LicensingGui gui) => new SelfSignedLicense(gui);
+        /// <summary>True when the clock now reads earlier than the last validation.</summary>
+        public static bool IsClockBackdatedAtRuntime(DateTime lastValidationTimeUtc) => DateTime.UtcNow < lastValidationTimeUtc;
         public bool InitializeLicense() => Validate();
         public void InitializeLicenseStatusEntries(bool isValid, LicensingGui gui) => gui.SetStatus(isValid, LastError);
         public static string LoadManualActionSessionState() => string.Empty;

@@ -149,7 +149,7 @@ namespace SolmeVan
 				//   - or validation is successful and the license has less than the required number of time limited warning days left
 				//   - or the user has not completed manual action
 				if (!(m_LastLicenseValidationResult &&
-						  m_NetworkLicense.TypeOfLicense != LicenseTypes.Unlicensed &&
+						  m_NetworkLicense.TypeOfLicense != com.softwarekey.Client.Licensing.LicenseTypes.Unlicensed &&
 						!m_NetworkLicense.IsTimeLimitedWarningRequired) ||
 						File.Exists(LicenseConfiguration.ManualActionSessionStateFilePath))
 				{
@@ -184,7 +184,7 @@ namespace SolmeVan
 				companyName = m_NetworkLicense.Customer.CompanyName;
 				licenseID = m_NetworkLicense.LicenseID;
 
-				demoMode = (m_NetworkLicense.TypeOfLicense == LicenseTypes.Unlicensed);
+				demoMode = (m_NetworkLicense.TypeOfLicense == com.softwarekey.Client.Licensing.LicenseTypes.Unlicensed);
 			}
 			else
 			{
@@ -224,7 +224,7 @@ namespace SolmeVan
 				//   - or validation is successful and the license has less than the required number of time limited warning days left
 				//   - or the user has not completed manual action
 				if (!(m_LastLicenseValidationResult &&
-						m_License.TypeOfLicense != LicenseTypes.Unlicensed &&
+						m_License.TypeOfLicense != com.softwarekey.Client.Licensing.LicenseTypes.Unlicensed &&
                         !m_License.IsTimeLimitedWarningRequired) ||
 						File.Exists(LicenseConfiguration.ManualActionSessionStateFilePath))
 				{
@@ -251,7 +251,7 @@ namespace SolmeVan
 				companyName = m_License.Customer.CompanyName;
 				licenseID = m_License.LicenseID;
 
-				if (m_License.TypeOfLicense == LicenseTypes.Unlicensed)
+				if (m_License.TypeOfLicense == com.softwarekey.Client.Licensing.LicenseTypes.Unlicensed)
 					demoMode = true;
 				else
 					demoMode = false;

@@ -10,6 +10,7 @@ using System.Windows.Navigation;
 using System.Windows.Shapes;
 
 using com.softwarekey.Client.Gui;
+using com.softwarekey.Client.Licensing;
 using System.Diagnostics;
 
 namespace SolmeVan
