@@ -7,11 +7,13 @@ CREATE TABLE abw_access_privilege (
 );
 
 CREATE TABLE abw_agency_bridge_design_param (
-    agency_bridge_design_param_id integer PRIMARY KEY
+    agency_bridge_design_param_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_agency_environmental_param (
-    agency_environmental_param_id integer PRIMARY KEY
+    agency_environmental_param_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_analysis_event_template (
@@ -20,15 +22,18 @@ CREATE TABLE abw_analysis_event_template (
 );
 
 CREATE TABLE abw_control_option (
-    control_option_id integer PRIMARY KEY
+    control_option_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_general_preference (
-    general_preference_id integer PRIMARY KEY
+    general_preference_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_general_preference_cat (
-    preference_cat_id integer PRIMARY KEY
+    preference_cat_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_genpref_template (
@@ -79,111 +84,33 @@ CREATE TABLE abw_parameter (
     parameter_id integer PRIMARY KEY,
     table_name varchar(4000),
     field_name varchar(4000),
-    parmvalue varchar(4000)
+    parmvalue varchar(4000),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_person (
     person_id integer PRIMARY KEY,
     username varchar(4000),
     first_name varchar(4000),
-    last_name varchar(4000)
+    last_name varchar(4000),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_rating_tool_anal_template (
-    template_id integer PRIMARY KEY
+    template_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_rating_tool_perm_scenario (
-    scenario_id integer PRIMARY KEY
+    scenario_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_user_profile (
-    profile_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vbridge_analysis_events (
-    vbridge_analysis_events_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vbridge_checkout_status (
-    vbridge_checkout_status_id integer PRIMARY KEY,
-    struct_def_id integer,
+    profile_id integer PRIMARY KEY,
+    default_profile_ind char(1),
     person_id integer,
-    bridge_id integer
-);
-
-CREATE TABLE abw_vbridge_group (
-    vbridge_group_id integer PRIMARY KEY,
-    bridge_id integer
-);
-
-CREATE TABLE abw_vcur_deck_hierarchy (
-    vcur_deck_hierarchy_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vexist_culv_seg_hierarchy (
-    vexist_culv_seg_hierarchy_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vexist_deck_hierarchy (
-    vexist_deck_hierarchy_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vexist_mbr_alt_hierarchy (
-    vexist_mbr_alt_hierarchy_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_matl_timber_sawn (
-    vlib_matl_timber_sawn_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_ps_box_beam (
-    vlib_ps_box_beam_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_ps_ibeam (
-    vlib_ps_ibeam_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_ps_tee_beam (
-    vlib_ps_tee_beam_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_ps_ubeam (
-    vlib_ps_ubeam_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vlib_stl_angle (
-    vlib_stl_angle_id integer PRIMARY KEY,
     name varchar(4000)
-);
-
-CREATE TABLE abw_vlib_stl_channel (
-    vlib_stl_channel_id integer PRIMARY KEY,
-    name varchar(4000)
-);
-
-CREATE TABLE abw_vlib_stl_ishape (
-    vlib_stl_ishape_id integer PRIMARY KEY,
-    name varchar(4000)
-);
-
-CREATE TABLE abw_vlib_stl_struct_tee (
-    vlib_stl_struct_tee_id integer PRIMARY KEY,
-    name varchar(4000)
-);
-
-CREATE TABLE abw_vlib_tmbr_rect_beam_shape (
-    vlib_tmbr_rect_beam_shape_id integer PRIMARY KEY
-);
-
-CREATE TABLE abw_vsql_bridge_group (
-    vsql_bridge_group_id integer PRIMARY KEY,
-    bridge_id integer
-);
-
-CREATE TABLE abw_vusers_group (
-    vusers_group_id integer PRIMARY KEY
 );
 
 CREATE TABLE abw_lib_bolt (
@@ -209,7 +136,8 @@ CREATE TABLE abw_lib_default (
     default_genpref_template_id integer,
     lib_default_id integer PRIMARY KEY,
     default_agency_name varchar(4000),
-    checkout_enabled_ind char(1)
+    checkout_enabled_ind char(1),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_lfd_fact_spec_edition (
@@ -256,6 +184,17 @@ CREATE TABLE abw_lib_welded_wire_reinf (
     name varchar(4000)
 );
 
+CREATE TABLE abw_lib_vehicle_axle (
+    lib_vehicle_axle_id integer PRIMARY KEY,
+    vehicle_id integer
+);
+
+CREATE TABLE abw_lib_vehicle_axle_wheel (
+    lib_vehicle_axle_wheel_id integer PRIMARY KEY,
+    vehicle_id integer,
+    lib_vehicle_axle_id integer
+);
+
 CREATE TABLE abw_lib_matl_conc (
     conc_id integer PRIMARY KEY,
     library_type integer,
@@ -281,7 +220,8 @@ CREATE TABLE abw_lib_matl_soil (
 );
 
 CREATE TABLE abw_lib_matl_stl_ps (
-    stl_ps_id integer PRIMARY KEY
+    stl_ps_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_matl_stl_reinf (
@@ -337,11 +277,13 @@ CREATE TABLE abw_lib_rebar (
 );
 
 CREATE TABLE abw_lib_spec (
-    spec_id integer PRIMARY KEY
+    spec_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_standard_load_group (
-    load_group_id integer PRIMARY KEY
+    load_group_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_stl_railing (
@@ -372,19 +314,23 @@ CREATE TABLE abw_lib_timber_beam_shape (
 );
 
 CREATE TABLE abw_lib_timber_commercialgrade (
-    timber_commercial_grade_id integer PRIMARY KEY
+    timber_commercial_grade_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_timber_grad_rule_agncy (
-    timber_grading_rule_agency_id integer PRIMARY KEY
+    timber_grading_rule_agency_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_timber_size_class (
-    timber_size_classification_id integer PRIMARY KEY
+    timber_size_classification_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_timber_species (
-    timber_species_id integer PRIMARY KEY
+    timber_species_id integer PRIMARY KEY,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_lib_vehicle (
@@ -415,7 +361,19 @@ CREATE TABLE abw_bridge (
     impact_factor_type integer,
     deleted_ind char(1),
     creation_event_id integer,
-    last_modified_event_id integer
+    last_modified_event_id integer,
+    district_param_id integer,
+    county_param_id integer,
+    funcclass_param_id integer,
+    nhs_ind_param_id integer,
+    adminarea_param_id integer,
+    maintainer_param_id integer,
+    bridge_rating_ind char(1),
+    bridge_design_ind char(1),
+    bridge_management_ind char(1),
+    bridge_management_guid varchar(4000),
+    bridge_mgmt_sync_event_id integer,
+    owner_param_id integer
 );
 
 CREATE TABLE abw_bridge_alt (
@@ -655,6 +613,28 @@ CREATE TABLE abw_culvert_bar_mark_def (
     wwr_override_center_to_center_spacing double precision
 );
 
+CREATE TABLE abw_multimedia (
+    multimedia_id integer PRIMARY KEY,
+    bridge_id integer,
+    agency_type_param_id integer
+);
+
+CREATE TABLE abw_bridge_sub_lrfd_ds_vehicle (
+    bridge_sub_lrfd_ds_vehicle_id integer PRIMARY KEY,
+    bridge_id integer,
+    vehicle_id integer
+);
+
+CREATE TABLE abw_bridge_sub_lrfd_ds_ls_veh (
+    bridge_sub_lrfd_ds_ls_veh_id integer PRIMARY KEY,
+    bridge_id integer
+);
+
+CREATE TABLE abw_bridge_sub_lrfd_dsveh_load (
+    bridge_sub_lrfd_dsveh_load_id integer PRIMARY KEY,
+    bridge_id integer
+);
+
 CREATE TABLE abw_bridge_exchange (
     bridge_exchange_id integer PRIMARY KEY,
     bridge_id integer,
@@ -662,26 +642,38 @@ CREATE TABLE abw_bridge_exchange (
     bridge_exchange_type integer,
     action_type integer,
     latest_exchange_ind char(1),
-    check_in_out_event_id integer
+    check_in_out_event_id integer,
+    comment_text varchar(4000),
+    agency_name varchar(4000),
+    agency_db_guid varchar(4000),
+    agency_db_version varchar(4000),
+    repository_name varchar(4000),
+    repository_db_guid varchar(4000),
+    repository_db_version varchar(4000),
+    repository_bridge_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_checked_out_bridge (
     bridge_check_out_id integer PRIMARY KEY,
     bridge_id integer,
-    check_out_event_id integer
+    check_out_event_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_checked_out_struct_def (
     struct_def_check_out_id integer PRIMARY KEY,
     bridge_id integer,
     struct_def_id integer,
-    check_out_event_id integer
+    check_out_event_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_checkout_authorization (
     checkout_authorization_id integer PRIMARY KEY,
     bridge_id integer,
-    person_id integer
+    person_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_event (
@@ -698,7 +690,8 @@ CREATE TABLE abw_event (
     bridge_id integer,
     struct_def_id integer,
     event_descr varchar(4000),
-    previous_event_id integer
+    previous_event_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_analysis_event_vehicle (
@@ -725,7 +718,8 @@ CREATE TABLE abw_event_lrfd_factor (
     event_lrfd_factor_id integer PRIMARY KEY,
     event_id integer,
     bridge_id integer,
-    lrfd_factor_id integer
+    lrfd_factor_id integer,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_results_dl_case (
@@ -748,7 +742,8 @@ CREATE TABLE abw_spng_mbr_alt_events (
     super_struct_mbr_id integer,
     super_struct_spng_mbr_alt_id integer,
     results_use_type integer,
-    up_to_date_ind char(1)
+    up_to_date_ind char(1),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_point_of_interest (
@@ -838,7 +833,8 @@ CREATE TABLE abw_deck_panel_analysis_events (
     struct_def_id integer,
     deck_panel_id integer,
     results_use_type integer,
-    up_to_date_ind char(1)
+    up_to_date_ind char(1),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_deck_panel_rating_summary (
@@ -870,7 +866,8 @@ CREATE TABLE abw_sys_database (
     bridge_protection_enabled_ind char(1),
     bridge_exchange_enabled_ind char(1),
     load_rating_tool_enabled_ind char(1),
-    pontis_installed_ind char(1)
+    pontis_installed_ind char(1),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_sys_db_maintenance (
@@ -904,7 +901,8 @@ CREATE TABLE abw_sys_data_dictionary (
 
 CREATE TABLE abw_sys_type_category (
     type_category_id integer PRIMARY KEY,
-    type_category_name varchar(4000)
+    type_category_name varchar(4000),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_sys_type (
@@ -916,7 +914,8 @@ CREATE TABLE abw_sys_type (
 
 CREATE TABLE abw_sys_unit_category (
     unit_category_id integer PRIMARY KEY,
-    unit_category_name varchar(4000)
+    unit_category_name varchar(4000),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_sys_unit (
@@ -924,7 +923,8 @@ CREATE TABLE abw_sys_unit (
     unit_category_id integer,
     unit_name varchar(4000),
     conversion_factor double precision,
-    conversion_offset double precision
+    conversion_offset double precision,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_unit_tolerance (
@@ -932,7 +932,8 @@ CREATE TABLE abw_unit_tolerance (
     unit_id integer,
     tolerance double precision,
     min_tolerance double precision,
-    max_tolerance double precision
+    max_tolerance double precision,
+    name varchar(4000)
 );
 
 CREATE TABLE abw_sys_analysis_module (
@@ -956,7 +957,8 @@ CREATE TABLE abw_sys_component_error (
 CREATE TABLE abw_sys_anal_module_feature (
     module_feature_id integer PRIMARY KEY,
     module_guid varchar(4000),
-    component_guid varchar(4000)
+    component_guid varchar(4000),
+    name varchar(4000)
 );
 
 CREATE TABLE abw_sys_anal_mod_spec_edition (
@@ -967,7 +969,9 @@ CREATE TABLE abw_sys_anal_mod_spec_edition (
 
 CREATE TABLE abw_sys_anal_module_mbr_type (
     sys_anal_module_mbr_type_id integer PRIMARY KEY,
-    module_guid varchar(4000)
+    module_guid varchar(4000),
+    mbr_type integer,
+    mbr_use_type integer
 );
 
 CREATE TABLE abw_sys_specification (

@@ -5,6 +5,7 @@
   table <Stem> [flags]            Abw<Stem>Payload on table abw_<stem> (name=<table> names another), with its record;
                                   flags: cache (Abw<Stem>PayloadCache), repo (Abw<Stem>Repository), repocache
                                   (Abw<Stem>RepositoryCache), list=<Stem2> (a record list of Abw<Stem2>PayloadCache),
+                                  recordlist (Abw<Stem>PayloadRecordList, for a cache written by hand),
                                   view (read only: no table made)
     <Property> <type> [<sql>]     a column; types: key (the int primary key), keystr (a string one), int, dbl, str, bool,
                                   type (a system type id), date (each nullable; with ! not), or any C# type; the column is
@@ -110,7 +111,7 @@ def payload_file(t, tables):
     for name, typ in t['cols']:
         out.append(('        [Key]\n' if typ in ('key', 'keystr') else '') + f'        public {cs_type(typ)} {name} {{ get; set; }}\n')
     out.append(f'    }}\n\n    public class Abw{s}PayloadRecord : PayloadRecord<Abw{s}Payload> {{ }}\n')
-    if t['lists'] or 'list' in f:
+    if t['lists'] or 'list' in f or 'recordlist' in f:
         out.append(f'\n    public class Abw{s}PayloadRecordList : PayloadRecordList<Abw{s}PayloadRecord> {{ }}\n')
     out.append('}\n')
     if 'cache' in f:

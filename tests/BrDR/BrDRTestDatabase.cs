@@ -1,5 +1,8 @@
 using System;
+using System.Reflection;
+using BELNETEC.BrDR.Domain.Manager;
 using BELNETEC.BrDR.Sys.Database;
+using BELNETEC.BrDR.Sys.Error;
 using Npgsql;
 using Xunit;
 
@@ -17,6 +20,16 @@ namespace SolmeVan.Tests.BrDR
         {
             var settings = Settings;
             Assert.True(SysDatabase.CreateConnectionPostgreSql(settings.Username, settings.Password, settings.Database, settings.Host, settings.Port));
+        }
+
+        /// <summary>
+        /// The start of a session behind the licence check (BRIDGEWare's own InternalStartSessionDatabase) as the user.
+        /// </summary>
+        public static bool StartSession(string sUsername)
+        {
+            Connect();
+            SysError.ReportErrors();
+            return (bool)typeof(BRIDGEWare).GetMethod("InternalStartSessionDatabase", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { sUsername });
         }
     }
 

@@ -25,6 +25,8 @@ namespace BELNETEC.BrDR.Domain
         Bridge.DoSuperStructSpanningMemberAlt GetSuperStructSpanningMemberAlt(int iBridgeId, int iStructDefId, int iSuperStructMbrId, int iSuperStructSpngMbrAltId);
         BridgeResults.DoMemberResultsDeadLoadCase GetMemberResultsDeadLoadCase(int iDeadLoadCaseId);
         Sys.DoSysAnalysisModuleComponent GetSysAnalysisModuleComponent(string sAnalysisModuleComponentGuid);
+        Sys.DoSysSpecification GetSysSpecification(string sSpecificationGuid);
+        Sys.DoSysSpecificationEdition GetSysSpecificationEdition(string sGuid);
         Sys.DoSysSuperStructStage GetSysSuperStructStage(int iStageId);
     }
 
@@ -43,6 +45,8 @@ namespace BELNETEC.BrDR.Domain
         bool PostCreateNewEarly();
         bool PostCreateNewLate();
         PayloadCacheBase GetPayloadCache();
+        IReadOnlyList<PayloadBase> GetPayloads();
+        void PopulateExportExternalReferenceCollection(ImportExport.NonBridge.DoExportExternalReferenceCollection collection);
     }
 
     /// <summary>
@@ -224,6 +228,20 @@ namespace BELNETEC.BrDR.Domain
         public virtual bool PostCreateNewLate() => true;
 
         public PayloadCacheBase GetPayloadCache() => m_PayloadCache;
+
+        /// <summary>
+        /// Adds what this object and the objects of its lists refer to outside their payload cache.
+        /// </summary>
+        public void PopulateExportExternalReferenceCollection(ImportExport.NonBridge.DoExportExternalReferenceCollection collection)
+        {
+            AddExportExternalReferences(collection);
+            foreach (var property in GetType().GetProperties().Where(p => typeof(IDoObjectList).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0))
+                if (((IDoObjectList)property.GetValue(this)).Owner == this)
+                    foreach (DoObjectBase child in (System.Collections.IEnumerable)property.GetValue(this))
+                        child.PopulateExportExternalReferenceCollection(collection);
+        }
+
+        protected virtual void AddExportExternalReferences(ImportExport.NonBridge.DoExportExternalReferenceCollection collection) { }
 
         PayloadCacheBase IDoDataControlObject.GetPayloadCache() => m_PayloadCache;
     }

@@ -8,8 +8,14 @@ using BELNETEC.BrDR.Domain.Event;
 
 namespace BELNETEC.BrDR.Domain.Bridge
 {
-    public partial class DoBridgeExchange : DoObject<AbwBridgeExchangePayloadCache, AbwBridgeExchangePayload>
+    public interface IDoBridgeExchangeDataControl : IDoDataControlObject
     {
+        int BridgeId { get; }
+    }
+
+    public partial class DoBridgeExchange : DoObject<AbwBridgeExchangePayloadCache, AbwBridgeExchangePayload>, IDoBridgeExchangeDataControl
+    {
+        public int BridgeId => Payload.BridgeId;
         public BrInt BridgeExchangeType => Br<BrInt>("BridgeExchangeType");
         public BrDateTime ExchangeTimestamp => Br<BrDateTime>("ExchangeTimestamp");
         public BrInt ActionType => Br<BrInt>("ActionType");

@@ -138,6 +138,16 @@ namespace BELNETEC.BrDR.Domain.Bridge
 
     public partial class DoCulvertAlt
     {
+        /// <summary>
+        /// A culvert alternative refers to the LRFD and LRFR specification editions it is analysed by.
+        /// </summary>
+        protected override void AddExportExternalReferences(ImportExport.NonBridge.DoExportExternalReferenceCollection collection)
+        {
+            foreach (var sGuid in new[] { Payload.LrfdSpecificationEditionGuid, Payload.LrfrSpecificationEditionGuid })
+                if (!string.IsNullOrEmpty(sGuid))
+                    collection.Add(m_ExternalReferenceService.GetSysSpecificationEdition(sGuid));
+        }
+
         public void SetLrfdSpecificationEdition(Sys.DoSysSpecificationEdition doSpecificationEdition) => Payload.LrfdSpecificationEditionGuid = doSpecificationEdition?.SpecificationEditionGuid;
         public void SetLrfrSpecificationEdition(Sys.DoSysSpecificationEdition doSpecificationEdition) => Payload.LrfrSpecificationEditionGuid = doSpecificationEdition?.SpecificationEditionGuid;
     }

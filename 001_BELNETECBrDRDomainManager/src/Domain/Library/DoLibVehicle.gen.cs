@@ -17,5 +17,9 @@ namespace BELNETEC.BrDR.Domain.Library
         public BrString Name => Br<BrString>("Name");
         public BrType LibraryType => Br<BrType>("LibraryType");
         public int VehicleId => Payload.VehicleId;
+        private DoLibVehicleAxleList m_LibVehicleAxleList;
+        public DoLibVehicleAxleList LibVehicleAxleList => List(ref m_LibVehicleAxleList);
     }
+
+    public partial class DoLibVehicleAxleList : DoObjectList<DoLibVehicleAxle, AbwLibVehicleAxlePayload> { }
 }

@@ -15,5 +15,13 @@ namespace BELNETEC.BrDR.Domain.Sys
     public partial class DoSysAnalysisModule : DoObject<AbwSysAnalysisModulePayloadCache, AbwSysAnalysisModulePayload>, IDoSysAnalysisModuleDataControl
     {
         public string ModuleGuid => Payload.ModuleGuid;
+        private DoSysAnalysisModuleSpecificationEditionList m_SysAnalysisModuleSpecificationEditionList;
+        public DoSysAnalysisModuleSpecificationEditionList SysAnalysisModuleSpecificationEditionList => List(ref m_SysAnalysisModuleSpecificationEditionList);
+        private DoSysAnalysisModuleMemberTypeList m_SysAnalysisModuleMemberTypeList;
+        public DoSysAnalysisModuleMemberTypeList SysAnalysisModuleMemberTypeList => List(ref m_SysAnalysisModuleMemberTypeList);
     }
+
+    public partial class DoSysAnalysisModuleSpecificationEditionList : DoObjectList<DoSysAnalysisModuleSpecificationEdition, AbwSysAnalModSpecEditionPayload> { }
+
+    public partial class DoSysAnalysisModuleMemberTypeList : DoObjectList<DoSysAnalysisModuleMemberType, AbwSysAnalModuleMbrTypePayload> { }
 }

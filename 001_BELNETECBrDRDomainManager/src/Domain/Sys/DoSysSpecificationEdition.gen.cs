@@ -15,5 +15,7 @@ namespace BELNETEC.BrDR.Domain.Sys
     public partial class DoSysSpecificationEdition : DoObject<AbwSysSpecificationEditionPayloadCache, AbwSysSpecificationEditionPayload>, IDoSysSpecificationEditionDataControl
     {
         public string SpecificationEditionGuid => Payload.SpecificationEditionGuid;
+        public void SetSpecification(DoSysSpecification doObject) => SetReference("SpecificationGuid", doObject);
+        public DoSysSpecification GetSpecification() => GetReference("SpecificationGuid", () => m_ExternalReferenceService.GetSysSpecification(Payload.SpecificationGuid));
     }
 }

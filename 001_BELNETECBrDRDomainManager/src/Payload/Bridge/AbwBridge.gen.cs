@@ -21,6 +21,18 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public bool? DeletedInd { get; set; }
         public int? CreationEventId { get; set; }
         public int? LastModifiedEventId { get; set; }
+        public int? DistrictParamId { get; set; }
+        public int? CountyParamId { get; set; }
+        public int? FuncclassParamId { get; set; }
+        public int? NhsIndParamId { get; set; }
+        public int? AdminareaParamId { get; set; }
+        public int? MaintainerParamId { get; set; }
+        public bool? BridgeRatingInd { get; set; }
+        public bool? BridgeDesignInd { get; set; }
+        public bool? BridgeManagementInd { get; set; }
+        public string BridgeManagementGuid { get; set; }
+        public int? BridgeMgmtSyncEventId { get; set; }
+        public int? OwnerParamId { get; set; }
     }
 
     public class AbwBridgePayloadRecord : PayloadRecord<AbwBridgePayload> { }
@@ -56,6 +68,10 @@ namespace BELNETEC.BrDR.Payload.Cache
         public AbwCulvertDefSegmentWallPayloadRecordList CulvertDefSegmentWallPayloadRecordList { get; } = new AbwCulvertDefSegmentWallPayloadRecordList();
         public AbwCulvertDefSegmentReinfProfilePayloadRecordList CulvertDefSegmentReinfProfilePayloadRecordList { get; } = new AbwCulvertDefSegmentReinfProfilePayloadRecordList();
         public AbwCulvertBarMarkDefPayloadRecordList CulvertBarMarkDefPayloadRecordList { get; } = new AbwCulvertBarMarkDefPayloadRecordList();
+        public AbwMultimediaPayloadRecordList MultimediaPayloadRecordList { get; } = new AbwMultimediaPayloadRecordList();
+        public AbwBridgeSubLrfdDsVehiclePayloadRecordList BridgeSubLrfdDsVehiclePayloadRecordList { get; } = new AbwBridgeSubLrfdDsVehiclePayloadRecordList();
+        public AbwBridgeSubLrfdDsLsVehPayloadRecordList BridgeSubLrfdDsLsVehPayloadRecordList { get; } = new AbwBridgeSubLrfdDsLsVehPayloadRecordList();
+        public AbwBridgeSubLrfdDsvehLoadPayloadRecordList BridgeSubLrfdDsvehLoadPayloadRecordList { get; } = new AbwBridgeSubLrfdDsvehLoadPayloadRecordList();
         public int BridgeId { get => BridgePayloadRecord.Current.BridgeId; set => BridgePayloadRecord.Current.BridgeId = value; }
     }
 }

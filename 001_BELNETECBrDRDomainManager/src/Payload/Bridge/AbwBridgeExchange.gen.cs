@@ -18,6 +18,15 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public int? ActionType { get; set; }
         public bool? LatestExchangeInd { get; set; }
         public int? CheckInOutEventId { get; set; }
+        public string CommentText { get; set; }
+        public string AgencyName { get; set; }
+        public string AgencyDbGuid { get; set; }
+        public string AgencyDbVersion { get; set; }
+        public string RepositoryName { get; set; }
+        public string RepositoryDbGuid { get; set; }
+        public string RepositoryDbVersion { get; set; }
+        public int? RepositoryBridgeId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwBridgeExchangePayloadRecord : PayloadRecord<AbwBridgeExchangePayload> { }

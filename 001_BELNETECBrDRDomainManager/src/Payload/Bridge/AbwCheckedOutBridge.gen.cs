@@ -14,6 +14,7 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public int BridgeCheckOutId { get; set; }
         public int? BridgeId { get; set; }
         public int? CheckOutEventId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwCheckedOutBridgePayloadRecord : PayloadRecord<AbwCheckedOutBridgePayload> { }

@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public int? BridgeId { get; set; }
         public int? StructDefId { get; set; }
         public int? CheckOutEventId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwCheckedOutStructDefPayloadRecord : PayloadRecord<AbwCheckedOutStructDefPayload> { }

@@ -14,6 +14,7 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public int CheckoutAuthorizationId { get; set; }
         public int? BridgeId { get; set; }
         public int? PersonId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwCheckoutAuthorizationPayloadRecord : PayloadRecord<AbwCheckoutAuthorizationPayload> { }

@@ -7,14 +7,14 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.Bridge
 {
-    [Table("abw_vmbr_alt_hierarchy")]
+    [Table("abw_v_mbr_alt_hierarchy")]
     public class AbwVMbrAltHierarchyPayload : PayloadBase
     {
         [Key]
         public int SuperStructSpngMbrAltId { get; set; }
-        public int? BridgeId { get; set; }
-        public int? StructDefId { get; set; }
-        public int? SuperStructMbrId { get; set; }
+        public int BridgeId { get; set; }
+        public int StructDefId { get; set; }
+        public int SuperStructMbrId { get; set; }
     }
 
     public class AbwVMbrAltHierarchyPayloadRecord : PayloadRecord<AbwVMbrAltHierarchyPayload> { }

@@ -18,6 +18,7 @@ namespace BELNETEC.BrDR.Payload.BridgeResults
         public int? DeckPanelId { get; set; }
         public int? ResultsUseType { get; set; }
         public bool? UpToDateInd { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwDeckPanelAnalysisEventsPayloadRecord : PayloadRecord<AbwDeckPanelAnalysisEventsPayload> { }

@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Payload.BridgeResults
         public int? EventId { get; set; }
         public int? BridgeId { get; set; }
         public int? LrfdFactorId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwEventLrfdFactorPayloadRecord : PayloadRecord<AbwEventLrfdFactorPayload> { }

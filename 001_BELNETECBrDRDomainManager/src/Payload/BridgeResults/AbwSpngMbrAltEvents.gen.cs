@@ -19,6 +19,7 @@ namespace BELNETEC.BrDR.Payload.BridgeResults
         public int? SuperStructSpngMbrAltId { get; set; }
         public int? ResultsUseType { get; set; }
         public bool? UpToDateInd { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSpngMbrAltEventsPayloadRecord : PayloadRecord<AbwSpngMbrAltEventsPayload> { }

@@ -7,11 +7,12 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.BridgeResults
 {
-    [Table("abw_vmember_rating_results")]
+    [Table("abw_v_member_rating_results")]
     public class AbwVMemberRatingResultsPayload : PayloadBase
     {
         [Key]
-        public int Id { get; set; }
+        public int MemberRatingResultsId { get; set; }
+        public int PontisBridgeId { get; set; }
     }
 
     public class AbwVMemberRatingResultsPayloadRecord : PayloadRecord<AbwVMemberRatingResultsPayload> { }
@@ -24,7 +25,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVMemberRatingResultsPayloadCache : PayloadCacheBase
     {
         public AbwVMemberRatingResultsPayloadRecord VMemberRatingResultsPayloadRecord { get; } = new AbwVMemberRatingResultsPayloadRecord();
-        public int Id { get => VMemberRatingResultsPayloadRecord.Current.Id; set => VMemberRatingResultsPayloadRecord.Current.Id = value; }
+        public int MemberRatingResultsId { get => VMemberRatingResultsPayloadRecord.Current.MemberRatingResultsId; set => VMemberRatingResultsPayloadRecord.Current.MemberRatingResultsId = value; }
     }
 }
 

@@ -25,6 +25,7 @@ namespace BELNETEC.BrDR.Payload.Event
         public int? StructDefId { get; set; }
         public string EventDescr { get; set; }
         public int? PreviousEventId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwEventPayloadRecord : PayloadRecord<AbwEventPayload> { }

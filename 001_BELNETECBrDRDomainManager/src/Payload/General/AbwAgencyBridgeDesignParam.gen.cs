@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.General
     {
         [Key]
         public int AgencyBridgeDesignParamId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwAgencyBridgeDesignParamPayloadRecord : PayloadRecord<AbwAgencyBridgeDesignParamPayload> { }

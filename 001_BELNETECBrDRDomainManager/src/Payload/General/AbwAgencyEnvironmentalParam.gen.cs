@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.General
     {
         [Key]
         public int AgencyEnvironmentalParamId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwAgencyEnvironmentalParamPayloadRecord : PayloadRecord<AbwAgencyEnvironmentalParamPayload> { }

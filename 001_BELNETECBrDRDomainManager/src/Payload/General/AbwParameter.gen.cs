@@ -15,9 +15,12 @@ namespace BELNETEC.BrDR.Payload.General
         public string TableName { get; set; }
         public string FieldName { get; set; }
         public string Parmvalue { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwParameterPayloadRecord : PayloadRecord<AbwParameterPayload> { }
+
+    public class AbwParameterPayloadRecordList : PayloadRecordList<AbwParameterPayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache

@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Payload.General
         public string Username { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwPersonPayloadRecord : PayloadRecord<AbwPersonPayload> { }

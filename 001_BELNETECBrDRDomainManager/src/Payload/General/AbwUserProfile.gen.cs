@@ -12,6 +12,9 @@ namespace BELNETEC.BrDR.Payload.General
     {
         [Key]
         public int ProfileId { get; set; }
+        public bool? DefaultProfileInd { get; set; }
+        public int? PersonId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwUserProfilePayloadRecord : PayloadRecord<AbwUserProfilePayload> { }

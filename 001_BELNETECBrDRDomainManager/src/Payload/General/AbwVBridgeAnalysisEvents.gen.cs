@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vbridge_analysis_events")]
+    [Table("abw_v_bridge_analysis_events")]
     public class AbwVBridgeAnalysisEventsPayload : PayloadBase
     {
         [Key]
-        public int VBridgeAnalysisEventsId { get; set; }
+        public int EventId { get; set; }
+        public int BridgeId { get; set; }
+        public int? AnalysisEventType { get; set; }
     }
 
     public class AbwVBridgeAnalysisEventsPayloadRecord : PayloadRecord<AbwVBridgeAnalysisEventsPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVBridgeAnalysisEventsPayloadCache : PayloadCacheBase
     {
         public AbwVBridgeAnalysisEventsPayloadRecord VBridgeAnalysisEventsPayloadRecord { get; } = new AbwVBridgeAnalysisEventsPayloadRecord();
-        public int VBridgeAnalysisEventsId { get => VBridgeAnalysisEventsPayloadRecord.Current.VBridgeAnalysisEventsId; set => VBridgeAnalysisEventsPayloadRecord.Current.VBridgeAnalysisEventsId = value; }
+        public int EventId { get => VBridgeAnalysisEventsPayloadRecord.Current.EventId; set => VBridgeAnalysisEventsPayloadRecord.Current.EventId = value; }
     }
 }
 

@@ -7,14 +7,14 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vbridge_checkout_status")]
+    [Table("abw_v_bridge_checkout_status")]
     public class AbwVBridgeCheckoutStatusPayload : PayloadBase
     {
         [Key]
-        public int VBridgeCheckoutStatusId { get; set; }
+        public int CheckOutId { get; set; }
+        public int BridgeId { get; set; }
         public int? StructDefId { get; set; }
         public int? PersonId { get; set; }
-        public int BridgeId { get; set; }
     }
 
     public class AbwVBridgeCheckoutStatusPayloadRecord : PayloadRecord<AbwVBridgeCheckoutStatusPayload> { }
@@ -27,7 +27,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVBridgeCheckoutStatusPayloadCache : PayloadCacheBase
     {
         public AbwVBridgeCheckoutStatusPayloadRecord VBridgeCheckoutStatusPayloadRecord { get; } = new AbwVBridgeCheckoutStatusPayloadRecord();
-        public int VBridgeCheckoutStatusId { get => VBridgeCheckoutStatusPayloadRecord.Current.VBridgeCheckoutStatusId; set => VBridgeCheckoutStatusPayloadRecord.Current.VBridgeCheckoutStatusId = value; }
+        public int CheckOutId { get => VBridgeCheckoutStatusPayloadRecord.Current.CheckOutId; set => VBridgeCheckoutStatusPayloadRecord.Current.CheckOutId = value; }
     }
 }
 

@@ -7,12 +7,16 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vbridge_group")]
+    [Table("abw_v_bridge_group")]
     public class AbwVBridgeGroupPayload : PayloadBase
     {
         [Key]
-        public int VBridgeGroupId { get; set; }
+        public int BridgeGroupItemId { get; set; }
+        public int GroupId { get; set; }
         public int BridgeId { get; set; }
+        public string Name { get; set; }
+        public string AgencyCode { get; set; }
+        public bool? DeletedInd { get; set; }
     }
 
     public class AbwVBridgeGroupPayloadRecord : PayloadRecord<AbwVBridgeGroupPayload> { }

@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vcur_deck_hierarchy")]
+    [Table("abw_v_cur_deck_hierarchy")]
     public class AbwVCurDeckHierarchyPayload : PayloadBase
     {
         [Key]
-        public int VCurDeckHierarchyId { get; set; }
+        public int DeckPanelId { get; set; }
+        public int BridgeId { get; set; }
+        public int StructDefId { get; set; }
     }
 
     public class AbwVCurDeckHierarchyPayloadRecord : PayloadRecord<AbwVCurDeckHierarchyPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVCurDeckHierarchyPayloadCache : PayloadCacheBase
     {
         public AbwVCurDeckHierarchyPayloadRecord VCurDeckHierarchyPayloadRecord { get; } = new AbwVCurDeckHierarchyPayloadRecord();
-        public int VCurDeckHierarchyId { get => VCurDeckHierarchyPayloadRecord.Current.VCurDeckHierarchyId; set => VCurDeckHierarchyPayloadRecord.Current.VCurDeckHierarchyId = value; }
+        public int DeckPanelId { get => VCurDeckHierarchyPayloadRecord.Current.DeckPanelId; set => VCurDeckHierarchyPayloadRecord.Current.DeckPanelId = value; }
     }
 }
 

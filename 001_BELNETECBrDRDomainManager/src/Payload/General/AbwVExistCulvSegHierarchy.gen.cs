@@ -7,11 +7,14 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vexist_culv_seg_hierarchy")]
+    [Table("abw_v_exist_culv_seg_hierarchy")]
     public class AbwVExistCulvSegHierarchyPayload : PayloadBase
     {
         [Key]
-        public int VExistCulvSegHierarchyId { get; set; }
+        public int CulvertDefSegmentId { get; set; }
+        public int BridgeId { get; set; }
+        public int StructDefId { get; set; }
+        public int CulvertDefId { get; set; }
     }
 
     public class AbwVExistCulvSegHierarchyPayloadRecord : PayloadRecord<AbwVExistCulvSegHierarchyPayload> { }
@@ -24,7 +27,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVExistCulvSegHierarchyPayloadCache : PayloadCacheBase
     {
         public AbwVExistCulvSegHierarchyPayloadRecord VExistCulvSegHierarchyPayloadRecord { get; } = new AbwVExistCulvSegHierarchyPayloadRecord();
-        public int VExistCulvSegHierarchyId { get => VExistCulvSegHierarchyPayloadRecord.Current.VExistCulvSegHierarchyId; set => VExistCulvSegHierarchyPayloadRecord.Current.VExistCulvSegHierarchyId = value; }
+        public int CulvertDefSegmentId { get => VExistCulvSegHierarchyPayloadRecord.Current.CulvertDefSegmentId; set => VExistCulvSegHierarchyPayloadRecord.Current.CulvertDefSegmentId = value; }
     }
 }
 

@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vexist_deck_hierarchy")]
+    [Table("abw_v_exist_deck_hierarchy")]
     public class AbwVExistDeckHierarchyPayload : PayloadBase
     {
         [Key]
-        public int VExistDeckHierarchyId { get; set; }
+        public int DeckPanelId { get; set; }
+        public int BridgeId { get; set; }
+        public int StructDefId { get; set; }
     }
 
     public class AbwVExistDeckHierarchyPayloadRecord : PayloadRecord<AbwVExistDeckHierarchyPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVExistDeckHierarchyPayloadCache : PayloadCacheBase
     {
         public AbwVExistDeckHierarchyPayloadRecord VExistDeckHierarchyPayloadRecord { get; } = new AbwVExistDeckHierarchyPayloadRecord();
-        public int VExistDeckHierarchyId { get => VExistDeckHierarchyPayloadRecord.Current.VExistDeckHierarchyId; set => VExistDeckHierarchyPayloadRecord.Current.VExistDeckHierarchyId = value; }
+        public int DeckPanelId { get => VExistDeckHierarchyPayloadRecord.Current.DeckPanelId; set => VExistDeckHierarchyPayloadRecord.Current.DeckPanelId = value; }
     }
 }
 

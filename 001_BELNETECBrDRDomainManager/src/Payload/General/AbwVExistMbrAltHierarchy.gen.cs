@@ -7,11 +7,14 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vexist_mbr_alt_hierarchy")]
+    [Table("abw_v_exist_mbr_alt_hierarchy")]
     public class AbwVExistMbrAltHierarchyPayload : PayloadBase
     {
         [Key]
-        public int VExistMbrAltHierarchyId { get; set; }
+        public int SuperStructSpngMbrAltId { get; set; }
+        public int BridgeId { get; set; }
+        public int StructDefId { get; set; }
+        public int SuperStructMbrId { get; set; }
     }
 
     public class AbwVExistMbrAltHierarchyPayloadRecord : PayloadRecord<AbwVExistMbrAltHierarchyPayload> { }
@@ -24,7 +27,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVExistMbrAltHierarchyPayloadCache : PayloadCacheBase
     {
         public AbwVExistMbrAltHierarchyPayloadRecord VExistMbrAltHierarchyPayloadRecord { get; } = new AbwVExistMbrAltHierarchyPayloadRecord();
-        public int VExistMbrAltHierarchyId { get => VExistMbrAltHierarchyPayloadRecord.Current.VExistMbrAltHierarchyId; set => VExistMbrAltHierarchyPayloadRecord.Current.VExistMbrAltHierarchyId = value; }
+        public int SuperStructSpngMbrAltId { get => VExistMbrAltHierarchyPayloadRecord.Current.SuperStructSpngMbrAltId; set => VExistMbrAltHierarchyPayloadRecord.Current.SuperStructSpngMbrAltId = value; }
     }
 }
 

@@ -7,11 +7,12 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_matl_timber_sawn")]
+    [Table("abw_v_lib_matl_timber_sawn")]
     public class AbwVLibMatlTimberSawnPayload : PayloadBase
     {
         [Key]
-        public int VLibMatlTimberSawnId { get; set; }
+        public int TimberMatlId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwVLibMatlTimberSawnPayloadRecord : PayloadRecord<AbwVLibMatlTimberSawnPayload> { }
@@ -24,7 +25,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibMatlTimberSawnPayloadCache : PayloadCacheBase
     {
         public AbwVLibMatlTimberSawnPayloadRecord VLibMatlTimberSawnPayloadRecord { get; } = new AbwVLibMatlTimberSawnPayloadRecord();
-        public int VLibMatlTimberSawnId { get => VLibMatlTimberSawnPayloadRecord.Current.VLibMatlTimberSawnId; set => VLibMatlTimberSawnPayloadRecord.Current.VLibMatlTimberSawnId = value; }
+        public int TimberMatlId { get => VLibMatlTimberSawnPayloadRecord.Current.TimberMatlId; set => VLibMatlTimberSawnPayloadRecord.Current.TimberMatlId = value; }
     }
 }
 

@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_ps_box_beam")]
+    [Table("abw_v_lib_ps_box_beam")]
     public class AbwVLibPsBoxBeamPayload : PayloadBase
     {
         [Key]
-        public int VLibPsBoxBeamId { get; set; }
+        public int PsShapeId { get; set; }
+        public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibPsBoxBeamPayloadRecord : PayloadRecord<AbwVLibPsBoxBeamPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibPsBoxBeamPayloadCache : PayloadCacheBase
     {
         public AbwVLibPsBoxBeamPayloadRecord VLibPsBoxBeamPayloadRecord { get; } = new AbwVLibPsBoxBeamPayloadRecord();
-        public int VLibPsBoxBeamId { get => VLibPsBoxBeamPayloadRecord.Current.VLibPsBoxBeamId; set => VLibPsBoxBeamPayloadRecord.Current.VLibPsBoxBeamId = value; }
+        public int PsShapeId { get => VLibPsBoxBeamPayloadRecord.Current.PsShapeId; set => VLibPsBoxBeamPayloadRecord.Current.PsShapeId = value; }
     }
 }
 

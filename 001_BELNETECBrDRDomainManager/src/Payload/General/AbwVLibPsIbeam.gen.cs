@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_ps_ibeam")]
+    [Table("abw_v_lib_ps_ibeam")]
     public class AbwVLibPsIbeamPayload : PayloadBase
     {
         [Key]
-        public int VLibPsIbeamId { get; set; }
+        public int PsShapeId { get; set; }
+        public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibPsIbeamPayloadRecord : PayloadRecord<AbwVLibPsIbeamPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibPsIbeamPayloadCache : PayloadCacheBase
     {
         public AbwVLibPsIbeamPayloadRecord VLibPsIbeamPayloadRecord { get; } = new AbwVLibPsIbeamPayloadRecord();
-        public int VLibPsIbeamId { get => VLibPsIbeamPayloadRecord.Current.VLibPsIbeamId; set => VLibPsIbeamPayloadRecord.Current.VLibPsIbeamId = value; }
+        public int PsShapeId { get => VLibPsIbeamPayloadRecord.Current.PsShapeId; set => VLibPsIbeamPayloadRecord.Current.PsShapeId = value; }
     }
 }
 

@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_ps_tee_beam")]
+    [Table("abw_v_lib_ps_tee_beam")]
     public class AbwVLibPsTeeBeamPayload : PayloadBase
     {
         [Key]
-        public int VLibPsTeeBeamId { get; set; }
+        public int PsShapeId { get; set; }
+        public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibPsTeeBeamPayloadRecord : PayloadRecord<AbwVLibPsTeeBeamPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibPsTeeBeamPayloadCache : PayloadCacheBase
     {
         public AbwVLibPsTeeBeamPayloadRecord VLibPsTeeBeamPayloadRecord { get; } = new AbwVLibPsTeeBeamPayloadRecord();
-        public int VLibPsTeeBeamId { get => VLibPsTeeBeamPayloadRecord.Current.VLibPsTeeBeamId; set => VLibPsTeeBeamPayloadRecord.Current.VLibPsTeeBeamId = value; }
+        public int PsShapeId { get => VLibPsTeeBeamPayloadRecord.Current.PsShapeId; set => VLibPsTeeBeamPayloadRecord.Current.PsShapeId = value; }
     }
 }
 

@@ -7,11 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_ps_ubeam")]
+    [Table("abw_v_lib_ps_ubeam")]
     public class AbwVLibPsUbeamPayload : PayloadBase
     {
         [Key]
-        public int VLibPsUbeamId { get; set; }
+        public int PsShapeId { get; set; }
+        public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibPsUbeamPayloadRecord : PayloadRecord<AbwVLibPsUbeamPayload> { }
@@ -24,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibPsUbeamPayloadCache : PayloadCacheBase
     {
         public AbwVLibPsUbeamPayloadRecord VLibPsUbeamPayloadRecord { get; } = new AbwVLibPsUbeamPayloadRecord();
-        public int VLibPsUbeamId { get => VLibPsUbeamPayloadRecord.Current.VLibPsUbeamId; set => VLibPsUbeamPayloadRecord.Current.VLibPsUbeamId = value; }
+        public int PsShapeId { get => VLibPsUbeamPayloadRecord.Current.PsShapeId; set => VLibPsUbeamPayloadRecord.Current.PsShapeId = value; }
     }
 }
 

@@ -7,12 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_stl_angle")]
+    [Table("abw_v_lib_stl_angle")]
     public class AbwVLibStlAnglePayload : PayloadBase
     {
         [Key]
-        public int VLibStlAngleId { get; set; }
+        public int StlShapeId { get; set; }
         public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibStlAnglePayloadRecord : PayloadRecord<AbwVLibStlAnglePayload> { }
@@ -25,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibStlAnglePayloadCache : PayloadCacheBase
     {
         public AbwVLibStlAnglePayloadRecord VLibStlAnglePayloadRecord { get; } = new AbwVLibStlAnglePayloadRecord();
-        public int VLibStlAngleId { get => VLibStlAnglePayloadRecord.Current.VLibStlAngleId; set => VLibStlAnglePayloadRecord.Current.VLibStlAngleId = value; }
+        public int StlShapeId { get => VLibStlAnglePayloadRecord.Current.StlShapeId; set => VLibStlAnglePayloadRecord.Current.StlShapeId = value; }
     }
 }
 

@@ -7,12 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_stl_channel")]
+    [Table("abw_v_lib_stl_channel")]
     public class AbwVLibStlChannelPayload : PayloadBase
     {
         [Key]
-        public int VLibStlChannelId { get; set; }
+        public int StlShapeId { get; set; }
         public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibStlChannelPayloadRecord : PayloadRecord<AbwVLibStlChannelPayload> { }
@@ -25,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibStlChannelPayloadCache : PayloadCacheBase
     {
         public AbwVLibStlChannelPayloadRecord VLibStlChannelPayloadRecord { get; } = new AbwVLibStlChannelPayloadRecord();
-        public int VLibStlChannelId { get => VLibStlChannelPayloadRecord.Current.VLibStlChannelId; set => VLibStlChannelPayloadRecord.Current.VLibStlChannelId = value; }
+        public int StlShapeId { get => VLibStlChannelPayloadRecord.Current.StlShapeId; set => VLibStlChannelPayloadRecord.Current.StlShapeId = value; }
     }
 }
 

@@ -7,12 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_stl_ishape")]
+    [Table("abw_v_lib_stl_ishape")]
     public class AbwVLibStlIshapePayload : PayloadBase
     {
         [Key]
-        public int VLibStlIshapeId { get; set; }
+        public int StlShapeId { get; set; }
         public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibStlIshapePayloadRecord : PayloadRecord<AbwVLibStlIshapePayload> { }
@@ -25,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibStlIshapePayloadCache : PayloadCacheBase
     {
         public AbwVLibStlIshapePayloadRecord VLibStlIshapePayloadRecord { get; } = new AbwVLibStlIshapePayloadRecord();
-        public int VLibStlIshapeId { get => VLibStlIshapePayloadRecord.Current.VLibStlIshapeId; set => VLibStlIshapePayloadRecord.Current.VLibStlIshapeId = value; }
+        public int StlShapeId { get => VLibStlIshapePayloadRecord.Current.StlShapeId; set => VLibStlIshapePayloadRecord.Current.StlShapeId = value; }
     }
 }
 

@@ -7,12 +7,13 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_stl_struct_tee")]
+    [Table("abw_v_lib_stl_struct_tee")]
     public class AbwVLibStlStructTeePayload : PayloadBase
     {
         [Key]
-        public int VLibStlStructTeeId { get; set; }
+        public int StlShapeId { get; set; }
         public string Name { get; set; }
+        public int? Year { get; set; }
     }
 
     public class AbwVLibStlStructTeePayloadRecord : PayloadRecord<AbwVLibStlStructTeePayload> { }
@@ -25,7 +26,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibStlStructTeePayloadCache : PayloadCacheBase
     {
         public AbwVLibStlStructTeePayloadRecord VLibStlStructTeePayloadRecord { get; } = new AbwVLibStlStructTeePayloadRecord();
-        public int VLibStlStructTeeId { get => VLibStlStructTeePayloadRecord.Current.VLibStlStructTeeId; set => VLibStlStructTeePayloadRecord.Current.VLibStlStructTeeId = value; }
+        public int StlShapeId { get => VLibStlStructTeePayloadRecord.Current.StlShapeId; set => VLibStlStructTeePayloadRecord.Current.StlShapeId = value; }
     }
 }
 

@@ -7,11 +7,12 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vlib_tmbr_rect_beam_shape")]
+    [Table("abw_v_lib_tmbr_rect_beam_shape")]
     public class AbwVLibTmbrRectBeamShapePayload : PayloadBase
     {
         [Key]
-        public int VLibTmbrRectBeamShapeId { get; set; }
+        public int TimberBeamShapeId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwVLibTmbrRectBeamShapePayloadRecord : PayloadRecord<AbwVLibTmbrRectBeamShapePayload> { }
@@ -24,7 +25,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVLibTmbrRectBeamShapePayloadCache : PayloadCacheBase
     {
         public AbwVLibTmbrRectBeamShapePayloadRecord VLibTmbrRectBeamShapePayloadRecord { get; } = new AbwVLibTmbrRectBeamShapePayloadRecord();
-        public int VLibTmbrRectBeamShapeId { get => VLibTmbrRectBeamShapePayloadRecord.Current.VLibTmbrRectBeamShapeId; set => VLibTmbrRectBeamShapePayloadRecord.Current.VLibTmbrRectBeamShapeId = value; }
+        public int TimberBeamShapeId { get => VLibTmbrRectBeamShapePayloadRecord.Current.TimberBeamShapeId; set => VLibTmbrRectBeamShapePayloadRecord.Current.TimberBeamShapeId = value; }
     }
 }
 

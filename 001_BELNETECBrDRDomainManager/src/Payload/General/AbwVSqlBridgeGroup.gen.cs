@@ -7,12 +7,15 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vsql_bridge_group")]
+    [Table("abw_v_sql_bridge_group")]
     public class AbwVSqlBridgeGroupPayload : PayloadBase
     {
         [Key]
-        public int VSqlBridgeGroupId { get; set; }
         public int BridgeId { get; set; }
+        public string Name { get; set; }
+        public string AgencyCode { get; set; }
+        public string StructNum { get; set; }
+        public bool? DeletedInd { get; set; }
     }
 
     public class AbwVSqlBridgeGroupPayloadRecord : PayloadRecord<AbwVSqlBridgeGroupPayload> { }

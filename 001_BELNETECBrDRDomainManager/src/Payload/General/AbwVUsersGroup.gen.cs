@@ -7,11 +7,14 @@ using BELNETEC.BrDR.Sys.Data;
 
 namespace BELNETEC.BrDR.Payload.General
 {
-    [Table("abw_vusers_group")]
+    [Table("abw_v_users_group")]
     public class AbwVUsersGroupPayload : PayloadBase
     {
         [Key]
-        public int VUsersGroupId { get; set; }
+        public int GroupItemUserId { get; set; }
+        public int GroupId { get; set; }
+        public int PersonId { get; set; }
+        public string Username { get; set; }
     }
 
     public class AbwVUsersGroupPayloadRecord : PayloadRecord<AbwVUsersGroupPayload> { }
@@ -24,7 +27,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwVUsersGroupPayloadCache : PayloadCacheBase
     {
         public AbwVUsersGroupPayloadRecord VUsersGroupPayloadRecord { get; } = new AbwVUsersGroupPayloadRecord();
-        public int VUsersGroupId { get => VUsersGroupPayloadRecord.Current.VUsersGroupId; set => VUsersGroupPayloadRecord.Current.VUsersGroupId = value; }
+        public int GroupItemUserId { get => VUsersGroupPayloadRecord.Current.GroupItemUserId; set => VUsersGroupPayloadRecord.Current.GroupItemUserId = value; }
     }
 }
 

@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Payload.Library
         public int LibDefaultId { get; set; }
         public string DefaultAgencyName { get; set; }
         public bool? CheckoutEnabledInd { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwLibDefaultPayloadRecord : PayloadRecord<AbwLibDefaultPayload> { }

@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.Library
     {
         [Key]
         public int SpecId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwLibSpecPayloadRecord : PayloadRecord<AbwLibSpecPayload> { }

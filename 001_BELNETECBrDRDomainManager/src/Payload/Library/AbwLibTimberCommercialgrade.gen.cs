@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.Library
     {
         [Key]
         public int TimberCommercialGradeId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwLibTimberCommercialgradePayloadRecord : PayloadRecord<AbwLibTimberCommercialgradePayload> { }

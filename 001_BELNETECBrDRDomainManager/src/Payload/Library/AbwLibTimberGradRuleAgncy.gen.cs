@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.Library
     {
         [Key]
         public int TimberGradingRuleAgencyId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwLibTimberGradRuleAgncyPayloadRecord : PayloadRecord<AbwLibTimberGradRuleAgncyPayload> { }

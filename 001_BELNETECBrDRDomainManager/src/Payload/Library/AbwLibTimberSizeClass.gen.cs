@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.Library
     {
         [Key]
         public int TimberSizeClassificationId { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwLibTimberSizeClassPayloadRecord : PayloadRecord<AbwLibTimberSizeClassPayload> { }

@@ -19,6 +19,8 @@ namespace BELNETEC.BrDR.Payload.Library
     }
 
     public class AbwLibVehiclePayloadRecord : PayloadRecord<AbwLibVehiclePayload> { }
+
+    public class AbwLibVehiclePayloadRecordList : PayloadRecordList<AbwLibVehiclePayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache
@@ -28,6 +30,8 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwLibVehiclePayloadCache : PayloadCacheBase
     {
         public AbwLibVehiclePayloadRecord LibVehiclePayloadRecord { get; } = new AbwLibVehiclePayloadRecord();
+        public AbwLibVehicleAxlePayloadRecordList LibVehicleAxlePayloadRecordList { get; } = new AbwLibVehicleAxlePayloadRecordList();
+        public AbwLibVehicleAxleWheelPayloadRecordList LibVehicleAxleWheelPayloadRecordList { get; } = new AbwLibVehicleAxleWheelPayloadRecordList();
         public int VehicleId { get => LibVehiclePayloadRecord.Current.VehicleId; set => LibVehiclePayloadRecord.Current.VehicleId = value; }
     }
 }

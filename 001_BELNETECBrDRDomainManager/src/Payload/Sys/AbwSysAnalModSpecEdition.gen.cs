@@ -17,6 +17,8 @@ namespace BELNETEC.BrDR.Payload.Sys
     }
 
     public class AbwSysAnalModSpecEditionPayloadRecord : PayloadRecord<AbwSysAnalModSpecEditionPayload> { }
+
+    public class AbwSysAnalModSpecEditionPayloadRecordList : PayloadRecordList<AbwSysAnalModSpecEditionPayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Repository.Sys

@@ -14,9 +14,12 @@ namespace BELNETEC.BrDR.Payload.Sys
         public int ModuleFeatureId { get; set; }
         public string ModuleGuid { get; set; }
         public string ComponentGuid { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSysAnalModuleFeaturePayloadRecord : PayloadRecord<AbwSysAnalModuleFeaturePayload> { }
+
+    public class AbwSysAnalModuleFeaturePayloadRecordList : PayloadRecordList<AbwSysAnalModuleFeaturePayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache

@@ -13,9 +13,13 @@ namespace BELNETEC.BrDR.Payload.Sys
         [Key]
         public int SysAnalModuleMbrTypeId { get; set; }
         public string ModuleGuid { get; set; }
+        public int MbrType { get; set; }
+        public int MbrUseType { get; set; }
     }
 
     public class AbwSysAnalModuleMbrTypePayloadRecord : PayloadRecord<AbwSysAnalModuleMbrTypePayload> { }
+
+    public class AbwSysAnalModuleMbrTypePayloadRecordList : PayloadRecordList<AbwSysAnalModuleMbrTypePayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Repository.Sys

@@ -16,6 +16,8 @@ namespace BELNETEC.BrDR.Payload.Sys
     }
 
     public class AbwSysAnalysisModulePayloadRecord : PayloadRecord<AbwSysAnalysisModulePayload> { }
+
+    public class AbwSysAnalysisModulePayloadRecordList : PayloadRecordList<AbwSysAnalysisModulePayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache
@@ -25,6 +27,8 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwSysAnalysisModulePayloadCache : PayloadCacheBase
     {
         public AbwSysAnalysisModulePayloadRecord SysAnalysisModulePayloadRecord { get; } = new AbwSysAnalysisModulePayloadRecord();
+        public AbwSysAnalModSpecEditionPayloadRecordList SysAnalModSpecEditionPayloadRecordList { get; } = new AbwSysAnalModSpecEditionPayloadRecordList();
+        public AbwSysAnalModuleMbrTypePayloadRecordList SysAnalModuleMbrTypePayloadRecordList { get; } = new AbwSysAnalModuleMbrTypePayloadRecordList();
         public string ModuleGuid { get => SysAnalysisModulePayloadRecord.Current.ModuleGuid; set => SysAnalysisModulePayloadRecord.Current.ModuleGuid = value; }
     }
 }

@@ -26,6 +26,7 @@ namespace BELNETEC.BrDR.Payload.Sys
         public bool? BridgeExchangeEnabledInd { get; set; }
         public bool? LoadRatingToolEnabledInd { get; set; }
         public bool? PontisInstalledInd { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSysDatabasePayloadRecord : PayloadRecord<AbwSysDatabasePayload> { }

@@ -16,6 +16,8 @@ namespace BELNETEC.BrDR.Payload.Sys
     }
 
     public class AbwSysSpecificationPayloadRecord : PayloadRecord<AbwSysSpecificationPayload> { }
+
+    public class AbwSysSpecificationPayloadRecordList : PayloadRecordList<AbwSysSpecificationPayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache

@@ -17,6 +17,8 @@ namespace BELNETEC.BrDR.Payload.Sys
     }
 
     public class AbwSysSpecificationEditionPayloadRecord : PayloadRecord<AbwSysSpecificationEditionPayload> { }
+
+    public class AbwSysSpecificationEditionPayloadRecordList : PayloadRecordList<AbwSysSpecificationEditionPayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache

@@ -13,6 +13,7 @@ namespace BELNETEC.BrDR.Payload.Sys
         [Key]
         public int TypeCategoryId { get; set; }
         public string TypeCategoryName { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSysTypeCategoryPayloadRecord : PayloadRecord<AbwSysTypeCategoryPayload> { }

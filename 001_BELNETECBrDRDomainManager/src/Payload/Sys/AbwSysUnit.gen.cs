@@ -16,6 +16,7 @@ namespace BELNETEC.BrDR.Payload.Sys
         public string UnitName { get; set; }
         public double? ConversionFactor { get; set; }
         public double? ConversionOffset { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSysUnitPayloadRecord : PayloadRecord<AbwSysUnitPayload> { }

@@ -13,6 +13,7 @@ namespace BELNETEC.BrDR.Payload.Sys
         [Key]
         public int UnitCategoryId { get; set; }
         public string UnitCategoryName { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwSysUnitCategoryPayloadRecord : PayloadRecord<AbwSysUnitCategoryPayload> { }

@@ -16,6 +16,7 @@ namespace BELNETEC.BrDR.Payload.Sys
         public double? Tolerance { get; set; }
         public double? MinTolerance { get; set; }
         public double? MaxTolerance { get; set; }
+        public string Name { get; set; }
     }
 
     public class AbwUnitTolerancePayloadRecord : PayloadRecord<AbwUnitTolerancePayload> { }

@@ -73,7 +73,7 @@ namespace BELNETEC.BrDR.Repository.Cache
 
     public partial class AbwParameterRepositoryCache
     {
-        private static readonly string[] s_BridgeParameterColumns = { "district_param_id", "county_param_id", "funcclass_param_id", "nhs_ind_param_id", "adminarea_param_id", "maintainer_param_id" };
+        private static readonly string[] s_BridgeParameterColumns = { "district_param_id", "county_param_id", "funcclass_param_id", "nhs_ind_param_id", "adminarea_param_id", "maintainer_param_id", "owner_param_id" };
 
         /// <summary>
         /// Clears the bridges' references to the parameters.
