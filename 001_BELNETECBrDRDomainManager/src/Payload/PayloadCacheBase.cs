@@ -23,7 +23,7 @@ namespace BELNETEC.BrDR.Payload
                 lock (s_RecordProperties)
                 {
                     if (!s_RecordProperties.TryGetValue(GetType(), out var properties))
-                        s_RecordProperties[GetType()] = properties = GetType().GetProperties().Where(p => typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType) || typeof(IPayloadRecordList).IsAssignableFrom(p.PropertyType)).ToArray();
+                        s_RecordProperties[GetType()] = properties = GetType().GetProperties().Where(p => p.DeclaringType != typeof(PayloadCacheBase) && (typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType) || typeof(IPayloadRecordList).IsAssignableFrom(p.PropertyType))).ToArray();
                     return properties;
                 }
             }

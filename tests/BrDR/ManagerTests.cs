@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using BELNETEC.BrDR.Domain;
+using BELNETEC.BrDR.Domain.Bridge;
+using BELNETEC.BrDR.Domain.Event;
+using BELNETEC.BrDR.Domain.General;
+using BELNETEC.BrDR.Domain.Library;
+using BELNETEC.BrDR.Domain.Manager;
+using BELNETEC.BrDR.Domain.Manager.BaseManagers;
+using BELNETEC.BrDR.Payload.Cache;
+using BELNETEC.BrDR.Sys.Error;
+using Xunit;
+
+namespace SolmeVan.Tests.BrDR
+{
+    /// <summary>
+    /// The managers' jobs on the PostgreSQL test database, in a session started behind the licence.
+    /// </summary>
+    [Collection("BrDR session")]
+    public class ManagerTests : IDisposable
+    {
+        public ManagerTests() => Assert.True(BrDRTestDatabase.StartSession("brdr"), Errors());
+
+        public void Dispose() => BRIDGEWare.EndSession();
+
+        private static string Errors() => string.Join("\n", SysError.Errors.Select(e => e.ToString()));
+
+        [Fact]
+        public void ALibraryItemIsSavedRetrievedRenamedAndDeleted()
+        {
+            var manager = BRIDGEWare.GetManager<DoLibBoltManager>();
+            var bolt = manager.Create();
+            ((AbwLibBoltPayloadCache)bolt.GetPayloadCache()).LibBoltPayloadRecord.Current.Name = "A325 " + Guid.NewGuid();
+            Assert.True(manager.Save(bolt), Errors());
+            var sName = ((AbwLibBoltPayloadCache)bolt.GetPayloadCache()).LibBoltPayloadRecord.Current.Name;
+
+            var retrieved = manager.Retrieve(bolt.LibBoltId);
+            Assert.Equal(sName, ((AbwLibBoltPayloadCache)retrieved.GetPayloadCache()).LibBoltPayloadRecord.Current.Name);
+            Assert.Equal(bolt.LibBoltId, manager.RetrieveByName(sName).LibBoltId);
+            Assert.False(manager.IsUniqueName(sName));
+
+            var copy = manager.Create();
+            Assert.Equal(sName + " Copy", manager.FindUniqueName(sName, copy));
+
+            Assert.True(manager.Delete(bolt.LibBoltId), Errors());
+            Assert.Null(manager.Retrieve(bolt.LibBoltId));
+            Assert.True(manager.IsUniqueName(sName));
+        }
+
+        [Fact]
+        public void AUserWithoutTheCreatePrivilegeGetsNothing()
+        {
+            BRIDGEWare.EndSession();
+            Assert.True(BrDRTestDatabase.StartSession("guest"), Errors());
+
+            Assert.Null(BRIDGEWare.GetManager<DoLibBoltManager>().Create());
+            Assert.Contains(SysError.Errors, e => e.Message.Contains("create privilege for DoLibBolt"));
+        }
+
+        [Fact]
+        public void ABridgeIsSavedListedAndCheckedInAndOut()
+        {
+            var manager = BRIDGEWare.GetManager<DoBridgeManager>();
+            var bridge = manager.Create();
+            var sAgencyCode = "B" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            bridge.AgencyCode.SetValue(sAgencyCode);
+            bridge.Name.SetValue("Culvert bridge");
+            bridge.StructDefList.Add<DoCulvertStructDef>().Name.SetValue("Culvert Def");
+            Assert.True(manager.Save(bridge), Errors());
+            int iBridgeId = bridge.BridgeId;
+
+            var summaries = BRIDGEWare.GetManager<DoBridgeSummaryManager>();
+            Assert.Single(summaries.RetrieveAllByAgencyCode(new[] { sAgencyCode }));
+            Assert.Equal("Culvert bridge", summaries.RetrievePayload(iBridgeId).Name);
+
+            Assert.True(manager.IsBridgeCheckedOut(iBridgeId), Errors());
+            Assert.True(manager.CheckInBridge(iBridgeId, "done"), Errors());
+            Assert.False(manager.IsBridgeCheckedOut(iBridgeId));
+            Assert.True(manager.CheckOutBridge(iBridgeId, "again"), Errors());
+            Assert.True(manager.IsBridgeCheckedOut(iBridgeId));
+
+            manager.RemoveCachedBridge(iBridgeId);
+            var read = manager.Retrieve(iBridgeId);
+            Assert.Equal(sAgencyCode, read.AgencyCode.GetValue());
+            Assert.IsType<DoCulvertStructDef>(read.StructDefList.Single());
+        }
+
+        [Fact]
+        public void SystemTablesAreRead()
+        {
+            var units = BRIDGEWare.GetManager<DoSysUnitSummaryManager>();
+            Assert.Equal("in", units.RetrievePayload(491).UnitName);
+            Assert.Equal(8, units.RetrieveAll().Count);
+            Assert.Contains(BRIDGEWare.GetManager<DoSysTypeSummaryManager>().RetrieveAllPayloads(), t => t.TypeName == "Culvert");
+        }
+
+        [Fact]
+        public void APreferenceTemplateIsSavedAndRead()
+        {
+            var manager = BRIDGEWare.GetManager<DoGeneralPreferenceTemplateManager>();
+            var template = manager.Create();
+            var sName = "Template " + Guid.NewGuid();
+            ((AbwGenprefTemplatePayloadCache)template.GetPayloadCache()).GenprefTemplatePayloadRecord.Current.Name = sName;
+            Assert.True(manager.Save(template), Errors());
+
+            Assert.Equal(template.GenprefTemplateId, manager.RetrieveByName(sName).GenprefTemplateId);
+            Assert.Contains(manager.RetrieveAll(), t => t.GenprefTemplateId == template.GenprefTemplateId);
+        }
+
+        [Fact]
+        public void AnalysisResultsAreSavedAndReadBack()
+        {
+            var bridges = BRIDGEWare.GetManager<DoBridgeManager>();
+            var bridge = bridges.Create();
+            bridge.AgencyCode.SetValue("R" + Guid.NewGuid().ToString("N").Substring(0, 12));
+            var member = (DoSuperStructSpanningMember)bridge.StructDefList.Add<DoSuperStructDef>().SuperStructMemberList.Add<DoSuperStructSpanningMember>();
+            var alt = member.SuperStructSpanningMemberAltList.Add();
+            Assert.True(bridges.Save(bridge), Errors());
+
+            var results = BRIDGEWare.GetManager<DoBridgeResultsManager>();
+            var analysisEvent = BRIDGEWare.GetManager<DoEventManager>().Create<DoAnalysisEvent>();
+            analysisEvent.EventTimestamp.SetValue(DateTime.UtcNow.AddMinutes(1));
+            var bridgeResults = results.Create(analysisEvent);
+            var memberResults = results.AddMemberResults(bridgeResults);
+            memberResults.SetSuperStructSpanningMemberAlt(alt);
+            memberResults.Key1 = alt;
+            memberResults.PointOfInterestList.Add();
+            memberResults.PointOfInterestList.Add();
+            Assert.True(results.Save(analysisEvent, bridge.BridgeId), Errors());
+
+            var read = results.Retrieve(analysisEvent.EventId, bridge.BridgeId);
+            var readMember = read.MemberResultsAnalysisEventList.Single();
+            Assert.Equal(2, readMember.PointOfInterestList.Count);
+            Assert.Equal(alt.SuperStructSpngMbrAltId, readMember.GetSuperStructSpanningMemberAlt().SuperStructSpngMbrAltId);
+            Assert.True(readMember.UpToDateInd.GetValue());
+        }
+    }
+}
