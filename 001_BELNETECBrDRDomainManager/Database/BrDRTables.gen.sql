@@ -271,6 +271,7 @@ CREATE TABLE abw_lib_ps_shape (
 
 CREATE TABLE abw_lib_rebar (
     rebar_id integer PRIMARY KEY,
+    description varchar(4000),
     name varchar(4000),
     nominal_diameter double precision,
     si_or_us_type integer

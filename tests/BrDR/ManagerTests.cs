@@ -65,7 +65,14 @@ namespace SolmeVan.Tests.BrDR
             var sAgencyCode = "B" + Guid.NewGuid().ToString("N").Substring(0, 12);
             bridge.AgencyCode.SetValue(sAgencyCode);
             bridge.Name.SetValue("Culvert bridge");
-            bridge.StructDefList.Add<DoCulvertStructDef>().Name.SetValue("Culvert Def");
+            var culvert = bridge.StructDefList.Add<DoCulvertStructDef>();
+            culvert.Name.SetValue("Culvert Def");
+            var culvertDef = culvert.CulvertDefList.Add<DoReinforcedConcreteBoxCulvertDef>();
+            culvertDef.ReinforcedConcreteBoxCulvertDefCellList.Add().CellWidth.SetValue(10, 489);
+            culvertDef.ReinforcedConcreteBoxCulvertDefCellList.Add().CellWidth.SetValue(10, 489);
+            var concrete = bridge.ConcreteMaterialList.Add();
+            concrete.CompStrength28.SetValue(4.0, 0);
+            culvert.SetDefaultConcrete(concrete);
             Assert.True(manager.Save(bridge), Errors());
             int iBridgeId = bridge.BridgeId;
 
@@ -82,7 +89,11 @@ namespace SolmeVan.Tests.BrDR
             manager.RemoveCachedBridge(iBridgeId);
             var read = manager.Retrieve(iBridgeId);
             Assert.Equal(sAgencyCode, read.AgencyCode.GetValue());
-            Assert.IsType<DoCulvertStructDef>(read.StructDefList.Single());
+            var readCulvert = Assert.IsType<DoCulvertStructDef>(read.StructDefList.Single());
+            var readDef = Assert.IsType<DoReinforcedConcreteBoxCulvertDef>(readCulvert.CulvertDefList.Single());
+            Assert.All(readDef.ReinforcedConcreteBoxCulvertDefCellList, c => Assert.Equal(3.048, c.CellWidth.GetValue(490), 9));
+            Assert.Equal(2, readDef.ReinforcedConcreteBoxCulvertDefCellList.Count);
+            Assert.Equal(4.0, read.ConcreteMaterialList.Single().CompStrength28.GetValue());
         }
 
         [Fact]

@@ -148,6 +148,11 @@ namespace BELNETEC.BrDR.Domain.Bridge
                     collection.Add(m_ExternalReferenceService.GetSysSpecificationEdition(sGuid));
         }
 
+        /// <summary>
+        /// Makes the culvert definition the one this alternative is of.
+        /// </summary>
+        public void SsolmeVanDef(DoCulvertDef doCulvertDef) => SetReference("CulvertDefId", doCulvertDef);
+
         public void SetLrfdSpecificationEdition(Sys.DoSysSpecificationEdition doSpecificationEdition) => Payload.LrfdSpecificationEditionGuid = doSpecificationEdition?.SpecificationEditionGuid;
         public void SetLrfrSpecificationEdition(Sys.DoSysSpecificationEdition doSpecificationEdition) => Payload.LrfrSpecificationEditionGuid = doSpecificationEdition?.SpecificationEditionGuid;
     }

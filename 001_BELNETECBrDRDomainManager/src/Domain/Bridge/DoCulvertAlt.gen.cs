@@ -24,6 +24,5 @@ namespace BELNETEC.BrDR.Domain.Bridge
         public BrType LrfrSpecEditionChoiceType => Br<BrType>("LrfrSpecEditionChoiceType");
         public BrType SoilEhLoadFactorType => Br<BrType>("SoilEhLoadFactorType");
         public BrType SoilEarthPressCoeffType => Br<BrType>("SoilEarthPressCoeffType");
-        public void SetSsolmeVanDef(DoCulvertDef doObject) => SetReference("CulvertDefId", doObject);
     }
 }

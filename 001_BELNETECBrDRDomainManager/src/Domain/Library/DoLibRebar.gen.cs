@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Domain.Library
     public partial class DoLibRebar : DoObject<AbwLibRebarPayloadCache, AbwLibRebarPayload>, IDoLibRebarDataControl
     {
         public int RebarId => Payload.RebarId;
+        public BrString Description => Br<BrString>("Description");
         public BrString Name => Br<BrString>("Name");
         public BrDouble NominalDiameter => Br<BrDouble>("NominalDiameter");
         public BrType SiOrUsType => Br<BrType>("SiOrUsType");

@@ -12,6 +12,7 @@ namespace BELNETEC.BrDR.Payload.Library
     {
         [Key]
         public int RebarId { get; set; }
+        public string Description { get; set; }
         public string Name { get; set; }
         public double? NominalDiameter { get; set; }
         public int? SiOrUsType { get; set; }
