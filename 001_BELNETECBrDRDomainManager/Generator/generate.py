@@ -89,7 +89,7 @@ def parse(path):
 
 
 def table_name(t):
-    return t['flags'].get('name') or 'abw_' + snake(t['stem'])
+    return t['flags'].get('name') or 'abw_' + snake(re.sub(r'^V(?=[A-Z])', 'V_', t['stem']))
 
 
 WRITTEN = set()
