@@ -6,6 +6,7 @@ using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Payload.Cache;
 using System.IO;
 using BELNETEC.BrDR.Sys;
+using BELNETEC.BrDR.Sys.Security;
 
 namespace BELNETEC.BrDR.Domain.Manager.LibraryImportExport
 {

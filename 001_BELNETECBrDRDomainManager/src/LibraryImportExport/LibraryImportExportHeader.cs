@@ -1,5 +1,6 @@
 using BELNETEC.BrDR.Domain.ImportExport.Helpers;
 using BELNETEC.BrDR.Sys;
+using BELNETEC.BrDR.Sys.Security;
 using BELNETEC.BrDR.Sys.Error;
 using System;
 using System.IO;

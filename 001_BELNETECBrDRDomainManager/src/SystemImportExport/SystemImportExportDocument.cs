@@ -10,6 +10,7 @@ using BELNETEC.BrDR.Domain.ImportExport.Common;
 // Sys
 using BELNETEC.BrDR.Sys.Error;
 using BELNETEC.BrDR.Sys;
+using BELNETEC.BrDR.Sys.Security;
 
 // Payload
 using BELNETEC.BrDR.Payload.Cache;
