@@ -57,7 +57,7 @@ INSERT INTO abw_sys_database (sys_database_id, major_version_num, minor_version_
     project_explorer_enabled_ind, bridge_protection_enabled_ind, bridge_exchange_enabled_ind, load_rating_tool_enabled_ind, pontis_installed_ind)
     VALUES (1, 7, 2, 0, 1, 'exchange', 'T', 'F', 'F', 'F', 'F');
 
-INSERT INTO abw_lib_default (lib_default_id, default_agency_name, checkout_enabled_ind) VALUES (1, 'Agency', 'F');
+INSERT INTO abw_lib_default (lib_default_id, default_agency_name, check_out_enabled_ind) VALUES (1, 'Agency', 'F');
 
 -- The user brdr may do everything; guest may only read.
 INSERT INTO abw_person (person_id, username, first_name, last_name) VALUES (1, 'brdr', 'BrDR', 'User'), (2, 'guest', 'Guest', 'User');

@@ -18,7 +18,22 @@ CREATE TABLE abw_agency_environmental_param (
 
 CREATE TABLE abw_analysis_event_template (
     template_id integer PRIMARY KEY,
-    name varchar(4000)
+    name varchar(4000),
+    owner_id integer,
+    private_ind char(1)
+);
+
+CREATE TABLE abw_event_vehicle_template (
+    event_vehicle_template_id integer PRIMARY KEY,
+    template_id integer,
+    vehicle_id integer,
+    adjacent_vehicle_id integer
+);
+
+CREATE TABLE abw_event_component_template (
+    event_component_template_id integer PRIMARY KEY,
+    template_id integer,
+    analysis_module_guid varchar(4000)
 );
 
 CREATE TABLE abw_control_option (
@@ -133,11 +148,22 @@ CREATE TABLE abw_lib_corr_metal_panel (
 );
 
 CREATE TABLE abw_lib_default (
-    default_genpref_template_id integer,
+    genpref_template_id integer,
     lib_default_id integer PRIMARY KEY,
     default_agency_name varchar(4000),
-    checkout_enabled_ind char(1),
-    name varchar(4000)
+    check_out_enabled_ind char(1),
+    name varchar(4000),
+    default_rating_template_id integer,
+    default_analysis_template_id integer,
+    default_lrfr_anal_module_guid varchar(4000),
+    default_nsg_anal_module_guid varchar(4000),
+    default_cul_lrfd_anal_mod_guid varchar(4000),
+    default_cul_lfd_anal_mod_guid varchar(4000),
+    default_lrfd_td_anal_mod_guid varchar(4000),
+    default_lfd_td_anal_mod_guid varchar(4000),
+    default_asd_td_anal_mod_guid varchar(4000),
+    default_lrfr_td_anal_mod_guid varchar(4000),
+    default_lib_lrfd_range_app_id integer
 );
 
 CREATE TABLE abw_lib_lfd_fact_spec_edition (
@@ -304,6 +330,12 @@ CREATE TABLE abw_lib_sub_lrfd_dsgn_setting (
     lrfd_design_setting_id integer PRIMARY KEY,
     library_type integer,
     name varchar(4000)
+);
+
+CREATE TABLE abw_lib_sub_lrfd_ds_vehicle (
+    lib_sub_lrfd_ds_vehicle_id integer PRIMARY KEY,
+    lrfd_design_setting_id integer,
+    vehicle_id integer
 );
 
 CREATE TABLE abw_lib_timber_beam_shape (

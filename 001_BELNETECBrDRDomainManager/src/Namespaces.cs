@@ -15,6 +15,7 @@ namespace BELNETEC.BrDR.Domain.Data { }
 namespace BELNETEC.BrDR.Domain.Errors { }
 namespace BELNETEC.BrDR.Domain.EventArgs { }
 namespace BELNETEC.BrDR.Domain.FilterExpressions { }
+namespace BELNETEC.BrDR.Domain.ImportExport.Common { }
 namespace BELNETEC.BrDR.Domain.Forwarding.General { }
 namespace BELNETEC.BrDR.Domain.Forwarding.Library { }
 namespace BELNETEC.BrDR.Domain.Forwarding.Source { }

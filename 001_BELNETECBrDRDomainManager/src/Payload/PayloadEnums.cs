@@ -31,6 +31,14 @@ namespace BELNETEC.BrDR.Payload.Library
     }
 
     /// <summary>
+    /// The library type a library export gives its vehicles: 22902, an entry of the agency's custom library.
+    /// </summary>
+    public enum eLibraryType
+    {
+        INSERTED = 22902,
+    }
+
+    /// <summary>
     /// The shape kinds of steel shape rows (abw_lib_stl_shape.lib_stl_shape_type).
     /// </summary>
     public static class PrChoiceListManager

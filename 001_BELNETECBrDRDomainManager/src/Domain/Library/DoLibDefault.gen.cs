@@ -10,9 +10,9 @@ namespace BELNETEC.BrDR.Domain.Library
 {
     public partial class DoLibDefault : DoObject<AbwLibDefaultPayloadCache, AbwLibDefaultPayload>
     {
-        public void SetGeneralPreferenceTemplate(DoGeneralPreferenceTemplate doObject) => SetReference("DefaultGenprefTemplateId", doObject);
-        public DoGeneralPreferenceTemplate GetGeneralPreferenceTemplate() => GetReference("DefaultGenprefTemplateId", () => m_ExternalReferenceService.GetGeneralPreferenceTemplate(Payload.DefaultGenprefTemplateId ?? 0));
+        public void SetGeneralPreferenceTemplate(DoGeneralPreferenceTemplate doObject) => SetReference("GenprefTemplateId", doObject);
+        public DoGeneralPreferenceTemplate GetGeneralPreferenceTemplate() => GetReference("GenprefTemplateId", () => m_ExternalReferenceService.GetGeneralPreferenceTemplate(Payload.GenprefTemplateId ?? 0));
         public BrString DefaultAgencyName => Br<BrString>("DefaultAgencyName");
-        public BrBool CheckoutEnabledInd => Br<BrBool>("CheckoutEnabledInd");
+        public BrBool CheckoutEnabledInd => Br<BrBool>("CheckOutEnabledInd");
     }
 }

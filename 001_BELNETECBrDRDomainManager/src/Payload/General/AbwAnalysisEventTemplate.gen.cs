@@ -13,9 +13,13 @@ namespace BELNETEC.BrDR.Payload.General
         [Key]
         public int TemplateId { get; set; }
         public string Name { get; set; }
+        public int? OwnerId { get; set; }
+        public bool? PrivateInd { get; set; }
     }
 
     public class AbwAnalysisEventTemplatePayloadRecord : PayloadRecord<AbwAnalysisEventTemplatePayload> { }
+
+    public class AbwAnalysisEventTemplatePayloadRecordList : PayloadRecordList<AbwAnalysisEventTemplatePayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache
@@ -25,6 +29,8 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwAnalysisEventTemplatePayloadCache : PayloadCacheBase
     {
         public AbwAnalysisEventTemplatePayloadRecord AnalysisEventTemplatePayloadRecord { get; } = new AbwAnalysisEventTemplatePayloadRecord();
+        public AbwEventVehicleTemplatePayloadRecordList EventVehicleTemplatePayloadRecordList { get; } = new AbwEventVehicleTemplatePayloadRecordList();
+        public AbwEventComponentTemplatePayloadRecordList EventComponentTemplatePayloadRecordList { get; } = new AbwEventComponentTemplatePayloadRecordList();
         public int TemplateId { get => AnalysisEventTemplatePayloadRecord.Current.TemplateId; set => AnalysisEventTemplatePayloadRecord.Current.TemplateId = value; }
     }
 }

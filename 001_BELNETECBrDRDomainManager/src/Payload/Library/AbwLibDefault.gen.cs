@@ -10,12 +10,23 @@ namespace BELNETEC.BrDR.Payload.Library
     [Table("abw_lib_default")]
     public class AbwLibDefaultPayload : PayloadBase
     {
-        public int? DefaultGenprefTemplateId { get; set; }
+        public int? GenprefTemplateId { get; set; }
         [Key]
         public int LibDefaultId { get; set; }
         public string DefaultAgencyName { get; set; }
-        public bool? CheckoutEnabledInd { get; set; }
+        public bool? CheckOutEnabledInd { get; set; }
         public string Name { get; set; }
+        public int? DefaultRatingTemplateId { get; set; }
+        public int? DefaultAnalysisTemplateId { get; set; }
+        public string DefaultLrfrAnalModuleGuid { get; set; }
+        public string DefaultNsgAnalModuleGuid { get; set; }
+        public string DefaultCulLrfdAnalModGuid { get; set; }
+        public string DefaultCulLfdAnalModGuid { get; set; }
+        public string DefaultLrfdTdAnalModGuid { get; set; }
+        public string DefaultLfdTdAnalModGuid { get; set; }
+        public string DefaultAsdTdAnalModGuid { get; set; }
+        public string DefaultLrfrTdAnalModGuid { get; set; }
+        public int? DefaultLibLrfdRangeAppId { get; set; }
     }
 
     public class AbwLibDefaultPayloadRecord : PayloadRecord<AbwLibDefaultPayload> { }

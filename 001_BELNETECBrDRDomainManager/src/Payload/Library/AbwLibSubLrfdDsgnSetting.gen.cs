@@ -17,6 +17,8 @@ namespace BELNETEC.BrDR.Payload.Library
     }
 
     public class AbwLibSubLrfdDsgnSettingPayloadRecord : PayloadRecord<AbwLibSubLrfdDsgnSettingPayload> { }
+
+    public class AbwLibSubLrfdDsgnSettingPayloadRecordList : PayloadRecordList<AbwLibSubLrfdDsgnSettingPayloadRecord> { }
 }
 
 namespace BELNETEC.BrDR.Payload.Cache
@@ -26,6 +28,7 @@ namespace BELNETEC.BrDR.Payload.Cache
     public class AbwLibSubLrfdDsgnSettingPayloadCache : PayloadCacheBase
     {
         public AbwLibSubLrfdDsgnSettingPayloadRecord LibSubLrfdDsgnSettingPayloadRecord { get; } = new AbwLibSubLrfdDsgnSettingPayloadRecord();
+        public AbwLibSubLrfdDsVehiclePayloadRecordList LibSubLrfdDsVehiclePayloadRecordList { get; } = new AbwLibSubLrfdDsVehiclePayloadRecordList();
         public int LrfdDesignSettingId { get => LibSubLrfdDsgnSettingPayloadRecord.Current.LrfdDesignSettingId; set => LibSubLrfdDsgnSettingPayloadRecord.Current.LrfdDesignSettingId = value; }
     }
 }
