@@ -225,8 +225,8 @@ namespace SolmeVan
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
 			// Wall thicknesses from the analysed model are in inches; dividing by 12 gives feet.
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -622,8 +622,8 @@ namespace SolmeVan
 			Brush brSolid = Brushes.Black;
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -892,8 +892,8 @@ namespace SolmeVan
 			Brush brSolid = Brushes.Black;
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -1153,8 +1153,8 @@ namespace SolmeVan
 			var end = new Point(0, 0);
 			Brush brSolid = Brushes.Black;
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			float heightContent, widthProp, heightProp;
 			float ScaleFactor;
 			string lab;
@@ -1546,10 +1546,10 @@ namespace SolmeVan
 			Brush brWhite = Brushes.White;
 			Brush brBlue = Brushes.Blue;
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var botWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcBotThick/12;
-			var topWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcTopThick/12;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var botWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcBotThick/12;
+			var topWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcTopThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			float heightContent, widthProp, heightProp;
 			float ScaleFactor;
 			string lab;
@@ -3032,8 +3032,8 @@ namespace SolmeVan
 			Brush brSolid = Brushes.Black;
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -3428,8 +3428,8 @@ namespace SolmeVan
 			Brush brSolid = Brushes.Black;
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -3714,8 +3714,8 @@ namespace SolmeVan
 			Brush brSolid = Brushes.Black;
 
 			float cht, leftMarg, rightMarg, TopMarg, BottomMarg, widthContent;
-			var tWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
-			var iWid = m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
+			var tWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcExtThick/12;
+			var iWid = (float)m_oCulvertAnalysis.gv.AnalysisModel.rCalcIntThick/12;
 			var cntBox = new Rectangle();
 			Brush bkgndBrush;
 			var penDash = new Pen(Color.Black);
@@ -4008,6 +4008,41 @@ namespace SolmeVan
 			var offset = new Size(pnlMainViewDraw.AutoScrollPosition);
 			// Page 0 and false select screen drawing: gray fills and thin outlines.
 			DrawOutput(dc, offset, 0, false);
+		}
+
+		/// <summary>
+		/// The views in page order: section and plan, the corner bars (left out with a full bottom
+		/// slab whose top corner bar is U-shaped), the top slab bars and, with a full bottom slab,
+		/// the bottom slab bars. A printed page draws its own views, 750 wide under the title
+		/// block; the screen (page 0) draws them all, one page under the other.
+		/// </summary>
+		private void DrawOutput(Graphics dc, Size offset, int page, bool IsPrinting)
+		{
+			bool fullBottomSlab = m_oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab;
+			var cornerMark = new CBarMark();
+			bool uShapedCorner = m_oCulvertData.BarSchedule.GetBarMark(BarLocationTypes.CornerTopBar, ref cornerMark) &&
+			                     cornerMark.Shape == BarShapeTypes.UShaped;
+			var pages = new List<Action<Graphics, Rectangle, bool>[]> {new Action<Graphics, Rectangle, bool>[] {DrawSectionView, DrawPlanView}};
+			if (!fullBottomSlab)
+				pages.Add(new Action<Graphics, Rectangle, bool>[] {DrawTopSlabCornerReinfView});
+			else if (!uShapedCorner)
+				pages.Add(new Action<Graphics, Rectangle, bool>[] {DrawTopSlabCornerReinfView, DrawBottomSlabCornerReinView});
+			pages.Add(new Action<Graphics, Rectangle, bool>[] {DrawTopSlabExtReinfView, DrawTopSlabIntReinfView});
+			if (fullBottomSlab)
+				pages.Add(new Action<Graphics, Rectangle, bool>[] {DrawBottomSlabExteriorReinfView, DrawBottomSlabInteriorReinfView});
+
+			var top = offset.Height + (IsPrinting ? 0 : 10);
+			var left = offset.Width + (IsPrinting ? 0 : 10);
+			for (var i = 0; i < pages.Count; i++)
+			{
+				if (page != 0 && page != i + 1)
+					continue;
+				// The section and plan stand one above the other, the bar views side by side.
+				var width = 750/pages[i].Length;
+				for (var j = 0; j < pages[i].Length; j++)
+					pages[i][j](dc, i == 0 ? new Rectangle(left, top + j*420, 750, 400) : new Rectangle(left + j*width, top, width, 700), IsPrinting);
+				top += (i == 0 ? 820 : 700) + 20;
+			}
 		}
 
 		private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
