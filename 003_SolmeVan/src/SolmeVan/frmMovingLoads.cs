@@ -8,7 +8,6 @@ using Evvivex;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
-using Microsoft.Win32;
 using System.Runtime.Serialization.Formatters.Binary;
 using Ini;
 
@@ -163,12 +162,12 @@ namespace SolmeVan
 
 			CTruck truck = Trucks.RetrieveAnalysisTruck(truckName);
             txtDLA.Text = truck.DLA_specify.ToString("0.00");
-			if(truck.Type == TruckTypes.Design)
+			if(truck.Type == Evvivex.TruckTypes.Design)
 			{
 				txtOpLoadFactor.Text = truck.OpLoadFactor.ToString("0.00");
 				txtInvFactor.Text = truck.InvLoadFactor.ToString("0.00");
 			}
-			else if(truck.Type == TruckTypes.Legal)
+			else if(truck.Type == Evvivex.TruckTypes.Legal)
 			{
                 txtInvFactor.Text = truck.Legal_LoadFactor.ToString("0.00");
 			}
@@ -189,7 +188,7 @@ namespace SolmeVan
 			}
 
 
-			if(truck.Type == TruckTypes.Design)
+			if(truck.Type == Evvivex.TruckTypes.Design)
 			{
 				if(!culvertData.IsSpecificationSTND() && !culvertData.IsSpecificationCHBDC())
 				{
@@ -201,7 +200,7 @@ namespace SolmeVan
 				lblRatingLoadFactor2.Visible = true; //keeps Rating Factor Boxes Visible for design type
 				txtOpLoadFactor.Visible = true;  //keeps Operating Rating Factor Box Visible for design type
 			}
-			else if(truck.Type == TruckTypes.Legal)
+			else if(truck.Type == Evvivex.TruckTypes.Legal)
 			{
 				cmbVehicleType.SelectedIndex = 1; //sets DD box to Legal
 				lblLoadRatingFactor1.Visible = false; //makes Inventory Rating Factor Box Invisible
@@ -262,7 +261,7 @@ namespace SolmeVan
 			{
 				if(kvp.Value.IncludeInAnalysis)
 				{
-					if(kvp.Value.Type == TruckTypes.Legal)
+					if(kvp.Value.Type == Evvivex.TruckTypes.Legal)
 					{
                         if (kvp.Value.Legal_LoadFactor == 0)
 						{
@@ -275,7 +274,7 @@ namespace SolmeVan
 							}
 						}
 					}
-					else if(kvp.Value.Type == TruckTypes.Permit)
+					else if(kvp.Value.Type == Evvivex.TruckTypes.Permit)
 					{
                         if (kvp.Value.Permit_LoadFactor == 0)
 						{
@@ -430,7 +429,7 @@ namespace SolmeVan
 		{
 			PermitTruck.Permit_LoadFactor = 1.72;
 			PermitTruck.IncludeInAnalysis = true;
-			PermitTruck.Type = TruckTypes.Permit;
+			PermitTruck.Type = Evvivex.TruckTypes.Permit;
 			Trucks.AddAnalysisTruck(PermitTruck);
 			Trucks.AnalysisTrucks["CT-Permit-204"].IncludeInAnalysis = true;
 			Trucks.AnalysisTrucks["CT-Permit-204"].DLA_override = false;
@@ -561,15 +560,15 @@ namespace SolmeVan
 			{
 				if (cmbVehicleType.SelectedIndex == 0)
 				{
-					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),TruckTypes.Design);
+					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),Evvivex.TruckTypes.Design);
 				}
 				else if(cmbVehicleType.SelectedIndex == 1)
 				{
-					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),TruckTypes.Legal);
+					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),Evvivex.TruckTypes.Legal);
 				}
 				else
 				{
-					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),TruckTypes.Permit);
+					Trucks.ModifyAnalysisTruck_Type(Convert.ToString(this.AnalysisTruckList.Items[this.AnalysisTruckList.SelectedIndex]),Evvivex.TruckTypes.Permit);
 				}
 			}
 
