@@ -361,19 +361,19 @@ namespace SolmeVan
             // this combo and the next.
             if (cmbWallJointDeflection.SelectedIndex == 0)
             {
-                m_oCulvertData.WallJointDeflection = WallJointDeflectionss.Same;
+                m_oCulvertData.WallJointDeflection = WallJointDeflectionss.Restrained;
             }
             else
             {
-                m_oCulvertData.WallJointDeflection = WallJointDeflectionss.Different;
+                m_oCulvertData.WallJointDeflection = WallJointDeflectionss.Free;
             }
             if (cmbWallJointBC.SelectedIndex == 0)
             {
-                m_oCulvertData.WallJointRelease = WallJointReleases.SlabsRemainMonolithic;
+                m_oCulvertData.WallJointRelease = WallJointReleases.Moment;
             }
             else
             {
-                m_oCulvertData.WallJointRelease = WallJointReleases.AllowSlabsToSeparate;
+                m_oCulvertData.WallJointRelease = WallJointReleases.MomentAndShear;
             }
         }
 

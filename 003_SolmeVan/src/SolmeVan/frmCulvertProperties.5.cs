@@ -8,41 +8,6 @@ namespace SolmeVan
 {
     public partial class frmCulvertProperties : Form
     {
-        /// <summary>
-        /// Conversion factors between stored and shown values. The model holds shown ÷ factor, and
-        /// each Leave handler divides after parsing.
-        /// </summary>
-        private Converter oUnits;
-        private TextBox txtFillDepth;
-        private TextBox txtExteriorWallThickness;
-        private TextBox txtCulvertSkewAngle;
-        private TextBox txtConcreteElasticity;
-        private TextBox txtConcreteDensity;
-        private TextBox txtConcreteStrength;
-        private TextBox txtExposureFactorUserDefined;
-        private TextBox txtFillDepthIncrement;
-        private TextBox txtFeFactorUserDefined;
-        private TextBox txtFrFactor3;
-        private TextBox txtFrFactor2;
-        private TextBox txtFrFactor1;
-        private TextBox txtGammaFactor2;
-        private TextBox txtGammaFactor1;
-        private Label lblConcreteType;
-        private TextBox txtExtCoverWalls;
-        private TextBox txtExtCoverBottomSlab;
-        private TextBox txtExtCoverTopSlab;
-        private TextBox txtConcreteElasticity2;
-        private TextBox txtConcreteDensity2;
-        private TextBox txtConcreteStrength2;
-        private TextBox txtDensityEc;
-        private TextBox txtDensityEc_top;
-        private Label lblDensityEc_top;
-        /// <summary>
-        /// The project being edited. Each Leave handler writes straight into it as its field loses
-        /// focus.
-        /// </summary>
-        private CulvertProject m_oCulvertData;
-		
 		private void txtConcreteDensity_Leave(object sender, EventArgs e)
 		{
 			if (string.IsNullOrWhiteSpace(txtConcreteDensity.Text)) txtConcreteDensity.Text = "0.0";

@@ -64,7 +64,7 @@ namespace SolmeVan
                     txtIntCoverBottomSlab.ForeColor = System.Drawing.Color.Blue;
             }
             // The number of decimals follows the unit system: 4 in English units, 0 in metric.
-            TextEdit.CTextEdit.ControlLeave(txtIntCoverBottomSlab, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtIntCoverBottomSlab, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
 
             // Dividing by in_to_mm stores the cover in inches; with a factor of 25.4, an entry of
             // 50 is stored as about 1.97.
@@ -89,7 +89,7 @@ namespace SolmeVan
                 txtIntCoverTopSlab.Text = "0.0";
             if (System.Convert.ToDouble(txtIntCoverTopSlab.Text) != m_oCulvertData.CoverInteriorTop)
                 txtIntCoverTopSlab.ForeColor = System.Drawing.Color.Blue;
-            TextEdit.CTextEdit.ControlLeave(txtIntCoverTopSlab, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtIntCoverTopSlab, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
             // Same inch conversion as the bottom cover; a cover change does not redraw the views.
             m_oCulvertData.CoverInteriorTop = (float)System.Convert.ToDouble(txtIntCoverTopSlab.Text) / (float)oUnits.in_to_mm;
         }
@@ -109,7 +109,7 @@ namespace SolmeVan
 
             if (System.Convert.ToDouble(txtInteriorCover.Text) != m_oCulvertData.CoverInterior)
                 txtInteriorCover.ForeColor = System.Drawing.Color.Blue;
-            TextEdit.CTextEdit.ControlLeave(txtInteriorCover, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtInteriorCover, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
 
             // Interior wall cover uses the same inch conversion and decimals as the slab covers.
             m_oCulvertData.CoverInterior = (float)System.Convert.ToDouble(txtInteriorCover.Text) / (float)oUnits.in_to_mm;
@@ -143,7 +143,7 @@ namespace SolmeVan
             }
             // ControlLeave runs between the two mode tests; the mode is read again afterwards, not
             // cached.
-            TextEdit.CTextEdit.ControlLeave(txtInteriorWallThickness, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtInteriorWallThickness, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
             if (m_oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode)
             {
                 m_oCulvertData.OptionalMinValueInteriorWall = (float)System.Convert.ToDouble(txtInteriorWallThickness.Text) / (float)oUnits.in_to_mm;
@@ -227,7 +227,7 @@ namespace SolmeVan
                 txtLength.ForeColor = System.Drawing.Color.Blue;
             // Length keeps 4 decimals in English units and 2 in metric, where the inch-based
             // fields use 0 in metric.
-            TextEdit.CTextEdit.ControlLeave(txtLength, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 2));
+            TextEdit.CTextEdit.ControlLeave(txtLength, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 2));
 
             // Dividing by ft_to_m stores the length in feet; with a factor of 0.3048, an entry of
             // 3.048 becomes 10.
@@ -278,7 +278,7 @@ namespace SolmeVan
                 txtReinforcingDiameter.ForeColor = System.Drawing.Color.Blue;
             // Bar diameter follows the inch conventions of the cover fields: 4 or 0 decimals,
             // divided by in_to_mm.
-            TextEdit.CTextEdit.ControlLeave(txtReinforcingDiameter, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtReinforcingDiameter, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
 
             m_oCulvertData.ReinforcingDiameter = (float)System.Convert.ToDouble(txtReinforcingDiameter.Text) / (float)oUnits.in_to_mm;
         }
@@ -392,7 +392,7 @@ namespace SolmeVan
                 txtSoilDensity.ForeColor = System.Drawing.Color.Blue;
             // Soil density keeps 3 decimals in English units and none in metric; dividing by
             // kcf_to_kgm3 stores it in kcf.
-            TextEdit.CTextEdit.ControlLeave(txtSoilDensity, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 3 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtSoilDensity, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 3 : 0));
 
             m_oCulvertData.SoilDensity = (float)System.Convert.ToDouble(txtSoilDensity.Text) / (float)oUnits.kcf_to_kgm3;
         }
@@ -468,7 +468,7 @@ namespace SolmeVan
             if (System.Convert.ToDouble(txtTopHaunchX.Text) != m_oCulvertData.TopHaunchX)
                 txtTopHaunchX.ForeColor = System.Drawing.Color.Blue;
 
-            TextEdit.CTextEdit.ControlLeave(txtTopHaunchX, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtTopHaunchX, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
 
 
             // The quotient is computed in float and then widened to double for the clamp below.
@@ -498,7 +498,7 @@ namespace SolmeVan
             if (System.Convert.ToDouble(txtTopHaunchY.Text) != m_oCulvertData.TopHaunchY)
                 txtTopHaunchY.ForeColor = System.Drawing.Color.Blue;
 
-            TextEdit.CTextEdit.ControlLeave(txtTopHaunchY, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtTopHaunchY, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
 
 
 
@@ -535,7 +535,7 @@ namespace SolmeVan
                 if (System.Convert.ToDouble(txtTopSlabThickness.Text) != m_oCulvertData.TopSlabThickness)
                     txtTopSlabThickness.ForeColor = System.Drawing.Color.Blue;
             }
-            TextEdit.CTextEdit.ControlLeave(txtTopSlabThickness, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(Renledex.Units.English) ? 4 : 0));
+            TextEdit.CTextEdit.ControlLeave(txtTopSlabThickness, TextEdit.FieldTypes.Real, (int)((int)(m_oCulvertData.Units) == (int)(UnitTypes.US) ? 4 : 0));
             if (m_oCulvertData.ProgramOperation == ProgramOperationTypes.DesignMode)
             {
                 m_oCulvertData.OptionalMinValueTopSlab = (float)System.Convert.ToDouble(txtTopSlabThickness.Text) / (float)oUnits.in_to_mm;

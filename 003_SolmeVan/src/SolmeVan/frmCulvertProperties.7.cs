@@ -1,6 +1,3 @@
-using Eisenstein.Controls;
-using SolmeVan.CulvertCalculator.US;
-using SolmeVanReportGenerator;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -90,18 +87,18 @@ namespace SolmeVan
 
         private void cmbWallJointBC_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index 0 maps to None and index 1 to MomentAndShear. The label is blue while the
+            // Index 0 maps to Moment and index 1 to MomentAndShear. The label is blue while the
             // selection differs from the stored release and black when it matches.
-            if (m_oCulvertData.WallJointRelease != WallJointReleases.None && cmbWallJointBC.SelectedIndex == 0) this.lblWallJointBC.ForeColor = Color.Blue;
+            if (m_oCulvertData.WallJointRelease != WallJointReleases.Moment && cmbWallJointBC.SelectedIndex == 0) this.lblWallJointBC.ForeColor = Color.Blue;
             else if (m_oCulvertData.WallJointRelease != WallJointReleases.MomentAndShear && cmbWallJointBC.SelectedIndex == 1) this.lblWallJointBC.ForeColor = Color.Blue;
             else this.lblWallJointBC.ForeColor = Color.Black;
         }
 
         private void cmbWallJointDeflection_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Here index 0 maps to Free and index 1 to None.
-            if (m_oCulvertData.WallJointDeflection != WallJointDeflectionss.Free && cmbWallJointDeflection.SelectedIndex == 0) this.lblWallJointDeflection.ForeColor = Color.Blue;
-            else if (m_oCulvertData.WallJointDeflection != WallJointDeflectionss.None && cmbWallJointDeflection.SelectedIndex == 1) this.lblWallJointDeflection.ForeColor = Color.Blue;
+            // Here index 0 maps to Restrained and index 1 to Free.
+            if (m_oCulvertData.WallJointDeflection != WallJointDeflectionss.Restrained && cmbWallJointDeflection.SelectedIndex == 0) this.lblWallJointDeflection.ForeColor = Color.Blue;
+            else if (m_oCulvertData.WallJointDeflection != WallJointDeflectionss.Free && cmbWallJointDeflection.SelectedIndex == 1) this.lblWallJointDeflection.ForeColor = Color.Blue;
             else this.lblWallJointDeflection.ForeColor = Color.Black;
         }
 

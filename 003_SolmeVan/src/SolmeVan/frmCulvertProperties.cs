@@ -380,7 +380,7 @@ namespace SolmeVan
 			}
 
 			// * Culvert Type *
-			if (m_oCulvertData.CulvertType == ConstructionTypes.Precast && m_oCulvertData.Length > 60)
+			if (m_oCulvertData.CulvertType == CulvertTypes.Precast && m_oCulvertData.Length > 60)
 			{
 				string strMessage = $"Precast culvert length cannot be longer than {oUnits.dFtM(60, 0, 1)} {oUnits.ft_m}.";
 				System.Windows.Forms.MessageBox.Show(strMessage, "Invalid Data", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
