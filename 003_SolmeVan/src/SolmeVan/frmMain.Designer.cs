@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Renledex;
 using Renledex.Reinforcement;
+using Mesh = Renledex.Reinforcement.Mesh;
 
 namespace SolmeVan
 {
@@ -105,9 +106,9 @@ namespace SolmeVan
                     culvert.GetBoxLenStructDefRefLen().SetValue(m_oCulvertData.Length, (int)Abosys.LengthUnitType.Feet);
                 else
                     culvert.GetBoxLenStructDefRefLen().SetValue(m_oCulvertData.Length * m_oConvert.ft_to_m, (int)Abosys.LengthUnitType.Meter);
-                ElreFen.IDoCulvertAltList culvertaltlist = culvert.GsolmeVanAltList();
-                ElreFen.IDoCulvertDefList culvertdeflist2 = culvert.GsolmeVanDefList();
-                ElreFen.IDoRcBoxCulvertDef culvertdef = culvertdeflist2.Add(50603);
+                ElreFen.IDoCulvertAltList culvertaltlist = (ElreFen.IDoCulvertAltList)culvert.GsolmeVanAltList();
+                ElreFen.IDoCulvertDefList culvertdeflist2 = (ElreFen.IDoCulvertDefList)culvert.GsolmeVanDefList();
+                ElreFen.IDoRcBoxCulvertDef culvertdef = (ElreFen.IDoRcBoxCulvertDef)culvertdeflist2.Add(50603);
                 if (m_oCulvertData.Units == UnitTypes.US)
                     culvertdef.GetCellHeight().SetValue(m_oCulvertData.ClearHeight, (int)Abosys.LengthUnitType.Feet);
                 else
@@ -383,7 +384,7 @@ namespace SolmeVan
 
                 /******************************************************************************************/
                 ElreFen.IDoCulvertDefSegmentList culvertdefseglist = culvertdef.GsolmeVanDefSegmentList();
-                ElreFen.IDoCulvertDefRcBoxSeg culvertdefboxseg = culvertdefseglist.Add(51703);
+                ElreFen.IDoCulvertDefRcBoxSeg culvertdefboxseg = (ElreFen.IDoCulvertDefRcBoxSeg)culvertdefseglist.Add(51703);
                 culvertdefboxseg.GetName().SetValue("Culvert Seg");
                 culvertdefboxseg.SetSegmentConcreteId(lConc);
                 if (m_oCulvertData.Units == UnitTypes.US)

@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -10,7 +11,6 @@ namespace ElreFen
     /// </summary>
     [Guid("A0316F4A-8F4D-4FF6-982C-4BD70A896045")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     [ComImport]
     public interface IDoCulvertDefRcboxSegWallSet
     {

@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -8,7 +9,6 @@ namespace ElreFen
   /// Dispatch interface whose only member, Add, returns the new item already typed as DoCulvertAlt.
   /// </summary>
   [Guid("7C5B32EC-777D-49D2-B4A8-C64FE8BED638")]
-  [TypeIdentifier]
   [ComImport]
   [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
   public interface IDoCulvertAltList

@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -11,7 +12,6 @@ namespace ElreFen
     /// </summary>
     [Guid("6D16C1A3-4015-4EF6-9913-D59179225EBC")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     [ComImport]
     public interface IDoCulvertBarMarkDef
     {

@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -11,7 +12,6 @@ namespace ElreFen
     /// </summary>
     [Guid("3D287BB8-8266-48CD-9102-37456E1DAC96")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     [ComImport]
     public interface IDoCulvertDefRcboxSegCellSet
     {

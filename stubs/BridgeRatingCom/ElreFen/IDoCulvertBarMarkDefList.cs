@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -5,7 +6,6 @@ using System.Runtime.InteropServices;
 namespace ElreFen
 {
   [Guid("8F3AA235-192C-476E-8B80-F6AAA5305C8E")]
-  [TypeIdentifier]
   [ComImport]
   [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
   public interface IDoCulvertBarMarkDefList

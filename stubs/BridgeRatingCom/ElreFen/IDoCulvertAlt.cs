@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -6,105 +7,107 @@ using abedata;
 namespace ElreFen
 {
     /// <summary>
-    /// Dispatch interface for a box segment of a culvert definition. Calls bind by DispId, so
-    /// numbers must match the host's and the Guid must stay fixed.
+    /// Dispatch interface for a culvert alternative. Calls bind through IDispatch by DispId, so
+    /// each number must match the host's member; declaration order does not matter and the gaps in
+    /// numbering are expected. The Guid must stay fixed for TypeIdentifier type equivalence.
     /// </summary>
-    [Guid("58CF353A-1FFE-404A-9106-FE4D4A82AE0F")]
+    [Guid("82D477F9-B7B2-4590-A1D8-AE1AA6F14F43")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     [ComImport]
-    public interface IDoCulvertDefRcBoxSeg
+    public interface IDoCulvertAlt
     {
         /// <summary>
-        /// Thicknesses are not on the segment itself; they are read from the cell set and wall set
-        /// child objects returned here and below.
+        /// Takes a plain int object id rather than an object reference.
         /// </summary>
-        [DispId(11)]
+        [DispId(2)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DoCulvertDefRcboxSegCellSet GsolmeVanDefRcboxSegCellSet();
+        bool SsolmeVanDefId(int lCulvertDefObjectId);
 
-        [DispId(12)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DoCulvertDefRcboxSegWallSet GsolmeVanDefRcboxSegWallSet();
-
-        [DispId(13)]
+        [DispId(3)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         DeString GetName();
 
-        [DispId(16)]
+        [DispId(4)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetSegmentLength();
+        DeString GetDescr();
 
-        /// <summary>
-        /// Fill depth is read separately at the start and end edges, so the two ends can differ.
-        /// </summary>
+        [DispId(5)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetUnitsType();
+
+        [DispId(6)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetTopSlabExteriorExposureFactor();
+
+        [DispId(7)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetDefaultAnalysisMethodType();
+
+        [DispId(8)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetConstructionType();
+
+        [DispId(9)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetInstallationMethodType();
+
+        [DispId(11)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetSoilEhLoadFactorType();
+
+        [DispId(12)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeType GetSoilEarthPressCoeffType();
+
         [DispId(19)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetDepthFillStartEdge();
-
-        [DispId(20)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetDepthFillEndEdge();
-
-        [DispId(21)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetWearingSurfaceUnitLoad();
-
-        [DispId(22)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetWearingSurfaceThickness();
+        int GetObjectId();
 
         /// <summary>
-        /// Surcharge heights are kept separately for Lrfd and Lfd; neither getter derives one from
-        /// the other.
+        /// This getter and SetSpecEditionSysGuid are both keyed by an analysis method type; read
+        /// and write with the same value.
         /// </summary>
-        [DispId(23)]
+        [DispId(32)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetLrfdLLSurchargeHeight();
-
-        [DispId(24)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetLfdLLSurchargeHeight();
-
-        [DispId(25)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetWaterHeight();
+        DeType GetSpecEditionChoiceType(int lAnalysisMethodType);
 
         /// <summary>
-        /// Concrete is linked by an int object id, not by an object reference.
+        /// The edition identifier crosses as a BSTR, so a System.Guid must be formatted as a string
+        /// before the call.
         /// </summary>
-        [DispId(28)]
+        [DispId(34)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        bool SetSegmentConcreteId(int lConcreteObjectId);
+        bool SetSpecEditionSysGuid(int lAnalysisMethodType, [MarshalAs(UnmanagedType.BStr)] string sSpecEditionGuid);
 
-        [DispId(29)]
+        [DispId(49)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DoCulvdefRcboxSegReinprofList GsolmeVanDefRcboxSegReinfProfList();
+        DeType GetSideFillConditionType();
 
-        /// <summary>
-        /// Live load distribution factors are likewise kept separately for Std and Lrfd.
-        /// </summary>
-        [DispId(37)]
+        [DispId(51)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetStdLiveLoadDistributionFactor();
+        DeDouble GetBottomSlabExteriorExposureFactor();
 
-        [DispId(38)]
+        [DispId(52)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetLrfdLiveLoadDistributionFactor();
+        DeDouble GetWallExteriorExposureFactor();
+
+        [DispId(53)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetSurfaceInteriorExposureFactor();
     }
 
 }

@@ -1,3 +1,4 @@
+// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -6,108 +7,104 @@ using abedata;
 namespace ElreFen
 {
     /// <summary>
-    /// Dispatch interface for a culvert alternative. Calls bind through IDispatch by DispId, so
-    /// each number must match the host's member; declaration order does not matter and the gaps in
-    /// numbering are expected. The Guid must stay fixed for TypeIdentifier type equivalence.
+    /// Dispatch interface for a box segment of a culvert definition. Calls bind by DispId, so
+    /// numbers must match the host's and the Guid must stay fixed.
     /// </summary>
-    [Guid("82D477F9-B7B2-4590-A1D8-AE1AA6F14F43")]
+    [Guid("58CF353A-1FFE-404A-9106-FE4D4A82AE0F")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    [TypeIdentifier]
     [ComImport]
-    public interface IDoCulvertAlt
+    public interface IDoCulvertDefRcBoxSeg
     {
         /// <summary>
-        /// Takes a plain int object id rather than an object reference.
+        /// Thicknesses are not on the segment itself; they are read from the cell set and wall set
+        /// child objects returned here and below.
         /// </summary>
-        [DispId(2)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        bool SsolmeVanDefId(int lCulvertDefObjectId);
-
-        [DispId(3)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeString GetName();
-
-        [DispId(4)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeString GetDescr();
-
-        [DispId(5)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetUnitsType();
-
-        [DispId(6)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetTopSlabExteriorExposureFactor();
-
-        [DispId(7)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetDefaultAnalysisMethodType();
-
-        [DispId(8)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetConstructionType();
-
-        [DispId(9)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetInstallationMethodType();
-
         [DispId(11)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetSoilEhLoadFactorType();
+        DoCulvertDefRcboxSegCellSet GsolmeVanDefRcboxSegCellSet();
 
         [DispId(12)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetSoilEarthPressCoeffType();
+        DoCulvertDefRcboxSegWallSet GsolmeVanDefRcboxSegWallSet();
 
+        [DispId(13)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeString GetName();
+
+        [DispId(16)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetSegmentLength();
+
+        /// <summary>
+        /// Fill depth is read separately at the start and end edges, so the two ends can differ.
+        /// </summary>
         [DispId(19)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        int GetObjectId();
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetDepthFillStartEdge();
+
+        [DispId(20)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetDepthFillEndEdge();
+
+        [DispId(21)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetWearingSurfaceUnitLoad();
+
+        [DispId(22)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetWearingSurfaceThickness();
 
         /// <summary>
-        /// This getter and SetSpecEditionSysGuid are both keyed by an analysis method type; read
-        /// and write with the same value.
+        /// Surcharge heights are kept separately for Lrfd and Lfd; neither getter derives one from
+        /// the other.
         /// </summary>
-        [DispId(32)]
+        [DispId(23)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetSpecEditionChoiceType(int lAnalysisMethodType);
+        DeDouble GetLrfdLLSurchargeHeight();
+
+        [DispId(24)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetLfdLLSurchargeHeight();
+
+        [DispId(25)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        DeDouble GetWaterHeight();
 
         /// <summary>
-        /// The edition identifier crosses as a BSTR, so a System.Guid must be formatted as a string
-        /// before the call.
+        /// Concrete is linked by an int object id, not by an object reference.
         /// </summary>
-        [DispId(34)]
+        [DispId(28)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        bool SetSpecEditionSysGuid(int lAnalysisMethodType, [MarshalAs(UnmanagedType.BStr)] string sSpecEditionGuid);
+        bool SetSegmentConcreteId(int lConcreteObjectId);
 
-        [DispId(49)]
+        [DispId(29)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeType GetSideFillConditionType();
+        DoCulvdefRcboxSegReinprofList GsolmeVanDefRcboxSegReinfProfList();
 
-        [DispId(51)]
+        /// <summary>
+        /// Live load distribution factors are likewise kept separately for Std and Lrfd.
+        /// </summary>
+        [DispId(37)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetBottomSlabExteriorExposureFactor();
+        DeDouble GetStdLiveLoadDistributionFactor();
 
-        [DispId(52)]
+        [DispId(38)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetWallExteriorExposureFactor();
-
-        [DispId(53)]
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.Interface)]
-        DeDouble GetSurfaceInteriorExposureFactor();
+        DeDouble GetLrfdLiveLoadDistributionFactor();
     }
 
 }
