@@ -131,7 +131,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.TopSlabInsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInteriorTop;
@@ -161,7 +161,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.CornerTopBar);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float coverTop = _culvert.CoverExteriorTopSlab;
@@ -203,7 +203,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.BottomSlabInsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInteriorBottom;
@@ -225,7 +225,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.CornerBottomBar);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float coverBottom = _culvert.CoverExteriorBottomSlab;
@@ -262,7 +262,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.TopSlabOutsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorTopSlab;
@@ -286,7 +286,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.BottomSlabOutsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorBottomSlab;
@@ -311,7 +311,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.ExteriorWallInsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInterior;
@@ -347,7 +347,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.ExteriorWallOutsideFace);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverExteriorWalls;
@@ -378,7 +378,7 @@ namespace SolmeVan
         {
             devDept.Eyeshot.EntityList returnVal = new devDept.Eyeshot.EntityList();
             CBarMark mark = _culvert.BarSchedule.GetBarMark(BarLocationTypes.InteriorWall);
-            if (mark == null)
+            if (mark == null || mark.Size < 3) // a size below 3 is an empty slot: no bar
                 return returnVal;
             double diameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mark.Size);
             float cover = _culvert.CoverInterior;

@@ -15,13 +15,15 @@ namespace SolmeVan
 	/// </summary>
 	public abstract class frmFieldDialog : Form
 	{
-		private readonly TableLayoutPanel tblFields = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(8) };
+		private readonly Panel pnlFields = new Panel { Dock = DockStyle.Fill };
+		private readonly List<Control[]> rows = new List<Control[]>();
 		private readonly List<Action> loaders = new List<Action>();
 		private readonly List<Func<bool>> savers = new List<Func<bool>>();
 		private readonly ErrorProvider errNumber = new ErrorProvider();
 		protected readonly Button btnOK = new Button { Name = "btnOK", Text = "OK" };
 		protected readonly Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
 		protected readonly Button btnApply = new Button { Name = "btnApply", Text = "Apply" };
+		private readonly FlowLayoutPanel pnlButtons;
 
 		protected frmFieldDialog(string name, string title, bool withApply)
 		{
@@ -30,20 +32,18 @@ namespace SolmeVan
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = ShowInTaskbar = ShowIcon = false;
 			StartPosition = FormStartPosition.CenterParent;
-			AutoSize = true;
-			AutoSizeMode = AutoSizeMode.GrowAndShrink;
 
-			var pnlButtons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Bottom, AutoSize = true, Padding = new Padding(8) };
+			pnlButtons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Bottom, Height = 40, Padding = new Padding(6) };
 			pnlButtons.Controls.Add(btnCancel);
 			if (withApply)
 			{
 				btnOK.Text = "Recalculate";
 				pnlButtons.Controls.Add(btnApply);
-				btnApply.Click += (sender, e) => { if (SaveAllValues()) DialogResult = DialogResult.Ignore; };
+				btnApply.Click += (sender, e) => { if (AcceptValues()) DialogResult = DialogResult.Ignore; };
 			}
 			pnlButtons.Controls.Add(btnOK);
-			btnOK.Click += (sender, e) => { if (SaveAllValues()) DialogResult = DialogResult.OK; };
-			Controls.Add(tblFields);
+			btnOK.Click += (sender, e) => { if (AcceptValues()) DialogResult = DialogResult.OK; };
+			Controls.Add(pnlFields);
 			Controls.Add(pnlButtons);
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
@@ -57,8 +57,34 @@ namespace SolmeVan
 		protected override void OnLoad(EventArgs e)
 		{
 			AddFields();
+			LayOutRows();
 			foreach (Action load in loaders) load();
 			base.OnLoad(e);
+		}
+
+		/// <summary>
+		/// One row under the other: a label and its field, or a control across the dialog.
+		/// </summary>
+		private void LayOutRows()
+		{
+			int labelWidth = 0, width = 320, y = 10;
+			foreach (Control[] row in rows)
+				if (row.Length == 2) labelWidth = Math.Max(labelWidth, row[0].PreferredSize.Width);
+			foreach (Control[] row in rows)
+			{
+				int x = 10;
+				if (row.Length == 2)
+				{
+					row[0].Location = new Point(x, y + 3);
+					x += labelWidth + 8;
+				}
+				Control field = row[row.Length - 1];
+				field.Location = new Point(x, y);
+				foreach (Control c in row) pnlFields.Controls.Add(c);
+				width = Math.Max(width, x + field.Width + 10);
+				y += field.Height + 6;
+			}
+			ClientSize = new Size(width, y + 4 + pnlButtons.Height);
 		}
 
 		/// <summary>
@@ -66,10 +92,13 @@ namespace SolmeVan
 		/// </summary>
 		protected void ReadOnly()
 		{
-			tblFields.Enabled = btnOK.Enabled = btnApply.Enabled = false;
+			pnlFields.Enabled = btnOK.Enabled = btnApply.Enabled = false;
 		}
 
-		private bool SaveAllValues()
+		/// <summary>
+		/// Writes every field back; false keeps the dialog open.
+		/// </summary>
+		protected virtual bool AcceptValues()
 		{
 			bool valid = true;
 			foreach (Func<bool> save in savers) valid &= save();
@@ -79,9 +108,7 @@ namespace SolmeVan
 		private void AddRow(string label, Control control)
 		{
 			control.Name = label;
-			if (!(control is CheckBox)) tblFields.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
-			tblFields.Controls.Add(control);
-			if (control is CheckBox) tblFields.SetColumnSpan(control, 2);
+			rows.Add(control is CheckBox ? new[] { control } : new[] { new Label { Text = label, AutoSize = true }, control });
 		}
 
 		/// <summary>
@@ -89,16 +116,13 @@ namespace SolmeVan
 		/// </summary>
 		protected void AddControl(Control control, Func<bool> save)
 		{
-			tblFields.Controls.Add(control);
-			tblFields.SetColumnSpan(control, 2);
+			rows.Add(new[] { control });
 			savers.Add(save);
 		}
 
 		protected void AddHeading(string text)
 		{
-			var heading = new Label { Text = text, AutoSize = true, Font = new Font(Font, FontStyle.Bold), Padding = new Padding(0, 6, 0, 0) };
-			tblFields.Controls.Add(heading);
-			tblFields.SetColumnSpan(heading, 2);
+			rows.Add(new Control[] { new Label { Text = text, AutoSize = true, Font = new Font(Font, FontStyle.Bold), Padding = new Padding(0, 6, 0, 0) } });
 		}
 
 		/// <summary>
