@@ -81,9 +81,9 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Top"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopBarSpacing * lenSmallConv + ""))));
-            // Bar area is converted as an area (small length squared) per large length. This gives
-            // steel area per unit width in display units.
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            // The bar area over its spacing gives the steel per foot, converted as an area (small
+            // length squared) per large length for display.
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * 12 / Wall.footTopBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             double tmp = Wall.heelFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // Top bars count only negative moment as demand. A non-negative moment is shown as 0.
@@ -98,7 +98,7 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * 12 / Wall.footBotBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.heelFlexure[1] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // Bottom bars count only positive moment as demand. A non-positive moment is shown as
@@ -133,7 +133,7 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Top"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * 12 / Wall.footTopBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.toeFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
@@ -144,7 +144,7 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * 12 / Wall.footBotBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.toeFlexure[1] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
@@ -166,7 +166,7 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Right"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.stemRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.stemBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemRein.Area() * 12 / Wall.stemBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.stemFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // The displayed stem row checks only positive moment against stemFlexure[0].
