@@ -95,7 +95,12 @@ namespace SourceGrid.Cells.Controllers
 
 namespace SourceGrid.Cells
 {
-    public class Cell
+    public interface ICellVirtual
+    {
+        Views.Cell View { get; set; }
+    }
+
+    public class Cell : ICellVirtual
     {
         readonly List<Controllers.ControllerBase> controllers = new List<Controllers.ControllerBase>();
         object value;

@@ -3,6 +3,7 @@
 // place (text or drop-down list), call their controllers after each edit, and copy the selection to the clipboard.
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SourceGrid
@@ -43,7 +44,18 @@ namespace SourceGrid
         public int Height { get => height; set { height = value; grid.Arrange(); } }
     }
 
-    public class Grid : UserControl
+    /// <summary>The grid's frozen header rows and columns, and whether its columns stretch to its width.</summary>
+    public abstract class GridVirtual : Panel
+    {
+        int fixedRows, fixedColumns;
+        bool autoStretch;
+        public int FixedRows { get => fixedRows; set { fixedRows = value; Arrange(); } }
+        public int FixedColumns { get => fixedColumns; set { fixedColumns = value; Arrange(); } }
+        public bool AutoStretchColumnsToFitWidth { get => autoStretch; set { autoStretch = value; Arrange(); } }
+        internal abstract void Arrange();
+    }
+
+    public class Grid : GridVirtual
     {
         readonly DataGridView view = new DataGridView
         {
@@ -53,7 +65,6 @@ namespace SourceGrid
             ClipboardCopyMode = DataGridViewClipboardCopyMode.Disable
         };
         Cells.Cell[,] cells = new Cells.Cell[0, 0];
-        int fixedRows, fixedColumns;
         ClipboardMode clipboardMode;
         GridSelectionMode selectionMode;
 
@@ -74,8 +85,6 @@ namespace SourceGrid
         public RowInfo[] Rows { get; private set; } = new RowInfo[0];
         public int RowsCount { get => Rows.Length; set => Redim(value, ColumnsCount); }
         public int ColumnsCount { get => Columns.Length; set => Redim(RowsCount, value); }
-        public int FixedRows { get => fixedRows; set { fixedRows = value; Arrange(); } }
-        public int FixedColumns { get => fixedColumns; set { fixedColumns = value; Arrange(); } }
         public bool EnableSort { get; set; }
         public CellOptimizeMode OptimizeMode { get; set; }
         public string ToolTipText { get; set; }
@@ -158,18 +167,20 @@ namespace SourceGrid
             return resized;
         }
 
-        internal void Arrange()
+        internal override void Arrange()
         {
+            int total = Columns.Sum(column => column.width), shown = view.ClientSize.Width - 2;
+            double stretch = AutoStretchColumnsToFitWidth && total > 0 && total < shown ? (double)shown / total : 1;
             for (int c = 0; c < view.ColumnCount; c++)
             {
-                view.Columns[c].Width = Columns[c].width;
+                view.Columns[c].Width = (int)(Columns[c].width * stretch);
                 view.Columns[c].SortMode = DataGridViewColumnSortMode.NotSortable;
-                view.Columns[c].Frozen = c < fixedColumns;
+                view.Columns[c].Frozen = c < FixedColumns;
             }
             for (int r = 0; r < view.RowCount; r++)
             {
                 view.Rows[r].Height = Rows[r].height;
-                view.Rows[r].Frozen = r < fixedRows;
+                view.Rows[r].Frozen = r < FixedRows;
             }
             view.Invalidate();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -54,6 +55,38 @@ namespace SolmeVan.Tests.Forms
                 Assert.Equal(0, double.Parse(height.Text));
                 Assert.Equal(0f, form.CulvertDataObject.ClearHeight);
             }
+        }
+
+        /// <summary>
+        /// A spacing typed into the bar grid gives the row its new area provided, and OK writes the
+        /// spacing to the project's bar mark (in analysis mode; design mode keeps its own bars).
+        /// </summary>
+        [Fact]
+        public void Reinforcement_EditedSpacingRecomputesTheAreaAndIsKeptOnOk()
+        {
+            var run = new AnalysedProject();
+            var project = CopyExtensions.DeepCopy(run.Project);
+            project.ProgramOperation = ProgramOperationTypes.AnalysisMode; // the bars of a design are checked in analysis mode
+            var form = new frmReinforcement { CulvertDataObject = project };
+            AnalysedProject.ShowAndPaint(form);
+            var grid = AnalysedProject.Field<SourceGrid.Grid>(form, "gridReinforcement");
+            int row = Enumerable.Range(2, grid.RowsCount - 2).First(r => (string)grid[r, 1].Value == "A100 (AS2)");
+            int size = Convert.ToInt32(grid[row, 2].Value);
+            float area = (float)grid[row, 4].Value, spacing = (float)grid[row, 3].Value;
+
+            var view = grid.Controls.OfType<DataGridView>().Single();
+            view.CurrentCell = view[3, row];
+            view.BeginEdit(true);
+            view.EditingControl.Text = (2 * spacing).ToString();
+            view.EndEdit();
+
+            Assert.Equal(2 * spacing, (float)grid[row, 3].Value);
+            Assert.Equal(area / 2, (float)grid[row, 4].Value, 3);
+            AnalysedProject.Field<Button>(form, "btnOK").PerformClick();
+            var mark = new CBarMark();
+            Assert.True(form.CulvertDataObject.BarSchedule.GetBarMark(BarLocationTypes.TopSlabInsideFace, ref mark)); // A100
+            Assert.Equal((size, 2 * spacing), (mark.Size, mark.Spacing));
+            form.Dispose();
         }
     }
 }

@@ -5,11 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using BridgeAnalysisDesign.ReinforceShear;
-using BridgeAnalysisDesign.ReinforceFlexuralSlab;
 
-using DevAge.Drawing;
-using DevAge.Drawing.Blocks;
 
 using SourceGrid;
 using SourceGrid.Cells;
@@ -19,9 +15,6 @@ using SourceGrid.Cells.Editors;
 
 using Renledex;
 using SolmeVan;
-using SolmeVan.Calculations;
-using SelteRa;
-using ExceptionReporting;
 
 
 #endregion

@@ -306,25 +306,25 @@ namespace SolmeVan
             //The >0.1% check is built into the requirement that it is in the gray boxes
             if (0.4 * BaseSize[(int)Main] > BaseSize[(int)Cross] && 0.4 * BaseSize[(int)Cross] > BaseSize[(int)Main])
             {
-                ((Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 2]).View.ForeColor = Color.Red;
+                ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 2]).View.ForeColor = Color.Red;
                 // The flag is only ever raised here, never lowered, so it accumulates across all
                 // the pair checks in one pass.
                 FourtyPercentFlag = true;
             }
             else
             {
-                ((Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 2]).View.ForeColor = Color.Black;
+                ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 2]).View.ForeColor = Color.Black;
             }
             // The nonzero guard keeps rows without nest bars from ever being colored red in column
             // 4.
             if (0.4 * NestSize[(int)Main] > BaseSize[(int)Cross] && 0.4 * BaseSize[(int)Cross] > NestSize[(int)Main] && NestSize[(int)Main] != 0)
             {
-                ((Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 4]).View.ForeColor = Color.Red;
+                ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 4]).View.ForeColor = Color.Red;
                 FourtyPercentFlag = true;
             }
             else
             {
-                ((Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 4]).View.ForeColor = Color.Black;
+                ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 4]).View.ForeColor = Color.Black;
             }
         }// method FlagFourtyPercentCells
 
@@ -477,7 +477,7 @@ namespace SolmeVan
         private void txtBoxBaseReinf_Leave(object sender, System.EventArgs e)
         {
             TextEdit.CTextEdit.ControlLeave(txtBoxBaseReinf, TextEdit.FieldTypes.Real,
-                    (m_oCulvertData.Units == UnitType.US) ? 2 : 2);
+                    (m_oCulvertData.Units == UnitTypes.US) ? 2 : 2);
             txtBoxBaseReinf.ForeColor = SetTextboxColor(txtBoxBaseReinf.Text, m_oCulvertData.BaseReinfArea);
         }
 
@@ -605,7 +605,7 @@ namespace SolmeVan
         private void txtMaxCrossWireSpacing_Leave(object sender, EventArgs e)
         {
             TextEdit.CTextEdit.ControlLeave(txtMaxCrossWireSpacing,TextEdit.FieldTypes.Real,
-                    (m_oCulvertData.Units == UnitType.US) ? 2 : 2);
+                    (m_oCulvertData.Units == UnitTypes.US) ? 2 : 2);
             txtMaxCrossWireSpacing.ForeColor = SetTextboxColor(txtMaxCrossWireSpacing.Text, m_oCulvertData.MaxCrossWireSpacing);
         }
 

@@ -1,17 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using SourceGrid.Cells.Real;
-using SourceGrid.Selection;
 using SourceGrid.Cells.Editors;
 using SourceGrid.Cells.Controllers;
 using SourceGrid.Cells;
-using SourceGrid.Cells.Models;
-using UtilityLibrary;
-using Renledex.Error;
-using Renledex.Error.Interface;
-using Renledex.EventArgs;
-using Renledex.Tables;
 using Renledex;
 
 
