@@ -7,17 +7,9 @@ using System.IO;
 using System.Xml.XPath;
 using System.Printing;
 
-using BridgeAnalysis.Generic;
-using BridgeAnalysis.Generic.AnalysisUtility;
 
-using BrDr.Bridge.Lrfr;
 
-using Renledex.Bridge;
-using Renledex.Bridge.Lrfr;
-using Renledex.Framework.Utility;
 
-using HetricPrint;
-using PDFEngine;
 
 namespace SolmeVan
 {

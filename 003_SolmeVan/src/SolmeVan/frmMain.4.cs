@@ -14,13 +14,7 @@ using System.Windows.Media.Media3D;
 using System.Windows.Annotations;
 using System.Windows.Documents.DocumentStructures;
 using System.Windows.Shapes;
-using Renledex.Culvert;
 using Renledex.Reinforcement;
-using ExtensionMethods;
-using AnalysisEngine;
-using BarSchedule;
-using BeamStress;
-using renledex_metafile_data_generator;
 
 
 namespace SolmeVan

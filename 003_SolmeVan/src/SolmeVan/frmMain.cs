@@ -2,16 +2,13 @@
 
 using BELNETEC.BrDR.Domain.Bridge;
 using BELNETEC.BrDR.Domain.Library;
-using SolmeVan.CulvertData.Main;
 using SolmeVan.Properties;
 using Renledex;
-using Renledex.ExceptionHandling;
 using Renledex.Interface;
-using Renledex.IO;
 using Renledex.Reinforcement;
 using Renledex.Reinforcement.Mesh;
-using GlobalVariables;
-using GlobalVariables.Reinforcement;
+using static SolmeVan.GlobalVariables.Reinforcement;
+using DoCulvertBarMarkDef = BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +23,6 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using Abosys;
 using ElreFen;
-using SystemGMU;
 using System.Xml;
 using System.Diagnostics;
 
@@ -56,7 +52,7 @@ namespace SolmeVan
         ArrayList m_oMRUFileList = new ArrayList();
 
         // new results library
-        ReinforcementLibrary ReinfLibrary = new ReinforcementLibrary();
+        Renledex.Reinforcement.ReinforcementLibrary ReinfLibrary = new Renledex.Reinforcement.ReinforcementLibrary();
         ResultsLibrary Results = new ResultsLibrary();
 
         //Print
