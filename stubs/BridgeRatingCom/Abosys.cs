@@ -27,12 +27,12 @@ namespace Abosys
         bool MoveTo(int index);
     }
 
-    // Unit ids, as the export passes them with a value. Inch (22), millimetre (24), square inch (61), square
-    // millimetre (62) and the wire loads (82, 83) are the ids that the export also passes as plain numbers.
-    public enum LengthUnitType { Feet = 21, Inch = 22, Meter = 23, Millimeter = 24 }
-    public enum AngleUnitType { Degree = 31 }
-    public enum StressUnitType { KipPerSquareInch = 41, Megapascal = 43 }
-    public enum LinearDensityUnitType { PoundPerCubicFoot = 71 }
-    public enum DensityUnitType { KilogramPerCubicMeter = 73 }
-    public enum PerUnitConversionType { PerUnitOfLength = 91, PerDegreeFahrenheit = 92, PerDegreeCelcius = 93 }
+    // Unit ids, as the export passes them with a value to the COM server or to 001, whose unit table (abw_sys_unit)
+    // holds the lengths: ft 489, m 490, in 491, mm 492. The other categories follow in the same numbering.
+    public enum LengthUnitType { Feet = 489, Meter = 490, Inch = 491, Millimeter = 492 }
+    public enum AngleUnitType { Degree = 521 }
+    public enum StressUnitType { KipPerSquareInch = 531, Megapascal = 532 }
+    public enum LinearDensityUnitType { PoundPerCubicFoot = 541 }
+    public enum DensityUnitType { KilogramPerCubicMeter = 542 }
+    public enum PerUnitConversionType { PerUnitOfLength = 551, PerDegreeFahrenheit = 552, PerDegreeCelcius = 553 }
 }

@@ -91,6 +91,7 @@ namespace SolmeVan
             if (!Directory.Exists(IniPath)) Directory.CreateDirectory(IniPath);
 
             Ini.IniFile iniFile = new Ini.IniFile(IniPath + "private.ini");
+            LoadMRUArrayList();
 
             // Check to see if a new version is available.
             CheckForUpdate(false, false);

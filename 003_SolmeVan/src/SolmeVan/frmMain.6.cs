@@ -274,7 +274,7 @@ namespace SolmeVan
 			// Opens private.ini file it used to display and keep track of the most recently
 			// used (MRU) engineering files.
 			string sININame = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-			sININame += @"\Contoso Engineering\Contoso Structures\";			
+			sININame += @"\Renledex Software\Renledex Culvert\";			
 			IniFile hIni = new IniFile(sININame + "private.ini");
 			
 			for (int i = 0; i < m_oMRUFileList.Count; i += 1)
