@@ -67,5 +67,44 @@ namespace SolmeVan.Tests.Forms
                 return painted;
             }
         }
+
+        /// <summary>
+        /// Answers the next file dialog the form opens (a modal one, shown by its own code) with
+        /// the given file, as the user would type it and press Open or Save.
+        /// </summary>
+        public static void AnswerFileDialog(string file)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms)
+                {
+                    var buttons = All(dialog).OfType<Button>().Where(b => b.Visible && (b.Text.Replace("&", "") == "Open" || b.Text.Replace("&", "") == "Save")).ToList();
+                    var name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Visible && c.DropDownStyle != ComboBoxStyle.DropDownList);
+                    if (buttons.Count == 0 || name == null) continue;
+                    timer.Dispose();
+                    name.Text = file;
+                    buttons[0].PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control parent) =>
+            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>Runs a test step that writes the program's private.ini, then puts the file back as it was.</summary>
+        public static void KeepingPrivateIni(Action step)
+        {
+            string ini = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini";
+            byte[] before = System.IO.File.Exists(ini) ? System.IO.File.ReadAllBytes(ini) : null;
+            try { step(); }
+            finally
+            {
+                if (before != null) System.IO.File.WriteAllBytes(ini, before);
+                else if (System.IO.File.Exists(ini)) System.IO.File.Delete(ini);
+            }
+        }
     }
 }

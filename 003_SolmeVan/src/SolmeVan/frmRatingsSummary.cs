@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Linq;
 using Renledex;
 using Evvivex;
-using SolmeVan.External_Messages;
 using SolmeVan.Critical_Sections;
 
 using System.Drawing.Printing;
@@ -206,7 +205,7 @@ namespace SolmeVan
 		private void FillOutputArrayLists_Old(Evvivex.TruckLibrary truckLibrary, ResultsLibrary resultsLibrary)	
 		{
 			int num;
-            if (m_oCulvertData.Units != eUnits.American) num = 0;
+            if (m_oCulvertData.Units != UnitTypes.US) num = 0;
 			else num = 1;
 			
 			Converter Convert = new Converter(num != 0);
@@ -269,7 +268,7 @@ namespace SolmeVan
         private void FillOutputArrayLists(Evvivex.TruckLibrary truckLibrary, ResultsLibrary resultsLibrary)
         {
             int num;
-            if (m_oCulvertData.Units != eUnits.American) num = 0;
+            if (m_oCulvertData.Units != UnitTypes.US) num = 0;
             else num = 1;
 
             Converter Convert = new Converter(num != 0);

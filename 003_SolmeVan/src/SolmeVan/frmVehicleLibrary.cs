@@ -502,7 +502,7 @@ namespace SolmeVan
             else
                 nUnitIndex = 1;
 
-            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 1);
+            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 0);
 
 			// With no axles, the grid keeps whatever rows it already had.
 			if(m_oTruck.AxleCount == 0)
@@ -559,7 +559,7 @@ namespace SolmeVan
             else
                 nUnitIndex = 1;
 
-            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 1);
+            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 0);
 
 			gridAxleWeights.RowsCount = 1;
 
@@ -606,7 +606,7 @@ namespace SolmeVan
             else
                 nUnitIndex = 1;
 
-            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 1);
+            Renledex.Converter oConverter = new Renledex.Converter(nUnitIndex == 0);
 
 			//Fill in the textboxes
 			txtVehicleName.Text = m_oTruck.Name;
