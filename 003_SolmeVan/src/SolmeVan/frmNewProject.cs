@@ -6,16 +6,10 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
-using Renledex.Templates.UI;
 using Renledex.Interfaces;
 using Renledex.Foundation;
-using Renledex.Materials;
-using Renledex.Code;
-using Renledex.Design;
 using Renledex.Reinforcement;
-using Renledex.Classes;
 using Renledex.Section;
-using Renledex.DataBase;
 
 namespace SolmeVan
 {
@@ -214,7 +208,7 @@ namespace SolmeVan
                         aBarMark.Truck = m_oCulvertData.Trucks.AnalysisTrucks.First().Key;
                 if (m_oCulvertData.ReinforcementLib == null)
                 {
-                    m_oCulvertData.ReinforcementLib = new ReinforcementLibrary();
+                    m_oCulvertData.ReinforcementLib = new Renledex.Reinforcement.ReinforcementLibrary();
                     if (m_oCulvertData.Reinforcement != null)
                     {
                         if (m_oCulvertData.Reinforcement.ReinforcementType == "REBAR")
