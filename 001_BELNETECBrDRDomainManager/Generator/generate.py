@@ -85,6 +85,15 @@ def parse(path):
     for t in tables.values():
         if 'list' in t['flags']:
             tables[t['flags']['list']]['lists'].append(t['stem'])
+    # Import/export: a column that a ref of another name points at a row of the object's own tables carries
+    # [ForeignKey(<that row's key>)], so that the keys of an imported object are remapped in it too.
+    stems = {'Do' + d['name']: d['stem'] for d in dos}
+    for d in dos:
+        for p, c, w in d['props']:
+            if w and w[0] == 'ref' and len(w) == 3 and w[2] in stems:
+                key = next((n for n, ty in tables[stems[w[2]]]['cols'] if ty == 'key'), None)
+                if key and key != w[1]:
+                    tables[d['stem']].setdefault('fks', {})[w[1]] = key
     return tables, dos
 
 
@@ -109,7 +118,8 @@ def payload_file(t, tables):
            f'namespace BELNETEC.BrDR.Payload.{a}\n{{\n    [Table("{table_name(t)}")]\n'
            f'    public class Abw{s}Payload : PayloadBase\n    {{\n']
     for name, typ in t['cols']:
-        out.append(('        [Key]\n' if typ in ('key', 'keystr') else '') + f'        public {cs_type(typ)} {name} {{ get; set; }}\n')
+        fk = t.get('fks', {}).get(name)
+        out.append(('        [Key]\n' if typ in ('key', 'keystr') else '') + (f'        [ForeignKey("{fk}")]\n' if fk else '') + f'        public {cs_type(typ)} {name} {{ get; set; }}\n')
     out.append(f'    }}\n\n    public class Abw{s}PayloadRecord : PayloadRecord<Abw{s}Payload> {{ }}\n')
     if t['lists'] or 'list' in f or 'recordlist' in f:
         out.append(f'\n    public class Abw{s}PayloadRecordList : PayloadRecordList<Abw{s}PayloadRecord> {{ }}\n')

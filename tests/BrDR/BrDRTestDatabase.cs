@@ -16,18 +16,22 @@ namespace SolmeVan.Tests.BrDR
         public static NpgsqlConnectionStringBuilder Settings => new NpgsqlConnectionStringBuilder(
             Environment.GetEnvironmentVariable("BRDR_TEST_CONNECTION") ?? "Host=localhost;Port=5432;Database=brdr_test;Username=brdr;Password=brdr");
 
-        public static void Connect()
+        /// <summary>
+        /// The test database, or another of the same server (brdr_test_import, which .ci/run makes beside it).
+        /// </summary>
+        public static void Connect(string sDatabase = null)
         {
             var settings = Settings;
+            settings.Database = sDatabase ?? settings.Database;
             Assert.True(SysDatabase.CreateConnectionPostgreSql(settings.Username, settings.Password, settings.Database, settings.Host, settings.Port));
         }
 
         /// <summary>
         /// The start of a session behind the licence check (BRIDGEWare's own InternalStartSessionDatabase) as the user.
         /// </summary>
-        public static bool StartSession(string sUsername)
+        public static bool StartSession(string sUsername, string sDatabase = null)
         {
-            Connect();
+            Connect(sDatabase);
             SysError.ReportErrors();
             return (bool)typeof(BRIDGEWare).GetMethod("InternalStartSessionDatabase", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { sUsername });
         }

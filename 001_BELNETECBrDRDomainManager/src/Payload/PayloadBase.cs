@@ -90,10 +90,16 @@ namespace BELNETEC.BrDR.Payload
         {
             Property = property;
             Name = property.GetCustomAttribute<ColumnAttribute>()?.Name ?? Regex.Replace(property.Name, "(?<=[a-z0-9])(?=[A-Z])", "_").ToLowerInvariant();
+            ReferencedKey = property.GetCustomAttribute<ForeignKeyAttribute>()?.Name ?? property.Name;
         }
 
         public PropertyInfo Property { get; }
         public string Name { get; }
+
+        /// <summary>
+        /// The key property of the rows whose keys the column holds: its [ForeignKey], or else its own name.
+        /// </summary>
+        public string ReferencedKey { get; }
         public Type Type => Nullable.GetUnderlyingType(Property.PropertyType) ?? Property.PropertyType;
     }
 

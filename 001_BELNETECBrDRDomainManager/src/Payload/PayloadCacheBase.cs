@@ -99,7 +99,7 @@ namespace BELNETEC.BrDR.Payload
 
         /// <summary>
         /// Gives the rows read from another database new temporary keys, and the columns that refer to them (named as the
-        /// key of their table) the same.
+        /// key of their table, or by their [ForeignKey]) the same.
         /// </summary>
         public void ResetNegativeDatabaseKeys()
         {
@@ -112,8 +112,8 @@ namespace BELNETEC.BrDR.Payload
                 map[(int)payload.GetValue(key)] = PayloadBase.NewTemporaryKey();
             }
             foreach (var payload in Payloads)
-                foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int) && newKeys.ContainsKey(c.Property.Name)))
-                    if (payload.GetValue(column) is int iKey && newKeys[column.Property.Name].TryGetValue(iKey, out var iNewKey))
+                foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int) && newKeys.ContainsKey(c.ReferencedKey)))
+                    if (payload.GetValue(column) is int iKey && newKeys[column.ReferencedKey].TryGetValue(iKey, out var iNewKey))
                         column.Property.SetValue(payload, iNewKey);
             SetStatus(PayloadStatus.New);
         }

@@ -17,6 +17,7 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public int? BridgeExchangeType { get; set; }
         public int? ActionType { get; set; }
         public bool? LatestExchangeInd { get; set; }
+        [ForeignKey("EventId")]
         public int? CheckInOutEventId { get; set; }
         public string CommentText { get; set; }
         public string AgencyName { get; set; }

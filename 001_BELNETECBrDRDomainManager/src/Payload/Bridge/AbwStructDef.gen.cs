@@ -20,10 +20,15 @@ namespace BELNETEC.BrDR.Payload.Bridge
         public double? LeftOpeningRotation { get; set; }
         public double? RightOpeningRotation { get; set; }
         public double? BoxLenStructDefRefLen { get; set; }
+        [ForeignKey("BridgeMatlConcId")]
         public int? DefaultConcreteId { get; set; }
+        [ForeignKey("BridgeMatlStlReinfId")]
         public int? DefaultSteelReinforcementId { get; set; }
+        [ForeignKey("BridgeMatlSoilId")]
         public int? SoilId { get; set; }
+        [ForeignKey("CulvertAltId")]
         public int? CurrentCulvertAltId { get; set; }
+        [ForeignKey("CulvertAltId")]
         public int? AsBuiltCulvertAltId { get; set; }
     }
 

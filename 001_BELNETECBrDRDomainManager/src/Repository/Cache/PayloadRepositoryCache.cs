@@ -134,6 +134,14 @@ namespace BELNETEC.BrDR.Repository.Cache
 
         private bool Insert(TCache payloadCache)
         {
+            // An object read from a file or another database (a root key of 0 or more) is new here: its rows get new keys,
+            // and the rows of its lists carry its root's.
+            if (payloadCache.RootRecord.Payload.GetValue(RootTable.Key) is int iRootKey && iRootKey >= 0)
+            {
+                payloadCache.ResetNegativeDatabaseKeys();
+                foreach (var record in payloadCache.RecordLists.SelectMany(l => l.Records))
+                    record.Payload.SetValue(record.Payload.Table.Columns.First(c => c.Name == RootTable.Key.Name), payloadCache.RootRecord.Payload.GetValue(RootTable.Key));
+            }
             PayloadSql.AssignKeys(Connection, payloadCache.Payloads);
             foreach (var payload in payloadCache.Payloads)
                 PayloadSql.Insert(Connection, payload);
