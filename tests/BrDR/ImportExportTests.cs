@@ -82,6 +82,57 @@ namespace SolmeVan.Tests.BrDR
             }
         }
 
+        private static void SetExchangeFunction(string sDatabase, string sFunction)
+        {
+            var settings = BrDRTestDatabase.Settings;
+            settings.Database = sDatabase;
+            using (var connection = new Npgsql.NpgsqlConnection(settings.ConnectionString))
+            {
+                connection.Open();
+                using (var command = new Npgsql.NpgsqlCommand("UPDATE abw_sys_database SET database_bridge_exchange_function = @p0", connection))
+                {
+                    command.Parameters.AddWithValue("p0", sFunction);
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
+        [Fact]
+        public void ABridgeIsExchangedFromARepositoryToAnAgencyAndBack()
+        {
+            SetExchangeFunction(ImportDatabase, "repository");
+            try
+            {
+                StartSessionOn(ImportDatabase);
+                var manager = BRIDGEWare.GetManager<DoBridgeManager>();
+                var bridge = manager.Create();
+                bridge.AgencyCode.SetValue(NewName("E"));
+                bridge.Name.SetValue("Exchanged");
+                Assert.True(manager.Save(bridge), Errors());
+                int iRepositoryId = bridge.BridgeId;
+                Assert.True(manager.CheckInBridge(iRepositoryId, "saved"), Errors());
+                manager.RemoveCachedBridge(iRepositoryId);
+                Assert.True(manager.ExportBridgeFromRepository(iRepositoryId, m_sFile, "to the agency"), Errors());
+
+                StartSessionOn(null);
+                manager = BRIDGEWare.GetManager<DoBridgeManager>();
+                int iAgencyId = manager.ImportBridgeIntoAgency(m_sFile, "from the repository");
+                Assert.True(iAgencyId > 0, Errors());
+                manager.RemoveCachedBridge(iAgencyId);
+                Assert.True(manager.ExportBridgeFromAgency(iAgencyId, m_sFile, "back"), Errors());
+
+                StartSessionOn(ImportDatabase);
+                manager = BRIDGEWare.GetManager<DoBridgeManager>();
+                Assert.True(manager.ImportBridgeIntoRepository(m_sFile, "home"), Errors());
+                Assert.False(manager.IsBridgeBeingExchanged(iRepositoryId, out _));
+                Assert.Equal("Exchanged", manager.Retrieve(iRepositoryId).Name.GetValue());
+            }
+            finally
+            {
+                SetExchangeFunction(ImportDatabase, "exchange");
+            }
+        }
+
         [Fact]
         public void ABridgeFileWithAWrongHeaderIsRefused()
         {

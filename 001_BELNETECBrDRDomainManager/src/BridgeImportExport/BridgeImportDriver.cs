@@ -225,12 +225,16 @@ namespace BELNETEC.BrDR.Domain.Manager.BridgeImportExport
         {
             AbwBridgePayload abwBridgePayload = bridgePayloadCache.BridgePayloadRecord.Current;
             // An imported bridge is always flagged for rating and design. Its bridge-management
-            // link, GUID and sync event are cleared, so it is tied to no management record.
+            // link, GUID and sync event are cleared, so it is tied to no management record; its
+            // creation and modification events are those of the source database, which the file
+            // does not carry, and are cleared too.
             abwBridgePayload.BridgeRatingInd = true;
             abwBridgePayload.BridgeDesignInd = true;
             abwBridgePayload.BridgeManagementInd = false;
             abwBridgePayload.BridgeManagementGuid = null;
             abwBridgePayload.BridgeMgmtSyncEventId = null;
+            abwBridgePayload.CreationEventId = null;
+            abwBridgePayload.LastModifiedEventId = null;
 
             RemapParameterIds(nonBridgeImportPayloadCache, bridgePayloadCache);
 

@@ -87,14 +87,15 @@ namespace BELNETEC.BrDR.Payload
         }
 
         /// <summary>
-        /// Takes over where the rows stand from another cache of the same object: rows it has too are updated, the others
-        /// are new.
+        /// Takes over where the rows stand from another cache of the same object: rows it has too, and the root (whose key
+        /// the caller gives the original's), are updated, the others are new.
         /// </summary>
         public void MergeStatus(PayloadCacheBase original)
         {
             var keys = new HashSet<Tuple<Type, object>>(original.Payloads.Where(p => p.Table.Key != null).Select(p => Tuple.Create(p.GetType(), p.GetValue(p.Table.Key))));
             foreach (var payload in Payloads.Where(p => p.Table.Key != null))
                 payload.Status = keys.Contains(Tuple.Create(payload.GetType(), payload.GetValue(payload.Table.Key))) ? PayloadStatus.Modified : PayloadStatus.New;
+            RootRecord.Status = original.RootRecord.Status == PayloadStatus.New ? PayloadStatus.New : PayloadStatus.Modified;
         }
 
         /// <summary>

@@ -134,15 +134,10 @@ namespace BELNETEC.BrDR.Repository.Cache
 
         private bool Insert(TCache payloadCache)
         {
-            // An object read from a file or another database (a root key of 0 or more) is new here: its rows get new keys,
-            // and the rows of its lists carry its root's.
+            // An object read from a file or another database (a root key of 0 or more) is new here: its rows get new keys.
             if (payloadCache.RootRecord.Payload.GetValue(RootTable.Key) is int iRootKey && iRootKey >= 0)
-            {
                 payloadCache.ResetNegativeDatabaseKeys();
-                foreach (var record in payloadCache.RecordLists.SelectMany(l => l.Records))
-                    record.Payload.SetValue(record.Payload.Table.Columns.First(c => c.Name == RootTable.Key.Name), payloadCache.RootRecord.Payload.GetValue(RootTable.Key));
-            }
-            PayloadSql.AssignKeys(Connection, payloadCache.Payloads);
+            AssignKeys(payloadCache);
             foreach (var payload in payloadCache.Payloads)
                 PayloadSql.Insert(Connection, payload);
             return true;
@@ -150,7 +145,7 @@ namespace BELNETEC.BrDR.Repository.Cache
 
         private bool Write(TCache payloadCache)
         {
-            PayloadSql.AssignKeys(Connection, payloadCache.Payloads);
+            AssignKeys(payloadCache);
             var root = payloadCache.RootRecord.Payload;
             if (root.Status == PayloadStatus.New)
                 PayloadSql.Insert(Connection, root);
@@ -164,6 +159,17 @@ namespace BELNETEC.BrDR.Repository.Cache
                     PayloadSql.Insert(Connection, record.Payload);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Gives the new rows keys, and the rows of the lists their root's.
+        /// </summary>
+        private void AssignKeys(TCache payloadCache)
+        {
+            PayloadSql.AssignKeys(Connection, payloadCache.Payloads);
+            var key = payloadCache.RootRecord.Payload.GetValue(RootTable.Key);
+            foreach (var record in payloadCache.RecordLists.SelectMany(l => l.Records))
+                record.Payload.SetValue(record.Payload.Table.Columns.First(c => c.Name == RootTable.Key.Name), key);
         }
 
         /// <summary>
