@@ -87,19 +87,20 @@ namespace BELNETEC.BrDR.Payload
         }
 
         /// <summary>
-        /// Takes over where the rows stand from another cache of the same object: rows it has too are updated, the others
-        /// are new.
+        /// Takes over where the rows stand from another cache of the same object: rows it has too, and the root (whose key
+        /// the caller gives the original's), are updated, the others are new.
         /// </summary>
         public void MergeStatus(PayloadCacheBase original)
         {
             var keys = new HashSet<Tuple<Type, object>>(original.Payloads.Where(p => p.Table.Key != null).Select(p => Tuple.Create(p.GetType(), p.GetValue(p.Table.Key))));
             foreach (var payload in Payloads.Where(p => p.Table.Key != null))
                 payload.Status = keys.Contains(Tuple.Create(payload.GetType(), payload.GetValue(payload.Table.Key))) ? PayloadStatus.Modified : PayloadStatus.New;
+            RootRecord.Status = original.RootRecord.Status == PayloadStatus.New ? PayloadStatus.New : PayloadStatus.Modified;
         }
 
         /// <summary>
         /// Gives the rows read from another database new temporary keys, and the columns that refer to them (named as the
-        /// key of their table) the same.
+        /// key of their table, or by their [ForeignKey]) the same.
         /// </summary>
         public void ResetNegativeDatabaseKeys()
         {
@@ -112,8 +113,8 @@ namespace BELNETEC.BrDR.Payload
                 map[(int)payload.GetValue(key)] = PayloadBase.NewTemporaryKey();
             }
             foreach (var payload in Payloads)
-                foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int) && newKeys.ContainsKey(c.Property.Name)))
-                    if (payload.GetValue(column) is int iKey && newKeys[column.Property.Name].TryGetValue(iKey, out var iNewKey))
+                foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int) && newKeys.ContainsKey(c.ReferencedKey)))
+                    if (payload.GetValue(column) is int iKey && newKeys[column.ReferencedKey].TryGetValue(iKey, out var iNewKey))
                         column.Property.SetValue(payload, iNewKey);
             SetStatus(PayloadStatus.New);
         }
