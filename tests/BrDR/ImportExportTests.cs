@@ -142,9 +142,26 @@ namespace SolmeVan.Tests.BrDR
             Assert.True(manager.Save(bridge), Errors());
             Assert.True(manager.ExportBridge(bridge, m_sFile), Errors());
 
-            File.WriteAllText(m_sFile, File.ReadAllText(m_sFile).Replace("Version=\"7.2.0.1\"", "Version=\"9.0.0.0\""));
+            var sExported = File.ReadAllText(m_sFile);
+            File.WriteAllText(m_sFile, sExported.Replace("Version=\"7.2.0.1\"", "Version=\"9.0.0.0\""));
             Assert.Null(manager.ImportBridge(m_sFile));
             Assert.Contains(SysError.Errors, e => e.Message == "Bridge is newer than current version!");
+
+            // An older version is converted by the steps of the shipped conversion database, which has none for it; the
+            // failed conversion reports its errors.
+            File.WriteAllText(m_sFile, sExported.Replace("Version=\"7.2.0.1\"", "Version=\"7.1.0.0\""));
+            SysErrorEventArgs reported = null;
+            EventHandler<SysErrorEventArgs> onErrors = (sender, e) => reported = e;
+            SysError.ErrorEvent += onErrors;
+            try
+            {
+                Assert.Null(manager.ImportBridge(m_sFile));
+            }
+            finally
+            {
+                SysError.ErrorEvent -= onErrors;
+            }
+            Assert.Contains(reported.Errors, e => e.Message == "Version Conversion Failed. No Conversion Available.");
 
             File.WriteAllText(m_sFile, "<BridgeDesignRatingLibraryExport />");
             Assert.Null(manager.ImportBridge(m_sFile));
