@@ -56,7 +56,7 @@ namespace SolmeVan.Tests.BrDR
             culvert.CulvertDefList.Add<DoReinforcedConcreteBoxCulvertDef>().ReinforcedConcreteBoxCulvertDefCellList.Add().CellWidth.SetValue(10, 489);
             bridge.ConcreteMaterialList.Add().CompStrength28.SetValue(3.0, 0);
             var concrete = bridge.ConcreteMaterialList.Add();
-            concrete.CompStrength28.SetValue(4.5, 0);
+            concrete.CompStrength28.SetValue(4.0 / 3, 0);  // a value that takes all of its digits
             culvert.SetDefaultConcrete(concrete);
             Assert.True(manager.Save(bridge), Errors());
             Assert.True(manager.ExportBridge(bridge, m_sFile), Errors());
@@ -76,9 +76,9 @@ namespace SolmeVan.Tests.BrDR
                 var readCulvert = Assert.IsType<DoCulvertStructDef>(read.StructDefList.Single());
                 Assert.Equal("Box", readCulvert.Name.GetValue());
                 Assert.Equal(3.048, Assert.IsType<DoReinforcedConcreteBoxCulvertDef>(readCulvert.CulvertDefList.Single()).ReinforcedConcreteBoxCulvertDefCellList.Single().CellWidth.GetValue(490), 9);
-                Assert.Equal(new[] { 3.0, 4.5 }, read.ConcreteMaterialList.Select(c => c.CompStrength28.GetValue()).OrderBy(f => f));
+                Assert.Equal(new[] { 4.0 / 3, 3.0 }, read.ConcreteMaterialList.Select(c => c.CompStrength28.GetValue()).OrderBy(f => f));
                 var defaultConcrete = read.ConcreteMaterialList.SingleOrDefault(c => Equals(c.KeyValue, ((AbwStructDefPayload)readCulvert.GetPayloads()[0]).DefaultConcreteId));
-                Assert.Equal(4.5, defaultConcrete?.CompStrength28.GetValue());
+                Assert.Equal(4.0 / 3, defaultConcrete?.CompStrength28.GetValue());
             }
         }
 

@@ -124,6 +124,7 @@ namespace BELNETEC.BrDR.Payload
             switch (value)
             {
                 case bool b: return b ? "T" : "F";
+                case double d: return d.ToString("R", CultureInfo.InvariantCulture);
                 case DateTime dt: return XmlConvert.ToString(dt, XmlDateTimeSerializationMode.RoundtripKind);
                 case Enum e: return Convert.ToInt32(e).ToString(CultureInfo.InvariantCulture);
                 default: return Convert.ToString(value, CultureInfo.InvariantCulture);
