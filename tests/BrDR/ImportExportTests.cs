@@ -56,7 +56,7 @@ namespace SolmeVan.Tests.BrDR
             culvert.CulvertDefList.Add<DoReinforcedConcreteBoxCulvertDef>().ReinforcedConcreteBoxCulvertDefCellList.Add().CellWidth.SetValue(10, 489);
             bridge.ConcreteMaterialList.Add().CompStrength28.SetValue(3.0, 0);
             var concrete = bridge.ConcreteMaterialList.Add();
-            concrete.CompStrength28.SetValue(4.5, 0);
+            concrete.CompStrength28.SetValue(4.0 / 3, 0);  // a value that takes all of its digits
             culvert.SetDefaultConcrete(concrete);
             Assert.True(manager.Save(bridge), Errors());
             Assert.True(manager.ExportBridge(bridge, m_sFile), Errors());
@@ -76,9 +76,9 @@ namespace SolmeVan.Tests.BrDR
                 var readCulvert = Assert.IsType<DoCulvertStructDef>(read.StructDefList.Single());
                 Assert.Equal("Box", readCulvert.Name.GetValue());
                 Assert.Equal(3.048, Assert.IsType<DoReinforcedConcreteBoxCulvertDef>(readCulvert.CulvertDefList.Single()).ReinforcedConcreteBoxCulvertDefCellList.Single().CellWidth.GetValue(490), 9);
-                Assert.Equal(new[] { 3.0, 4.5 }, read.ConcreteMaterialList.Select(c => c.CompStrength28.GetValue()).OrderBy(f => f));
+                Assert.Equal(new[] { 4.0 / 3, 3.0 }, read.ConcreteMaterialList.Select(c => c.CompStrength28.GetValue()).OrderBy(f => f));
                 var defaultConcrete = read.ConcreteMaterialList.SingleOrDefault(c => Equals(c.KeyValue, ((AbwStructDefPayload)readCulvert.GetPayloads()[0]).DefaultConcreteId));
-                Assert.Equal(4.5, defaultConcrete?.CompStrength28.GetValue());
+                Assert.Equal(4.0 / 3, defaultConcrete?.CompStrength28.GetValue());
             }
         }
 
@@ -142,9 +142,26 @@ namespace SolmeVan.Tests.BrDR
             Assert.True(manager.Save(bridge), Errors());
             Assert.True(manager.ExportBridge(bridge, m_sFile), Errors());
 
-            File.WriteAllText(m_sFile, File.ReadAllText(m_sFile).Replace("Version=\"7.2.0.1\"", "Version=\"9.0.0.0\""));
+            var sExported = File.ReadAllText(m_sFile);
+            File.WriteAllText(m_sFile, sExported.Replace("Version=\"7.2.0.1\"", "Version=\"9.0.0.0\""));
             Assert.Null(manager.ImportBridge(m_sFile));
             Assert.Contains(SysError.Errors, e => e.Message == "Bridge is newer than current version!");
+
+            // An older version is converted by the steps of the shipped conversion database, which has none for it; the
+            // failed conversion reports its errors.
+            File.WriteAllText(m_sFile, sExported.Replace("Version=\"7.2.0.1\"", "Version=\"7.1.0.0\""));
+            SysErrorEventArgs reported = null;
+            EventHandler<SysErrorEventArgs> onErrors = (sender, e) => reported = e;
+            SysError.ErrorEvent += onErrors;
+            try
+            {
+                Assert.Null(manager.ImportBridge(m_sFile));
+            }
+            finally
+            {
+                SysError.ErrorEvent -= onErrors;
+            }
+            Assert.Contains(reported.Errors, e => e.Message == "Version Conversion Failed. No Conversion Available.");
 
             File.WriteAllText(m_sFile, "<BridgeDesignRatingLibraryExport />");
             Assert.Null(manager.ImportBridge(m_sFile));
