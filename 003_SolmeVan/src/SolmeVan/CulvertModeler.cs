@@ -184,7 +184,7 @@ namespace SolmeVan
 
             // A second set is mirrored at the far wall, with its horizontal leg reaching back
             // towards the centre.
-            startPos = _culvert.Width() - coverWall;
+            startPos = _culvert.Width() - coverWall - diameter / 2;
             endPos = startPos - mark.HorizLegLength;
             leftBendStart = GetFrontX(startPos) + coverWall + diameter / 2;
             leftBendEnd = GetRearX(startPos) - coverWall - diameter / 2;
@@ -244,7 +244,7 @@ namespace SolmeVan
 
             returnVal.AddRange(CreateBentBars(leftBendStart, leftBendEnd, rightBendStart, rightBendEnd, startPos, endPos, elevationLeg, elevationBend, diameter, mark.Spacing));
 
-            startPos = _culvert.Width() - coverWall;
+            startPos = _culvert.Width() - coverWall - diameter / 2;
             endPos = startPos - mark.HorizLegLength;
             leftBendStart = GetFrontX(startPos) + coverWall + diameter / 2;
             leftBendEnd = GetRearX(startPos) - coverWall - diameter / 2;
@@ -1209,8 +1209,8 @@ namespace SolmeVan
                         var zPos = _culvert.ExteriorWallThickness + (i + 1) * (_culvert.ClearSpan * 12 + _culvert.InteriorWallThickness) - _culvert.InteriorWallThickness + cover + diameter / 2;
                         regions.Add(new LayoutRegion()
                         {
-                            startRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetFrontX(zPos) + 1, _culvert.BottomSlabThickness, zPos), end = new devDept.Geometry.Point3D(GetFrontX(zPos) + 1,  _culvert.Height() - _culvert.TopSlabThickness, zPos + cover + diameter / 2) },
-                            endRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetRearX(zPos) - 1, _culvert.BottomSlabThickness, zPos), end = new devDept.Geometry.Point3D(GetRearX(zPos) - 1, _culvert.Height() - _culvert.TopSlabThickness, zPos + cover + diameter / 2) },
+                            startRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetFrontX(zPos) + 1, _culvert.BottomSlabThickness, zPos), end = new devDept.Geometry.Point3D(GetFrontX(zPos) + 1,  _culvert.Height() - _culvert.TopSlabThickness, zPos) },
+                            endRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetRearX(zPos) - 1, _culvert.BottomSlabThickness, zPos), end = new devDept.Geometry.Point3D(GetRearX(zPos) - 1, _culvert.Height() - _culvert.TopSlabThickness, zPos) },
                         });
 
                         zPos = _culvert.ExteriorWallThickness + (i + 1) * (_culvert.ClearSpan * 12 + _culvert.InteriorWallThickness) - cover - diameter / 2;
@@ -1254,7 +1254,7 @@ namespace SolmeVan
                     regions.Add(new LayoutRegion()
                     {
                         startRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetFrontX(cover) + 1, _culvert.Height() - cover - diameter / 2, cover), end = new devDept.Geometry.Point3D(GetFrontX(_culvert.Width() - cover) + 1, _culvert.Height() - cover - diameter / 2, _culvert.Width() - cover) },
-                        endRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetRearX(cover) - 1, _culvert.Height() - cover - diameter / 2 + diameter / 2, cover), end = new devDept.Geometry.Point3D(GetRearX(_culvert.Width() - cover) - 1, _culvert.Height() - cover - diameter / 2, _culvert.Width() - cover) },
+                        endRail = new LayoutRail() { start = new devDept.Geometry.Point3D(GetRearX(cover) - 1, _culvert.Height() - cover - diameter / 2, cover), end = new devDept.Geometry.Point3D(GetRearX(_culvert.Width() - cover) - 1, _culvert.Height() - cover - diameter / 2, _culvert.Width() - cover) },
                     });
                     break;
                 case BarLocationTypes.LongitudinalExtWallOutsideFace:

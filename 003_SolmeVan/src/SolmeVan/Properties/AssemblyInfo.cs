@@ -5,3 +5,4 @@ using System.Reflection;
 [assembly: AssemblyCompany("Renledex Software")]
 [assembly: AssemblyCopyright("Copyright © Renledex Software")]
 [assembly: AssemblyVersion("1.0.0.0")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SolmeVan.Tests")]
