@@ -980,7 +980,7 @@ namespace SolmeVan
 
                     frmGraphView.Refresh();
                 }
-                else if (openForm.Name == "frm3DRenderingEyeshot")
+                else if (openForm.Name == "frm3DRendering")
                 {
                     // The 3D view is closed rather than updated, and its tab pages are removed.
                     MdiChildren[i].Close();
