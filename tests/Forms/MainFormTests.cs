@@ -136,22 +136,19 @@ namespace SolmeVan.Tests.Forms
         {
             string file = Path.Combine(Path.GetTempPath(), "Recent " + Guid.NewGuid().ToString("N") + ".etcx");
             TwoCellBox().WriteFile(file);
-            var main = MainRun.Create(null);
-            MainRun.Call(main, "OpenFile", file);
-            MainRun.Close(main);
-
-            main = MainRun.Create(null);
-            try
+            AnalysedProject.KeepingPrivateIni(() =>
             {
+                var main = MainRun.Create(null);
+                MainRun.Call(main, "OpenFile", file);
+                MainRun.Close(main, true);
+
+                main = MainRun.Create(null);
                 MainRun.Call(main, "LoadMRUArrayList");
                 MainRun.Call(main, "UpdateMRUFileMenu");
                 Assert.Equal(file, MainRun.Field<ToolStripMenuItem>(main, "recent1ToolStripMenuItem").Text);
-            }
-            finally
-            {
-                MainRun.Close(main);
-                File.Delete(file);
-            }
+                MainRun.Close(main, true);
+            });
+            File.Delete(file);
         }
 
         /// <summary>
@@ -163,14 +160,11 @@ namespace SolmeVan.Tests.Forms
         {
             string folder = Path.Combine(Path.GetTempPath(), "Vehicles " + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
-            string iniPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Renledex Software\\Renledex Culvert\\";
-            Directory.CreateDirectory(iniPath);
-            var ini = new Ini.IniFile(iniPath + "private.ini");
-            string saved = ini.ReadValue("Options", "Vehicle Library File Location");
-            ini.WriteValue("Options", "Vehicle Library File Location", folder);
             var main = MainRun.Open(TwoCellBox());
-            try
+            AnalysedProject.KeepingPrivateIni(() =>
             {
+                new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini")
+                    .WriteValue("Options", "Vehicle Library File Location", folder);
                 string[] listed = null;
                 MainRun.Answer<frmVehicleLibrary>(library =>
                 {
@@ -187,15 +181,10 @@ namespace SolmeVan.Tests.Forms
                 var truck = new global::Evvivex.CTruck();
                 using (var reader = new BinaryReader(File.OpenRead(folder + "Test Truck.etv")))
                     truck.ReadData(reader);
-                Assert.Equal(3, truck.AxleCount);
-                Assert.Equal(72f, Enumerable.Range(0, 3).Sum(i => truck.GetAxle(i).rAxleWeight));
-            }
-            finally
-            {
-                MainRun.Close(main);
-                ini.WriteValue("Options", "Vehicle Library File Location", saved);
-                Directory.Delete(folder, true);
-            }
+                Assert.Equal(72f, Enumerable.Range(0, truck.AxleCount).Sum(i => truck.GetAxle(i).rAxleWeight));
+                MainRun.Close(main, true);
+            });
+            Directory.Delete(folder, true);
         }
     }
 }

@@ -79,14 +79,15 @@ namespace SolmeVan.Tests.Forms
         public static void Type(Form dialog, string field, string text) => ((TextBox)dialog.Controls.Find(field, true).Single()).Text = text;
 
         /// <summary>
-        /// Closes the window, with its changes dropped, as New does, so its closing saves the
-        /// settings and leaves the process running.
+        /// Closes the window, with its changes dropped, as New does, so its closing writes the
+        /// settings and leaves the process running; private.ini is then put back unless kept.
         /// </summary>
-        public static void Close(frmMain main)
+        public static void Close(frmMain main, bool keepSettings = false)
         {
             typeof(frmMain).GetField("m_blnDocumentIsDirty", Any).SetValue(main, false);
             typeof(frmMain).GetField("m_bNewFile", Any).SetValue(main, true);
-            main.Close();
+            if (keepSettings) main.Close();
+            else AnalysedProject.KeepingPrivateIni(main.Close);
             Application.DoEvents();
         }
     }
