@@ -16,6 +16,20 @@ namespace SolmeVan.Tests.Forms
     {
         static CulvertProject TwoCellBox() => CulvertRun.Project(2, 2, ProgramOperationTypes.DesignMode);
 
+        /// <summary>The program's sample project (a one-cell box), opened from its file.</summary>
+        static frmMain OpenSample()
+        {
+            var program = typeof(CulvertProject).Assembly;
+            string file = Path.Combine(Path.GetTempPath(), "Sample " + Guid.NewGuid().ToString("N") + ".etcx");
+            using (var sample = program.GetManifestResourceStream(program.GetManifestResourceNames().Single(n => n.EndsWith(".etcx"))))
+            using (var copy = File.Create(file))
+                sample.CopyTo(copy);
+            var main = MainRun.Create(null);
+            MainRun.Call(main, "OpenFile", file);
+            File.Delete(file);
+            return main;
+        }
+
         static string Children(frmMain main) => string.Join(",", main.MdiChildren.Select(f => f.Name).OrderBy(n => n));
 
         static string Shown(Form form) => string.Join("\n", ((TextBox)form.Controls["txtOutput"]).Lines);
@@ -79,6 +93,40 @@ namespace SolmeVan.Tests.Forms
 
                 MainRun.Answer<frmStaticLoads>(dialog => { MainRun.Type(dialog, field, "5"); MainRun.Click(dialog, "btnCancel"); }, menu.PerformClick);
                 Assert.Equal(4f, main.m_oCulvertData.SurchargeDepth);
+            }
+            finally { MainRun.Close(main); }
+        }
+
+        /// <summary>
+        /// Each input dialog of the menu opens on the project and OK keeps what was edited; the
+        /// factors dialog is the one of the specification the project settings choose.
+        /// </summary>
+        [Fact]
+        public void InputDialogs_OpenOnTheProjectAndKeepTheirEditsOnOk()
+        {
+            var main = OpenSample();
+            var input = MainRun.Field<ToolStripMenuItem>(main, "inputToolStripMenuItem").DropDownItems.Cast<ToolStripItem>();
+            void Ok<T>(string item, Action<T> edit) where T : Form =>
+                MainRun.Answer<T>(dialog => { edit(dialog); MainRun.Click(dialog, "btnOK"); }, input.Single(i => i.Text.Replace("&", "") == item).PerformClick);
+            void Choose(Form dialog, string field, object value) => ((ComboBox)dialog.Controls.Find(field, true).Single()).SelectedItem = value;
+            try
+            {
+                Ok<frmJobInformation>("Job Information...", d => MainRun.Type(d, "Project name:", "Box 7"));
+                Assert.Contains("Project: Box 7", Shown(main.MdiChildren.Single(f => f.Name == "frmTextReport")));
+                Ok<frmAnalysisOptions>("Analysis Options...", d => ((CheckBox)d.Controls.Find("Ignore axial thrust", true).Single()).Checked = true);
+                Ok<frmDetailingOptions>("Detailing Options...", d => ((CheckBox)d.Controls.Find("Always include distribution steel", true).Single()).Checked = true);
+                Ok<frmLoadAndResistanceFactorsLRFD>("Load and Resistance Factors...", d => MainRun.Type(d, "Condition factor:", "0.95"));
+                var cp = main.m_oCulvertData;
+                Assert.Equal(("Box 7", true, true, 0.95f), (cp.ProjectName, cp.IgnoreAxialThrust, cp.AlwaysIncludeDistributionSteel, cp.ConditionFactor));
+
+                Ok<frmProjectSettings>("Project Settings...", d => Choose(d, "Specification:", SpecificationTypes.AREMA));
+                Assert.Equal("AREMA 2012", MainRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
+                Ok<frmLoadAndResistanceFactorsAREMA>("Load and Resistance Factors...", d => MainRun.Type(d, "Water load factor:", "1.2"));
+                Assert.Equal((1.2, 11), (main.m_oCulvertData.AREMAWaterLC, main.m_oCulvertData.AREMALoadCombinations.Count));
+
+                Ok<frmProjectSettings>("Project Settings...", d => Choose(d, "Specification:", SpecificationTypes.CSA_S6_06));
+                Ok<frmLoadAndResistanceFactorsCHBDC>("Load and Resistance Factors...", d => MainRun.Type(d, "Concrete (phi c):", "0.7"));
+                Assert.Equal(0.7f, main.m_oCulvertData.m_rResistanceFactorConcreteCHBDC);
             }
             finally { MainRun.Close(main); }
         }

@@ -8,7 +8,7 @@ namespace SolmeVan.Tests.Forms
     /// <summary>
     /// frmMain as Program opens it, and the user's answers to the dialogs it shows. Its Load (the
     /// window placement and the update check, whose WPF window Mono can't load) is left out; the
-    /// project is loaded by LoadCulvertData or OpenFile, which Load calls.
+    /// project is opened by OpenFile, which Load calls.
     /// </summary>
     static class MainRun
     {
@@ -22,11 +22,16 @@ namespace SolmeVan.Tests.Forms
             return main;
         }
 
-        /// <summary>frmMain on an analysed project with its result windows open.</summary>
+        /// <summary>
+        /// frmMain on the project read from its file, analysed, with its result windows open.
+        /// </summary>
         public static frmMain Open(CulvertProject project)
         {
-            var main = Create(project);
-            Call(main, "LoadCulvertData");
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".etcx");
+            project.WriteFile(file);
+            var main = Create(null);
+            Call(main, "OpenFile", file);
+            System.IO.File.Delete(file);
             return main;
         }
 
