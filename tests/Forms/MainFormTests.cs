@@ -124,9 +124,40 @@ namespace SolmeVan.Tests.Forms
                 Ok<frmLoadAndResistanceFactorsAREMA>("Load and Resistance Factors...", d => MainRun.Type(d, "Water load factor:", "1.2"));
                 Assert.Equal((1.2, 11), (main.m_oCulvertData.AREMAWaterLC, main.m_oCulvertData.AREMALoadCombinations.Count));
 
+                AnalysedProject.KeepingPrivateIni(() =>
+                {
+                    MainRun.Answer<frmOptions>(d => { Choose(d, "Default units:", "Metric"); MainRun.Click(d, "btnOK"); },
+                        MainRun.Field<ToolStripMenuItem>(main, "optionsToolStripMenuItem").PerformClick);
+                    Assert.Equal("Metric", new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini").ReadValue("Options", "Default Units"));
+                });
                 Ok<frmProjectSettings>("Project Settings...", d => Choose(d, "Specification:", SpecificationTypes.CSA_S6_06));
                 Ok<frmLoadAndResistanceFactorsCHBDC>("Load and Resistance Factors...", d => MainRun.Type(d, "Concrete (phi c):", "0.7"));
                 Assert.Equal(0.7f, main.m_oCulvertData.m_rResistanceFactorConcreteCHBDC);
+            }
+            finally { MainRun.Close(main); }
+        }
+
+        /// <summary>
+        /// Print asks which windows to print before the printer is chosen, and refuses while the
+        /// analysis is out of date.
+        /// </summary>
+        [Fact]
+        public void Print_AsksWhatToPrintAndRefusesAnOutOfDateAnalysis()
+        {
+            var main = MainRun.Open(TwoCellBox());
+            var print = MainRun.Field<ToolStripButton>(main, "printToolStripButton");
+            try
+            {
+                MainRun.Answer(f => f.GetType().Name == "DialogForm", printer => printer.CancelButton.PerformClick(), () =>
+                    MainRun.Answer<frmPrintOptions>(options =>
+                    {
+                        ((CheckBox)options.Controls.Find("Results graphs", true).Single()).Checked = false;
+                        MainRun.Click(options, "btnOK");
+                    }, print.PerformClick));
+                Assert.Equal((false, true, true), (MainRun.Field<bool>(main, "PrintResultsGraphs"), MainRun.Field<bool>(main, "PrintTextReport"), MainRun.Field<bool>(main, "PrintMainView")));
+
+                MainRun.Call(main, "SetAnalysisFlag", false);
+                Assert.Equal("Analysis is out of date. Please run analysis before printing.", MainRun.MessageShown(print.PerformClick, out _));
             }
             finally { MainRun.Close(main); }
         }
@@ -197,6 +228,29 @@ namespace SolmeVan.Tests.Forms
                 MainRun.Close(main, true);
             });
             File.Delete(file);
+        }
+
+        /// <summary>
+        /// The size and spacing list shows the project's library; when editable, OK drops the
+        /// entries left unchecked.
+        /// </summary>
+        [Fact]
+        public void RebarSizeSpacing_OkDropsTheUncheckedSizes()
+        {
+            var project = TwoCellBox();
+            var library = project.Reinforcement;
+            int count = library.DefaultBarSizeList.Count;
+            (int, double) second = (library.DefaultBarSizeList[1], library.DefaultBarSpacingList[1]);
+            using (var form = new frmRebarSizeSpacing(ref project, true))
+            {
+                AnalysedProject.ShowAndPaint(form);
+                var grid = (DataGridView)form.Controls.Find("grdSizes", true).Single();
+                Assert.Equal(count, grid.Rows.Count);
+                grid.Rows[0].Cells[0].Value = false;
+                MainRun.Click(form, "btnOK");
+            }
+            Assert.Equal(count - 1, library.DefaultBarSizeList.Count);
+            Assert.Equal(second, (library.DefaultBarSizeList[0], library.DefaultBarSpacingList[0]));
         }
 
         /// <summary>

@@ -49,10 +49,19 @@ namespace SolmeVan.Tests.Forms
         {
             Exception error = null;
             var timer = new Timer { Interval = 100 };
+            int ticks = 0;
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && isDialog(f));
-                if (dialog == null) return;
+                if (dialog == null)
+                {
+                    // after 30 s, a dialog that was not expected is closed so that the test ends
+                    if (++ticks < 300) return;
+                    timer.Stop();
+                    error = new TimeoutException("The dialog did not open.");
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) other.Close();
+                    return;
+                }
                 timer.Stop();
                 try { answer(dialog); }
                 catch (Exception ex) { error = ex; dialog.Close(); }
