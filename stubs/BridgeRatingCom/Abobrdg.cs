@@ -1,5 +1,5 @@
 // Stand-in for the bridge-rating system's COM type library Abobrdg (its bridge objects), which can't be had here:
-// the bridge and the reinforcing steel material that the export names beside the interfaces of Abobrdg/, and the
+// the bridge and the reinforcing steel material that the export names beside the interfaces of 003_SolmeVan/src/Abobrdg (compiled here with it), and the
 // object types (coclasses) that those interfaces return.
 using abedata;
 

@@ -1,5 +1,5 @@
 // Stand-in for the bridge-rating system's COM type library ElreFen (its culvert objects), which can't be had here:
-// the reinforcement profiles of a box segment that the export names beside the interfaces of ElreFen/, and the
+// the reinforcement profiles of a box segment that the export names beside the interfaces of 003_SolmeVan/src/ElreFen (compiled here with it), and the
 // object types (coclasses) that those interfaces return.
 using abedata;
 

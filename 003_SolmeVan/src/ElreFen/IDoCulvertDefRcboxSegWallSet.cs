@@ -1,4 +1,3 @@
-// Interop declaration from the bridge-rating system's COM type library ElreFen, whose server can't be had here (see ../ElreFen.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

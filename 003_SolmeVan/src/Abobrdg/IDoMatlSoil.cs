@@ -1,4 +1,3 @@
-// Interop declaration from the bridge-rating system's COM type library Abobrdg, whose server can't be had here (see ../Abobrdg.cs).
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
