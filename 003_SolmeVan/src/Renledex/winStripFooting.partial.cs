@@ -16,6 +16,12 @@ namespace Renledex
 
 	    private void CriticalSectionSummary()
 	    {
+	        // This table's cells and borders are given column and column span before row and row
+	        // span.
+	        TextBlock TextBlockConst(string run, Thickness margins, int col, int columnSpan, int row, int rowSpan = 1, TextAlignment alignment = TextAlignment.Left, Brush color = null) =>
+	            this.TextBlockConst(run, margins, row, rowSpan, col, columnSpan, alignment, color);
+	        Border BorderConst(double thickness, int col, int columnSpan, int row, int rowSpan) => this.BorderConst(thickness, row, rowSpan, col, columnSpan);
+
 	        // Child 0 is kept and everything added by an earlier call is removed, so rebuilding
 	        // the table does not stack duplicate cells.
 	        while (grdCriticalSectionsSummary.Children.Count > 1)
