@@ -44,14 +44,9 @@ namespace Renledex
 
         public static string ToFormattedString(this double self, string format, Units.Length from, Units.Length to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
         public static string ToFormattedString(this double self, string format, Units.Area from, Units.Area to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
-        public static string ToFormattedString(this double self, string format, Units.AreaPerLength from, Units.AreaPerLength to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
         public static string ToFormattedString(this double self, string format, Units.Force from, Units.Force to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
         public static string ToFormattedString(this double self, string format, Units.Moment from, Units.Moment to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
         public static string ToFormattedString(this double self, string format, Units.Pressure from, Units.Pressure to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
-        public static string ToFormattedString(this double self, string format, Units.LineLoad from, Units.LineLoad to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
-        public static string ToFormattedString(this double self, string format, Units.Density from, Units.Density to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
-        public static string ToFormattedString(this double self, string format, Units.SectionModulus from, Units.SectionModulus to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
-        public static string ToFormattedString(this double self, string format, Units.MomentofInertia from, Units.MomentofInertia to, string prefix = "") => self.Convert(from, to).ToString(format) + prefix;
 
         public static double IN_FT(this double self) => self.Convert(Units.Length.IN, Units.Length.FT);
         public static double IN_MM(this double self) => self.Convert(Units.Length.IN, Units.Length.MM);

@@ -6,12 +6,12 @@ namespace Renledex.DesignCodes
     public static class CSA_CHBDC_2006
     {
         /// <summary>
-        /// Load designations of Table 3.5.1: permanent D, E, P, then the transient and exceptional
-        /// loads.
+        /// Load designations of Table 3.5.1 that the walls use: dead load, earth pressure, live
+        /// load.
         /// </summary>
         public enum LoadType
         {
-            D, E, P, L, K, W, V, S, EQ, F, A, H
+            D, E, L
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace Renledex.Foundation
         /// Part between a and b of a load running linearly from w1 at x1 to w2 at x2 (a point load
         /// when x1 = x2): its resultant, and its centroid in xc.
         /// </summary>
-        static double Segment(double[] load, double a, double b, out double xc)
+        internal static double Segment(double[] load, double a, double b, out double xc)
         {
             double x1 = load[0], x2 = load[1], w1 = load[2], w2 = load[3];
             xc = x1;

@@ -174,20 +174,6 @@ namespace Renledex.Foundation
             }
         }
 
-        /// <summary>
-        /// Resultant and centroid of the part between a and b of a pressure running linearly
-        /// from pl at l to pr at r.
-        /// </summary>
-        static double Part(double l, double r, double pl, double pr, double a, double b, out double xc)
-        {
-            a = System.Math.Max(a, l); b = System.Math.Min(b, r);
-            xc = (a + b) / 2;
-            if (b <= a) return 0;
-            double qa = pl + (pr - pl) * (a - l) / (r - l), qb = pl + (pr - pl) * (b - l) / (r - l);
-            if (qa + qb != 0) xc = a + (b - a) * (qa + 2 * qb) / (3 * (qa + qb));
-            return (qa + qb) / 2 * (b - a);
-        }
-
         RCSection Section(double moment, double shear, double axial)
         {
             var spec = ReinforcementLibrary.ReinSpec;
@@ -235,7 +221,7 @@ namespace Renledex.Foundation
             double[] Overhang(double s, bool left, double[] reaction, double factorDC)
             {
                 double x = left ? xL - s : xR + s, xc;
-                double F = left ? Part(reaction[2], reaction[3], reaction[0], reaction[1], 0, x, out xc) : Part(reaction[2], reaction[3], reaction[0], reaction[1], x, B, out xc);
+                double F = left ? RetainingWall.Segment(reaction, 0, x, out xc) : RetainingWall.Segment(reaction, x, B, out xc);
                 double arm = left ? x : B - x;
                 return new[] { F - factorDC * w * arm, F * System.Math.Abs(x - xc) - factorDC * w * arm * arm / 2 };
             }
@@ -250,11 +236,12 @@ namespace Renledex.Foundation
                 }
                 return res;
             }
+            // The loaded length's ends and the pressures there, a load as RetainingWall.Segment takes it.
             double[] Pressure(double V, double M, SoilType type)
             {
                 double max = 0, min = 0, l = 0, r = 0;
                 BearingPressure(V, M / V - B / 2, B, type, ref max, ref min, ref l, ref r);
-                return new[] { max, min, l, r };
+                return new[] { l, r, max, min };
             }
 
             UnfactoredResults = new Dictionary<string, SF_Results>();
@@ -295,7 +282,7 @@ namespace Renledex.Foundation
                     SF_Results Totals() => new SF_Results(np) { loadKey = key, BearingForce = V, SlidingForce = H, OverturningMoment = M };
 
                     var soil = Pressure(V, M, SubgradeType);
-                    double e = M / V - B / 2, ratio = phiSoilBearing * BearingStrength / soil[0].AbsMax(soil[1]);
+                    double e = M / V - B / 2, ratio = phiSoilBearing * BearingStrength / soil[2].AbsMax(soil[3]);
                     if (ratio <= bearingRatio)
                     {
                         bearingRatio = ratio; _factoredBearing = Totals(); FactoredBearingCombo = combo;

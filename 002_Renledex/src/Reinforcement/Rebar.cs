@@ -40,11 +40,7 @@ namespace Renledex.Reinforcement
         public static class UScustomary
         {
             public static double Diameter(double barSize) => Lookup(Specification.US, barSize, 1);
-            /// <summary>
-            /// Inside bend diameter of a standard hook: 6 bar diameters up to #8, 8 up to #11,
-            /// 10 for #14 and #18.
-            /// </summary>
-            public static double BendDiameter(double barSize) => (barSize <= 8 ? 6 : barSize <= 11 ? 8 : 10) * Diameter(barSize);
+            public static double BendDiameter(double barSize) => AbstractReinforcement.BendDiameter(Types.Rebar, Specification.US, barSize);
         }
     }
 
