@@ -71,6 +71,5 @@ namespace ZendeskApi_v2.Models.Tickets
 
     public class IndividualTicketResponse
     {
-        public Ticket Ticket { get; set; }
     }
 }
