@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Documents;
 using System.IO;
 
 namespace Renledex.Interfaces
@@ -20,16 +19,12 @@ namespace Renledex.Interfaces
     }
 
     /// <summary>
-    /// A window that keeps a project and its text report (the strip-footing design).
+    /// A window that shows a design's text report (the strip-footing design): the design marks
+    /// it out of date, with the error it met, or has it refreshed.
     /// </summary>
     public interface ITextReport
     {
         void InvalidateReport(Exception ex = null);
-        void NewProject(bool firstrun = false);
-        void PrintReport(FlowDocument doc);
-        void PrintReport();
         void RefreshReport();
-        void RefreshView();
-        void SaveProject();
     }
 }
