@@ -6,10 +6,6 @@ namespace Renledex.Force
 {
     public interface IAbstractForce
     {
-        double xComponent { get; set; }
-        double yComponent { get; set; }
-        double zComponent { get; set; }
-        double[] Components { get; }
     }
 
     /// <summary>
