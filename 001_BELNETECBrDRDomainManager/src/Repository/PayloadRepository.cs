@@ -81,7 +81,12 @@ namespace BELNETEC.BrDR.Repository
     {
         private static readonly Dictionary<int, int> s_SavedKeys = new Dictionary<int, int>();
 
-        private static string ParameterPrefix => SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@";
+        /// <summary>
+        /// The name of the i-th value of a statement: p0, p1, ... with the prefix of the server.
+        /// </summary>
+        public static string Parameter(int i) => (SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@") + "p" + i;
+
+        internal static string Where(string sWhere) => string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere;
 
         public static List<T> Select<T>(DbConnection connection, string sWhere, params object[] values) where T : PayloadBase, new()
         {
@@ -95,18 +100,26 @@ namespace BELNETEC.BrDR.Repository
         {
             var table = PayloadTable.Of(payloadType);
             var rows = new List<PayloadBase>();
-            using (var command = CreateCommand(connection, "SELECT " + string.Join(", ", table.Columns.Select(c => c.Name)) + " FROM " + table.Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere), values))
-            using (var reader = command.ExecuteReader())
-                while (reader.Read())
-                {
-                    var payload = (PayloadBase)Activator.CreateInstance(payloadType);
-                    for (int i = 0; i < table.Columns.Count; i++)
-                        table.Columns[i].Property.SetValue(payload, FromDatabase(reader.IsDBNull(i) ? null : reader.GetValue(i), table.Columns[i].Property.PropertyType));
-                    payload.Status = PayloadStatus.Unchanged;
-                    rows.Add(payload);
-                }
+            Read(connection, "SELECT " + string.Join(", ", table.Columns.Select(c => c.Name)) + " FROM " + table.Name + Where(sWhere), reader =>
+            {
+                var payload = (PayloadBase)Activator.CreateInstance(payloadType);
+                for (int i = 0; i < table.Columns.Count; i++)
+                    table.Columns[i].Property.SetValue(payload, FromDatabase(reader.IsDBNull(i) ? null : reader.GetValue(i), table.Columns[i].Property.PropertyType));
+                payload.Status = PayloadStatus.Unchanged;
+                rows.Add(payload);
+            }, values);
             return rows;
         }
+
+        public static void Read(DbConnection connection, string sSql, Action<DbDataReader> readRow, params object[] values)
+        {
+            using (var command = CreateCommand(connection, sSql, values))
+            using (var reader = command.ExecuteReader())
+                while (reader.Read())
+                    readRow(reader);
+        }
+
+        public static int Count(DbConnection connection, PayloadTable table, string sWhere, params object[] values) => Convert.ToInt32(Scalar(connection, "SELECT COUNT(*) FROM " + table.Name + Where(sWhere), values));
 
         public static object Scalar(DbConnection connection, string sSql, params object[] values)
         {
@@ -119,7 +132,7 @@ namespace BELNETEC.BrDR.Repository
             var table = payload.Table;
             AssignKeys(connection, new[] { payload });
             var columns = table.Columns;
-            Execute(connection, "INSERT INTO " + table.Name + " (" + string.Join(", ", columns.Select(c => c.Name)) + ") VALUES (" + string.Join(", ", columns.Select((c, i) => ParameterPrefix + "p" + i)) + ")", columns.Select(payload.GetValue).ToArray());
+            Execute(connection, "INSERT INTO " + table.Name + " (" + string.Join(", ", columns.Select(c => c.Name)) + ") VALUES (" + string.Join(", ", columns.Select((c, i) => Parameter(i))) + ")", columns.Select(payload.GetValue).ToArray());
             payload.Status = PayloadStatus.Unchanged;
         }
 
@@ -128,13 +141,13 @@ namespace BELNETEC.BrDR.Repository
             var table = payload.Table;
             AssignKeys(connection, new[] { payload });
             var columns = table.Columns.Where(c => c != table.Key).ToList();
-            Execute(connection, "UPDATE " + table.Name + " SET " + string.Join(", ", columns.Select((c, i) => c.Name + " = " + ParameterPrefix + "p" + i)) + " WHERE " + table.Key.Name + " = " + ParameterPrefix + "p" + columns.Count, columns.Select(payload.GetValue).Concat(new[] { payload.GetValue(table.Key) }).ToArray());
+            Execute(connection, "UPDATE " + table.Name + " SET " + string.Join(", ", columns.Select((c, i) => c.Name + " = " + Parameter(i))) + " WHERE " + table.Key.Name + " = " + Parameter(columns.Count), columns.Select(payload.GetValue).Concat(new[] { payload.GetValue(table.Key) }).ToArray());
             payload.Status = PayloadStatus.Unchanged;
         }
 
         public static int Delete(DbConnection connection, Type payloadType, string sColumn, object value)
         {
-            return Execute(connection, "DELETE FROM " + PayloadTable.Of(payloadType).Name + " WHERE " + sColumn + " = " + ParameterPrefix + "p0", value);
+            return Execute(connection, "DELETE FROM " + PayloadTable.Of(payloadType).Name + " WHERE " + sColumn + " = " + Parameter(0), value);
         }
 
         public static int Execute(DbConnection connection, string sSql, params object[] values)
@@ -166,6 +179,22 @@ namespace BELNETEC.BrDR.Repository
                     foreach (var column in payload.Table.Columns.Where(c => c.Type == typeof(int)))
                         if (payload.GetValue(column) is int iValue && iValue < 0 && s_SavedKeys.TryGetValue(iValue, out var iSaved))
                             column.Property.SetValue(payload, iSaved);
+            }
+        }
+
+        /// <summary>
+        /// Runs a repository's action: an exception goes to the repository's error action, and the result is then the default.
+        /// </summary>
+        internal static TResult Run<TResult>(RepositoryErrorAction errorAction, Func<string> tableName, Func<TResult> action, string sMemberName, string sSourceFilePath, int iSourceLineNumber)
+        {
+            try
+            {
+                return action();
+            }
+            catch (Exception e)
+            {
+                errorAction?.Invoke(ErrorType.Error, "Repository error on " + tableName(), e, sMemberName, sSourceFilePath, iSourceLineNumber);
+                return default(TResult);
             }
         }
 
@@ -228,13 +257,13 @@ namespace BELNETEC.BrDR.Repository
         /// <summary>
         /// Null when there is no such row.
         /// </summary>
-        public T Read(object key) => Run(() => PayloadSql.Select<T>(Context.Connection, PayloadTable.Of(typeof(T)).Key.Name + " = " + Parameter0, key).FirstOrDefault());
+        public T Read(object key) => Run(() => PayloadSql.Select<T>(Context.Connection, PayloadTable.Of(typeof(T)).Key.Name + " = " + Parameter(0), key).FirstOrDefault());
 
         public IReadOnlyList<T> ReadAll() => ReadAllWhere(null);
 
-        public IReadOnlyList<T> ReadAllWhere(string sWhere) => Run(() => PayloadSql.Select<T>(Context.Connection, sWhere).AsReadOnly());
+        public IReadOnlyList<T> ReadAllWhere(string sWhere, params object[] values) => Run(() => PayloadSql.Select<T>(Context.Connection, sWhere, values).AsReadOnly());
 
-        protected static string Parameter(int i) => (SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@") + "p" + i;
+        protected static string Parameter(int i) => PayloadSql.Parameter(i);
 
         /// <summary>
         /// The rows from the start position to the end position (both counted from 0) in the order of the key given.
@@ -251,34 +280,16 @@ namespace BELNETEC.BrDR.Repository
         protected IReadOnlyList<Payload.General.AbwNumberOfStructuresPayload> NumberOfStructures(string sWhere) => Run(() =>
         {
             var rows = new List<Payload.General.AbwNumberOfStructuresPayload>();
-            using (var command = Context.Connection.CreateCommand())
-            {
-                command.CommandText = "SELECT bridge_id, COUNT(*) FROM " + PayloadTable.Of(typeof(T)).Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere) + " GROUP BY bridge_id";
-                command.Transaction = BrUnitOfWork.Current?.Transaction;
-                using (var reader = command.ExecuteReader())
-                    while (reader.Read())
-                        rows.Add(new Payload.General.AbwNumberOfStructuresPayload { BridgeId = Convert.ToInt32(reader[0]), NumberOfStructures = Convert.ToInt32(reader[1]) });
-            }
+            PayloadSql.Read(Context.Connection, "SELECT bridge_id, COUNT(*) FROM " + PayloadTable.Of(typeof(T)).Name + PayloadSql.Where(sWhere) + " GROUP BY bridge_id",
+                reader => rows.Add(new Payload.General.AbwNumberOfStructuresPayload { BridgeId = Convert.ToInt32(reader[0]), NumberOfStructures = Convert.ToInt32(reader[1]) }));
             return (IReadOnlyList<Payload.General.AbwNumberOfStructuresPayload>)rows.AsReadOnly();
         });
 
-        protected int Count(string sWhere, params object[] values) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Context.Connection, "SELECT COUNT(*) FROM " + PayloadTable.Of(typeof(T)).Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere), values)));
+        protected int Count(string sWhere, params object[] values) => Run(() => PayloadSql.Count(Context.Connection, PayloadTable.Of(typeof(T)), sWhere, values));
 
         public bool Create(IBrUnitOfWork brUnitOfWork, T payload) => Run(() => { PayloadSql.Insert(Context.Connection, payload); return true; });
 
-        internal static string Parameter0 => Parameter(0);
-
         protected TResult Run<TResult>(Func<TResult> action, [CallerMemberName] string sMemberName = "", [CallerFilePath] string sSourceFilePath = "", [CallerLineNumber] int iSourceLineNumber = 0)
-        {
-            try
-            {
-                return action();
-            }
-            catch (Exception e)
-            {
-                m_ErrorAction?.Invoke(ErrorType.Error, "Repository error on " + PayloadTable.Of(typeof(T)).Name, e, sMemberName, sSourceFilePath, iSourceLineNumber);
-                return default(TResult);
-            }
-        }
+            => PayloadSql.Run(m_ErrorAction, () => PayloadTable.Of(typeof(T)).Name, action, sMemberName, sSourceFilePath, iSourceLineNumber);
     }
 }

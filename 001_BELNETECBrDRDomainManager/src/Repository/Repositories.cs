@@ -44,7 +44,7 @@ namespace BELNETEC.BrDR.Repository.General
         /// The rows of the group from the start position to the end position (both counted from 0), by bridge id.
         /// </summary>
         public IReadOnlyList<AbwVBridgeGroupPayload> ReadAllRange(int iGroupId, int? iStartRange, int? iEndRange, bool bIncludeDeleted) =>
-            Range(ReadAllWhere("group_id = " + iGroupId + (bIncludeDeleted ? "" : " AND (deleted_ind IS NULL OR deleted_ind <> 'T')")), iStartRange, iEndRange, p => p.BridgeId);
+            Range(ReadAllWhere("group_id = " + Parameter(0) + (bIncludeDeleted ? "" : " AND (deleted_ind IS NULL OR deleted_ind <> 'T')"), iGroupId), iStartRange, iEndRange, p => p.BridgeId);
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BELNETEC.BrDR.Payload;
 using BELNETEC.BrDR.Sys.Database;
-using BELNETEC.BrDR.Sys.Error;
 
 namespace BELNETEC.BrDR.Repository.Cache
 {
@@ -26,11 +25,6 @@ namespace BELNETEC.BrDR.Repository.Cache
         protected DbConnection Connection => SysDatabase.GetConnection();
 
         protected PayloadTable RootTable => new TCache().RootRecord.Payload.Table;
-
-        /// <summary>
-        /// The column that names an object of the root table.
-        /// </summary>
-        protected virtual string NameColumn => "name";
 
         /// <summary>
         /// Null when there is no such object.
@@ -76,12 +70,12 @@ namespace BELNETEC.BrDR.Repository.Cache
 
         public int GetCount() => GetCountWhere(null);
 
-        public int GetCountWhere(string sWhere, params object[] values) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere), values)));
+        public int GetCountWhere(string sWhere, params object[] values) => Run(() => PayloadSql.Count(Connection, RootTable, sWhere, values));
 
         /// <summary>
         /// True when no other object of the table (another key than the given one; 0 for none) has the name, in any case.
         /// </summary>
-        public bool IsUniqueName(string sName, object key) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + " WHERE UPPER(" + NameColumn + ") = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, key)) == 0);
+        public bool IsUniqueName(string sName, object key) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + " WHERE UPPER(name) = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, key)) == 0);
 
         public bool IsUniqueName(string sName) => IsUniqueName(sName, 0);
 
@@ -115,7 +109,7 @@ namespace BELNETEC.BrDR.Repository.Cache
 
         protected static string Parameter0 => Parameter(0);
 
-        protected static string Parameter(int i) => (SysDatabase.DatabaseConnectionType == BrDatabaseConnectionType.Oracle ? ":" : "@") + "p" + i;
+        protected static string Parameter(int i) => PayloadSql.Parameter(i);
 
         protected List<TCache> Load(string sWhere, params object[] values)
         {
@@ -189,16 +183,6 @@ namespace BELNETEC.BrDR.Repository.Cache
         }
 
         protected TResult Run<TResult>(Func<TResult> action, [CallerMemberName] string sMemberName = "", [CallerFilePath] string sSourceFilePath = "", [CallerLineNumber] int iSourceLineNumber = 0)
-        {
-            try
-            {
-                return action();
-            }
-            catch (Exception e)
-            {
-                m_ErrorAction?.Invoke(ErrorType.Error, "Repository error on " + RootTable.Name, e, sMemberName, sSourceFilePath, iSourceLineNumber);
-                return default(TResult);
-            }
-        }
+            => PayloadSql.Run(m_ErrorAction, () => RootTable.Name, action, sMemberName, sSourceFilePath, iSourceLineNumber);
     }
 }

@@ -119,7 +119,7 @@ namespace BELNETEC.BrDR.Repository.Cache
     {
         public int GetMaxEventId() => GetMaxEventIdWhere(null);
 
-        public int GetMaxEventIdWhere(string sWhere) => Run(() => System.Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COALESCE(MAX(event_id), 0) FROM " + RootTable.Name + (string.IsNullOrWhiteSpace(sWhere) ? "" : " WHERE " + sWhere))));
+        public int GetMaxEventIdWhere(string sWhere) => Run(() => System.Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COALESCE(MAX(event_id), 0) FROM " + RootTable.Name + PayloadSql.Where(sWhere))));
     }
 
     public partial class AbwSysAnalModuleFeatureRepositoryCache
