@@ -74,8 +74,6 @@ namespace BELNETEC.BrDR.Domain
         private readonly Dictionary<PayloadBase, DoObjectBase> m_Map = new Dictionary<PayloadBase, DoObjectBase>();
 
         public void Add(PayloadBase payload, DoObjectBase doObject) => m_Map[payload] = doObject;
-
-        public DoObjectBase Get(PayloadBase payload) => m_Map.TryGetValue(payload, out var doObject) ? doObject : null;
     }
 
     /// <summary>
@@ -134,17 +132,24 @@ namespace BELNETEC.BrDR.Domain
             return list;
         }
 
-        internal PayloadCacheBase PayloadCacheOf => m_PayloadCache;
         internal PayloadBase PayloadOf => m_Payload;
         internal IDoExternalReferenceService ExternalReferenceServiceOf => m_ExternalReferenceService;
+
+        private IEnumerable<BrObject> BrObjects => GetType().GetProperties().Where(p => typeof(BrObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0).Select(p => (BrObject)p.GetValue(this));
+
+        /// <summary>
+        /// The objects of the lists this object holds.
+        /// </summary>
+        private IEnumerable<DoObjectBase> Children => GetType().GetProperties().Where(p => typeof(IDoObjectList).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0)
+            .Select(p => (IDoObjectList)p.GetValue(this)).Where(l => l.Owner == this).SelectMany(l => ((System.Collections.IEnumerable)l).Cast<DoObjectBase>());
 
         /// <summary>
         /// Sets every attribute to the data dictionary's default for the system of units.
         /// </summary>
         public virtual void SetDefaults(int iSystemUnitId)
         {
-            foreach (var property in GetType().GetProperties().Where(p => typeof(BrObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0))
-                ((BrObject)property.GetValue(this)).SetDefault(iSystemUnitId);
+            foreach (var brObject in BrObjects)
+                brObject.SetDefault(iSystemUnitId);
         }
 
         public IReadOnlyList<PayloadBase> GetPayloads() => new[] { m_Payload };
@@ -154,14 +159,11 @@ namespace BELNETEC.BrDR.Domain
         /// </summary>
         public void SetReadOnly(bool bReadOnly, bool bIncludeChildren)
         {
-            foreach (var property in GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0))
-            {
-                if (typeof(BrObject).IsAssignableFrom(property.PropertyType))
-                    ((BrObject)property.GetValue(this)).SetReadOnly(bReadOnly);
-                else if (bIncludeChildren && typeof(IDoObjectList).IsAssignableFrom(property.PropertyType) && ((IDoObjectList)property.GetValue(this)).Owner == this)
-                    foreach (DoObjectBase child in (System.Collections.IEnumerable)property.GetValue(this))
-                        child.SetReadOnly(bReadOnly, true);
-            }
+            foreach (var brObject in BrObjects)
+                brObject.SetReadOnly(bReadOnly);
+            if (bIncludeChildren)
+                foreach (var child in Children)
+                    child.SetReadOnly(bReadOnly, true);
         }
 
         /// <summary>
@@ -235,15 +237,11 @@ namespace BELNETEC.BrDR.Domain
         public void PopulateExportExternalReferenceCollection(ImportExport.NonBridge.DoExportExternalReferenceCollection collection)
         {
             AddExportExternalReferences(collection);
-            foreach (var property in GetType().GetProperties().Where(p => typeof(IDoObjectList).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0))
-                if (((IDoObjectList)property.GetValue(this)).Owner == this)
-                    foreach (DoObjectBase child in (System.Collections.IEnumerable)property.GetValue(this))
-                        child.PopulateExportExternalReferenceCollection(collection);
+            foreach (var child in Children)
+                child.PopulateExportExternalReferenceCollection(collection);
         }
 
         protected virtual void AddExportExternalReferences(ImportExport.NonBridge.DoExportExternalReferenceCollection collection) { }
-
-        PayloadCacheBase IDoDataControlObject.GetPayloadCache() => m_PayloadCache;
     }
 
     public interface IDoObjectList
@@ -264,7 +262,7 @@ namespace BELNETEC.BrDR.Domain
 
         public void Attach(DoObjectBase owner) => Owner = owner;
 
-        private IPayloadRecordList Records => Owner.PayloadCacheOf.GetRecordList(typeof(TPayload));
+        private IPayloadRecordList Records => Owner.GetPayloadCache().GetRecordList(typeof(TPayload));
 
         private PayloadColumn OwnerKey => Owner.PayloadOf.Table.Key;
 
@@ -292,7 +290,7 @@ namespace BELNETEC.BrDR.Domain
         {
             var payload = Records.Add().Payload;
             var table = payload.Table;
-            var root = Owner.PayloadCacheOf.RootRecord.Payload;
+            var root = Owner.GetPayloadCache().RootRecord.Payload;
             foreach (var key in new[] { root.Table.Key, OwnerKey })
                 if (table.Columns.Any(c => c.Property.Name == key.Property.Name))
                     payload.SetValue(table[key.Property.Name], (key == OwnerKey ? Owner.PayloadOf : root).GetValue(key));
@@ -312,9 +310,9 @@ namespace BELNETEC.BrDR.Domain
         private TItem Attach<TItem>(TItem item, PayloadBase payload, bool bIsNew) where TItem : T
         {
             if (bIsNew)
-                item.CreateNew(Owner.PayloadCacheOf, payload);
+                item.CreateNew(Owner.GetPayloadCache(), payload);
             else
-                item.Create(Owner.PayloadCacheOf, payload);
+                item.Create(Owner.GetPayloadCache(), payload);
             item.SetExternalReferenceService(Owner.ExternalReferenceServiceOf);
             item.OwnerList = this;
             return item;

@@ -29,7 +29,10 @@ namespace BELNETEC.BrDR.Payload
             }
         }
 
-        public IPayloadRecord RootRecord => (IPayloadRecord)RecordProperties.First(p => typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType)).GetValue(this);
+        public IPayloadRecord RootRecord => SingleRecords.First();
+
+        // The single records, the root's first.
+        private IEnumerable<IPayloadRecord> SingleRecords => RecordProperties.Where(p => typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType)).Select(p => (IPayloadRecord)p.GetValue(this));
 
         /// <summary>
         /// The record lists of the other tables of the object.
@@ -39,7 +42,7 @@ namespace BELNETEC.BrDR.Payload
         /// <summary>
         /// Every record: the single ones, then those of the lists.
         /// </summary>
-        public IEnumerable<IPayloadRecord> Records => RecordProperties.Where(p => typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType)).Select(p => (IPayloadRecord)p.GetValue(this)).Concat(RecordLists.SelectMany(l => l.Records));
+        public IEnumerable<IPayloadRecord> Records => SingleRecords.Concat(RecordLists.SelectMany(l => l.Records));
 
         public IEnumerable<PayloadBase> Payloads => Records.Select(r => r.Payload);
 
@@ -74,7 +77,7 @@ namespace BELNETEC.BrDR.Payload
         /// </summary>
         public void ImportXml(XElement element)
         {
-            var singles = RecordProperties.Where(p => typeof(IPayloadRecord).IsAssignableFrom(p.PropertyType)).Select(p => (IPayloadRecord)p.GetValue(this)).ToList();
+            var singles = SingleRecords.ToList();
             foreach (var child in element.Elements())
             {
                 var record = singles.FirstOrDefault(r => r.Payload.GetType().Name == child.Name.LocalName) ?? RecordLists.First(l => l.PayloadType.Name == child.Name.LocalName).Add();
