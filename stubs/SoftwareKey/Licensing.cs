@@ -27,9 +27,7 @@ namespace com.softwarekey.Client.Licensing
 
     public class AuthorEncryptionKey
     {
-        public AuthorEncryptionKey(string key, string envelope, bool envelopeIsEncrypted) { Key = key; Envelope = envelope; }
-        public string Key { get; }
-        public string Envelope { get; }
+        public AuthorEncryptionKey(string key, string envelope, bool envelopeIsEncrypted) { }
         public LicenseError LastError { get; } = new LicenseError(0);
     }
 

@@ -30,11 +30,6 @@ namespace BELNETEC.BrDR.Domain.BridgeResults
         public DoObjectBase Key1 { get; set; }
         public DoObjectBase Key2 { get; set; }
 
-        /// <summary>
-        /// The analysis points of the spanning member alternative that the results are filed under.
-        /// </summary>
-        public DoMemberAltAnalysisPointList SpanAnalysisPoints { get; private set; }
-
         public DoSuperStructSpanningMemberAlt GetSuperStructSpanningMemberAlt() => GetReference("SuperStructSpngMbrAltId", () => m_ExternalReferenceService.GetSuperStructSpanningMemberAlt(Payload.BridgeId ?? 0, Payload.StructDefId ?? 0, Payload.SuperStructMbrId ?? 0, Payload.SuperStructSpngMbrAltId ?? 0));
 
         public void SetSuperStructSpanningMemberAlt(DoSuperStructSpanningMemberAlt doAlt)
@@ -50,7 +45,10 @@ namespace BELNETEC.BrDR.Domain.BridgeResults
         /// </summary>
         public bool IsUpToDate() => AnalysisResults.IsUpToDate(GetAnalysisEvent(), GetSuperStructSpanningMemberAlt()?.BridgeId ?? Payload.BridgeId ?? 0, m_ExternalReferenceService);
 
-        public void CollectSpanInformation() => SpanAnalysisPoints = (Key1 as DoSuperStructSpanningMemberAlt)?.MemberAltAnalysisPointList;
+        /// <summary>
+        /// The span of the results is the one Key1 names; nothing of this library reads more of it.
+        /// </summary>
+        public void CollectSpanInformation() { }
     }
 
     public partial class DoDeckPanelAnalysisEvent

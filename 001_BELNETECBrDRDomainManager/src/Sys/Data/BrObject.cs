@@ -35,8 +35,6 @@ namespace BELNETEC.BrDR.Sys.Data
 
         public bool IsNull() => Value == null;
 
-        public void SetNull() => Value = null;
-
         public void SetReadOnly(bool bReadOnly) => IsReadOnly = bReadOnly;
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace BELNETEC.BrDR.Sys.Security
         }
     }
 
-    public enum PrivilegeType { BRIDGEDATAOWNER = 3, Library = 8, LibConcreteRailing = 8, EXCHANGE_BRIDGE = 18, SysBridgeExplorerColumn = 30, RatingToolPermitScenario = 31 }
+    public enum PrivilegeType { BRIDGEDATAOWNER = 3, LibConcreteRailing = 8, EXCHANGE_BRIDGE = 18, SysBridgeExplorerColumn = 30, RatingToolPermitScenario = 31 }
     public enum Privilege { EditBridge = 1, BridgeAttributeEdit = 1, BridgeRecycle = 9, CheckoutAuthorizationBridgesEditing = 11 }
     public enum PrivilegeId { LibraryLrfdFactors = 8 }
     public enum SysPrivilege { Library = 8, DoLibPrestressedShape = 8, pvBridgeExchange = 18 }

@@ -43,17 +43,16 @@ namespace BELNETEC.BrDR.Sys.SystemTypes
 
     public static class SysTypes
     {
-        private static Dictionary<int, SysTypeCategory> m_CategoryIdMap = new Dictionary<int, SysTypeCategory>();
         private static Dictionary<int, SysType> m_SysTypeIdMap = new Dictionary<int, SysType>();
-        private static Dictionary<int, SysType> m_DesignSysTypesIdMap = new Dictionary<int, SysType>();
 
+        /// <summary>
+        /// Keeps the types; the categories and design types are only checked, nothing reads them again.
+        /// </summary>
         public static bool LoadData(Dictionary<int, SysTypeCategory> categoryIdMap, Dictionary<int, SysType> sysTypeIdMap, Dictionary<int, SysType> designSysTypesIdMap)
         {
             if (categoryIdMap == null || sysTypeIdMap == null || designSysTypesIdMap == null)
                 return false;
-            m_CategoryIdMap = categoryIdMap;
             m_SysTypeIdMap = sysTypeIdMap;
-            m_DesignSysTypesIdMap = designSysTypesIdMap;
             return true;
         }
 
@@ -68,9 +67,7 @@ namespace BELNETEC.BrDR.Sys.SystemTypes
 
         public static void Reset()
         {
-            m_CategoryIdMap = new Dictionary<int, SysTypeCategory>();
             m_SysTypeIdMap = new Dictionary<int, SysType>();
-            m_DesignSysTypesIdMap = new Dictionary<int, SysType>();
         }
     }
 }

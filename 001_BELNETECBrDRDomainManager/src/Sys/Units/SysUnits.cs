@@ -52,17 +52,16 @@ namespace BELNETEC.BrDR.Sys.Units
 
     public static class SysUnits
     {
-        private static Dictionary<int, SysUnitCategory> m_CategoryIdMap = new Dictionary<int, SysUnitCategory>();
         private static Dictionary<int, SysUnit> m_SysUnitIdMap = new Dictionary<int, SysUnit>();
-        private static Dictionary<int, SysUnitToleranceItem> m_SysUnitToleranceIdMap = new Dictionary<int, SysUnitToleranceItem>();
 
+        /// <summary>
+        /// Keeps the units, which Convert reads; the categories and tolerances are only checked, nothing reads them again.
+        /// </summary>
         public static bool LoadData(Dictionary<int, SysUnitCategory> categoryIdMap, Dictionary<int, SysUnit> sysUnitIdMap, Dictionary<int, SysUnitToleranceItem> sysUnitToleranceIdMap)
         {
             if (categoryIdMap == null || sysUnitIdMap == null || sysUnitToleranceIdMap == null)
                 return false;
-            m_CategoryIdMap = categoryIdMap;
             m_SysUnitIdMap = sysUnitIdMap;
-            m_SysUnitToleranceIdMap = sysUnitToleranceIdMap;
             return true;
         }
 
@@ -82,9 +81,7 @@ namespace BELNETEC.BrDR.Sys.Units
 
         public static void Reset()
         {
-            m_CategoryIdMap = new Dictionary<int, SysUnitCategory>();
             m_SysUnitIdMap = new Dictionary<int, SysUnit>();
-            m_SysUnitToleranceIdMap = new Dictionary<int, SysUnitToleranceItem>();
         }
     }
 }
