@@ -81,7 +81,6 @@ namespace com.softwarekey.Client.Licensing
     /// </summary>
     public class WritableLicense
     {
-        private bool m_bLoaded;
         public LicenseError LastError { get; set; } = new LicenseError(0);
         public LicenseCustomer Customer { get; } = new LicenseCustomer();
         public int LicenseID { get; private set; }
@@ -98,11 +97,10 @@ namespace com.softwarekey.Client.Licensing
         public bool IsWritable => true;
         public bool IsTimeLimitedWarningRequired => false;
         public LicenseProductOption ProductOption { get; } = new LicenseProductOption();
-        public LicenseTypes TypeOfLicense => m_bLoaded ? LicenseTypes.FullNonExpiring : LicenseTypes.Unlicensed;
+        public LicenseTypes TypeOfLicense => LicenseTypes.Unlicensed;
 
         public bool LoadFile(string path)
         {
-            m_bLoaded = false;
             LastError = File.Exists(path)
                 ? new LicenseError(LicenseError.ERROR_LICENSE_NOT_VERIFIED, "The licence file " + path + " can't be verified.")
                 : new LicenseError(LicenseError.ERROR_LICENSE_NOT_FOUND, "No licence file at " + path + ".");
@@ -111,11 +109,11 @@ namespace com.softwarekey.Client.Licensing
 
         public bool Validate()
         {
-            if (!m_bLoaded) LastError = new LicenseError(LicenseError.ERROR_LICENSE_NOT_FOUND, "No licence is loaded.");
-            return m_bLoaded;
+            LastError = new LicenseError(LicenseError.ERROR_LICENSE_NOT_FOUND, "No licence is loaded.");
+            return false;
         }
 
-        public void UnloadLicense() { m_bLoaded = false; }
+        public void UnloadLicense() { }
         public bool WriteLicenseFile(string path) => Refuse("No licence is loaded to write.");
         public bool WriteAliases(out int userDefinedNumber1, out int userDefinedNumber2) { userDefinedNumber1 = userDefinedNumber2 = 0; return Refuse("No licence is loaded to write."); }
         public bool ActivateOnline(int licenseId, string password) => Refuse("The licence server refused the activation.");
@@ -177,12 +175,12 @@ namespace com.softwarekey.Client.Licensing.Network
     {
         public NetworkSession(AuthorEncryptionKey key, bool a, bool b, List<SystemIdentifierAlgorithm> algorithms, string certificatePath, bool loadCertificate) { }
         public bool AlwaysSaveCertificate { get; set; }
-        public NetworkSessionCertificate Certificate { get; private set; }
+        public NetworkSessionCertificate Certificate => null;
         public LicenseError LastError { get; private set; } = new LicenseError(0);
         public bool OpenSession(int licenseId, string password, string installationName, WebService.XmlNetworkFloatingService.XmlNetworkFloatingService service) => Refuse();
         public bool CloseSession(WebService.XmlNetworkFloatingService.XmlNetworkFloatingService service) => Refuse();
         public bool PollSession(WebService.XmlNetworkFloatingService.XmlNetworkFloatingService service) => Refuse();
-        public void ClearSession() { Certificate = null; }
+        public void ClearSession() { }
         private bool Refuse()
         {
             LastError = new LicenseError(LicenseError.ERROR_WEBSERVICE_REFUSED, "The licence server refused the network session.");
@@ -192,12 +190,10 @@ namespace com.softwarekey.Client.Licensing.Network
 
     public class NetworkSessionValidation
     {
-        private readonly NetworkSession m_Session;
-        public NetworkSessionValidation(NetworkSession session) { m_Session = session; }
+        public NetworkSessionValidation(NetworkSession session) { }
         public LicenseError LastError { get; private set; } = new LicenseError(0);
         public bool Validate()
         {
-            if (m_Session.Certificate != null) return true;
             LastError = new LicenseError(LicenseError.ERROR_LICENSE_NOT_FOUND, "No network session certificate.");
             return false;
         }
