@@ -186,6 +186,5 @@ namespace BELNETEC.BrDR.Payload
         Type PayloadType { get; }
         IPayloadRecord Add();
         void Remove(IPayloadRecord record);
-        void Clear();
     }
 }

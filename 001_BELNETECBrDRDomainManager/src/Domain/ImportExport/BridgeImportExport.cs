@@ -39,7 +39,7 @@ namespace BELNETEC.BrDR.Domain.ImportExport
     public class BridgeImportExportDriver
     {
         internal const string RootName = "BridgeDesignRatingBridgeExport";
-        internal const string ExchangeName = "BridgeExchange";
+        private const string ExchangeName = "BridgeExchange";
 
         public BridgeImportExportDriver(ImportExportSettings importExportSettings)
         {
@@ -81,14 +81,10 @@ namespace BELNETEC.BrDR.Domain.ImportExport
                     BridgeIdentifier = (int)root.Attribute("BridgeIdentifier"),
                     BridgeCache = new AbwBridgePayloadCache(),
                     NonBridgeCache = new NonBridgePayloadCache(),
+                    BridgeExchangePayloadCache = ReadExchange(root),
                 };
                 cache.BridgeCache.ImportXml(root.Element("BridgeCache"));
                 cache.NonBridgeCache.ImportXml(root.Element("NonBridgeCache"));
-                if (root.Element(ExchangeName) != null)
-                {
-                    cache.BridgeExchangePayloadCache = new AbwBridgeExchangePayloadCache();
-                    cache.BridgeExchangePayloadCache.ImportXml(root.Element(ExchangeName));
-                }
                 return cache;
             }
             catch (Exception exception)
@@ -96,6 +92,19 @@ namespace BELNETEC.BrDR.Domain.ImportExport
                 SysError.Add("Error reading the bridge file " + sFilePath, exception);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The exchange row of a bridge file's root, or null for a file that is not of an exchange.
+        /// </summary>
+        internal static AbwBridgeExchangePayloadCache ReadExchange(XElement root)
+        {
+            var element = root.Element(ExchangeName);
+            if (element == null)
+                return null;
+            var exchangeCache = new AbwBridgeExchangePayloadCache();
+            exchangeCache.ImportXml(element);
+            return exchangeCache;
         }
 
         private static XElement Section(string sName, Payload.PayloadCacheBase payloadCache)
@@ -144,13 +153,9 @@ namespace BELNETEC.BrDR.Domain.ImportExport
                 }
                 Version = (string)root.Attribute("Version");
                 ExportType = (int)root.Attribute("ExportType");
-                var exchange = root.Element(BridgeImportExportDriver.ExchangeName);
-                if (exchange != null)
-                {
-                    var exchangeCache = new AbwBridgeExchangePayloadCache();
-                    exchangeCache.ImportXml(exchange);
+                var exchangeCache = BridgeImportExportDriver.ReadExchange(root);
+                if (exchangeCache != null)
                     HeaderExchangeHelper = new BridgeImportExportHeaderExchangeHelper(exchangeCache.BridgeExchangePayloadRecord.Current);
-                }
                 return true;
             }
             catch (Exception exception)
