@@ -334,8 +334,6 @@ namespace BELNETEC.BrDR.Domain
     {
         protected TPayload Payload => (TPayload)m_Payload;
 
-        protected TCache PayloadCache => (TCache)m_PayloadCache;
-
         protected override PayloadCacheBase CreatePayloadCache() => new TCache();
     }
 
