@@ -75,7 +75,7 @@ namespace BELNETEC.BrDR.Repository.Cache
         /// <summary>
         /// True when no other object of the table (another key than the given one; 0 for none) has the name, in any case.
         /// </summary>
-        public bool IsUniqueName(string sName, object key) => Run(() => Convert.ToInt32(PayloadSql.Scalar(Connection, "SELECT COUNT(*) FROM " + RootTable.Name + " WHERE UPPER(name) = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, key)) == 0);
+        public bool IsUniqueName(string sName, object key) => Run(() => PayloadSql.Count(Connection, RootTable, "UPPER(name) = UPPER(" + Parameter0 + ") AND " + RootTable.Key.Name + " <> " + Parameter(1), sName ?? string.Empty, key) == 0);
 
         public bool IsUniqueName(string sName) => IsUniqueName(sName, 0);
 
