@@ -417,7 +417,7 @@ namespace SolmeVan
 			// throws InvalidCastException. With no list entries, the project FillDepth is used.
 			float rFillDepth = cmbFillDepth.SelectedItem == null ? m_oCulvertData.FillDepth : (float)cmbFillDepth.SelectedItem;
 			int iUnits;
-			if(m_oCulvertData.Units == UnitTypes.US) iUnits = 0; else iUnits = 1;
+			if(m_oCulvertData.Units == UnitTypes.Metric) iUnits = 0; else iUnits = 1;
 			Converter oUnits = new Converter(iUnits==1 ? true : false);
 			int MemberIndex;
 			float Increment, TotalLength;

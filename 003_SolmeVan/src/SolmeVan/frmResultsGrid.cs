@@ -400,7 +400,7 @@ namespace SolmeVan
 
 			ResultsLibrary.DL_AnalysisResultsValue rDLResult = new ResultsLibrary.DL_AnalysisResultsValue();
 
-            Renledex.Converter objConverter = new Renledex.Converter((m_oCulvertData.Units == UnitTypes.Metric) ? true : false);
+            Renledex.Converter objConverter = new Renledex.Converter((m_oCulvertData.Units == UnitTypes.US) ? true : false);
 
 			// The dead-load lookup is keyed by fill depth alone and also gets the metric flag and
 			// a converter. Its BypassLL decides whether live-load results are fetched at all.
