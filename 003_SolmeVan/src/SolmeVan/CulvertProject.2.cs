@@ -28,7 +28,7 @@ namespace SolmeVan
         public int[] legh = new int[2];
         public int[] legv = new int[2];
         public double AREMAWaterLC = 1.0;
-        public List<AremaLoadCombo> AREMALoadCombinations = new List<AremaLoadCombo>();
+        public List<AremaLoadCombo> AREMALoadCombinations = DefaultAREMALoadCombinations();
         public ReinforcementLibrary Reinforcement = new ReinforcementLibrary();
         public Renledex.Reinforcement.ReinforcementLibrary ReinforcementLib = new Renledex.Reinforcement.ReinforcementLibrary();
         public TruckLibrary Trucks = new TruckLibrary();

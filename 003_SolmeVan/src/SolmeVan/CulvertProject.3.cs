@@ -533,22 +533,7 @@ namespace SolmeVan
                 culvert.WallJointRelease = WallJointReleases.Moment;
 
             if (culvert.AREMALoadCombinations == null)
-            {
-                culvert.AREMALoadCombinations = new List<AremaLoadCombo>()
-                {
-                    new AremaLoadCombo(AremaLoadGroups.Group1, true, 1.4, 2.33, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group1A, false, 1.8, 1.8, 0, 1.8),
-                    new AremaLoadCombo(AremaLoadGroups.Group2, false, 1.4, 0, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group3, false, 1.4, 1.4, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group4, false, 1.4, 1.4, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group5, false, 1.4, 0, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group6, false, 1.4, 1.4, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group7, false, 1, 0, 1, 1),
-                    new AremaLoadCombo(AremaLoadGroups.Group8, false, 1.4, 1.4, 0, 1.4),
-                    new AremaLoadCombo(AremaLoadGroups.Group9, false, 1.2, 0, 0, 1.2),
-                    new AremaLoadCombo(AremaLoadGroups.Group10, false, 1, 0, 0, 1)
-                };
-            }
+                culvert.AREMALoadCombinations = DefaultAREMALoadCombinations();
 
             if (culvert.IncludeAREMA1ACombination)
             {
@@ -559,6 +544,27 @@ namespace SolmeVan
             if (!culvert.AdjustSteelLayoutInSmallBoxes.HasValue) culvert.AdjustSteelLayoutInSmallBoxes = true;
 
             return culvert;
+        }
+
+        /// <summary>
+        /// The AREMA load groups of a new project, and of a file that has none: group 1 alone is on.
+        /// </summary>
+        private static List<AremaLoadCombo> DefaultAREMALoadCombinations()
+        {
+            return new List<AremaLoadCombo>()
+            {
+                new AremaLoadCombo(AremaLoadGroups.Group1, true, 1.4, 2.33, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group1A, false, 1.8, 1.8, 0, 1.8),
+                new AremaLoadCombo(AremaLoadGroups.Group2, false, 1.4, 0, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group3, false, 1.4, 1.4, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group4, false, 1.4, 1.4, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group5, false, 1.4, 0, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group6, false, 1.4, 1.4, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group7, false, 1, 0, 1, 1),
+                new AremaLoadCombo(AremaLoadGroups.Group8, false, 1.4, 1.4, 0, 1.4),
+                new AremaLoadCombo(AremaLoadGroups.Group9, false, 1.2, 0, 0, 1.2),
+                new AremaLoadCombo(AremaLoadGroups.Group10, false, 1, 0, 0, 1)
+            };
         }
 
 
