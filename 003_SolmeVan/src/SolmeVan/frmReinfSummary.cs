@@ -9,7 +9,7 @@ namespace SolmeVan
 	public class frmReinfSummary : frmTextOutput
 	{
 		public frmReinfSummary(frmMain MainForm, CulvertProject data, ResultsLibrary results)
-			: base(MainForm, data, results, "frmReinfSummary", "Reinforcement Summary")
+			: base(data, results, "frmReinfSummary", "Reinforcement Summary")
 		{
 		}
 

@@ -13,19 +13,15 @@ namespace SolmeVan
 	/// </summary>
 	public abstract class frmTextOutput : Form
 	{
-		protected frmMain Main;
 		protected ResultsLibrary ResultsLib;
 		protected CulvertProject m_oCulvertData;
-		protected CCulvert m_oCulvert = new CCulvert();
-		protected CCulvertAnalysis m_oCulvertAnalysis;
 		protected readonly List<string> m_oOutput = new List<string>();
 		private readonly TextBox txtOutput;
 		private int m_iPagesPrinted;
 		private int m_iPreviousOutputArrayIndex;
 
-		protected frmTextOutput(frmMain MainForm, CulvertProject data, ResultsLibrary results, string name, string title)
+		protected frmTextOutput(CulvertProject data, ResultsLibrary results, string name, string title)
 		{
-			Main = MainForm;
 			m_oCulvertData = data;
 			ResultsLib = results;
 			Name = name;
@@ -38,8 +34,8 @@ namespace SolmeVan
 		}
 
 		public CulvertProject CulvertDataObject { get { return m_oCulvertData; } set { m_oCulvertData = value; } }
-		public CCulvert CulvertResultsObject { get { return m_oCulvert; } set { m_oCulvert = value; } }
-		public CCulvertAnalysis CulvertAnalysisObject { get { return m_oCulvertAnalysis; } set { m_oCulvertAnalysis = value; } }
+		public CCulvert CulvertResultsObject { get; set; }
+		public CCulvertAnalysis CulvertAnalysisObject { get; set; }
 
 		protected abstract IEnumerable<string> CreateOutput();
 

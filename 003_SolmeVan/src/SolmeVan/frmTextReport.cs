@@ -19,7 +19,7 @@ namespace SolmeVan
 	public class frmTextReport : frmTextOutput
 	{
 		public frmTextReport(frmMain MainForm, CulvertProject data, ResultsLibrary results)
-			: base(MainForm, data, results, "frmTextReport", "Text Report")
+			: base(data, results, "frmTextReport", "Text Report")
 		{
 		}
 
