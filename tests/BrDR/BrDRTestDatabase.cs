@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using BELNETEC.BrDR.Domain.Manager;
 using BELNETEC.BrDR.Sys.Database;
@@ -34,6 +35,24 @@ namespace SolmeVan.Tests.BrDR
             Connect(sDatabase);
             SysError.ReportErrors();
             return (bool)typeof(BRIDGEWare).GetMethod("InternalStartSessionDatabase", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { sUsername });
+        }
+
+        public static string Errors() => string.Join("\n", SysError.Errors.Select(e => e.ToString()));
+
+        /// <summary>
+        /// Sets a column of the one abw_sys_database row of the test database or another of the server, as its administrator would.
+        /// </summary>
+        public static void SetSysDatabase(string sColumn, object value, string sDatabase = null)
+        {
+            var settings = Settings;
+            settings.Database = sDatabase ?? settings.Database;
+            using (var connection = new NpgsqlConnection(settings.ConnectionString))
+            using (var command = new NpgsqlCommand("UPDATE abw_sys_database SET " + sColumn + " = @value", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("value", value);
+                command.ExecuteNonQuery();
+            }
         }
     }
 

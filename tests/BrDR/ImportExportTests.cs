@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using BELNETEC.BrDR.Domain.Bridge;
-using BELNETEC.BrDR.Domain.Library;
 using BELNETEC.BrDR.Domain.Manager;
 using BELNETEC.BrDR.Domain.Manager.BaseManagers;
 using BELNETEC.BrDR.Domain.Manager.LibraryImportExport;
@@ -12,6 +11,7 @@ using BELNETEC.BrDR.Payload.Bridge;
 using BELNETEC.BrDR.Payload.Cache;
 using BELNETEC.BrDR.Sys.Error;
 using Xunit;
+using static SolmeVan.Tests.BrDR.BrDRTestDatabase;
 
 namespace SolmeVan.Tests.BrDR
 {
@@ -33,8 +33,6 @@ namespace SolmeVan.Tests.BrDR
             BRIDGEWare.EndSession();
             File.Delete(m_sFile);
         }
-
-        private static string Errors() => string.Join("\n", SysError.Errors.Select(e => e.ToString()));
 
         private static string NewName(string sPrefix) => sPrefix + " " + Guid.NewGuid().ToString("N").Substring(0, 10);
 
@@ -82,25 +80,10 @@ namespace SolmeVan.Tests.BrDR
             }
         }
 
-        private static void SetExchangeFunction(string sDatabase, string sFunction)
-        {
-            var settings = BrDRTestDatabase.Settings;
-            settings.Database = sDatabase;
-            using (var connection = new Npgsql.NpgsqlConnection(settings.ConnectionString))
-            {
-                connection.Open();
-                using (var command = new Npgsql.NpgsqlCommand("UPDATE abw_sys_database SET database_bridge_exchange_function = @p0", connection))
-                {
-                    command.Parameters.AddWithValue("p0", sFunction);
-                    command.ExecuteNonQuery();
-                }
-            }
-        }
-
         [Fact]
         public void ABridgeIsExchangedFromARepositoryToAnAgencyAndBack()
         {
-            SetExchangeFunction(ImportDatabase, "repository");
+            BrDRTestDatabase.SetSysDatabase("database_bridge_exchange_function", "repository", ImportDatabase);
             try
             {
                 StartSessionOn(ImportDatabase);
@@ -129,7 +112,7 @@ namespace SolmeVan.Tests.BrDR
             }
             finally
             {
-                SetExchangeFunction(ImportDatabase, "exchange");
+                BrDRTestDatabase.SetSysDatabase("database_bridge_exchange_function", "exchange", ImportDatabase);
             }
         }
 

@@ -1,15 +1,13 @@
 using System;
 using System.Linq;
-using BELNETEC.BrDR.Domain;
 using BELNETEC.BrDR.Domain.Bridge;
 using BELNETEC.BrDR.Domain.Event;
-using BELNETEC.BrDR.Domain.General;
-using BELNETEC.BrDR.Domain.Library;
 using BELNETEC.BrDR.Domain.Manager;
 using BELNETEC.BrDR.Domain.Manager.BaseManagers;
 using BELNETEC.BrDR.Payload.Cache;
 using BELNETEC.BrDR.Sys.Error;
 using Xunit;
+using static SolmeVan.Tests.BrDR.BrDRTestDatabase;
 
 namespace SolmeVan.Tests.BrDR
 {
@@ -22,8 +20,6 @@ namespace SolmeVan.Tests.BrDR
         public ManagerTests() => Assert.True(BrDRTestDatabase.StartSession("brdr"), Errors());
 
         public void Dispose() => BRIDGEWare.EndSession();
-
-        private static string Errors() => string.Join("\n", SysError.Errors.Select(e => e.ToString()));
 
         [Fact]
         public void ALibraryItemIsSavedRetrievedRenamedAndDeleted()

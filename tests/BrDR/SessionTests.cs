@@ -1,13 +1,13 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Xml.Serialization;
 using BELNETEC.BrDR.Domain.Manager;
 using BELNETEC.BrDR.Domain.Manager.BaseManagers;
 using BELNETEC.BrDR.Sys.Connection;
 using BELNETEC.BrDR.Sys.Database;
 using BELNETEC.BrDR.Sys.Error;
-using Npgsql;
+using BELNETEC.BrDR.Sys.SystemTypes;
+using BELNETEC.BrDR.Sys.Units;
 using Xunit;
 
 namespace SolmeVan.Tests.BrDR
@@ -41,14 +41,23 @@ namespace SolmeVan.Tests.BrDR
             }
         }
 
+        /// <summary>
+        /// The start registers the managers and loads the system types and units, with the conversions
+        /// of their factors and offsets, from the database.
+        /// </summary>
         [Fact]
         public void ASessionStartsBehindTheLicenceAndEnds()
         {
             try
             {
-                Assert.True(BrDRTestDatabase.StartSession("brdr"), string.Join("\n", SysError.Errors.Select(e => e.ToString())));
+                Assert.True(BrDRTestDatabase.StartSession("brdr"), BrDRTestDatabase.Errors());
                 Assert.NotNull(BRIDGEWare.GetManager<DoBridgeManager>());
                 Assert.NotNull(BRIDGEWare.BridgeManager);
+                Assert.Equal("\"", SysDatabase.IdentifierDelimiterStart);
+                Assert.Equal("Concrete", SysTypes.GetSysType(101).Name);
+                Assert.Null(SysTypes.GetSysType(999));
+                Assert.Equal(12.0, SysUnits.Convert(1.0, 489, 491), 9);
+                Assert.Equal(212.0, SysUnits.Convert(100.0, 511, 512), 9);
             }
             finally
             {
@@ -59,36 +68,29 @@ namespace SolmeVan.Tests.BrDR
         }
 
         [Fact]
-        public void ADatabaseOfAnotherVersionOrAnUnknownUserIsRefused()
+        public void ADatabaseThatCannotOpenOrOfAnotherVersionOrAnUnknownUserIsRefused()
         {
             string sNotification = null;
             EventHandler<BRIDGEWareNotificationEventArgs> onNotification = (sender, e) => sNotification = e.Message;
             BRIDGEWare.NotificationRaised += onNotification;
             try
             {
+                Assert.False(BrDRTestDatabase.StartSession("brdr", "no_such_database"));
+                Assert.Contains(SysError.Errors, e => e.Message == "Cannot open the database connection" && e.Exception != null);
+
                 Assert.False(BrDRTestDatabase.StartSession("nobody"));
                 Assert.Equal("Invalid username!", sNotification);
 
-                SetMajorVersion(6);
+                BrDRTestDatabase.SetSysDatabase("major_version_num", 6);
                 Assert.False(BrDRTestDatabase.StartSession("brdr"));
                 Assert.Contains("not compatible", sNotification);
                 Assert.Null(BRIDGEWare.GetManager<DoBridgeManager>());
             }
             finally
             {
-                SetMajorVersion(7);
+                BrDRTestDatabase.SetSysDatabase("major_version_num", 7);
                 BRIDGEWare.NotificationRaised -= onNotification;
                 BRIDGEWare.EndSession();
-            }
-        }
-
-        private static void SetMajorVersion(int iMajorVersion)
-        {
-            using (var connection = new NpgsqlConnection(BrDRTestDatabase.Settings.ConnectionString))
-            {
-                connection.Open();
-                using (var command = new NpgsqlCommand("UPDATE abw_sys_database SET major_version_num = " + iMajorVersion, connection))
-                    command.ExecuteNonQuery();
             }
         }
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Xunit;
 
@@ -18,7 +17,7 @@ namespace SolmeVan.Tests.Culvert
             var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
             cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
 
-            var run = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single();
+            var run = CulvertRun.Analyse(cp, out string message);
 
             double L = cp.ClearSpan + 10 / 12.0, H = cp.ClearHeight + 10 / 12.0, outsideWidth = cp.ClearSpan + 20 / 12.0;
             double w = (1 + 0.2 * cp.FillDepth / outsideWidth) * cp.SoilDensity * cp.FillDepth;
@@ -28,6 +27,7 @@ namespace SolmeVan.Tests.Culvert
             Assert.Equal(midSpan, ev[16], 0.005 * midSpan);       // top slab mid-span
             Assert.All(ev.Take(11), m => Assert.Equal(-corner, m, 0.005 * corner)); // wall (member 1)
             Assert.True(run.analysis.gv.Results.rMllposUnfTenth.Max() > 0);
+            Assert.Null(message);
         }
 
         /// <summary>
@@ -36,31 +36,26 @@ namespace SolmeVan.Tests.Culvert
         [Fact]
         public void ThreeCellBoxInDesignMode_SelectsBarsAtEachCriticalSectionWithPositiveRatings()
         {
-            var cp = CulvertRun.Project(3, 2, ProgramOperationTypes.DesignMode);
+            var run = CulvertRun.Analyse(CulvertRun.Project(3, 2, ProgramOperationTypes.DesignMode), out string message);
 
-            var runs = CulvertRun.Analyse(cp, new ResultsLibrary(), out bool noDesignSolution);
-
-            Assert.False(noDesignSolution);
-            Assert.Equal(ProgramOperationTypes.DesignMode, cp.ProgramOperation);
-            foreach (var run in runs)
+            Assert.Null(message);
+            Assert.Equal(ProgramOperationTypes.DesignMode, run.project.ProgramOperation);
+            var sections = run.culvert.m_oCriticalSection.Cast<Critical_Sections.CriticalSection>().ToList();
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 7 }, sections.Select(s => s.MemberNumber).Distinct().OrderBy(m => m));
+            Assert.All(sections, s =>
             {
-                var sections = run.culvert.m_oCriticalSection.Cast<Critical_Sections.CriticalSection>().ToList();
-                Assert.Equal(new[] { 1, 2, 3, 4, 5, 7 }, sections.Select(s => s.MemberNumber).Distinct().OrderBy(m => m));
-                Assert.All(sections, s =>
-                {
-                    Assert.True(s.AsProv > 0, s.MemberString + " " + s.Location);
-                    Assert.True(s.InvLoadRatingMoment > 0 && s.OperLoadRatingMoment > 0, s.MemberString + " " + s.Location);
-                    Assert.True(s.InvLoadRatingShear > 0 && s.OperLoadRatingShear > 0, s.MemberString + " " + s.Location);
-                });
-                // designed for the HL-93 under Strength I, so it rates at least 1 for it
-                Assert.InRange(sections.Min(s => s.InvLoadRatingMoment), 1, 99.99);
-            }
-            Assert.Contains(cp.BarSchedule.m_oBarMark.Cast<CBarMark>(), m => m.Mark == "B3" && m.Size >= 3);
+                Assert.True(s.AsProv > 0, s.MemberString + " " + s.Location);
+                Assert.True(s.InvLoadRatingMoment > 0 && s.OperLoadRatingMoment > 0, s.MemberString + " " + s.Location);
+                Assert.True(s.InvLoadRatingShear > 0 && s.OperLoadRatingShear > 0, s.MemberString + " " + s.Location);
+            });
+            // designed for the HL-93 under Strength I, so it rates at least 1 for it
+            Assert.InRange(sections.Min(s => s.InvLoadRatingMoment), 1, 99.99);
+            Assert.Contains(run.project.BarSchedule.m_oBarMark.Cast<CBarMark>(), m => m.Mark == "B3" && m.Size >= 3);
         }
 
         /// <summary>
         /// A bar library that offers only #3 bars cannot carry the slab moments: the design pass
-        /// returns error code 0, which RunAnalysis reports as "No design solution found".
+        /// returns error code 0, which RunAnalysis reports as no design solution.
         /// </summary>
         [Fact]
         public void DesignWithTooSmallABarLibrary_ReportsNoDesignSolution()
@@ -70,9 +65,9 @@ namespace SolmeVan.Tests.Culvert
                 size.Included = size.Size == 3;
             cp.Reinforcement = new ReinforcementLibrary(cp.ReinforcementLib);
 
-            CulvertRun.Analyse(cp, new ResultsLibrary(), out bool noDesignSolution);
+            CulvertRun.Analyse(cp, out string message);
 
-            Assert.True(noDesignSolution);
+            Assert.Equal("No design solution found.\nUnable to determine rebar size/spacing for design.\nRebar spacing too large.", message);
         }
     }
 }

@@ -1,15 +1,21 @@
 using System;
-using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Evvivex;
 
 namespace SolmeVan.Tests.Culvert
 {
     /// <summary>
-    /// Projects as the start screen makes them, and the calls frmMain.RunAnalysis makes on them.
+    /// Projects as the start screen makes them, frmMain's own analysis of them, and frmMain as Program
+    /// opens it, with the user's answers to the dialogs it shows.
     /// </summary>
     static class CulvertRun
     {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
         /// <summary>
         /// A precast box under an HL-93 truck, with the load-time defaults of a project file.
         /// </summary>
@@ -34,102 +40,191 @@ namespace SolmeVan.Tests.Culvert
             return cp;
         }
 
-        /// <summary>
-        /// frmMain.RunAnalysis without its window: the sizing, bar design and check passes in
-        /// design mode, one pass in analysis mode. Returns the analysis and culvert of each pair
-        /// of the last pass.
-        /// </summary>
-        public static List<(CCulvertAnalysis analysis, CCulvert culvert, int error)> Analyse(CulvertProject cp, ResultsLibrary results, out bool noDesignSolution)
+        static string Write(CulvertProject project)
         {
-            results.ClearAllResults();
-            cp.ApplyLoadFactorMultipliers();
-            var schedule = new CBarSchedule();
-            cp.Trucks.AddZeroTruck();
-            var pairs = cp.BuildTruckAndFillPairs(ref results);
-            List<(CCulvertAnalysis analysis, CCulvert culvert, int error)> runs;
-            bool failed = false;
-            Func<List<(CCulvertAnalysis analysis, CCulvert culvert, int error)>> pass = () => pairs.Values.Select(pair =>
-            {
-                cp.FillDepth = pair.FillDepth;
-                cp.Truck = cp.Trucks.AnalysisTrucks[pair.TruckName];
-                var culvert = new CCulvert();
-                var analysis = new CCulvertAnalysis(null);
-                analysis.AnalyzeCulvert(cp, culvert, ref results, out int error);
-                failed |= error == 0;
-                return (analysis, culvert, error);
-            }).ToList();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".etcx");
+            project.WriteFile(file);
+            return file;
+        }
 
-            bool designMode = cp.ProgramOperation == ProgramOperationTypes.DesignMode;
-            if (designMode)
+        /// <summary>
+        /// frmMain's analysis through the entry it keeps for tests (TESTING_RunAnalysis: the project read
+        /// from its file, then RunAnalysis), with no window shown: the project as analysed, the results, and
+        /// the analysis and culvert of the last truck and fill. The message the analysis shows, if any, is
+        /// closed and returned.
+        /// </summary>
+        public static (CulvertProject project, ResultsLibrary results, CCulvertAnalysis analysis, CCulvert culvert) Analyse(CulvertProject cp, out string message)
+        {
+            string file = Write(cp);
+            using (var main = new frmMain(cp))
             {
-                var sizing = pass();
-                cp.TopSlabThickness = (float)sizing.Max(r => r.analysis.gv.AnalysisModel.rCalcTopThick);
-                cp.BottomSlabThickness = (float)sizing.Max(r => r.analysis.gv.AnalysisModel.rCalcBotThick);
-                cp.ExteriorWallThickness = (float)sizing.Max(r => r.analysis.gv.AnalysisModel.rCalcExtThick);
-                cp.InteriorWallThickness = cp.NumberOfBoxes > 1 ? (float)sizing.Max(r => r.analysis.gv.AnalysisModel.rCalcIntThick) : 0;
-                var fixity = (cp.FixityCodeTopSlab, cp.FixityCodeBottomSlab, cp.FixityCodeExteriorWall, cp.FixityCodeInteriorWall);
-                var minimum = (cp.OptionalMinValueTopSlab, cp.OptionalMinValueBottomSlab, cp.OptionalMinValueExteriorWall, cp.OptionalMinValueInteriorWall);
-                cp.FixityCodeTopSlab = cp.FixityCodeBottomSlab = cp.FixityCodeExteriorWall = cp.FixityCodeInteriorWall = FixityCodeTypes.Fixed;
-                cp.OptionalMinValueTopSlab = cp.TopSlabThickness;
-                cp.OptionalMinValueBottomSlab = cp.BottomSlabThickness;
-                cp.OptionalMinValueExteriorWall = cp.ExteriorWallThickness;
-                cp.OptionalMinValueInteriorWall = cp.InteriorWallThickness;
+                ResultsLibrary results = null;
+                message = MessageShown(() => results = main.TESTING_RunAnalysis(file), out _);
+                File.Delete(file);
+                return (main.m_oCulvertData, results, Field<CCulvertAnalysis>(main, "m_oCulvertAnalysis"), Field<CCulvert>(main, "m_oCulvert"));
+            }
+        }
 
-                foreach (var run in pass())
+        /// <summary>
+        /// frmMain as Program opens it. Its Load (the window placement and the update check, whose WPF
+        /// window Mono can't load) is left out; a project is opened by OpenFile, which Load calls.
+        /// </summary>
+        public static frmMain Create(CulvertProject project)
+        {
+            var main = new frmMain(project);
+            typeof(Form).GetEvent("Load").RemoveEventHandler(main, Delegate.CreateDelegate(typeof(EventHandler), main, typeof(frmMain).GetMethod("frmMain_Load", Any)));
+            main.Show();
+            return main;
+        }
+
+        /// <summary>
+        /// frmMain on the project read from its file, analysed, with its result windows open.
+        /// </summary>
+        public static frmMain Open(CulvertProject project)
+        {
+            string file = Write(project);
+            var main = Create(null);
+            Call(main, "OpenFile", file);
+            File.Delete(file);
+            return main;
+        }
+
+        public static object Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethods(Any).Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+
+        /// <summary>A control or field that the form keeps private.</summary>
+        public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, Any).GetValue(target);
+
+        public static ToolStripMenuItem Menu(frmMain main, string item) => Field<ToolStripMenuItem>(main, item);
+
+        /// <summary>
+        /// Runs the action on the first dialog that opens and meets the condition, while the code
+        /// under test waits in its ShowDialog; then runs the user's action that opens it. A modal
+        /// window that stays open 30 s (the dialog that never came, or a message that was not
+        /// expected) is closed so that the test ends, and fails it, as does an error of the answer.
+        /// </summary>
+        public static void Answer(Func<Form, bool> isDialog, Action<Form> answer, Action open)
+        {
+            Exception error = null;
+            bool answered = false;
+            var timer = new Timer { Interval = 100 };
+            int ticks = 0;
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = answered ? null : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && isDialog(f));
+                if (dialog == null)
                 {
-                    results.SaveControlingCase(cp, run.culvert);
-                    UpdateBarSchedule(schedule, cp, run.culvert, true);
+                    if (++ticks < 300) return;
+                    ticks = 0;
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        error = error ?? new TimeoutException(answered ? "A window was left open: " + other.Text : "The dialog did not open.");
+                        other.Close();
+                    }
+                    return;
                 }
-                cp.BarSchedule.Copy(schedule);
-                schedule.Clear();
-                cp.ProgramOperation = ProgramOperationTypes.AnalysisMode;
-                runs = Check(cp, results, schedule, pass);
-                cp.BarSchedule.Copy_NoAsReq(schedule);
-                cp.ProgramOperation = ProgramOperationTypes.DesignMode;
-                (cp.FixityCodeTopSlab, cp.FixityCodeBottomSlab, cp.FixityCodeExteriorWall, cp.FixityCodeInteriorWall) = fixity;
-                (cp.OptionalMinValueTopSlab, cp.OptionalMinValueBottomSlab, cp.OptionalMinValueExteriorWall, cp.OptionalMinValueInteriorWall) = minimum;
-            }
-            else
-            {
-                runs = Check(cp, results, schedule, pass);
-                cp.BarSchedule.Copy(schedule);
-            }
-            CCulvertAnalysis last = runs.Last().analysis;
-            cp.ArrangeBarsAfterDesign(last.gv.Steel.iMasterRebarSizeList, last.gv.Steel.rMasterRebarSpacingList);
-            cp.RevertLoadFactorMultipliers();
-            cp.CutBarForWallJoints();
-            noDesignSolution = failed && designMode;
-            return runs;
+                answered = true;
+                try { answer(dialog); }
+                catch (Exception ex) { error = ex; dialog.Close(); }
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Dispose(); }
+            if (error != null) throw new TargetInvocationException(error);
         }
 
-        static List<(CCulvertAnalysis analysis, CCulvert culvert, int error)> Check(CulvertProject cp, ResultsLibrary results, CBarSchedule schedule,
-            Func<List<(CCulvertAnalysis analysis, CCulvert culvert, int error)>> pass)
+        public static void Answer<T>(Action<T> answer, Action open) where T : Form => Answer(f => f is T, f => answer((T)f), open);
+
+        /// <summary>The text of the message box that opens, which is then closed; null when none opens.</summary>
+        public static string MessageShown(Action open, out string caption)
         {
-            var runs = pass();
-            foreach (var run in runs)
+            string text = null, title = null;
+            Answer(f => f.GetType().Name == "MessageBoxForm", box =>
             {
-                results.SaveCulvertAnalysisResults(run.analysis, cp, run.culvert);
-                results.SaveControlingCase(cp, run.culvert);
-                UpdateBarSchedule(schedule, cp, run.culvert, false);
+                text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+                title = box.Text;
+                box.Close();
+            }, open);
+            caption = title;
+            return text;
+        }
+
+        /// <summary>Answers the file dialog that the action opens with the file, as typed and confirmed by the user.</summary>
+        public static void AnswerFileDialog(string file, Action open) => Answer(f => f.GetType().Name == "DialogForm", dialog =>
+        {
+            System.Collections.Generic.IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+            All(dialog).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+            dialog.AcceptButton.PerformClick();
+        }, open);
+
+        public static void Click(Form dialog, string button) => ((Button)dialog.Controls.Find(button, true).Single()).PerformClick();
+
+        public static void Type(Form dialog, string field, string text) => ((TextBox)dialog.Controls.Find(field, true).Single()).Text = text;
+
+        /// <summary>
+        /// Brings the form to the front and lets it draw; an error of its handlers fails the test
+        /// instead of opening the thread exception dialog.
+        /// </summary>
+        public static void ShowAndPaint(Form form)
+        {
+            Exception error = null;
+            System.Threading.ThreadExceptionEventHandler record = (s, e) => error = error ?? e.Exception;
+            Application.ThreadException += record;
+            try
+            {
+                form.Show();
+                form.Activate();
+                form.Refresh();
+                Application.DoEvents();
             }
-            return runs;
+            finally { Application.ThreadException -= record; }
+            if (error != null) throw new TargetInvocationException(error);
         }
 
         /// <summary>
-        /// The marks frmMain keeps from the bar design pass; the cut bars of that pass are dropped.
+        /// Counts the pixels drawn on a control that is on the screen, apart from its background,
+        /// over the part of it that the screen shows.
         /// </summary>
-        static readonly string[] DesignMarks = { "A100", "AE100", "A200", "AE200", "A300", "AE300", "A400", "AE400", "A1", "AE1", "A2", "AE2",
-                                                 "B1", "BE1", "B2", "BE2", "B3", "BE3", "C1", "CE1", "C100", "CE100", "C200", "CE200" };
-
-        static void UpdateBarSchedule(CBarSchedule schedule, CulvertProject cp, CCulvert culvert, bool filterCutBars)
+        public static int PaintedPixels(Control control)
         {
-            foreach (CBarMark mark in culvert.BarSchedule.m_oBarMark)
+            var shown = Rectangle.Intersect(control.RectangleToScreen(control.ClientRectangle), Screen.PrimaryScreen.Bounds);
+            using (var bitmap = new Bitmap(shown.Width, shown.Height))
             {
-                mark.Truck = cp.Truck.Name;
-                mark.FillDepth = cp.FillDepth;
-                if (!filterCutBars || DesignMarks.Contains(mark.Mark))
-                    schedule.AddUniqueBarMark(mark);
+                using (var g = Graphics.FromImage(bitmap))
+                    g.CopyFromScreen(shown.Location, Point.Empty, shown.Size);
+                int background = control.BackColor.ToArgb(), painted = 0;
+                for (int x = 0; x < bitmap.Width; x += 2)
+                    for (int y = 0; y < bitmap.Height; y += 2)
+                        if (bitmap.GetPixel(x, y).ToArgb() != background) painted++;
+                return painted;
             }
+        }
+
+        public static readonly string PrivateIni = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini";
+
+        /// <summary>Runs a test step that writes the program's private.ini, then puts the file back as it was.</summary>
+        public static void KeepingPrivateIni(Action step)
+        {
+            byte[] before = File.Exists(PrivateIni) ? File.ReadAllBytes(PrivateIni) : null;
+            try { step(); }
+            finally
+            {
+                if (before != null) File.WriteAllBytes(PrivateIni, before);
+                else if (File.Exists(PrivateIni)) File.Delete(PrivateIni);
+            }
+        }
+
+        /// <summary>
+        /// Closes the window, with its changes dropped, as New does, so its closing writes the
+        /// settings and leaves the process running; private.ini is then put back unless kept.
+        /// </summary>
+        public static void Close(frmMain main, bool keepSettings = false)
+        {
+            typeof(frmMain).GetField("m_blnDocumentIsDirty", Any).SetValue(main, false);
+            typeof(frmMain).GetField("m_bNewFile", Any).SetValue(main, true);
+            if (keepSettings) main.Close();
+            else KeepingPrivateIni(main.Close);
+            Application.DoEvents();
         }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Linq;
-using System.Windows.Forms;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using DorsaRio;
 using SolmeVan.Tests.Culvert;
-using SolmeVan.Tests.Forms;
 using Xunit;
 
 namespace SolmeVan.Tests.Drawing
@@ -14,15 +12,9 @@ namespace SolmeVan.Tests.Drawing
     /// The 3D model of a two-cell precast box designed under 3 ft of fill, in inches: X along the
     /// barrel, Y up and Z across for CulvertModeler; X across, Y along and Z up for EvvoVia.
     /// </summary>
-    [Collection("Forms")]
     public class CulvertModelTests
     {
-        static readonly Lazy<CulvertProject> Designed = new Lazy<CulvertProject>(() =>
-        {
-            var cp = CulvertRun.Project(2, 3, ProgramOperationTypes.DesignMode);
-            CulvertRun.Analyse(cp, new ResultsLibrary(), out _);
-            return cp;
-        });
+        static readonly Lazy<CulvertProject> Designed = new Lazy<CulvertProject>(() => CulvertRun.Analyse(CulvertRun.Project(2, 3, ProgramOperationTypes.DesignMode), out _).project);
 
         const double Tolerance = 1e-6;
 
@@ -88,29 +80,6 @@ namespace SolmeVan.Tests.Drawing
                     Assert.InRange(bar.BoxMin.Y, cw, length - cw);
                 });
                 Assert.Equal(bars.Count / 2, bars.Count(b => b.BoxMin.X < width / 2));
-            }
-        }
-
-        /// <summary>
-        /// frmMain's 3D view: a child of the main window on a copy of the project, showing the
-        /// model that CulvertModeler builds for it.
-        /// </summary>
-        [Fact]
-        public void ThreeDView_OpensOnTheProjectWithItsConcreteAndBars()
-        {
-            using (var main = new Form { IsMdiContainer = true })
-            using (var view = new frm3DRenderingEyeshot { CulvertDataObject = CopyExtensions.DeepCopy(Designed.Value) })
-            {
-                main.Show();
-                view.MdiParent = main;
-                AnalysedProject.ShowAndPaint(view);
-                view.WindowState = FormWindowState.Maximized;
-
-                var entities = view.Controls.OfType<ViewportLayout>().Single().Entities;
-                Assert.Single(entities, e => e.LayerName == "Concrete");
-                Assert.Contains(entities, e => e.LayerName == "Inner Cage");
-                Assert.Contains(entities, e => e.LayerName == "Outer Cage");
-                Assert.Contains(entities, e => e.LayerName == "Corners");
             }
         }
     }

@@ -24,8 +24,8 @@ namespace SolmeVan.Tests.Forms
             using (var sample = program.GetManifestResourceStream(program.GetManifestResourceNames().Single(n => n.EndsWith(".etcx"))))
             using (var copy = File.Create(file))
                 sample.CopyTo(copy);
-            var main = MainRun.Create(null);
-            MainRun.Call(main, "OpenFile", file);
+            var main = CulvertRun.Create(null);
+            CulvertRun.Call(main, "OpenFile", file);
             File.Delete(file);
             return main;
         }
@@ -39,15 +39,15 @@ namespace SolmeVan.Tests.Forms
         {
             string file = Path.Combine(Path.GetTempPath(), "Two Cell Box.etcx");
             TwoCellBox().WriteFile(file);
-            var main = MainRun.Create(null);
+            var main = CulvertRun.Create(null);
             try
             {
-                MainRun.Call(main, "OpenFile", file);
+                CulvertRun.Call(main, "OpenFile", file);
 
                 Assert.Contains("Renledex Culvert - " + main.m_oCulvertData.FileName, main.Text);
                 Assert.Equal("frmMainView,frmRatingsSummary,frmReinfSummary,frmResultsGraphs,frmTextReport", Children(main));
-                Assert.Equal("LRFD 6th Ed", MainRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
-                Assert.True(MainRun.Field<ToolStripMenuItem>(main, "saveToolStripMenuItem").Enabled);
+                Assert.Equal("LRFD 6th Ed", CulvertRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
+                Assert.True(CulvertRun.Menu(main, "saveToolStripMenuItem").Enabled);
 
                 var cp = main.m_oCulvertData;
                 string report = Shown(main.MdiChildren.Single(f => f.Name == "frmTextReport"));
@@ -59,7 +59,11 @@ namespace SolmeVan.Tests.Forms
                 foreach (CBarMark mark in cp.BarSchedule.m_oBarMark)
                     Assert.Contains(mark.Mark, bars);
             }
-            finally { MainRun.Close(main); }
+            finally
+            {
+                CulvertRun.Close(main);
+                File.Delete(file);
+            }
         }
 
         /// <summary>
@@ -69,32 +73,32 @@ namespace SolmeVan.Tests.Forms
         [Fact]
         public void StaticLoads_RecalculateApplyAndCancelAsTheDialogIsLeft()
         {
-            var main = MainRun.Open(TwoCellBox());
-            var status = MainRun.Field<ToolStripStatusLabel>(main, "lblAnalysisOutOfDate");
-            var menu = MainRun.Field<ToolStripMenuItem>(main, "loadsToolStripMenuItem");
+            var main = CulvertRun.Open(TwoCellBox());
+            var status = CulvertRun.Field<ToolStripStatusLabel>(main, "lblAnalysisOutOfDate");
+            var menu = CulvertRun.Menu(main, "loadsToolStripMenuItem");
             const string field = "Surcharge depth, ft:";
             try
             {
-                MainRun.Answer<frmStaticLoads>(dialog =>
+                CulvertRun.Answer<frmStaticLoads>(dialog =>
                 {
-                    MainRun.Type(dialog, field, "deep");
-                    MainRun.Click(dialog, "btnOK");
+                    CulvertRun.Type(dialog, field, "deep");
+                    CulvertRun.Click(dialog, "btnOK");
                     Assert.Equal(DialogResult.None, dialog.DialogResult);
-                    MainRun.Type(dialog, field, "3.5");
-                    MainRun.Click(dialog, "btnOK");
+                    CulvertRun.Type(dialog, field, "3.5");
+                    CulvertRun.Click(dialog, "btnOK");
                 }, menu.PerformClick);
                 Assert.Equal(3.5f, main.m_oCulvertData.SurchargeDepth);
                 Assert.Equal("Analysis is up to date", status.Text);
-                Assert.True(MainRun.Field<bool>(main, "m_blnDocumentIsDirty"));
+                Assert.True(CulvertRun.Field<bool>(main, "m_blnDocumentIsDirty"));
 
-                MainRun.Answer<frmStaticLoads>(dialog => { MainRun.Type(dialog, field, "4"); MainRun.Click(dialog, "btnApply"); }, menu.PerformClick);
+                CulvertRun.Answer<frmStaticLoads>(dialog => { CulvertRun.Type(dialog, field, "4"); CulvertRun.Click(dialog, "btnApply"); }, menu.PerformClick);
                 Assert.Equal(4f, main.m_oCulvertData.SurchargeDepth);
                 Assert.Equal("Analysis is out of date", status.Text);
 
-                MainRun.Answer<frmStaticLoads>(dialog => { MainRun.Type(dialog, field, "5"); MainRun.Click(dialog, "btnCancel"); }, menu.PerformClick);
+                CulvertRun.Answer<frmStaticLoads>(dialog => { CulvertRun.Type(dialog, field, "5"); CulvertRun.Click(dialog, "btnCancel"); }, menu.PerformClick);
                 Assert.Equal(4f, main.m_oCulvertData.SurchargeDepth);
             }
-            finally { MainRun.Close(main); }
+            finally { CulvertRun.Close(main); }
         }
 
         /// <summary>
@@ -105,36 +109,36 @@ namespace SolmeVan.Tests.Forms
         public void InputDialogs_OpenOnTheProjectAndKeepTheirEditsOnOk()
         {
             var main = OpenSample();
-            var input = MainRun.Field<ToolStripMenuItem>(main, "inputToolStripMenuItem").DropDownItems.Cast<ToolStripItem>();
+            var input = CulvertRun.Menu(main, "inputToolStripMenuItem").DropDownItems.Cast<ToolStripItem>();
             void Ok<T>(string item, Action<T> edit) where T : Form =>
-                MainRun.Answer<T>(dialog => { edit(dialog); MainRun.Click(dialog, "btnOK"); }, input.Single(i => i.Text.Replace("&", "") == item).PerformClick);
+                CulvertRun.Answer<T>(dialog => { edit(dialog); CulvertRun.Click(dialog, "btnOK"); }, input.Single(i => i.Text.Replace("&", "") == item).PerformClick);
             void Choose(Form dialog, string field, object value) => ((ComboBox)dialog.Controls.Find(field, true).Single()).SelectedItem = value;
             try
             {
-                Ok<frmJobInformation>("Job Information...", d => MainRun.Type(d, "Project name:", "Box 7"));
+                Ok<frmJobInformation>("Job Information...", d => CulvertRun.Type(d, "Project name:", "Box 7"));
                 Assert.Contains("Project: Box 7", Shown(main.MdiChildren.Single(f => f.Name == "frmTextReport")));
                 Ok<frmAnalysisOptions>("Analysis Options...", d => ((CheckBox)d.Controls.Find("Ignore axial thrust", true).Single()).Checked = true);
                 Ok<frmDetailingOptions>("Detailing Options...", d => ((CheckBox)d.Controls.Find("Always include distribution steel", true).Single()).Checked = true);
-                Ok<frmLoadAndResistanceFactorsLRFD>("Load and Resistance Factors...", d => MainRun.Type(d, "Condition factor:", "0.95"));
+                Ok<frmLoadAndResistanceFactorsLRFD>("Load and Resistance Factors...", d => CulvertRun.Type(d, "Condition factor:", "0.95"));
                 var cp = main.m_oCulvertData;
                 Assert.Equal(("Box 7", true, true, 0.95f), (cp.ProjectName, cp.IgnoreAxialThrust, cp.AlwaysIncludeDistributionSteel, cp.ConditionFactor));
 
                 Ok<frmProjectSettings>("Project Settings...", d => Choose(d, "Specification:", SpecificationTypes.AREMA));
-                Assert.Equal("AREMA 2012", MainRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
-                Ok<frmLoadAndResistanceFactorsAREMA>("Load and Resistance Factors...", d => MainRun.Type(d, "Water load factor:", "1.2"));
+                Assert.Equal("AREMA 2012", CulvertRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
+                Ok<frmLoadAndResistanceFactorsAREMA>("Load and Resistance Factors...", d => CulvertRun.Type(d, "Water load factor:", "1.2"));
                 Assert.Equal((1.2, 11), (main.m_oCulvertData.AREMAWaterLC, main.m_oCulvertData.AREMALoadCombinations.Count));
 
-                AnalysedProject.KeepingPrivateIni(() =>
+                CulvertRun.KeepingPrivateIni(() =>
                 {
-                    MainRun.Answer<frmOptions>(d => { Choose(d, "Default units:", "Metric"); MainRun.Click(d, "btnOK"); },
-                        MainRun.Field<ToolStripMenuItem>(main, "optionsToolStripMenuItem").PerformClick);
-                    Assert.Equal("Metric", new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini").ReadValue("Options", "Default Units"));
+                    CulvertRun.Answer<frmOptions>(d => { Choose(d, "Default units:", "Metric"); CulvertRun.Click(d, "btnOK"); },
+                        CulvertRun.Menu(main, "optionsToolStripMenuItem").PerformClick);
+                    Assert.Equal("Metric", new Ini.IniFile(CulvertRun.PrivateIni).ReadValue("Options", "Default Units"));
                 });
                 Ok<frmProjectSettings>("Project Settings...", d => Choose(d, "Specification:", SpecificationTypes.CSA_S6_06));
-                Ok<frmLoadAndResistanceFactorsCHBDC>("Load and Resistance Factors...", d => MainRun.Type(d, "Concrete (phi c):", "0.7"));
+                Ok<frmLoadAndResistanceFactorsCHBDC>("Load and Resistance Factors...", d => CulvertRun.Type(d, "Concrete (phi c):", "0.7"));
                 Assert.Equal(0.7f, main.m_oCulvertData.m_rResistanceFactorConcreteCHBDC);
             }
-            finally { MainRun.Close(main); }
+            finally { CulvertRun.Close(main); }
         }
 
         /// <summary>
@@ -144,40 +148,40 @@ namespace SolmeVan.Tests.Forms
         [Fact]
         public void Print_AsksWhatToPrintAndRefusesAnOutOfDateAnalysis()
         {
-            var main = MainRun.Open(TwoCellBox());
-            var print = MainRun.Field<ToolStripButton>(main, "printToolStripButton");
+            var main = CulvertRun.Open(TwoCellBox());
+            var print = CulvertRun.Field<ToolStripButton>(main, "printToolStripButton");
             try
             {
-                MainRun.Answer(f => f.GetType().Name == "DialogForm", printer => printer.CancelButton.PerformClick(), () =>
-                    MainRun.Answer<frmPrintOptions>(options =>
+                CulvertRun.Answer(f => f.GetType().Name == "DialogForm", printer => printer.CancelButton.PerformClick(), () =>
+                    CulvertRun.Answer<frmPrintOptions>(options =>
                     {
                         ((CheckBox)options.Controls.Find("Results graphs", true).Single()).Checked = false;
-                        MainRun.Click(options, "btnOK");
+                        CulvertRun.Click(options, "btnOK");
                     }, print.PerformClick));
-                Assert.Equal((false, true, true), (MainRun.Field<bool>(main, "PrintResultsGraphs"), MainRun.Field<bool>(main, "PrintTextReport"), MainRun.Field<bool>(main, "PrintMainView")));
+                Assert.Equal((false, true, true), (CulvertRun.Field<bool>(main, "PrintResultsGraphs"), CulvertRun.Field<bool>(main, "PrintTextReport"), CulvertRun.Field<bool>(main, "PrintMainView")));
 
-                MainRun.Call(main, "SetAnalysisFlag", false);
-                Assert.Equal("Analysis is out of date. Please run analysis before printing.", MainRun.MessageShown(print.PerformClick, out _));
+                CulvertRun.Call(main, "SetAnalysisFlag", false);
+                Assert.Equal("Analysis is out of date. Please run analysis before printing.", CulvertRun.MessageShown(print.PerformClick, out _));
             }
-            finally { MainRun.Close(main); }
+            finally { CulvertRun.Close(main); }
         }
 
         [Fact]
         public void ExportTextReport_WritesTheReportShown()
         {
-            var main = MainRun.Open(TwoCellBox());
+            var main = CulvertRun.Open(TwoCellBox());
             main.m_oCulvertData.FileName = "Box.etc";
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Box.txt");
             try
             {
-                MainRun.Answer(f => f.GetType().Name == "DialogForm", dialog => dialog.AcceptButton.PerformClick(),
-                    MainRun.Field<ToolStripMenuItem>(main, "exportTextReportToolStripMenuItem").PerformClick);
+                CulvertRun.Answer(f => f.GetType().Name == "DialogForm", dialog => dialog.AcceptButton.PerformClick(),
+                    CulvertRun.Menu(main, "exportTextReportToolStripMenuItem").PerformClick);
 
                 Assert.Equal(Shown(main.MdiChildren.Single(f => f.Name == "frmTextReport")).Split('\n'), File.ReadAllLines(file));
             }
             finally
             {
-                MainRun.Close(main);
+                CulvertRun.Close(main);
                 File.Delete(file);
             }
         }
@@ -189,21 +193,21 @@ namespace SolmeVan.Tests.Forms
         [Fact]
         public void View3D_ShowsTheModelOnceUntilTheProjectChanges()
         {
-            var main = MainRun.Open(TwoCellBox());
-            var button = MainRun.Field<ToolStripButton>(main, "btn3DModel");
+            var main = CulvertRun.Open(TwoCellBox());
+            var button = CulvertRun.Field<ToolStripButton>(main, "btn3DModel");
             try
             {
                 button.PerformClick();
                 button.PerformClick();
                 var view = main.MdiChildren.Single(f => f.Name == "frm3DRendering");
-                var layers = MainRun.Field<ViewportLayout>(view, "viewportLayout1").Entities.Select(e => e.LayerName).Distinct();
+                var layers = CulvertRun.Field<ViewportLayout>(view, "viewportLayout1").Entities.Select(e => e.LayerName).Distinct();
                 Assert.Equal(new[] { "Concrete", "Corners", "Inner Cage", "Outer Cage" }, layers.OrderBy(n => n));
 
-                MainRun.Answer<frmStaticLoads>(dialog => MainRun.Click(dialog, "btnOK"), MainRun.Field<ToolStripMenuItem>(main, "loadsToolStripMenuItem").PerformClick);
+                CulvertRun.Answer<frmStaticLoads>(dialog => CulvertRun.Click(dialog, "btnOK"), CulvertRun.Menu(main, "loadsToolStripMenuItem").PerformClick);
                 Application.DoEvents();
                 Assert.DoesNotContain(main.MdiChildren, f => f.Name == "frm3DRendering");
             }
-            finally { MainRun.Close(main); }
+            finally { CulvertRun.Close(main); }
         }
 
         /// <summary>
@@ -215,76 +219,63 @@ namespace SolmeVan.Tests.Forms
         {
             string file = Path.Combine(Path.GetTempPath(), "Recent " + Guid.NewGuid().ToString("N") + ".etcx");
             TwoCellBox().WriteFile(file);
-            AnalysedProject.KeepingPrivateIni(() =>
+            CulvertRun.KeepingPrivateIni(() =>
             {
-                var main = MainRun.Create(null);
-                MainRun.Call(main, "OpenFile", file);
-                MainRun.Close(main, true);
+                var main = CulvertRun.Create(null);
+                CulvertRun.Call(main, "OpenFile", file);
+                CulvertRun.Close(main, true);
 
-                main = MainRun.Create(null);
-                MainRun.Call(main, "LoadMRUArrayList");
-                MainRun.Call(main, "UpdateMRUFileMenu");
-                Assert.Equal(file, MainRun.Field<ToolStripMenuItem>(main, "recent1ToolStripMenuItem").Text);
-                MainRun.Close(main, true);
+                main = CulvertRun.Create(null);
+                CulvertRun.Call(main, "LoadMRUArrayList");
+                CulvertRun.Call(main, "UpdateMRUFileMenu");
+                Assert.Equal(file, CulvertRun.Menu(main, "recent1ToolStripMenuItem").Text);
+                CulvertRun.Close(main, true);
             });
             File.Delete(file);
         }
 
         /// <summary>
-        /// The size and spacing list shows the project's library; when editable, OK drops the
-        /// entries left unchecked.
+        /// The vehicle library lists the trucks of its folder, the one that private.ini names, and
+        /// shows the one picked; New Truck saves a vehicle there, where the list finds it.
         /// </summary>
         [Fact]
-        public void RebarSizeSpacing_OkDropsTheUncheckedSizes()
-        {
-            var project = TwoCellBox();
-            var library = project.Reinforcement;
-            int count = library.DefaultBarSizeList.Count;
-            (int, double) second = (library.DefaultBarSizeList[1], library.DefaultBarSpacingList[1]);
-            using (var form = new frmRebarSizeSpacing(ref project, true))
-            {
-                AnalysedProject.ShowAndPaint(form);
-                var grid = (DataGridView)form.Controls.Find("grdSizes", true).Single();
-                Assert.Equal(count, grid.Rows.Count);
-                grid.Rows[0].Cells[0].Value = false;
-                MainRun.Click(form, "btnOK");
-            }
-            Assert.Equal(count - 1, library.DefaultBarSizeList.Count);
-            Assert.Equal(second, (library.DefaultBarSizeList[0], library.DefaultBarSpacingList[0]));
-        }
-
-        /// <summary>
-        /// New Truck in the vehicle library saves the vehicle in the library folder, where the list
-        /// finds it.
-        /// </summary>
-        [Fact]
-        public void VehicleLibrary_ANewTruckIsSavedAndListed()
+        public void VehicleLibrary_ListsTheTrucksOfItsFolderAndSavesANewOneThere()
         {
             string folder = Path.Combine(Path.GetTempPath(), "Vehicles " + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
-            var main = MainRun.Open(TwoCellBox());
-            AnalysedProject.KeepingPrivateIni(() =>
+            foreach (var name in new[] { "CA-P5", "HL-93" })
+                using (var writer = new BinaryWriter(File.Create(folder + name + ".etv")))
+                    new global::Evvivex.CTruck(name).WriteData(writer);
+            var main = CulvertRun.Open(TwoCellBox());
+            CulvertRun.KeepingPrivateIni(() =>
             {
-                new Ini.IniFile(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Renledex Software\Renledex Culvert\private.ini")
-                    .WriteValue("Options", "Vehicle Library File Location", folder);
+                new Ini.IniFile(CulvertRun.PrivateIni).WriteValue("Options", "Vehicle Library File Location", folder);
                 string[] listed = null;
-                MainRun.Answer<frmVehicleLibrary>(library =>
+                CulvertRun.Answer<frmVehicleLibrary>(library =>
                 {
-                    MainRun.Answer<frmVehicleProperties>(truck =>
-                    {
-                        MainRun.Type(truck, "Name:", "Test Truck");
-                        MainRun.Click(truck, "btnOK");
-                    }, MainRun.Field<Button>(library, "btnAddTruck").PerformClick);
-                    listed = MainRun.Field<ListBox>(library, "lstFiles").Items.Cast<string>().ToArray();
-                    library.Close();
-                }, MainRun.Field<ToolStripMenuItem>(main, "vehiclesToolStripMenuItem").PerformClick);
+                    var files = CulvertRun.Field<ListBox>(library, "lstFiles");
+                    Assert.Equal(new[] { "CA-P5", "HL-93" }, files.Items.Cast<string>().OrderBy(n => n));
+                    files.SelectedItem = "CA-P5";
+                    Assert.Equal("CA-P5", CulvertRun.Field<TextBox>(library, "txtVehicleName").Text);
+                    var weights = CulvertRun.Field<SourceGrid.Grid>(library, "gridAxleWeights");
+                    Assert.Equal(6, weights.RowsCount);
+                    Assert.Equal(new global::Evvivex.CTruck("CA-P5").GetAxle(4).rAxleWeight, (float)(double)weights[5, 1].Value, 3);
 
-                Assert.Equal(new[] { "Test Truck" }, listed);
+                    CulvertRun.Answer<frmVehicleProperties>(truck =>
+                    {
+                        CulvertRun.Type(truck, "Name:", "Test Truck");
+                        CulvertRun.Click(truck, "btnOK");
+                    }, CulvertRun.Field<Button>(library, "btnAddTruck").PerformClick);
+                    listed = files.Items.Cast<string>().ToArray();
+                    library.Close();
+                }, CulvertRun.Menu(main, "vehiclesToolStripMenuItem").PerformClick);
+
+                Assert.Equal(new[] { "CA-P5", "HL-93", "Test Truck" }, listed.OrderBy(n => n));
                 var truck = new global::Evvivex.CTruck();
                 using (var reader = new BinaryReader(File.OpenRead(folder + "Test Truck.etv")))
                     truck.ReadData(reader);
                 Assert.Equal(72f, Enumerable.Range(0, truck.AxleCount).Sum(i => truck.GetAxle(i).rAxleWeight));
-                MainRun.Close(main, true);
+                CulvertRun.Close(main, true);
             });
             Directory.Delete(folder, true);
         }

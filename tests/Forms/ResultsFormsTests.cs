@@ -1,59 +1,61 @@
-using System;
+using System.Linq;
 using System.Windows.Forms;
+using SolmeVan.Tests.Culvert;
 using Xunit;
 
 namespace SolmeVan.Tests.Forms
 {
+    /// <summary>
+    /// The result windows of a single-cell box designed under 3 ft of fill, as frmMain opens them.
+    /// </summary>
     [Collection("Forms")]
     public class ResultsFormsTests
     {
-        [Fact]
-        public void MainView_DrawsTheDesignedSectionAndItsBars()
-        {
-            var run = new AnalysedProject();
-            using (var form = new frmMainView { CulvertDataObject = run.Project, CulvertAnalysisObject = run.Analysis, ResultsLib = run.Results })
-            {
-                AnalysedProject.ShowAndPaint(form);
-                Assert.True(AnalysedProject.PaintedPixels(AnalysedProject.Field<Panel>(form, "pnlMainViewDraw")) > 1000);
-            }
-        }
+        static frmMain OpenDesigned() => CulvertRun.Open(CulvertRun.Project(1, 3, ProgramOperationTypes.DesignMode));
 
         [Fact]
-        public void ResultsGraphs_DrawTheMomentsOfTheFirstMember()
+        public void MainViewRatingsSummaryAndResultsGraphs_DrawTheDesignedSectionTheRatingsAndTheMoments()
         {
-            var run = new AnalysedProject();
-            using (var form = new frmResultsGraphs(run.Results, run.Analysis.gv) { CulvertDataObject = run.Project })
+            var main = OpenDesigned();
+            try
             {
-                AnalysedProject.ShowAndPaint(form);
-                Assert.True(AnalysedProject.PaintedPixels(AnalysedProject.Field<Panel>(form, "pnlGraph")) > 500);
+                foreach (var (form, panel, pixels) in new[] { ("frmMainView", "pnlMainViewDraw", 1000), ("frmRatingsSummary", "pnlRatingsSummary", 500), ("frmResultsGraphs", "pnlGraph", 500) })
+                {
+                    var child = main.MdiChildren.Single(f => f.Name == form);
+                    CulvertRun.ShowAndPaint(child);
+                    Assert.True(CulvertRun.PaintedPixels(CulvertRun.Field<Panel>(child, panel)) > pixels, form);
+                }
             }
+            finally { CulvertRun.Close(main); }
         }
 
         [Fact]
         public void ResultsGrid_ShowsTheLiveLoadMomentsOfTheTopSlabForTheTruck()
         {
-            var run = new AnalysedProject();
-            var form = new frmResultsGrid { m_oCulvertData = run.Project, ResultsLib = run.Results };
+            var main = OpenDesigned();
             try
             {
-                AnalysedProject.ShowAndPaint(form);
-                AnalysedProject.Field<ComboBox>(form, "cmbTruck").SelectedItem = "HL-93";
-                AnalysedProject.Field<ComboBox>(form, "cmbMember").SelectedItem = "Top slab";
-                AnalysedProject.Field<ComboBox>(form, "cmbLoadType").SelectedItem = "Unfactored Live Load (LL)";
-
-                var grid = AnalysedProject.Field<SourceGrid.Grid>(form, "gridResults");
-                run.Results.RetrieveDictionaryEntry("HL-93", run.Project.FillDepth, out ResultsLibrary.LL_AnalysisResultsValue ll);
-                Assert.Equal((12, 7), (grid.RowsCount, grid.ColumnsCount));
-                Assert.StartsWith("+Moment", (string)grid[0, 1].Value);
-                for (int tenth = 0; tenth < 11; tenth++)
+                CulvertRun.Field<ResultsLibrary>(main, "Results").RetrieveDictionaryEntry("HL-93", main.m_oCulvertData.FillDepth, out ResultsLibrary.LL_AnalysisResultsValue ll);
+                CulvertRun.Answer<frmResultsGrid>(form =>
                 {
-                    // the top slab is the second member; live load results hold 12 values a member
-                    Assert.Equal((float)ll.rMllposUnfTenth[tenth + 12], (float)grid[tenth + 1, 1].Value, 3);
-                    Assert.Equal((float)ll.rMllnegUnfTenth[tenth + 12], (float)grid[tenth + 1, 2].Value, 3);
-                }
-                Assert.True((float)grid[6, 1].Value > 0);
+                    CulvertRun.Field<ComboBox>(form, "cmbTruck").SelectedItem = "HL-93";
+                    CulvertRun.Field<ComboBox>(form, "cmbMember").SelectedItem = "Top slab";
+                    CulvertRun.Field<ComboBox>(form, "cmbLoadType").SelectedItem = "Unfactored Live Load (LL)";
+
+                    var grid = CulvertRun.Field<SourceGrid.Grid>(form, "gridResults");
+                    Assert.Equal((12, 7), (grid.RowsCount, grid.ColumnsCount));
+                    Assert.StartsWith("+Moment", (string)grid[0, 1].Value);
+                    for (int tenth = 0; tenth < 11; tenth++)
+                    {
+                        // the top slab is the second member; live load results hold 12 values a member
+                        Assert.Equal((float)ll.rMllposUnfTenth[tenth + 12], (float)grid[tenth + 1, 1].Value, 3);
+                        Assert.Equal((float)ll.rMllnegUnfTenth[tenth + 12], (float)grid[tenth + 1, 2].Value, 3);
+                    }
+                    Assert.True((float)grid[6, 1].Value > 0);
+                    CulvertRun.Click(form, "btnClose");
+                }, CulvertRun.Menu(main, "resultsGridToolStripMenuItem").PerformClick);
             }
-            finally { form.Dispose(); }
+            finally { CulvertRun.Close(main); }
         }
     }
 }

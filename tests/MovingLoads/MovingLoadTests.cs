@@ -27,7 +27,7 @@ namespace SolmeVan.Tests.MovingLoads
             cp.WallJointRelease = WallJointReleases.Moment;
             cp.UserDefinedLongitudinalSteel = true; // the project has no bars to take the distribution steel from
 
-            var analysis = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single().analysis;
+            var analysis = CulvertRun.Analyse(cp, out _).analysis;
 
             double L = cp.ClearSpan + 10 / 12.0, P = 16 * 1.2 * 1.33 / (4 + 0.06 * cp.ClearSpan), tolerance = 1e-4 * P * L / 4;
             for (int k = 0; k <= 10; k++)

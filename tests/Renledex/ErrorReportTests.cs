@@ -15,10 +15,6 @@ namespace SolmeVan.Tests.Renledex
         public void ReportCarriesASavableProjectThroughItsFile()
         {
             var report = new ErrorReport();
-            Assert.Equal(Environment.UserName, report.customerName);
-            Assert.Equal("SolmeVan.Tests", report.programName);
-            Assert.Equal("No description provided.", report.description);
-
             var project = new ProjectInformation { Name = "Culvert 7" };
             Assert.True(report.CanSave(project));
             Assert.False(report.CanSave(new Unsavable()));

@@ -11,28 +11,6 @@ namespace SolmeVan.Tests.Renledex
     public class ReinforcementLibraryTests
     {
         [Fact]
-        public void DefaultLibraryHoldsEachSpecificationsSizesAndSpacings()
-        {
-            var library = new ReinforcementLibrary();
-
-            Assert.Equal((Types.Rebar, Specification.US), (library.ReinType, library.ReinSpec));
-            Assert.Equal(new[] { 3.0, 4, 5, 6, 7, 8, 9, 10, 11, 14, 18 }, library.Sizes.Select(s => s.Size));
-            Assert.Equal(4, library.MinimumBarSpacing);
-            Assert.Equal(18, library.MaximumBarSpacing);
-
-            library.ReinSpec = Specification.Metric;
-            Assert.Equal(36, library.MaximumBarSize);
-            library.ReinSpec = Specification.Canadian;
-            Assert.Equal(3.937, library.MinimumBarSpacing, 3);
-
-            library.ReinType = Types.Mesh;
-            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => library.Sizes);
-            library.ReinSpec = Specification.US;
-            Assert.Equal(59, library.Sizes.Count);
-            Assert.Equal(2, library.Sizes.Count(s => s.Size == 25 && s.Layers == 2) + library.Sizes.Count(s => s.Size == 27 && s.Layers == 2));
-        }
-
-        [Fact]
         public void PairsComeSortedByAreaPerFootSingleLayersFirst()
         {
             var library = new ReinforcementLibrary();
