@@ -69,9 +69,9 @@ namespace SolmeVan.Tests.Culvert
         /// frmMain as Program opens it. Its Load (the window placement and the update check, whose WPF
         /// window Mono can't load) is left out; a project is opened by OpenFile, which Load calls.
         /// </summary>
-        public static frmMain Create(CulvertProject project)
+        public static frmMain Create()
         {
-            var main = new frmMain(project);
+            var main = new frmMain((CulvertProject)null);
             typeof(Form).GetEvent("Load").RemoveEventHandler(main, Delegate.CreateDelegate(typeof(EventHandler), main, typeof(frmMain).GetMethod("frmMain_Load", Any)));
             main.Show();
             return main;
@@ -80,11 +80,17 @@ namespace SolmeVan.Tests.Culvert
         /// <summary>
         /// frmMain on the project read from its file, analysed, with its result windows open.
         /// </summary>
+        public static frmMain Open(string file)
+        {
+            var main = Create();
+            Call(main, "OpenFile", file);
+            return main;
+        }
+
         public static frmMain Open(CulvertProject project)
         {
             string file = Write(project);
-            var main = Create(null);
-            Call(main, "OpenFile", file);
+            var main = Open(file);
             File.Delete(file);
             return main;
         }
@@ -183,11 +189,13 @@ namespace SolmeVan.Tests.Culvert
 
         /// <summary>
         /// Counts the pixels drawn on a control that is on the screen, apart from its background,
-        /// over the part of it that the screen shows.
+        /// over the part of it that its windows and the screen show.
         /// </summary>
         public static int PaintedPixels(Control control)
         {
             var shown = Rectangle.Intersect(control.RectangleToScreen(control.ClientRectangle), Screen.PrimaryScreen.Bounds);
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+                shown.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
             using (var bitmap = new Bitmap(shown.Width, shown.Height))
             {
                 using (var g = Graphics.FromImage(bitmap))

@@ -24,8 +24,7 @@ namespace SolmeVan.Tests.Forms
             using (var sample = program.GetManifestResourceStream(program.GetManifestResourceNames().Single(n => n.EndsWith(".etcx"))))
             using (var copy = File.Create(file))
                 sample.CopyTo(copy);
-            var main = CulvertRun.Create(null);
-            CulvertRun.Call(main, "OpenFile", file);
+            var main = CulvertRun.Open(file);
             File.Delete(file);
             return main;
         }
@@ -35,15 +34,13 @@ namespace SolmeVan.Tests.Forms
         static string Shown(Form form) => string.Join("\n", ((TextBox)form.Controls["txtOutput"]).Lines);
 
         [Fact]
-        public void OpeningAProjectFile_AnalysesItAndOpensTheResultWindows()
+        public void OpeningAProjectFile_AnalysesItAndOpensTheResultWindowsWhichDraw()
         {
             string file = Path.Combine(Path.GetTempPath(), "Two Cell Box.etcx");
             TwoCellBox().WriteFile(file);
-            var main = CulvertRun.Create(null);
+            var main = CulvertRun.Open(file);
             try
             {
-                CulvertRun.Call(main, "OpenFile", file);
-
                 Assert.Contains("Renledex Culvert - " + main.m_oCulvertData.FileName, main.Text);
                 Assert.Equal("frmMainView,frmRatingsSummary,frmReinfSummary,frmResultsGraphs,frmTextReport", Children(main));
                 Assert.Equal("LRFD 6th Ed", CulvertRun.Field<ToolStripStatusLabel>(main, "toolStripStatusSpecification").Text);
@@ -58,6 +55,14 @@ namespace SolmeVan.Tests.Forms
                 string bars = Shown(main.MdiChildren.Single(f => f.Name == "frmReinfSummary"));
                 foreach (CBarMark mark in cp.BarSchedule.m_oBarMark)
                     Assert.Contains(mark.Mark, bars);
+
+                // the main view draws the section and its bars, the ratings summary the ratings, the graphs the moments
+                foreach (var (form, panel, pixels) in new[] { ("frmMainView", "pnlMainViewDraw", 1000), ("frmRatingsSummary", "pnlRatingsSummary", 500), ("frmResultsGraphs", "pnlGraph", 500) })
+                {
+                    var child = main.MdiChildren.Single(f => f.Name == form);
+                    CulvertRun.ShowAndPaint(child);
+                    Assert.True(CulvertRun.PaintedPixels(CulvertRun.Field<Panel>(child, panel)) > pixels, form);
+                }
             }
             finally
             {
@@ -221,11 +226,10 @@ namespace SolmeVan.Tests.Forms
             TwoCellBox().WriteFile(file);
             CulvertRun.KeepingPrivateIni(() =>
             {
-                var main = CulvertRun.Create(null);
-                CulvertRun.Call(main, "OpenFile", file);
+                var main = CulvertRun.Open(file);
                 CulvertRun.Close(main, true);
 
-                main = CulvertRun.Create(null);
+                main = CulvertRun.Create();
                 CulvertRun.Call(main, "LoadMRUArrayList");
                 CulvertRun.Call(main, "UpdateMRUFileMenu");
                 Assert.Equal(file, CulvertRun.Menu(main, "recent1ToolStripMenuItem").Text);

@@ -6,33 +6,15 @@ using Xunit;
 namespace SolmeVan.Tests.Forms
 {
     /// <summary>
-    /// The result windows of a single-cell box designed under 3 ft of fill, as frmMain opens them.
+    /// The results grid of a single-cell box designed under 3 ft of fill, from frmMain's menu.
     /// </summary>
     [Collection("Forms")]
     public class ResultsFormsTests
     {
-        static frmMain OpenDesigned() => CulvertRun.Open(CulvertRun.Project(1, 3, ProgramOperationTypes.DesignMode));
-
-        [Fact]
-        public void MainViewRatingsSummaryAndResultsGraphs_DrawTheDesignedSectionTheRatingsAndTheMoments()
-        {
-            var main = OpenDesigned();
-            try
-            {
-                foreach (var (form, panel, pixels) in new[] { ("frmMainView", "pnlMainViewDraw", 1000), ("frmRatingsSummary", "pnlRatingsSummary", 500), ("frmResultsGraphs", "pnlGraph", 500) })
-                {
-                    var child = main.MdiChildren.Single(f => f.Name == form);
-                    CulvertRun.ShowAndPaint(child);
-                    Assert.True(CulvertRun.PaintedPixels(CulvertRun.Field<Panel>(child, panel)) > pixels, form);
-                }
-            }
-            finally { CulvertRun.Close(main); }
-        }
-
         [Fact]
         public void ResultsGrid_ShowsTheLiveLoadMomentsOfTheTopSlabForTheTruck()
         {
-            var main = OpenDesigned();
+            var main = CulvertRun.Open(CulvertRun.Project(1, 3, ProgramOperationTypes.DesignMode));
             try
             {
                 CulvertRun.Field<ResultsLibrary>(main, "Results").RetrieveDictionaryEntry("HL-93", main.m_oCulvertData.FillDepth, out ResultsLibrary.LL_AnalysisResultsValue ll);
