@@ -21,7 +21,7 @@ namespace SolmeVan.Tests.Culvert
             cp.Specification = SpecificationTypes.AREMA;
             cp.ShearCriticalSectionLocation = ShearCriticalSectionLocations.FaceOfSupport;
 
-            var r = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single().analysis.gv.Results;
+            var r = CulvertRun.Analyse(cp, out _).analysis.gv.Results;
 
             int mid = 16, mid12 = 17; // top slab (member 2) mid-span: 11 and 12 results a member
             Assert.True(r.rMspUnfTenth[mid] < 0);
@@ -41,10 +41,10 @@ namespace SolmeVan.Tests.Culvert
             var cp = CulvertRun.Project(2, 2, ProgramOperationTypes.DesignMode);
             Assert.True(cp.ClearHeight < 6);
 
-            CulvertRun.Analyse(cp, new ResultsLibrary(), out bool noDesignSolution);
+            var run = CulvertRun.Analyse(cp, out string message);
 
-            Assert.False(noDesignSolution);
-            var marks = cp.BarSchedule.m_oBarMark.Cast<CBarMark>().ToList();
+            Assert.Null(message);
+            var marks = run.project.BarSchedule.m_oBarMark.Cast<CBarMark>().ToList();
             Assert.Contains(marks, m => m.LocationType == BarLocationTypes.CornerTopBar && m.Size >= 3);
             Assert.DoesNotContain(marks, m => m.LocationType == BarLocationTypes.ExteriorWallOutsideFace);
         }

@@ -31,7 +31,7 @@ namespace SolmeVan.Reinforcement
 
             // Low boxes (clear height under 6) drop B2 only when small-box layout adjustment is
             // switched on.
-            if (oCulvertData.AdjustSteelLayoutInSmallBoxes != false)
+            if (oCulvertData.AdjustSteelLayoutInSmallBoxes == true)
             {
                 if (oCulvertData.ClearHeight < 6.0)
                     adjust = 1;  // no exterior wall outside face bars
@@ -39,7 +39,7 @@ namespace SolmeVan.Reinforcement
 
             // Omit A300 and A400 bars for small single boxes only if selected by user
             bool bSmallStructure = false;
-            if (oCulvertData.AdjustSteelLayoutInSmallBoxes != false)
+            if (oCulvertData.AdjustSteelLayoutInSmallBoxes == true)
             {
                 if (oCulvertData.NumberOfBoxes == 1)
                 {
