@@ -425,7 +425,7 @@ namespace SolmeVan
 
 		private void wingwallToolStripButton_Click(object sender, EventArgs e)
 		{
-			
+			wingToolStripMenuItem_Click(sender, e);
 		}
 
 		private void toolStripMenuItem3_Click(object sender, EventArgs e)
