@@ -25,14 +25,18 @@ namespace SolmeVan.Structural_Model
                     if (CON[i, 1] == node) { member = i; end = 6; break; }
                     if (CON[i, 0] == node && member < 0) { member = i; end = 0; }
                 }
-                if (member < 0 || CON[member, 2] != 0) continue;
+                if (member < 0) continue;
 
-                var release = new int[12];
+                // A wall of one member with joints at both ends has both ends in one row.
+                if (CON[member, 2] == 0)
+                {
+                    rows.Add(new int[12]);
+                    CON[member, 2] = rows.Count;
+                }
+                int[] release = rows[CON[member, 2] - 1];
                 release[end + 5] = 1;
                 if (CulvertData.WallJointRelease == WallJointReleases.MomentAndShear)
                     release[end + 1] = 1;
-                rows.Add(release);
-                CON[member, 2] = rows.Count;
             }
 
             var Releases = new int[rows.Count, 12];

@@ -33,7 +33,8 @@ namespace SolmeVan.Structural_Model
                 {
                     DOF[node, 0] = 1;
                     DOF[node, 1] = 1;
-                    if (CulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabFixedSupports)
+                    // A wall joint on the support leaves the joint itself nothing to turn.
+                    if (CulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabFixedSupports || WallJointNodes.Contains(node))
                         DOF[node, 5] = 1;
                 }
             }
@@ -49,6 +50,10 @@ namespace SolmeVan.Structural_Model
             if (CulvertData.WallJointDeflection == WallJointDeflectionss.Restrained)
                 foreach (int node in WallJointNodes)
                     DOF[node, 0] = 1;
+            // Walls hinged at both joints give the top no sway stiffness, so it is held at the
+            // top of the left wall.
+            else if (CulvertData.WallJointLocation == WallJointLocations.TopAndBottom)
+                DOF[TopOfWallNodes[0], 0] = 1;
 
             return DOF;
         }
