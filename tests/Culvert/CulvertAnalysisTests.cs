@@ -31,6 +31,26 @@ namespace SolmeVan.Tests.Culvert
         }
 
         /// <summary>
+        /// Wall joints released at the top and bottom of both walls leave the slab simply
+        /// supported: no moment at the wall, w·L²/8 at mid-span, none in the walls.
+        /// </summary>
+        [Fact]
+        public void SingleCellBoxWithJointsAtTheTopAndBottomOfItsWalls_CarriesTheFillAsASimpleSpan()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
+            cp.WallJointLocation = WallJointLocations.TopAndBottom;
+
+            var run = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single();
+
+            double L = cp.ClearSpan + 10 / 12.0;
+            double w = (1 + 0.2 * cp.FillDepth / (cp.ClearSpan + 20 / 12.0)) * cp.SoilDensity * cp.FillDepth;
+            double[] ev = run.analysis.gv.Results.rMevUnfTenth;
+            Assert.Equal(w * L * L / 8, ev[16], 0.005 * w * L * L / 8);
+            Assert.All(ev.Take(12), m => Assert.Equal(0, m, 0.01));
+        }
+
+        /// <summary>
         /// Sizing, bar design and check passes of a three-cell box under 2 ft of fill.
         /// </summary>
         [Fact]
