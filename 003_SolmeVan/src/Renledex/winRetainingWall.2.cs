@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
+using static MilaVio.RetainingWall;
 
 namespace Renledex
 {
@@ -80,31 +81,31 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Top"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopBarSpacing * lenSmallConv + ""))));
-            // Bar area is converted as an area (small length squared) per large length. This gives
-            // steel area per unit width in display units.
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            // The bar area over its spacing gives the steel per foot, converted as an area (small
+            // length squared) per large length for display.
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * 12 / Wall.footTopBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             double tmp = Wall.heelFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // Top bars count only negative moment as demand. A non-negative moment is shown as 0.
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
             // Ratio = capacity / demand. For example, 45.00 / -30.00 gives |-1.5| = 1.50, which
             // passes. When the demand is 0, the division gives Infinity, which never counts as a
             // failure. If capacity is also 0, it gives NaN, which also never counts as a failure.
-            bool heelTopFailFlexure = Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)) < 1;
+            bool heelTopFailFlexure = System.Math.Abs(tmp / ((Wall._internal[2, 0, 0] * momentUnitsConv < 0) ? Wall._internal[2, 0, 0] * momentUnitsConv : 0)) < 1;
 
             tr = t.RowGroups[2].Rows[1];
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * 12 / Wall.footBotBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.heelFlexure[1] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // Bottom bars count only positive moment as demand. A non-positive moment is shown as
             // 0.
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool heelBotFailFlexure = Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool heelBotFailFlexure = System.Math.Abs(tmp / ((Wall._internal[2, 1, 0] * momentUnitsConv > 0) ? Wall._internal[2, 1, 0] * momentUnitsConv : 0)) < 1;
 
             Block b = t.RowGroups[0].Rows[0].Cells[0].Blocks.First();
             b.Name = "Flexure_Design";
@@ -132,23 +133,23 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Top"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footTopBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footTopRein.Area() * 12 / Wall.footTopBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.toeFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool toeTopFailFlexure = Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool toeTopFailFlexure = System.Math.Abs(tmp / ((Wall._internal[5, 0, 0] * momentUnitsConv < 0) ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)) < 1;
 
             tr = t.RowGroups[3].Rows[1];
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Bot"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.footBotBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.footBotRein.Area() * 12 / Wall.footBotBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.toeFlexure[1] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
-            bool toeBotFailFlexure = Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)) < 1;
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            bool toeBotFailFlexure = System.Math.Abs(tmp / ((Wall._internal[5, 1, 0] * momentUnitsConv > 0) ? Wall._internal[5, 1, 0] * momentUnitsConv : 0)) < 1;
 
             b = t.RowGroups[2].Rows[0].Cells[0].Blocks.First();
             b.Name = "Toe";
@@ -165,12 +166,12 @@ namespace Renledex
             tr.Cells.Add(new TableCell(new Paragraph(new Run("Right"))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.stemRein + ""))));
             tr.Cells.Add(new TableCell(new Paragraph(new Run(Wall.stemBarSpacing * lenSmallConv + ""))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemRein.Area() * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run((Wall.stemRein.Area() * 12 / Wall.stemBarSpacing * lenSmallConv * lenSmallConv / lenLargeConv).ToString("0.00")))));
             tmp = Wall.stemFlexure[0] * momentUnitsConv;
             tr.Cells.Add(new TableCell(new Paragraph(new Run(tmp.ToString("0.00")))));
             // The displayed stem row checks only positive moment against stemFlexure[0].
             tr.Cells.Add(new TableCell(new Paragraph(new Run(((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
-            tr.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(tmp / ((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
+            tr.Cells.Add(new TableCell(new Paragraph(new Run(System.Math.Abs(tmp / ((Wall._internal[8, 1, 0] * momentUnitsConv > 0) ? Wall._internal[8, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
 
             b = t.RowGroups[3].Rows[0].Cells[0].Blocks.First();
             b.Name = "Stem";
@@ -190,7 +191,7 @@ namespace Renledex
             // later column or page.
             fig.CanDelayPlacement = false;
             fig.Blocks.Add(t);
-            var s = new Section();
+            var s = new System.Windows.Documents.Section();
             s.Blocks.Add(new Paragraph(fig));
             fDoc.Blocks.Add(s);
 
