@@ -41,7 +41,7 @@ namespace SolmeVan.Tests.Culvert
             cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
             cp.WallJointLocation = WallJointLocations.TopAndBottom;
 
-            var run = CulvertRun.Analyse(cp, new ResultsLibrary(), out _).Single();
+            var run = CulvertRun.Analyse(cp, out _);
 
             double L = cp.ClearSpan + 10 / 12.0;
             double w = (1 + 0.2 * cp.FillDepth / (cp.ClearSpan + 20 / 12.0)) * cp.SoilDensity * cp.FillDepth;
