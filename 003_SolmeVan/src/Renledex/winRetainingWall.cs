@@ -150,7 +150,7 @@ namespace Renledex
         {
             // Converting 1.0 gives the factor that turns a stored value into the display unit. The
             // empty setter makes writes from bindings have no effect.
-            get { return (1.0).Convert(Renledex.Units.Length.None, ProjectInfo.LengthLarge); }
+            get { return (1.0).Convert(Renledex.Units.Length.FT, ProjectInfo.LengthLarge); }
             set { }
         }
 
@@ -162,7 +162,7 @@ namespace Renledex
 
         public double lenSmallConv
         {
-            get { return (1.0).Convert(Renledex.Units.Length.Millimeters, ProjectInfo.LengthSmall); }
+            get { return (1.0).Convert(Renledex.Units.Length.IN, ProjectInfo.LengthSmall); }
             set { }
         }
 
@@ -188,7 +188,7 @@ namespace Renledex
 
         public double preLargeConv
         {
-            get { return (1.0).Convert(Renledex.Units.Pressure.KiloPascal, ProjectInfo.PressureLarge); }
+            get { return (1.0).Convert(Renledex.Units.Pressure.KSF, ProjectInfo.PressureLarge); }
             set { }
         }
 
@@ -274,7 +274,7 @@ namespace Renledex
 
         public double shearUnitsConv
         {
-            get { return (1.0).Convert(Renledex.Units.LineLoad.PoundPerInch, ProjectInfo.LineLoadLarge); }
+            get { return (1.0).Convert(Renledex.Units.LineLoad.KLF, ProjectInfo.LineLoadLarge); }
             set { }
         }
 
@@ -310,7 +310,7 @@ namespace Renledex
 
         public double weightConv
         {
-            get { return (1.0).Convert(Renledex.Units.Density.KilogramPerCubicMeter, ProjectInfo.DensityLarge); }
+            get { return (1.0).Convert(Renledex.Units.Density.KCF, ProjectInfo.DensityLarge); }
             set { }
         }
 
