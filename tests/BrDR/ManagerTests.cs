@@ -140,6 +140,12 @@ namespace SolmeVan.Tests.BrDR
             Assert.Equal(2, readMember.PointOfInterestList.Count);
             Assert.Equal(alt.SuperStructSpngMbrAltId, readMember.GetSuperStructSpanningMemberAlt().SuperStructSpngMbrAltId);
             Assert.True(readMember.UpToDateInd.GetValue());
+
+            var events = BRIDGEWare.GetManager<DoEventManager>();
+            var importEvent = events.Create<DoImportEvent>();
+            importEvent.EventTimestamp.SetValue(DateTime.UtcNow);
+            Assert.True(events.Save(importEvent), Errors());
+            Assert.Contains(importEvent.EventId, events.RetrieveAllEventsOfType<DoImportEvent>().Keys);
         }
     }
 }

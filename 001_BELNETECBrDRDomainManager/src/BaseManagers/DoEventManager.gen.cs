@@ -44,8 +44,8 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 		/// </summary>
         public IDictionary<int, DoEvent> RetrieveAllEventsOfType<T>() where T : DoEvent
 		{
-            // Only four subtypes map to an event type here. DoImportEvent and any other T fall
-            // through to the empty dictionary, even though Create<T> accepts DoImportEvent.
+            // Only five subtypes map to an event type here. Any other T falls
+            // through to the empty dictionary.
             if (typeof(T) == typeof(DoCheckInCheckOutEvent))
 			    return RetrieveAllEventsOfType((int)BrDR.OwnerEventTypeEnum.Meta_CheckInCheckOut);
             if (typeof(T) == typeof(DoAnalysisEvent))
@@ -54,6 +54,8 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
                 return RetrieveAllEventsOfType((int)BrDR.OwnerEventTypeEnum.Creation);
             if (typeof(T) == typeof(DoModificationEvent))
                 return RetrieveAllEventsOfType((int)BrDR.OwnerEventTypeEnum.Modification);
+            if (typeof(T) == typeof(DoImportEvent))
+                return RetrieveAllEventsOfType((int)BrDR.OwnerEventTypeEnum.Import);
 
             // Warning: Return empty collection
             return new Dictionary<int, DoEvent>();
