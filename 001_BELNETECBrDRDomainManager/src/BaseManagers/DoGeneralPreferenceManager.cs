@@ -190,14 +190,17 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 		public DoGeneralPreference GetGeneralPreferenceById(int iId)
 		{
 			//this dictionary is populated after success retrieves
+			// RetrieveAll is called only when the id is not yet in the map, and its result is not
+			// used; the value is then read from the map.
+			if (!m_DoGeneralPreferenceMap.ContainsKey(iId))
+			{
+				RetrieveAll();
+			}
+
 			if (!m_DoGeneralPreferenceMap.ContainsKey(iId))
 			{
 				return null;
 			}
-
-			// RetrieveAll is called only when the id is already in the map, and its result is not
-			// used; the value is then read from the map.
-			RetrieveAll();
 
 			return m_DoGeneralPreferenceMap[iId];
 		}
