@@ -37,10 +37,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 		{
 			DoAnalysisEventLrfdFactorSummary doAnalysisEventLrfdFactorSummary = new DoAnalysisEventLrfdFactorSummary();
 			AbwEventLrfdFactorPayload eventLrfdFactorPayload = (AbwEventLrfdFactorPayload)payloadBase;
-			// If Create fails, the error is logged but the summary is still returned rather than
-			// null, so callers get an object that may be incomplete.
 			if (!((IDoDataControlSummaryObject)doAnalysisEventLrfdFactorSummary).Create(eventLrfdFactorPayload)) {
 				SysError.Add("Failed to create  DoAnalysisEventLrfdFactorSummary class in DoAnalysisEventLrfdFactorSummaryManager!");
+				return null;
 			}
 			return doAnalysisEventLrfdFactorSummary;
 		}

@@ -22,8 +22,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
         #endregion
 
         /// <summary>
-        /// Always returns a summary object, never null. A failed Create only adds an entry to
-        /// SysError, so callers cannot tell from the result alone.
+        /// A failed Create adds an entry to SysError and returns null.
         /// </summary>
         protected DoAnalysisEventTemplateSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
         {
@@ -34,6 +33,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (!((IDoDataControlSummaryObject)doAnalysisEventTemplateSummary).Create(abwAnalysisEventTemplatePayload))
             {
                 BrDR.Sys.Error.SysError.Add("Failed to create  DoAnalysisEventTemplateSummary class in DoAnalysisEventTemplateSummaryManager!");
+                return null;
             }
             
 			return doAnalysisEventTemplateSummary;

@@ -19,7 +19,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
         #endregion
 
         /// <summary>
-        /// Always returns a summary, never null. A failed Create only adds an entry to SysError. A
+        /// A failed Create adds an entry to SysError and returns null. A
         /// payload of another type throws InvalidCastException at the cast.
         /// </summary>
         protected DoBridgeCheckoutStatusViewSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
@@ -30,6 +30,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (!((IDoDataControlSummaryObject)doBridgeCheckoutStatusViewSummary).Create(abwVBridgeCheckoutStatusPayload))
             {
                 BrDR.Sys.Error.SysError.Add("Failed to create  DoBridgeCheckoutStatusViewSummary class in DoBridgeCheckoutStatusViewSummaryManager!");
+                return null;
             }
             
 			return doBridgeCheckoutStatusViewSummary;

@@ -50,12 +50,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       DoBridgeSummary doBridgeSummary = new DoBridgeSummary();
       Payload.Bridge.AbwBridgePayload payload = (Payload.Bridge.AbwBridgePayload)payloadBase;
 
-      // Unlike the other factories, a failed create is logged but the partly built summary is
-      // still returned, so callers never get null here.
       if (!((IDoDataControlSummaryObject)doBridgeSummary).Create(payload))
       {
         SysError.Add("Failed to create  "
             + "DoBridgeSummary class in DoBridgeSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoBridgeSummaryManager.gen.cs", 78);
+        return null;
       }
 
       return doBridgeSummary;

@@ -47,11 +47,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // The cast throws InvalidCastException if the payload is of any other type.
             AbwDeckPanelAnalysisEventsPayload payload = (AbwDeckPanelAnalysisEventsPayload)payloadBase;
 
-            // On failure the error is logged but the partly filled summary is still returned
-            // rather than null, so callers cannot detect failure from the return value.
             if (!((IDoDataControlSummaryObject)summary).Create(payload))
             {
                 SysError.Add("Failed to create  DoDeckPanelAnalysisEventSummary class in DoDeckPanelAnalysisEventSummaryManager!", "CreateDomainSummaryFromPayload","E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoDeckPanelAnalysisEventSummaryManager.gen.cs", 78);
+                return null;
             }
 
             return summary;

@@ -60,12 +60,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // Create from the payload
             if (!((IDoDataControlSummaryObject)doGeneralPreferenceTemplateSummary).Create(payload))
             {
-                // The failure is only logged. Execution falls through, so the method returns the
-                // summary even if it was not filled from the payload.
                 SysError.Add("Failed to create  DoGeneralPreferenceTemplateSummary class in DoGeneralPreferenceTemplateSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoGeneralPreferenceTemplateSummaryManager.gen.cs");
+                return null;
             }
 
-            // This is never null. Callers need SysError to tell whether Create succeeded.
             return doGeneralPreferenceTemplateSummary;
         }
 

@@ -60,11 +60,12 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // Create from the payload
             if (!((IDoDataControlSummaryObject)doLibBoltSummary).Create(payload))
             {
-                // The failure is only logged. The unfilled summary is still returned.
+                // The failure is logged and null is returned.
                 SysError.Add("Failed to create  DoLibBoltSummary class in DoLibBoltSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibBoltSummaryManager.gen.cs");
+                return null;
             }
 
-            // This is never null, even when Create failed.
+            // Create succeeded; the summary is filled.
             return doLibBoltSummary;
         }
 

@@ -60,11 +60,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // Create from the payload
             if (!((IDoDataControlSummaryObject)doLibConcreteMaterialSummary).Create(payload))
             {
-                // This only logs the error. The summary is returned regardless.
                 SysError.Add("Failed to create  DoLibConcreteMaterialSummary class in DoLibConcreteMaterialSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibConcreteMaterialSummaryManager.gen.cs");
+                return null;
             }
 
-            // This is never null. Check SysError to see whether Create succeeded.
             return doLibConcreteMaterialSummary;
         }
 

@@ -61,11 +61,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             if (!((IDoDataControlSummaryObject)doLibConcreteRailingSummary).Create(payload))
             {
                 // The cast above throws InvalidCastException for any payload that is not an
-                // AbwLibConcRailingPayload. A failed Create is only logged.
+                // AbwLibConcRailingPayload.
                 SysError.Add("Failed to create  DoLibConcreteRailingSummary class in DoLibConcreteRailingSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibConcreteRailingSummaryManager.gen.cs");
+                return null;
             }
 
-            // The summary is always returned, including when Create failed.
             return doLibConcreteRailingSummary;
         }
 

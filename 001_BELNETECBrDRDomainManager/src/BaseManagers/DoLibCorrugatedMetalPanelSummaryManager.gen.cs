@@ -51,11 +51,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       var libCorrMetalPanelPayload = (AbwLibCorrMetalPanelPayload)(payloadBase);
       bool status;
       status = ((IDoDataControlSummaryObject)doLibCorrugatedMetalPanelSummary).Create(libCorrMetalPanelPayload);
-      // The summary is returned even when Create fails. Callers learn of the failure only through
-      // the error added to SysError.
       if (status == false)
       {
         SysError.Add("Failed to create  DoLibCorrugatedMetalPanelSummary class in DoLibCorrugatedMetalPanelSummaryManager!");
+        return null;
       }
 
       return doLibCorrugatedMetalPanelSummary;

@@ -38,11 +38,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       var libDefaultPayload = (AbwLibDefaultPayload)(payloadBase);
       bool status;
       status = ((IDoDataControlSummaryObject)doLibDefaultSummary).Create(libDefaultPayload);
-      // The summary is returned even when Create fails. Callers learn of the failure only through
-      // the error added to SysError.
       if (status == false)
       {
         SysError.Add("Failed to create  DoLibDefaultSummary class in DoLibDefaultSummaryManager!");
+        return null;
       }
 
       return doLibDefaultSummary;

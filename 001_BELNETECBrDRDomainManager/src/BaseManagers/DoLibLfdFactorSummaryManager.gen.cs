@@ -45,11 +45,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       {
          DoLibLfdFactorSummary newDO = new BELNETEC.BrDR.Domain.Library.DoLibLfdFactorSummary();
          AbwLibLfdFactorPayload payload = (AbwLibLfdFactorPayload)payloadBase;
-         // A failed Create is logged but the partly built object is still returned, so callers
-         // cannot tell failure from the return value alone.
          if ( !(newDO as IDoDataControlSummaryObject).Create(payload) )
          {
             SysError.Add( @"Failed to create  DoLibLfdFactorSummary class in DoLibLfdFactorSummaryManager!" );
+            return null;
          }
 
          return newDO;

@@ -45,11 +45,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       {
          DoLibLrfdFactorSummary newDO = new BELNETEC.BrDR.Domain.Library.DoLibLrfdFactorSummary();
          AbwLibLrfdFactorPayload payload = (AbwLibLrfdFactorPayload)payloadBase;
-         // A failed Create is logged but the partly built object is still returned, so callers
-         // cannot tell failure from the return value alone.
          if ( !(newDO as IDoDataControlSummaryObject).Create(payload) )
          {
             SysError.Add( @"Failed to create  DoLibLrfdFactorSummary class in DoLibLrfdFactorSummaryManager!" );
+            return null;
          }
 
          return newDO;

@@ -54,12 +54,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// The direct cast throws InvalidCastException if a payload of any other type is
 			// passed; callers must supply an AbwLibLrfdRangeOfAppPayload.
 			AbwLibLrfdRangeOfAppPayload payload = (AbwLibLrfdRangeOfAppPayload)payloadBase;
-			// A failed Create is only logged: the method still returns the partly built summary,
-			// never null, so callers cannot detect failure from the return value.
 			if (!doLibLrfdRangeOfApplicabilitySummary.Create(payload))
 			{
 				var message = $@"Failed to create  DoLibLrfdRangeOfApplicabilitySummary class in DoLibLrfdRangeOfApplicabilitySummaryManager!";
 				SysError.Add(message, @"CreateDomainSummaryFromPayload");
+				return null;
 			}
 			return doLibLrfdRangeOfApplicabilitySummary;
 		}

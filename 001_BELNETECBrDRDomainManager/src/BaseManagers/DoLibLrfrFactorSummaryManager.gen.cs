@@ -45,11 +45,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       {
          DoLibLrfrFactorSummary newDO = new BELNETEC.BrDR.Domain.Library.DoLibLrfrFactorSummary();
          AbwLibLrfrFactorPayload payload = (AbwLibLrfrFactorPayload)payloadBase;
-         // A failed Create is logged but the partly built object is still returned, so callers
-         // cannot tell failure from the return value alone.
          if ( !(newDO as IDoDataControlSummaryObject).Create(payload) )
          {
             SysError.Add( @"Failed to create  DoLibLrfrFactorSummary class in DoLibLrfrFactorSummaryManager!" );
+            return null;
          }
 
          return newDO;

@@ -54,12 +54,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// The direct cast throws InvalidCastException unless the payload is an
 			// AbwLibNailPayload.
 			AbwLibNailPayload payload = (AbwLibNailPayload)payloadBase;
-			// A failed Create is only logged; the partly built summary is still returned, never
-			// null.
 			if (!doLibNailSummary.Create(payload))
 			{
 				var message = $@"Failed to create  DoLibNailSummary class in DoLibNailSummaryManager!";
 				SysError.Add(message, @"CreateDomainSummaryFromPayload");
+				return null;
 			}
 			return doLibNailSummary;
 		}

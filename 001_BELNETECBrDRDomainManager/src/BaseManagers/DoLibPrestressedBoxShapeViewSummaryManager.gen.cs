@@ -39,12 +39,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// The direct cast throws InvalidCastException unless the payload is an
 			// AbwVLibPsBoxBeamPayload.
 			AbwVLibPsBoxBeamPayload payload = (AbwVLibPsBoxBeamPayload)payloadBase;
-			// A failed Create is only logged; the summary is still returned, so failure cannot be
-			// seen from the result.
 			if (!doLibPrestressedBoxShapeViewSummary.Create(payload))
 			{
 				var message = $@"Failed to create  DoLibPrestressedBoxShapeViewSummary class in DoLibPrestressedBoxShapeViewSummaryManager!";
 				SysError.Add(message, @"CreateDomainSummaryFromPayload");
+				return null;
 			}
 			return doLibPrestressedBoxShapeViewSummary;
 		}

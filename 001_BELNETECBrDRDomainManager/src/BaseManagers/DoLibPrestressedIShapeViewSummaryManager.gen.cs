@@ -39,12 +39,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// The direct cast throws InvalidCastException unless the payload is an
 			// AbwVLibPsIbeamPayload.
 			AbwVLibPsIbeamPayload payload = (AbwVLibPsIbeamPayload)payloadBase;
-			// A failed Create is only logged; the summary is still returned, so failure cannot be
-			// seen from the result.
 			if (!doLibPrestressedIShapeViewSummary.Create(payload))
 			{
 				var message = $@"Failed to create  DoLibPrestressedIShapeViewSummary class in DoLibPrestressedIShapeViewSummaryManager!";
 				SysError.Add(message, @"CreateDomainSummaryFromPayload");
+				return null;
 			}
 			return doLibPrestressedIShapeViewSummary;
 		}

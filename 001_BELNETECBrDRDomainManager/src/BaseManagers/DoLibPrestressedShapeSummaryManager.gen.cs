@@ -33,11 +33,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             Payload.Library.AbwLibPsShapePayload libPsShapePayload = (Payload.Library.AbwLibPsShapePayload)payloadBase;
 
-            // A failed Create is logged but the summary is still returned, so callers get a
-            // non-null object whose fields may not be filled.
             if (!doLibPrestressedShapeSummary.Create(libPsShapePayload))
             {
                 SysError.Add("Failed to create  DoLibPrestressedShapeSummary class in DoLibPrestressedShapeSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibPrestressedShapeSummaryManager.gen.cs", 78);
+                return null;
             }
 
             return doLibPrestressedShapeSummary;

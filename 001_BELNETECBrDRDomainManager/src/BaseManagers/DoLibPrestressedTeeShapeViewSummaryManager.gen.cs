@@ -26,11 +26,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             Payload.General.AbwVLibPsTeeBeamPayload vLibPsTeeBeamPayload = (Payload.General.AbwVLibPsTeeBeamPayload)payloadBase;
 
-            // The payload must be an AbwVLibPsTeeBeamPayload. A failed Create is logged, yet the
-            // summary is still returned and may be incomplete.
+            // The payload must be an AbwVLibPsTeeBeamPayload.
             if (!doLibPrestressedTeeShapeViewSummary.Create(vLibPsTeeBeamPayload))
             {
                 SysError.Add("Failed to create  DoLibPrestressedTeeShapeViewSummary class in DoLibPrestressedTeeShapeViewSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibPrestressedTeeShapeViewSummaryManager.gen.cs", 64);
+                return null;
             }
 
             return doLibPrestressedTeeShapeViewSummary;

@@ -26,11 +26,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             Payload.General.AbwVLibPsUbeamPayload vLibPsUbeamPayload = (Payload.General.AbwVLibPsUbeamPayload)payloadBase;
 
-            // The payload must be an AbwVLibPsUbeamPayload. A failed Create is logged, yet the
-            // summary is still returned and may be incomplete.
+            // The payload must be an AbwVLibPsUbeamPayload.
             if (!doLibPrestressedUShapeViewSummary.Create(vLibPsUbeamPayload))
             {
                 SysError.Add("Failed to create  DoLibPrestressedUShapeViewSummary class in DoLibPrestressedUShapeViewSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibPrestressedUShapeViewSummaryManager.gen.cs", 64);
+                return null;
             }
 
             return doLibPrestressedUShapeViewSummary;

@@ -33,11 +33,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             Payload.Library.AbwLibMatlPsBarPayload libMatlPsBarPayload = (Payload.Library.AbwLibMatlPsBarPayload)payloadBase;
 
-            // A failed Create is logged but the summary is still returned, so callers cannot tell
-            // from a null that it failed.
             if (!doLibPrestressingBarMaterialSummary.Create(libMatlPsBarPayload))
             {
                 SysError.Add("Failed to create  DoLibPrestressingBarMaterialSummary class in DoLibPrestressingBarMaterialSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibPrestressingBarMaterialSummaryManager.gen.cs", 78);
+                return null;
             }
 
             return doLibPrestressingBarMaterialSummary;

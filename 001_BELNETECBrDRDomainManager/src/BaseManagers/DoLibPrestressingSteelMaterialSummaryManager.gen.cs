@@ -50,9 +50,8 @@ public abstract class DoLibPrestressingSteelMaterialSummaryManager : DoManagerBa
 	#region CreateDomainSummaryFromPayload(PayloadBase payloadBase) Method
 
 	/// <summary>
-	/// The cast throws InvalidCastException for any other payload type. A failed Create still
-	/// returns the summary object with only an error logged, so callers cannot detect failure from
-	/// the return value.
+	/// The cast throws InvalidCastException for any other payload type. A failed Create logs an
+	/// error and returns null.
 	/// </summary>
 	protected DoLibPrestressingSteelMaterialSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 	{
@@ -63,6 +62,7 @@ public abstract class DoLibPrestressingSteelMaterialSummaryManager : DoManagerBa
 		if (!((IDoDataControlSummaryObject)doLibPrestressingSteelMaterialSummary).Create(abwLibMatlStlPsPayload))
 		{
 			SysError.Add("Failed to create  DoLibPrestressingSteelMaterialSummary class in DoLibPrestressingSteelMaterialSummaryManager!");
+			return null;
 		}
 
 		return doLibPrestressingSteelMaterialSummary;

@@ -51,7 +51,7 @@ public abstract class DoLibPrestressingStrandMaterialSummaryManager : DoManagerB
 
 	/// <summary>
 	/// A payload that is not an AbwLibMatlPsStrandPayload throws on the cast. If Create fails, an
-	/// error is logged but the summary object is still returned rather than null.
+	/// error is logged and null is returned.
 	/// </summary>
 	protected DoLibPrestressingStrandMaterialSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 	{
@@ -62,6 +62,7 @@ public abstract class DoLibPrestressingStrandMaterialSummaryManager : DoManagerB
 		if (!((IDoDataControlSummaryObject)doLibPrestressingStrandMaterialSummary).Create(abwLibMatlPsStrandPayload))
 		{
 			SysError.Add("Failed to create  DoLibPrestressingStrandMaterialSummary class in DoLibPrestressingStrandMaterialSummaryManager!");
+			return null;
 		}
 
 		return doLibPrestressingStrandMaterialSummary;

@@ -50,8 +50,7 @@ public abstract class DoLibRebarSummaryManager : DoManagerBase
 	#region CreateDomainSummaryFromPayload(PayloadBase payloadBase) Method
 
 	/// <summary>
-	/// The cast throws for any other payload type. A failed Create only logs to SysError, and the
-	/// summary object is still returned.
+	/// The cast throws for any other payload type. A failed Create logs to SysError and returns null.
 	/// </summary>
 	protected DoLibRebarSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 	{
@@ -62,6 +61,7 @@ public abstract class DoLibRebarSummaryManager : DoManagerBase
 		if (!((IDoDataControlSummaryObject)doLibRebarSummary).Create(abwLibRebarPayload))
 		{
 			SysError.Add("Failed to create  DoLibRebarSummary class in DoLibRebarSummaryManager!");
+			return null;
 		}
 
 		return doLibRebarSummary;

@@ -50,8 +50,7 @@ public abstract class DoLibSoilMaterialSummaryManager : DoManagerBase
 	#region CreateDomainSummaryFromPayload(PayloadBase payloadBase) Method
 
 	/// <summary>
-	/// The cast throws on a wrong payload type. A failed Create only logs the error, and the
-	/// summary object is still returned.
+	/// The cast throws on a wrong payload type. A failed Create logs the error and returns null.
 	/// </summary>
 	protected DoLibSoilMaterialSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 	{
@@ -62,6 +61,7 @@ public abstract class DoLibSoilMaterialSummaryManager : DoManagerBase
 		if (!((IDoDataControlSummaryObject)doLibSoilMaterialSummary).Create(abwLibMatlSoilPayload))
 		{
 			SysError.Add("Failed to create  DoLibSoilMaterialSummary class in DoLibSoilMaterialSummaryManager!");
+			return null;
 		}
 
 		return doLibSoilMaterialSummary;

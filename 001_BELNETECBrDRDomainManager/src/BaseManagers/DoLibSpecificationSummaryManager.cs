@@ -57,10 +57,8 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // reaching this check.
             if (!((IDoDataControlSummaryObject)summary).Create(payload))
             {
-                // Unlike the full managers, a failed Create still returns the summary object, so
-                // callers get a non-null but possibly incomplete summary; only SysError records
-                // the failure.
                 SysError.Add("Failed to create " + " DoLibSpecificationSummary" + " class in " + "DoLibSpecificationSummaryManager" + "!", "CreateDomainSummaryFromPayload");
+                return null;
             }
 
             return summary;

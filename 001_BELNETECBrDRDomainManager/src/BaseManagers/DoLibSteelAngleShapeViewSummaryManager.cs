@@ -43,9 +43,8 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)summary).Create(payload))
             {
-                // The summary is still returned after a failed Create, so a non-null result does
-                // not mean it was built fully.
                 SysError.Add("Failed to create " + " DoLibSteelAngleShapeViewSummary" + " class in " + "DoLibSteelAngleShapeViewSummaryManager" + "!", "CreateDomainSummaryFromPayload");
+                return null;
             }
 
             return summary;

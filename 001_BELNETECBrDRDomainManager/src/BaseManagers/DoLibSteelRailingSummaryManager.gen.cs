@@ -27,12 +27,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoLibSteelRailingSummary doLibSteelRailingSummary = new DoLibSteelRailingSummary();
             AbwLibStlRailingPayload papLibStlRailingPayload = (AbwLibStlRailingPayload)payloadBase;
 
-            // A failed Create is only logged; the summary is still returned, so callers get a
-            // non-null object even when loading failed.
             if (!((IDoDataControlSummaryObject)doLibSteelRailingSummary).Create(papLibStlRailingPayload))
             {
                 SysError.Add("Failed to create  DoLibSteelRailingSummary class in DoLibSteelRailingSummaryManager!",
                     MethodBase.GetCurrentMethod().Name);
+                return null;
             }
 
             return doLibSteelRailingSummary;

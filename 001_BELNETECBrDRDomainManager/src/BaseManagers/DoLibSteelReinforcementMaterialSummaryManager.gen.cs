@@ -27,12 +27,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoLibSteelReinforcementMaterialSummary doLibSteelReinforcementMaterialSummary = new DoLibSteelReinforcementMaterialSummary();
             AbwLibMatlStlReinfPayload papLibMatlStlReinfPayload = (AbwLibMatlStlReinfPayload)payloadBase;
 
-            // A failed Create is only logged; the summary is still returned, so callers get a
-            // non-null object even when loading failed.
             if (!((IDoDataControlSummaryObject)doLibSteelReinforcementMaterialSummary).Create(papLibMatlStlReinfPayload))
             {
                 SysError.Add("Failed to create  DoLibSteelReinforcementMaterialSummary class in DoLibSteelReinforcementMaterialSummaryManager!",
                     MethodBase.GetCurrentMethod().Name);
+                return null;
             }
 
             return doLibSteelReinforcementMaterialSummary;

@@ -27,12 +27,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoLibSteelShapeSummary doLibSteelShapeSummary = new DoLibSteelShapeSummary();
             AbwLibStlShapePayload papLibStlShapePayload = (AbwLibStlShapePayload)payloadBase;
 
-            // A failed Create is only logged; the summary is still returned, so callers get a
-            // non-null object even when loading failed.
             if (!((IDoDataControlSummaryObject)doLibSteelShapeSummary).Create(papLibStlShapePayload))
             {
                 SysError.Add("Failed to create  DoLibSteelShapeSummary class in DoLibSteelShapeSummaryManager!",
                     MethodBase.GetCurrentMethod().Name);
+                return null;
             }
 
             return doLibSteelShapeSummary;

@@ -27,12 +27,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoLibStructuralSteelMaterialSummary doLibStructuralSteelMaterialSummary = new DoLibStructuralSteelMaterialSummary();
             AbwLibMatlStlStructuralPayload papLibMatlStlStructuralPayload = (AbwLibMatlStlStructuralPayload)payloadBase;
 
-            // A failed Create is only logged; the summary is still returned, so callers get a
-            // non-null object even when loading failed.
             if (!((IDoDataControlSummaryObject)doLibStructuralSteelMaterialSummary).Create(papLibMatlStlStructuralPayload))
             {
                 SysError.Add("Failed to create  DoLibStructuralSteelMaterialSummary class in DoLibStructuralSteelMaterialSummaryManager!",
                     MethodBase.GetCurrentMethod().Name);
+                return null;
             }
 
             return doLibStructuralSteelMaterialSummary;

@@ -25,12 +25,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoLibSteelStructuralTeeShapeViewSummary doLibSteelStructuralTeeShapeViewSummary = new DoLibSteelStructuralTeeShapeViewSummary();
             AbwVLibStlStructTeePayload papVLibStlStructTeePayload = (AbwVLibStlStructTeePayload)payloadBase;
 
-            // A failed Create is only logged; the summary is still returned, so callers get a
-            // non-null object even when loading failed.
             if (!((IDoDataControlSummaryObject)doLibSteelStructuralTeeShapeViewSummary).Create(papVLibStlStructTeePayload))
             {
                 SysError.Add("Failed to create  DoLibSteelStructuralTeeShapeViewSummary class in DoLibSteelStructuralTeeShapeViewSummaryManager!",
                     MethodBase.GetCurrentMethod().Name);
+                return null;
             }
 
             return doLibSteelStructuralTeeShapeViewSummary;

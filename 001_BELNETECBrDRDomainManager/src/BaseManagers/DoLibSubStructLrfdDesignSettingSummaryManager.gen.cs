@@ -60,10 +60,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)doLibSubStructLrfdDesignSettingSummary).Create(libSubStructLrfdDesignSettingPayload))
             {
-                // A failed Create is logged, but the summary is still returned rather than null,
-                // so callers can get an object that is only partly filled.
                 SysError.Add("Failed to create  DoLibSubStructLrfdDesignSettingSummary class in DoLibSubStructLrfdDesignSettingSummaryManager!",
                     "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibSubStructLrfdDesignSettingSummaryManager.gen.cs", 78);
+                return null;
             }
             return doLibSubStructLrfdDesignSettingSummary;
         }

@@ -60,10 +60,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)doLibTimberBeamShapeSummary).Create(libTimberBeamShapePayload))
             {
-                // A failed Create is logged, but the summary is still returned rather than null,
-                // so it may be only partly filled.
                 SysError.Add("Failed to create  DoLibTimberBeamShapeSummary class in DoLibTimberBeamShapeSummaryManager!",
                     "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibTimberBeamShapeSummaryManager.gen.cs", 78);
+                return null;
             }
             return doLibTimberBeamShapeSummary;
         }

@@ -60,10 +60,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)doLibTimberCommercialGradeSummary).Create(libTimberCommercialGradePayload))
             {
-                // A failed Create is logged, but the summary is still returned rather than null,
-                // so callers can get an object that is only partly filled.
                 SysError.Add("Failed to create  DoLibTimberCommercialGradeSummary class in DoLibTimberCommercialGradeSummaryManager!",
                     "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibTimberCommercialGradeSummaryManager.gen.cs", 78);
+                return null;
             }
             return doLibTimberCommercialGradeSummary;
         }

@@ -43,14 +43,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers {
 		/// <returns>DoLibTimberGradingRuleAgencySummary.</returns>
 		/// <param name="payloadBase">The payload to use to create the object.</param>
 		protected DoLibTimberGradingRuleAgencySummary CreateDomainSummaryFromPayload(PayloadBase payloadBase) {
-			// The summary is returned even when Create fails, so a failed build yields a non-null
-			// object and only a SysError entry shows the failure.
 			var rDo = new DoLibTimberGradingRuleAgencySummary();
 
 			// The cast throws if the payload is not an AbwLibTimberGradRuleAgncyPayload.
 			var rLibTimberGradRuleAgncyPayload = (AbwLibTimberGradRuleAgncyPayload) payloadBase;
 			if ( !(( IDoDataControlSummaryObject ) rDo).Create( rLibTimberGradRuleAgncyPayload ) ) {
 				SysError.Add("Failed to create  DoLibTimberGradingRuleAgencySummary class in DoLibTimberGradingRuleAgencySummaryManager!");
+				return null;
 			}
 			return rDo;
 		}

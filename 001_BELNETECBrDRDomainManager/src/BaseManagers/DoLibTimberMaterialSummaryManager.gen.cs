@@ -43,14 +43,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers {
 		/// <returns>DoLibTimberMaterialSummary.</returns>
 		/// <param name="payloadBase">The payload to use to create the object.</param>
 		protected DoLibTimberMaterialSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase) {
-			// The summary is returned even when Create fails; only the SysError entry shows the
-			// failure.
 			var rDo = new DoLibTimberMaterialSummary();
 
 			// The cast throws if the payload is not an AbwLibMatlTimberPayload.
 			var rLibMatlTimberPayload = (AbwLibMatlTimberPayload) payloadBase;
 			if ( !(( IDoDataControlSummaryObject ) rDo).Create( rLibMatlTimberPayload ) ) {
 				SysError.Add("Failed to create  DoLibTimberMaterialSummary class in DoLibTimberMaterialSummaryManager!");
+				return null;
 			}
 			return rDo;
 		}

@@ -29,14 +29,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers {
 		/// <returns>DoLibTimberRectangularShapeViewSummary.</returns>
 		/// <param name="payloadBase">The payload to use to create the object.</param>
 		protected DoLibTimberRectangularShapeViewSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase) {
-			// The summary is returned even when Create fails; only the SysError entry shows the
-			// failure.
 			var rDo = new DoLibTimberRectangularShapeViewSummary();
 
 			// The cast throws if the payload is not an AbwVLibTmbrRectBeamShapePayload.
 			var rVLibTmbrRectBeamShapePayload = (AbwVLibTmbrRectBeamShapePayload) payloadBase;
 			if ( !(( IDoDataControlSummaryObject ) rDo).Create( rVLibTmbrRectBeamShapePayload ) ) {
 				SysError.Add("Failed to create  DoLibTimberRectangularShapeViewSummary class in DoLibTimberRectangularShapeViewSummaryManager!");
+				return null;
 			}
 			return rDo;
 		}

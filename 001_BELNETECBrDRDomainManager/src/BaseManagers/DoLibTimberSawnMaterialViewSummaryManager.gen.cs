@@ -29,14 +29,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers {
 		/// <returns>DoLibTimberSawnMaterialViewSummary.</returns>
 		/// <param name="payloadBase">The payload to use to create the object.</param>
 		protected DoLibTimberSawnMaterialViewSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase) {
-			// The summary is returned even when Create fails; only the SysError entry shows the
-			// failure.
 			var rDo = new DoLibTimberSawnMaterialViewSummary();
 
 			// The cast throws if the payload is not an AbwVLibMatlTimberSawnPayload.
 			var rVLibMatlTimberSawnPayload = (AbwVLibMatlTimberSawnPayload) payloadBase;
 			if ( !(( IDoDataControlSummaryObject ) rDo).Create( rVLibMatlTimberSawnPayload ) ) {
 				SysError.Add("Failed to create  DoLibTimberSawnMaterialViewSummary class in DoLibTimberSawnMaterialViewSummaryManager!");
+				return null;
 			}
 			return rDo;
 		}

@@ -56,16 +56,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
          AbwLibTimberSizeClassPayload primaryPayload = (AbwLibTimberSizeClassPayload)payloadBase;
 
-         // On failure the error is logged but the partly filled summary is still returned, never
-         // null, so callers cannot detect failure from the return value.
          if (!(dobj as IDoDataControlSummaryObject).Create(primaryPayload))
          {
             SysError.Add("Failed to create  DoLibTimberSizeClassificationSummary class in DoLibTimberSizeClassificationSummaryManager!",
             "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibTimberSizeClassificationSummaryManager.gen.cs", 78);
+            return null;
          }
 
-         // Callers should check SysError after this call if they need to know whether filling the
-         // summary succeeded.
          return dobj;
       }
       #endregion

@@ -55,15 +55,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
          AbwLibTimberSpeciesPayload primaryPayload = (AbwLibTimberSpeciesPayload)payloadBase;
 
-         // On failure the error is logged, yet the partly filled summary is still returned rather
-         // than null.
          if (!(dobj as IDoDataControlSummaryObject).Create(primaryPayload))
          {
             SysError.Add("Failed to create  DoLibTimberSpeciesSummary class in DoLibTimberSpeciesSummaryManager!",
             "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibTimberSpeciesSummaryManager.gen.cs", 78);
+            return null;
          }
 
-         // Callers must check SysError to find out whether filling the summary succeeded.
          return dobj;
       }
       #endregion

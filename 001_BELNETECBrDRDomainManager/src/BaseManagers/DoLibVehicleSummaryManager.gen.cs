@@ -61,10 +61,9 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
          {
             SysError.Add("Failed to create  DoLibVehicleSummary class in DoLibVehicleSummaryManager!",
             "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibVehicleSummaryManager.gen.cs", 78);
+            return null;
          }
 
-         // The result is never null, even when filling fails, so callers should check SysError to
-         // detect a failure.
          return dobj;
       }
       #endregion

@@ -55,14 +55,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
          AbwLibMatlWearingSurfacePayload primaryPayload = (AbwLibMatlWearingSurfacePayload)payloadBase;
 
-         // A failure is only logged; the method does not return early.
          if (!(dobj as IDoDataControlSummaryObject).Create(primaryPayload))
          {
             SysError.Add("Failed to create  DoLibWearingSurfaceMaterialSummary class in DoLibWearingSurfaceMaterialSummaryManager!",
             "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoLibWearingSurfaceMaterialSummaryManager.gen.cs", 78);
+            return null;
          }
 
-         // The result is never null, even on failure; check SysError to detect it.
          return dobj;
       }
       #endregion

@@ -63,11 +63,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)summary).Create(libMatlWeldPayload))
             {
-                // Failure is logged but the summary is still returned, possibly incomplete.
                 SysError.Add("Failed to create  DoLibWeldMaterialSummary class in DoLibWeldMaterialSummaryManager!");
+                return null;
             }
 
-            // This never returns null; callers check SysError to detect failure.
             return summary;
         }
 

@@ -63,12 +63,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)summary).Create(libWeldedWireReinfPayload))
             {
-                // A failed Create is logged but not returned as null, so callers still receive a
-                // summary that may be only partly filled and should check SysError.
                 SysError.Add("Failed to create  DoLibWeldedWireReinforcementSummary class in DoLibWeldedWireReinforcementSummaryManager!");
+                return null;
             }
 
-            // The result is never null; success has to be judged from SysError.
             return summary;
         }
 

@@ -63,11 +63,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 
             if (!((IDoDataControlSummaryObject)summary).Create(loadcomboSettingTemplatePayload))
             {
-                // Failure is only logged, and the possibly incomplete summary is still returned.
                 SysError.Add("Failed to create  DoLoadCombinationSettingTemplateSummary class in DoLoadCombinationSettingTemplateSummaryManager!");
+                return null;
             }
 
-            // This never returns null; check SysError to know whether Create worked.
             return summary;
         }
 

@@ -25,11 +25,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
         {
             Domain.General.DoLoadPaletteTemplateSummary thisDomain = new Domain.General.DoLoadPaletteTemplateSummary();
             Payload.General.AbwLoadPaletteTemplatePayload thisPayload = (Payload.General.AbwLoadPaletteTemplatePayload)payloadBase;
-            // If the summary's Create fails, the error is logged but the object is still returned,
-            // not null. Callers get a summary that may be only partly filled.
             if (!((Domain.IDoDataControlSummaryObject)thisDomain).Create((Payload.PayloadBase)thisPayload))
             {
                 BELNETEC.BrDR.Sys.Error.SysError.Add("Failed to create  DoLoadPaletteTemplateSummary class in DoLoadPaletteTemplateSummaryManager!");
+                return null;
             }
             return thisDomain;
         }

@@ -68,6 +68,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (!((IDoDataControlSummaryObject)doMemberResultsAnalysisEventSummary).Create(aPayload))
 			{
 				SysError.Add("Failed to create  DoMemberResultsAnalysisEventSummary class in DoMemberResultsAnalysisEventSummaryManager!");
+				return null;
 			}
 
 			return doMemberResultsAnalysisEventSummary;

@@ -24,11 +24,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
         {
             Domain.Sys.DoSysAnalysisModuleComponentSummary thisDomain = new Domain.Sys.DoSysAnalysisModuleComponentSummary();
             Payload.Sys.AbwSysAnalModuleComponentPayload thisPayload = (Payload.Sys.AbwSysAnalModuleComponentPayload)payloadBase;
-            // If Create fails, the error is logged and the summary is still returned, not null, so
-            // it may be only partly filled.
             if (!((Domain.IDoDataControlSummaryObject)thisDomain).Create((Payload.PayloadBase)thisPayload))
             {
                 BELNETEC.BrDR.Sys.Error.SysError.Add("Failed to create  DoSysAnalysisModuleComponentSummary class in DoSysAnalysisModuleComponentSummaryManager!");
+                return null;
             }
             return thisDomain;
         }

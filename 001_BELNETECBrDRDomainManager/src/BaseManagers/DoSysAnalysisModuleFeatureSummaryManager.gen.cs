@@ -56,15 +56,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// payload passes through the cast unchanged.
 			AbwSysAnalModuleFeaturePayload payload = (AbwSysAnalModuleFeaturePayload)(payloadBase);
 
-			// On failure the error is only logged; the method does not return null.
 			if (summaryInterface.Create(payload) == false)
 			{
 				SysError.Add("Failed to create  DoSysAnalysisModuleFeatureSummary class in DoSysAnalysisModuleFeatureSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoSysAnalysisModuleFeatureSummaryManager.gen.cs");
+				return null;
 				
 			}
 
-			// Even after a failed Create a summary object is returned, possibly partly filled, so
-			// callers cannot detect failure from the result alone and must check SysError.
 			return domainClass;
 		}
 	}

@@ -60,11 +60,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (summaryInterface.Create(payload) == false)
 			{
 				SysError.Add("Failed to create  DoSysAnalysisModuleSummary class in DoSysAnalysisModuleSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoSysAnalysisModuleSummaryManager.gen.cs");
+				return null;
 				
 			}
 
-			// A possibly partial summary is returned even after a failure, so callers must check
-			// SysError to detect it.
 			return domainClass;
 		}
 	}

@@ -43,12 +43,11 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             // Throws InvalidCastException for any payload other than
             // AbwSysBridgeExplorerColumnPayload.
             AbwSysBridgeExplorerColumnPayload sysBridgeExplorerColumnPayload = (AbwSysBridgeExplorerColumnPayload) payloadBase;
-            // A failed create is logged but not treated as fatal: the summary is returned anyway,
-            // so callers get a non-null object even after an error.
             if (!((IDoDataControlSummaryObject) sysBridgeExplorerColumnSummary).Create(sysBridgeExplorerColumnPayload))
             {
                 SysError.Add("Failed to create  DoSysBridgeExplorerColumnSummary class in DoSysBridgeExplorerColumnSummaryManager!",
                     "CreateDomainSummaryFromPayload", sourceFilePath, GetLineNumber());
+                return null;
             }
     
             return sysBridgeExplorerColumnSummary;

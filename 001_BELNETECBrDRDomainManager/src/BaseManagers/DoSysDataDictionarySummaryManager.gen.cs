@@ -50,7 +50,6 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 		/// <returns>Domain DoSysDataDictionarySummary object that contains everything that could be created with the available data.</returns>
 		protected DoSysDataDictionarySummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 		{
-			// The summary is created first, so an object is returned even when Create fails.
 			DoSysDataDictionarySummary domainClass = new DoSysDataDictionarySummary();
 			IDoDataControlSummaryObject summaryInterface = domainClass;
 					
@@ -61,11 +60,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (summaryInterface.Create(payload) == false)
 			{
 				SysError.Add("Failed to create  DoSysDataDictionarySummary class in DoSysDataDictionarySummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoSysDataDictionarySummaryManager.gen.cs");
+				return null;
 				
 			}
 
-			// The returned summary may be partly filled after a failure, so callers must check
-			// SysError to detect it.
 			return domainClass;
 		}
 	}

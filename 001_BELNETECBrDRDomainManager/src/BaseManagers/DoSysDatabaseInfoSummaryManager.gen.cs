@@ -40,15 +40,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			// The cast throws InvalidCastException for a payload that is not a database payload.
 			AbwSysDatabasePayload payload = (AbwSysDatabasePayload)(payloadBase);
 
-			// On failure the error is only logged and the method does not return early.
 			if (summaryInterface.Create(payload) == false)
 			{
 				SysError.Add("Failed to create  DoSysDatabaseInfoSummary class in DoSysDatabaseInfoSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoSysDatabaseInfoSummaryManager.gen.cs");
+				return null;
 				
 			}
 
-			// The returned summary may be incomplete after a failure, so callers must check
-			// SysError.
 			return domainClass;
 		}
 	}

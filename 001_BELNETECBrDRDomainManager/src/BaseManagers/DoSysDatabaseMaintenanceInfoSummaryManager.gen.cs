@@ -48,7 +48,6 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 		/// <returns>Domain DoSysDatabaseMaintenanceInfoSummary object that contains everything that could be created with the available data.</returns>
 		protected DoSysDatabaseMaintenanceInfoSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
 		{
-			// The summary is created first, so an object is returned even when Create fails.
 			DoSysDatabaseMaintenanceInfoSummary domainClass = new DoSysDatabaseMaintenanceInfoSummary();
 			IDoDataControlSummaryObject summaryInterface = domainClass;
 					
@@ -59,11 +58,10 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			if (summaryInterface.Create(payload) == false)
 			{
 				SysError.Add("Failed to create  DoSysDatabaseMaintenanceInfoSummary class in DoSysDatabaseMaintenanceInfoSummaryManager!", "CreateDomainSummaryFromPayload", "E:\\BrDR\\Release\\BrDRRel720\\BrDRRel720R1\\Source\\Domain\\BELNETEC.BrDR.Domain.Manager\\BaseManagers\\Generated\\DoSysDatabaseMaintenanceInfoSummaryManager.gen.cs");
+				return null;
 				
 			}
 
-			// Callers cannot tell a partial summary from a complete one by the result; they must
-			// check SysError.
 			return domainClass;
 		}
 	}

@@ -20,8 +20,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       public abstract IReadOnlyList<AbwSysReportPayload> RetrieveAllPayloads();
 
       /// <summary>
-      /// Unlike the full managers, a failed Create is only logged and the summary is still
-      /// returned, so callers never receive null from this method.
+      /// A failed Create is logged and null is returned.
       /// </summary>
       protected DoSysReportSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
       {
@@ -29,6 +28,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
          AbwSysReportPayload payload = (AbwSysReportPayload)payloadBase;
          if (!(doSysReportSummary as IDoDataControlSummaryObject).Create(payload))
             SysError.Add("Failed to create  DoSysReportSummary class in DoSysReportSummaryManager!", "CreateDomainSummaryFromPayload", @"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysReportSummaryManager.gen.cs", 78);
+            return null;
          return doSysReportSummary;
       }
    }

@@ -19,7 +19,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       public abstract IReadOnlyList<AbwSysSpecificationEditionPayload> RetrieveAllPayloads();
 
       /// <summary>
-      /// A failed Create is logged but the summary is still returned, possibly incomplete. The cast
+      /// A failed Create is logged and null is returned. The cast
       /// throws on any other payload type.
       /// </summary>
       protected DoSysSpecificationEditionSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
@@ -28,6 +28,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
          AbwSysSpecificationEditionPayload payload = (AbwSysSpecificationEditionPayload)payloadBase;
          if (!(doSysSpecificationEditionSummary as IDoDataControlSummaryObject).Create(payload))
             SysError.Add("Failed to create  DoSysSpecificationEditionSummary class in DoSysSpecificationEditionSummaryManager!", "CreateDomainSummaryFromPayload", @"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysSpecificationEditionSummaryManager.gen.cs", 78);
+            return null;
          return doSysSpecificationEditionSummary;
       }
    }

@@ -19,7 +19,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       public abstract IReadOnlyList<AbwSysSpecificationPayload> RetrieveAllPayloads();
 
       /// <summary>
-      /// Never returns null: a failed Create is logged and the object is returned anyway. A payload
+      /// A failed Create is logged and null is returned. A payload
       /// of the wrong type throws on the cast.
       /// </summary>
       protected DoSysSpecificationSummary CreateDomainSummaryFromPayload(PayloadBase payloadBase)
@@ -28,6 +28,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
          AbwSysSpecificationPayload payload = (AbwSysSpecificationPayload)payloadBase;
          if (!(doSysSpecificationSummary as IDoDataControlSummaryObject).Create(payload))
             SysError.Add("Failed to create  DoSysSpecificationSummary class in DoSysSpecificationSummaryManager!", "CreateDomainSummaryFromPayload", @"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysSpecificationSummaryManager.gen.cs", 78);
+            return null;
          return doSysSpecificationSummary;
       }
    }

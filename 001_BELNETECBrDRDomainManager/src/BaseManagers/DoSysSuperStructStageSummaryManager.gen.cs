@@ -65,14 +65,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			DoSysSuperStructStageSummary doSysSuperStructStageSummary = new DoSysSuperStructStageSummary();
 			AbwSysSuperStructStagePayload abwSysSuperStructStagePayload = (AbwSysSuperStructStagePayload)payloadBase;
 
-			// A failed Create is logged but the summary object is still returned, so callers
-			// receive a possibly incomplete summary instead of null.
 			if (!((IDoDataControlSummaryObject)doSysSuperStructStageSummary).Create(abwSysSuperStructStagePayload))
 				{
 				SysError.Add("Failed to create  DoSysSuperStructStageSummary class in DoSysSuperStructStageSummaryManager!",
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysSuperStructStageSummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 

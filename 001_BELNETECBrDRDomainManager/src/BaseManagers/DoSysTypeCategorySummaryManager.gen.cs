@@ -64,13 +64,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			DoSysTypeCategorySummary doSysTypeCategorySummary = new DoSysTypeCategorySummary();
 			AbwSysTypeCategoryPayload abwSysTypeCategoryPayload = (AbwSysTypeCategoryPayload)payloadBase;
 
-			// A failed Create is only logged; the summary is still returned to the caller.
 			if (!((IDoDataControlSummaryObject)doSysTypeCategorySummary).Create(abwSysTypeCategoryPayload))
 				{
 				SysError.Add("Failed to create  DoSysTypeCategorySummary class in DoSysTypeCategorySummaryManager!",
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysTypeCategorySummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 

@@ -64,13 +64,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			DoSysTypeSummary doSysTypeSummary = new DoSysTypeSummary();
 			AbwSysTypePayload abwSysTypePayload = (AbwSysTypePayload)payloadBase;
 
-			// A failed Create is only logged; the summary object is returned regardless.
 			if (!((IDoDataControlSummaryObject)doSysTypeSummary).Create(abwSysTypePayload))
 				{
 				SysError.Add("Failed to create  DoSysTypeSummary class in DoSysTypeSummaryManager!",
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysTypeSummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 

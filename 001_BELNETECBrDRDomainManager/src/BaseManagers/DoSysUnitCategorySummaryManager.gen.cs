@@ -72,6 +72,7 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysUnitCategorySummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 

@@ -64,13 +64,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			DoSysUnitSummary doSysUnitSummary = new DoSysUnitSummary();
 			AbwSysUnitPayload abwSysUnitPayload = (AbwSysUnitPayload)payloadBase;
 
-			// A failed Create is only logged; the summary object is returned anyway.
 			if (!((IDoDataControlSummaryObject)doSysUnitSummary).Create(abwSysUnitPayload))
 				{
 				SysError.Add("Failed to create  DoSysUnitSummary class in DoSysUnitSummaryManager!",
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysUnitSummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 

@@ -64,13 +64,13 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
 			DoSysUnitToleranceSummary doSysUnitToleranceSummary = new DoSysUnitToleranceSummary();
 			AbwUnitTolerancePayload abwUnitTolerancePayload = (AbwUnitTolerancePayload)payloadBase;
 
-			// A failed Create is only logged; the summary object is still returned.
 			if (!((IDoDataControlSummaryObject)doSysUnitToleranceSummary).Create(abwUnitTolerancePayload))
 				{
 				SysError.Add("Failed to create  DoSysUnitToleranceSummary class in DoSysUnitToleranceSummaryManager!",
 					"CreateDomainSummaryFromPayload",
 					@"E:\BrDR\Release\BrDRRel720\BrDRRel720R1\Source\Domain\BELNETEC.BrDR.Domain.Manager\BaseManagers\Generated\DoSysUnitToleranceSummaryManager.gen.cs",
 					78);
+				return null;
 				// *** We must be missing a payload item in cache. ***
 				}
 
