@@ -106,15 +106,15 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
       /// <returns>The new unique name.</returns>
       public string FindUniqueName(Int32 shapeType, String sName, DoLibSteelShape doLibSteelShape)
       {
-         // The first candidate is the name as given, even if it is longer than maxLength. Only the
-         // base passed to MakeupName is trimmed.
+         // The first candidate is the name as given, trimmed to maxLength if it is longer. The
+         // same trimmed base is passed to MakeupName.
          String newName = sName;
          int count = 0;
          int maxLength = doLibSteelShape.Name.GetMaxLength();
 
          // A null sName throws here, and so does a null doLibSteelShape on the line above.
          if (sName.Length > maxLength)
-            sName = sName.Substring(0, maxLength);
+            newName = sName = sName.Substring(0, maxLength);
 
          // The loop keeps going until a name is free, passing count 1, 2, 3 and so on to
          // MakeupName. It ends only once MakeupName gives a name not found among shapes of that
