@@ -41,12 +41,12 @@ namespace BELNETEC.BrDR.Domain.Manager.BaseManagers
             DoParameterSummary parameterSummary = new DoParameterSummary();
             // Throws InvalidCastException if the payload is not an AbwParameterPayload.
             AbwParameterPayload parameterPayload = (AbwParameterPayload) payloadBase;
-            // Unlike the cache-based helpers, a failed create is only logged; the summary object
-            // is still returned, possibly half filled.
+            // A failed create is logged and null is returned instead of a half filled summary.
             if (!((IDoDataControlSummaryObject) parameterSummary).Create(parameterPayload))
             {
                 SysError.Add("Failed to create  DoParameterSummary class in DoParameterSummaryManager!",
                     "CreateDomainSummaryFromPayload", sourceFilePath, GetLineNumber());
+                return null;
             }
     
             return parameterSummary;
