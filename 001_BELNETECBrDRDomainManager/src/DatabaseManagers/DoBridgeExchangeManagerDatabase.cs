@@ -180,8 +180,14 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         /// </summary>
         public override DoBridgeExchange Retrieve(int iBridgeExchangeId)
         {
-            // PreRetrieve is consulted first; when it returns an object, that object is returned
-            // and the repository is not read.
+            if (!SysSecurity.CanRead(PrivilegeType.EXCHANGE_BRIDGE))
+            {
+                SysError.Add("User does not have " + SysSecurity.GetPrivilegeName(PrivilegeType.EXCHANGE_BRIDGE) + " read privilege!");
+                return null;
+            }
+
+            // After the privilege check, PreRetrieve is consulted; when it returns an object, that
+            // object is returned and the repository is not read.
             DoBridgeExchange doBridgeExchange = (DoBridgeExchange)PreRetrieve(iBridgeExchangeId);
             if (doBridgeExchange != null)
             {
@@ -209,6 +215,12 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 
         public override IReadOnlyList<DoBridgeExchange> RetrieveAll()
         {
+            if (!SysSecurity.CanRead(PrivilegeType.EXCHANGE_BRIDGE))
+            {
+                SysError.Add("User does not have " + SysSecurity.GetPrivilegeName(PrivilegeType.EXCHANGE_BRIDGE) + " read privilege!");
+                return null;
+            }
+
             IReadOnlyList<AbwBridgeExchangePayloadCache> payloadCaches = GetRepositoryCache().ReadAll();
 
             List<DoBridgeExchange> doBridgeExchanges = new List<DoBridgeExchange>();
