@@ -498,8 +498,13 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
                     {
                         var internalLibVehicleId = payloadCache.VehicleId;
                         // A mapping is added only when Create succeeds. A failed create adds no
-                        // mapping and does not stop the loop or change the result.
+                        // mapping, logs an error and returns false.
                         nonBridgeImportPayloadCache.AddVehicleMapping(externalLibVehicleId1, internalLibVehicleId);
+                    }
+                    else
+                    {
+                        SysError.Add("Error importing non-bridge data!");
+                        return false;
                     }
                     continue;
                 }
@@ -529,10 +534,14 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
                     var internalLibVehicleId = payloadCache.VehicleId;
                     nonBridgeImportPayloadCache.AddVehicleMapping(externalLibVehicleId2, internalLibVehicleId);
                 }
+                else
+                {
+                    SysError.Add("Error importing non-bridge data!");
+                    return false;
+                }
                 continue;
             }
-            // This method always returns true. A failed vehicle create shows up only as a missing
-            // id mapping.
+            // A failed vehicle create logs an error and returns false before this point.
             return true;
         }
     }
