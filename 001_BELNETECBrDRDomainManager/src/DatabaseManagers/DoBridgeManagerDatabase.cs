@@ -74,6 +74,12 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
             // Import goes straight from the file into the repository, without a domain object and
             // therefore without Save, PreSave or PostSave; this is why the events and checkout are
             // done by hand here.
+            if (!SysSecurity.CanCreate(Privilege.BridgeAttributeEdit))
+            {
+                SysError.Add("User does not have " + SysSecurity.GetPrivilegeName(Privilege.BridgeAttributeEdit) + " create privilege for DoBridge");
+                return -1;
+            }
+
             BridgeImportDriver aBridgeImportDriver = new BridgeImportDriver(new Domain.ImportExport.ImportExportSettings());
             AbwBridgePayloadCache aAbwBridgePayloadCache = aBridgeImportDriver.GetBridgePayloadCache(sFilePath);
 
@@ -251,6 +257,12 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         /// </summary>
         public override int CopyBridge(int iBridgeId, string sAgencyCode, string sStructNum)
         {
+            if (!SysSecurity.CanCreate(Privilege.BridgeAttributeEdit))
+            {
+                SysError.Add("User does not have " + SysSecurity.GetPrivilegeName(Privilege.BridgeAttributeEdit) + " create privilege for DoBridge", "CopyBridge");
+                return 0;
+            }
+
             AbwBridgeRepositoryCache aRepositoryCache = GetRepositoryCache();
 
             AbwBridgePayloadCache aPayloadCache = aRepositoryCache.Read(iBridgeId);
@@ -298,6 +310,12 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         /// </summary>
         public override int CopyBridge(int iBridgeId, string sAgencyCode, string sStructNum, string sBridgeName, string sDescription)
         {
+            if (!SysSecurity.CanCreate(Privilege.BridgeAttributeEdit))
+            {
+                SysError.Add("User does not have " + SysSecurity.GetPrivilegeName(Privilege.BridgeAttributeEdit) + " create privilege for DoBridge", "CopyBridge");
+                return 0;
+            }
+
             AbwBridgeRepositoryCache aRepositoryCache = GetRepositoryCache();
 
             AbwBridgePayloadCache aPayloadCache = aRepositoryCache.Read(iBridgeId);
