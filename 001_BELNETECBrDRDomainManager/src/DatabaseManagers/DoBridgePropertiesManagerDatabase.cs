@@ -639,7 +639,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
           duplicateBridgeIds.Add(iBridgeId);
           errorReportBridgeIds.Add(iBridgeId);
         }
-        else
+        else if (!bridgeIdBridgeExchangePayloadDic.ContainsKey(iBridgeId))
         {
           bridgeIdBridgeExchangePayloadDic.Add(iBridgeId, bridgeExchangePayload);
         }
