@@ -127,6 +127,16 @@ namespace SolmeVan.Tests.BrDR
             var results = BRIDGEWare.GetManager<DoBridgeResultsManager>();
             var analysisEvent = BRIDGEWare.GetManager<DoEventManager>().Create<DoAnalysisEvent>();
             analysisEvent.EventTimestamp.SetValue(DateTime.UtcNow.AddMinutes(1));
+            var vehicles = BRIDGEWare.GetManager<DoLibVehicleManager>();
+            var truck = vehicles.Create();
+            truck.Name.SetValue("Truck " + Guid.NewGuid());
+            truck.LibraryType.SetValue(22904);
+            Assert.True(vehicles.Save(truck), Errors());
+            var pair = vehicles.Create();
+            pair.Name.SetValue("Pair " + Guid.NewGuid());
+            var eventVehicle = analysisEvent.AnalysisEventVehicleList.Add();
+            eventVehicle.SetLibVehicle(truck);
+            eventVehicle.SetAdjacentVehicle(pair);
             var bridgeResults = results.Create(analysisEvent);
             var memberResults = results.AddMemberResults(bridgeResults);
             memberResults.SetSuperStructSpanningMemberAlt(alt);
@@ -140,6 +150,7 @@ namespace SolmeVan.Tests.BrDR
             Assert.Equal(2, readMember.PointOfInterestList.Count);
             Assert.Equal(alt.SuperStructSpngMbrAltId, readMember.GetSuperStructSpanningMemberAlt().SuperStructSpngMbrAltId);
             Assert.True(readMember.UpToDateInd.GetValue());
+            Assert.True(pair.VehicleId > 0, "adjacent vehicle not saved");
 
             var events = BRIDGEWare.GetManager<DoEventManager>();
             var importEvent = events.Create<DoImportEvent>();

@@ -472,16 +472,16 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 					// A vehicle ID of zero or less means the vehicle is not yet in the library.
 					// Only those vehicles are created, so that the results can reference stored
 					// rows.
-					if (libVehicleDataControl.VehicleId > 0)       // skip it if the vehicle is already saved
-						continue;
-
-					// Save it
-					if (SaveLibVehicle(brUnitOfWork, doLibVehicle, libVehiclePayloadCacheList) == false)
+					if (libVehicleDataControl.VehicleId <= 0)       // only a vehicle not yet saved
 					{
-						return false;
-					}
+						// Save it
+						if (SaveLibVehicle(brUnitOfWork, doLibVehicle, libVehiclePayloadCacheList) == false)
+						{
+							return false;
+						}
 
-					doAnalysisEventVehicle.SetLibVehicle(doLibVehicle);         // set at the event vehicle
+						doAnalysisEventVehicle.SetLibVehicle(doLibVehicle);         // set at the event vehicle
+					}
 				}
 
 				// Check for truck pair vehicles..they will also need to be saved if they don't exist
@@ -730,7 +730,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 									// event's own instance, which may be the one just saved by
 									// SaveTemporaryVehicles. When no name matches, the existing
 									// vehicle reference is kept.
-									if (string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
+									if (doCurLibVehicle != null && string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
 									{
 										doMemberRatingResults.SetLibVehicle(doCurLibVehicle);
 										break;
@@ -747,7 +747,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 								foreach (DoAnalysisEventVehicle doEventVehicle in doAnalysisEvent.AnalysisEventVehicleList)
 								{
 									DoLibVehicle doCurLibVehicle = doEventVehicle.GetLibVehicle();
-									if (string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
+									if (doCurLibVehicle != null && string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
 									{
 										doMemberResultsLiveLoadActions.SetLibVehicle(doCurLibVehicle);
 										break;
@@ -764,7 +764,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 								foreach (DoAnalysisEventVehicle doEventVehicle in doAnalysisEvent.AnalysisEventVehicleList)
 								{
 									DoLibVehicle doCurLibVehicle = doEventVehicle.GetLibVehicle();
-									if (string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
+									if (doCurLibVehicle != null && string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
 									{
 										doMemberResultsConcurrentLiveLoadActions.SetLibVehicle(doCurLibVehicle);
 										break;
@@ -782,7 +782,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 								foreach (DoAnalysisEventVehicle doEventVehicle in doAnalysisEvent.AnalysisEventVehicleList)
 								{
 									DoLibVehicle doCurLibVehicle = doEventVehicle.GetLibVehicle();
-									if (string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
+									if (doCurLibVehicle != null && string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
 									{
 										doMemberRatingSummary.SetLibVehicle(doCurLibVehicle);
 										break;
@@ -844,7 +844,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
                             foreach (DoAnalysisEventVehicle doEventVehicle in doAnalysisEvent.AnalysisEventVehicleList)
                             {
                                 DoLibVehicle doCurLibVehicle = doEventVehicle.GetLibVehicle();
-                                if (string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
+                                if (doCurLibVehicle != null && string.Equals(doCurLibVehicle.Name.GetValue(), doLibVehicle.Name.GetValue(), StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     doDeckPanelRatingSummary.SetLibVehicle(doCurLibVehicle);
                                     break;
