@@ -167,24 +167,33 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
             var bridgeLookup = new Dictionary<int, Domain.General.DoBridgeRoutingRating>();
             var bidList = new List<int>(bidEnumerable);
 
-            // Unlike the other overloads, there is no duplicate check here. A repeated bridge_id
-            // from the view makes Dictionary.Add throw an ArgumentException.
+            // As in the other overloads, a repeated bridge_id from the view is logged and skipped.
             foreach (var abwSqlBridgeGroupPayload in GetSqlBridgeGroupPayloadList(bidList))
             {
                 var doBridgeRoutingRating = new Domain.General.DoBridgeRoutingRating();
                 doBridgeRoutingRating.Create(abwSqlBridgeGroupPayload);
+
+                if (bridgeLookup.ContainsKey(abwSqlBridgeGroupPayload.BridgeId))
+                {
+                    SysError.Add(string.Format("Duplicate record found in DoBridgeRoutingRatingManager for bridge_id {0}!",
+                        abwSqlBridgeGroupPayload.BridgeId),
+                        "RetrieveAll", Utility.GetSourceFileDirectory(), Utility.GetSourceLineNumber());
+
+                    continue;
+                }
+
                 result.Add(doBridgeRoutingRating);
                 bridgeLookup.Add(abwSqlBridgeGroupPayload.BridgeId, doBridgeRoutingRating);
             }
 
-            // The original bidList is used, including ids the group view did not return. A count
-            // row for such an id makes the indexer throw.
-            foreach (var abwNumberOfStructuresPayload in GetExistMbrAltHierarchyPayloadList(bidList))
+            // Only ids the group view returned are used, so every count row has a lookup entry.
+            var acceptedBidList = new List<int>(bridgeLookup.Keys);
+            foreach (var abwNumberOfStructuresPayload in GetExistMbrAltHierarchyPayloadList(acceptedBidList))
             {
                 bridgeLookup[abwNumberOfStructuresPayload.BridgeId].NumOfStructures += abwNumberOfStructuresPayload.NumberOfStructures;
             }
 
-            foreach (var abwNumberOfStructuresPayload in GetExistCulvSegHierarchyPayloadList(bidList))
+            foreach (var abwNumberOfStructuresPayload in GetExistCulvSegHierarchyPayloadList(acceptedBidList))
             {
                 bridgeLookup[abwNumberOfStructuresPayload.BridgeId].NumOfStructures += abwNumberOfStructuresPayload.NumberOfStructures;
             }
