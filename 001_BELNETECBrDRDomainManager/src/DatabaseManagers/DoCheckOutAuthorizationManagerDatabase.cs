@@ -98,6 +98,10 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
             sb.Append(")");
 
             IReadOnlyList<AbwCheckoutAuthorizationPayloadCache> pcList = repoCache.ReadAllWhere(sb.ToString());
+            if (pcList == null)
+            {
+               return null;
+            }
             // Results from all blocks are combined in block order. Ids repeated across blocks can
             // produce repeated records.
             payloadCacheList.AddRange(pcList);
