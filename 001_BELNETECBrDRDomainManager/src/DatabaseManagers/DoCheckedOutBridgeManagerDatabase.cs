@@ -41,7 +41,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
          IEnumerable<AbwCheckedOutBridgePayloadCache> payloadCacheEnumerable = GetRepositoryCache().ReadAllWhere(string.Format("bridge_id = {0}", iBridgeId));
          // No row for the bridge gives null, not an exception. Callers treat null as "not checked
          // out".
-         if (payloadCacheEnumerable.Count() == 0)
+         if (payloadCacheEnumerable == null || payloadCacheEnumerable.Count() == 0)
          {
             return null;
          }

@@ -62,7 +62,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
          IReadOnlyList<AbwCheckedOutStructDefPayloadCache> payloadCacheEnumerable = GetRepositoryCache().ReadAllWhere(string.Format("bridge_id = {0}", iBridgeId));
          // This returns null, not an empty list, when the bridge has no checked-out definitions,
          // so callers must test for null before iterating.
-         if (payloadCacheEnumerable.Count == 0)
+         if (payloadCacheEnumerable == null || payloadCacheEnumerable.Count == 0)
          {
             return null;
          }
