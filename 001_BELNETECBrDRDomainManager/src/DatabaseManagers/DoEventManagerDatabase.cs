@@ -72,12 +72,16 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
                 i += batchSize;
             }
 
-            // Unlike the other retrieve methods, this path neither runs PostRetrieve nor drops out
-            // on a null domain object, so a null can end up in the list.
+            // Like the other retrieve methods, this path runs PostRetrieve and drops out on a null
+            // domain object.
             List<DoEvent> doEventList = new List<DoEvent>();
             foreach (AbwEventPayloadCache payloadCache in payloadCacheList)
             {
                 DoEvent doEvent = CreateDomainFromPayloadCache(payloadCache);
+                if (doEvent == null)
+                    return null;
+                PostRetrieve(doEvent);
+
                 doEventList.Add(doEvent);
             }
 
