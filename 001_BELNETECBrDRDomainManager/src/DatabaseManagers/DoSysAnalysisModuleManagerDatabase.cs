@@ -133,7 +133,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
             {
                 // Create the domain object
                 var newDomain = CreateDomainFromPayloadCache(payloadCache);
-                if (newDomain == null) { return null; }
+                if (newDomain == null) { continue; }
 
                 // Call post retrieve
                 PostRetrieve(newDomain);
