@@ -1088,6 +1088,7 @@ namespace BELNETEC.BrDR.Domain.Manager
             m_DoGeneralPreferenceCategoryMap.Clear();
             m_DoGroupMap.Clear();
             m_DoUserMap.Clear();
+            m_DoParameterMap.Clear();
             m_DoBridgeMap.Clear();
             m_DoDeckPanelMap.Clear();
             m_DoLrfdFactorMap.Clear();
@@ -1114,6 +1115,7 @@ namespace BELNETEC.BrDR.Domain.Manager
             m_DoCreationEventMap.Clear();
             m_DoEventMap.Clear();
             m_DoModificationEventMap.Clear();
+            m_DoImportEventMap.Clear();
             m_DoSysAnalysisModuleMap.Clear();
             m_DoSysAnalysisModuleComponentMap.Clear();
             m_DoSysComponentErrorMap.Clear();
@@ -1130,6 +1132,7 @@ namespace BELNETEC.BrDR.Domain.Manager
             m_DoSysSpecificationEditionMap.Clear();
             m_DoSysSuperStructStageMap.Clear();
             m_DoSysTypeCategoryMap.Clear();
+            m_DoSysUnitCategoryMap.Clear();
             m_DoSysUnitMap.Clear();
             m_SysLrfdRangeOfApplicabilityRowList.Clear();
             m_SysLrfdRangeOfApplicabilityLabelList.Clear();
