@@ -308,6 +308,8 @@ namespace Renledex.DesignCodes
                     return new double[] { 1 };
                 case 3:
                     return new double[] { 0.4, 0.0 };
+                case 4:
+                    return new double[] { 1 };
                 case 5:
                     return new double[] { 1 };
                 case 6:
@@ -853,7 +855,7 @@ namespace Renledex.DesignCodes
             // The first branch covers a water depth between D_f and D_f + 1.5B, where t rises from
             // 0 at D_f to 1 at D_f + 1.5B. For example, with B 4 and D_f 2, D_w 5 gives t = 1 -
             // 3/6 = 0.5.
-            if (D_w < 1.5 * B + D_f && D_w > D_f)
+            if (D_w < 1.5 * B + D_f && D_w >= D_f)
             { col1 = 1; col2 = 2; t = 1 - (1.5 * B + D_f - D_w) / (1.5 * B); }
             else if (D_w < D_f)
             { col1 = 0; col2 = 1; t = 1 - (D_f - D_w) / D_f; }
@@ -900,14 +902,14 @@ namespace Renledex.DesignCodes
             if (phi_f > 37)
             {
                 row1 = 4; row2 = 8;
-                // The weight is measured back from the band's top angle. For example, phi_f 40
-                // gives (42 - 40)/5 = 0.4.
-                w2 = (42 - phi_f) / 5;
+                // The weight is measured up from the band's bottom angle. For example, phi_f 40
+                // gives (40 - 37)/5 = 0.6.
+                w2 = (phi_f - 37) / 5;
             }
             else
             {
                 row1 = 0; row2 = 4;
-                w2 = (37 - phi_f) / 5;
+                w2 = (phi_f - 32) / 5;
             }
 
             // The variable b is reassigned in each branch and is always set before it is used.
@@ -918,8 +920,8 @@ namespace Renledex.DesignCodes
             if (w1 > 4)
             {
                 col = 2;
-                // For example, D_f/B of 6 gives w1 = (8 - 6)/4 = 0.5.
-                w1 = (8 - w1) / 4;
+                // For example, D_f/B of 6 gives w1 = (6 - 4)/4 = 0.5.
+                w1 = (w1 - 4) / 4;
                 var a1 = Math.Interpolation<double>.Linear(data[row1 + col], data[row1 + col + 1], w1);
                 b = Math.Interpolation<double>.Linear(data[row2 + col], data[row2 + col + 1], w1);
                 return Math.Interpolation<double>.Linear(a1, b, w2);
@@ -927,16 +929,16 @@ namespace Renledex.DesignCodes
             if (w1 > 2)
             {
                 col = 1;
-                w1 = (4 - w1) / 2;
+                w1 = (w1 - 2) / 2;
                 var a2 = Math.Interpolation<double>.Linear(data[row1 + col], data[row1 + col + 1], w1);
                 b = Math.Interpolation<double>.Linear(data[row2 + col], data[row2 + col + 1], w1);
                 return Math.Interpolation<double>.Linear(a2, b, w2);
             }
             {
                 col = 0;
-                // This last block is reached only when D_f/B is at most 2. It uses w1 = 2 - D_f/B,
+                // This last block is reached only when D_f/B is at most 2. It uses w1 = D_f/B - 1,
                 // so a ratio of 1.5 gives 0.5.
-                w1 = 2 - w1;
+                w1 = w1 - 1;
                 var a3 = Math.Interpolation<double>.Linear(data[row1 + col], data[row1 + col + 1], w1);
                 b = Math.Interpolation<double>.Linear(data[row2 + col], data[row2 + col + 1], w1);
                 return Math.Interpolation<double>.Linear(a3, b, w2);
