@@ -26,10 +26,10 @@ namespace Renledex.DesignCodes
         {
             data = LC.data;
             leafs = new List<LoadCombinations<T>>();
-            // Only transient is deep-copied. root is left null, and enumerating the copy steps
-            // back through TR.root.
+            // Only transient is deep-copied. Each copied child's root points back to this node,
+            // since enumerating the copy steps back through TR.root and PR.root.
             transient = LC.transient == null ? null : new LoadCombinations<T>(LC.transient);
-            foreach(var i in LC.leafs) { leafs.Add(new LoadCombinations<T>(i)); }
+            foreach(var i in LC.leafs) { var c = new LoadCombinations<T>(i); c.root = this; leafs.Add(c); }
         }
 
         public LoadCombinations(List<List<T>> PL, List<List<T>> TL)
