@@ -373,12 +373,12 @@ namespace Renledex.Entity
 
       /// <summary>
       /// Maps each property name to the properties that declare DependsOn it; for example,
-      /// [DependsOn("Width")] on Area gives "Width" mapped to Area. This also replaces the queue of
-      /// pending names.
+      /// [DependsOn("Width")] on Area gives "Width" mapped to Area. This also makes sure a queue of
+      /// pending names exists, keeping any names already queued.
       /// </summary>
       private void SetupDependentAttributes()
       {
-         properties = new Queue<string>();
+         properties = properties ?? new Queue<string>();
 
          m_DependentAttributes = new Dictionary<string, IEnumerable<string>>();
          foreach (var property in this.GetType().GetProperties())
