@@ -231,6 +231,8 @@ namespace Renledex.Force
                 eqPointLoads[i] = new PointLoad();
             //Equivalent PointLoad for x, y and z
             double length = endLoad.location.Distance(startLoad.location);
+            if (length == 0)
+                return;
             for (int i = 0; i < 3; i++)
             {
                 // Resultant of the linearly varying load on axis i: the average intensity times
@@ -239,10 +241,20 @@ namespace Renledex.Force
                 // Centroid of the trapezoid measured from the start, in length units: t = L(2e +
                 // s) / (3(e + s)). Example: L = 6, s = 2, e = 4 gives t = 6·10/18 = 3.33, nearer
                 // the heavier end. When s + e is zero, t is NaN or infinite and the equivalent
-                // load keeps its default location; its force is then zero, so it adds no moment.
+                // load keeps its default location with zero force; the remaining couple is added directly.
                 double t = (length * (2 * endLoad.force.data[i] + startLoad.force.data[i])) / (3 * (endLoad.force.data[i] + startLoad.force.data[i]));
                 if (!(double.IsInfinity(t) || double.IsNaN(t)))
                     eqPointLoads[i].location = Interpolation<Point>.Linear(startLoad.location, endLoad.location, t / length);
+                else
+                {
+                    Vector D = endLoad.location.coor - startLoad.location.coor;
+                    Vector F = new Vector(3);
+                    F.data[i] = -startLoad.force.data[i] * length / 6;
+                    Vector couple = new Vector(3);
+                    couple.CrossProduct(ref D, ref F);
+                    for (int j = 0; j < 3; j++)
+                        mom.data[j] += couple.data[j];
+                }
             }
 
             Vector tempMom = new Vector(3);
@@ -269,7 +281,7 @@ namespace Renledex.Force
             //Equivalent PointLoad for x, y and z
             double length = endLoad.location.Distance(startLoad.location);
             // A zero-length load has no resultant and would make t / length divide by zero, so it
-            // returns a zero moment here. The ref overload has no such guard.
+            // returns a zero moment here, as the ref overload does.
             if (length == 0)
                 return new double[3];
 
@@ -281,6 +293,16 @@ namespace Renledex.Force
                 double t = (length * (2 * endLoad.force.data[i] + startLoad.force.data[i])) / (3 * (endLoad.force.data[i] + startLoad.force.data[i]));
                 if (!(double.IsInfinity(t) || double.IsNaN(t)))
                     eqPointLoads[i].location = Interpolation<Point>.Linear(startLoad.location, endLoad.location, t / length);
+                else
+                {
+                    Vector D = endLoad.location.coor - startLoad.location.coor;
+                    Vector F = new Vector(3);
+                    F.data[i] = -startLoad.force.data[i] * length / 6;
+                    Vector couple = new Vector(3);
+                    couple.CrossProduct(ref D, ref F);
+                    for (int j = 0; j < 3; j++)
+                        mom[j] += couple.data[j];
+                }
             }
 
 
@@ -333,10 +355,11 @@ namespace Renledex.Force
             {
                 // Endpoints off the segment are replaced by the nearest point on the segment
                 // before they are converted to parameters.
-                if (!temp.OnLine(x0))
-                    x0 = temp.NearestPoint(x0);
-                if (!temp.OnLine(x))
-                    x = temp.NearestPoint(x);
+                LineSegment load = new LineSegment(startLoad.location, endLoad.location);
+                if (!load.OnLine(x0))
+                    x0 = load.NearestPoint(x0);
+                if (!load.OnLine(x))
+                    x = load.NearestPoint(x);
                 // The distance from the start divided by the length gives the 0..1 parameter along
                 // the load. Because it is a distance, it is never negative, whichever side of the
                 // start x0 lies on.
@@ -358,10 +381,11 @@ namespace Renledex.Force
             LineSegment temp = new LineSegment(x0, x);
             if (temp.Colinear(new Line(startLoad.location, endLoad.location)))
             {
-                if (!temp.OnLine(x0))
-                    x0 = temp.NearestPoint(x0);
-                if (!temp.OnLine(x))
-                    x = temp.NearestPoint(x);
+                LineSegment load = new LineSegment(startLoad.location, endLoad.location);
+                if (!load.OnLine(x0))
+                    x0 = load.NearestPoint(x0);
+                if (!load.OnLine(x))
+                    x = load.NearestPoint(x);
                 double unitT0 = x0.Distance(startLoad.location) / Length;
                 double unitT = x.Distance(startLoad.location) / Length;
                 double[] forceIntegral = Integration.IntegrateArray(unitT0, unitT, Evaluate, 2);
@@ -377,10 +401,11 @@ namespace Renledex.Force
             LineSegment temp = new LineSegment(x0, x);
             if (temp.Colinear(new Line(startLoad.location, endLoad.location)))
             {
-                if (!temp.OnLine(x0))
-                    x0 = temp.NearestPoint(x0);
-                if (!temp.OnLine(x))
-                    x = temp.NearestPoint(x);
+                LineSegment load = new LineSegment(startLoad.location, endLoad.location);
+                if (!load.OnLine(x0))
+                    x0 = load.NearestPoint(x0);
+                if (!load.OnLine(x))
+                    x = load.NearestPoint(x);
                 double unitT0 = x0.Distance(startLoad.location) / Length;
                 double unitT = x.Distance(startLoad.location) / Length;
                 double[] forceIntegral = Integration.IntegrateArray(unitT0, unitT, Evaluate, 2);
