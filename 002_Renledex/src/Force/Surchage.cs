@@ -72,8 +72,9 @@ namespace Renledex.Force
         public static PointLoad EqVer_LineLoad(PointLoad q, Line ln)
         {
             // The values the delegate needs are packed into inputs so it captures no locals.
-            // Indices 1..4 hold the wall line ends and are reused below to place the resultant.
-            double[] inputs = new double[5] { q.yComponent, ln.pts[0].X, ln.pts[1].X, ln.pts[0].Y, ln.pts[1].Y };
+            // Indices 1..4 hold the wall line ends shifted so the load sits at the origin; the
+            // load's position is added back below to place the resultant.
+            double[] inputs = new double[5] { q.yComponent, ln.pts[0].X - q.location.X, ln.pts[1].X - q.location.X, ln.pts[0].Y - q.location.Y, ln.pts[1].Y - q.location.Y };
 
             double N = Integration.Integrate(0, 1, delegate (double[] ins, double t)
             {
@@ -99,19 +100,19 @@ namespace Renledex.Force
 
             PointLoad res = new PointLoad();
             res.zComponent = N;
-            res.location.X = (inputs[2] - inputs[1]) * Y + inputs[1];
-            res.location.Y = (inputs[4] - inputs[3]) * Y + inputs[3];
+            res.location.X = (inputs[2] - inputs[1]) * Y + inputs[1] + q.location.X;
+            res.location.Y = (inputs[4] - inputs[3]) * Y + inputs[3] + q.location.Y;
 
             return res;
         }
 
         public static PointLoad EqVer_PerpLineLoad(DistributedLoad P, Line ln)
         {
-            // Index 3 holds endLoad.X, yet the delegate reads it as a length len and centres the
-            // rebuilt load on startLoad.X. Keep this slot order in step with the unpacking below.
+            // Index 2 holds the load's centre X and index 3 its length len, as the delegate reads
+            // them. Keep this slot order in step with the unpacking below.
             double[] inputs = new double[8]
             {
-                P.yComponent, P.startLoad.location.Y, P.startLoad.location.X, P.endLoad.location.X,
+                P.yComponent, P.startLoad.location.Y, 0.5 * (P.startLoad.location.X + P.endLoad.location.X), P.endLoad.location.X - P.startLoad.location.X,
                 ln.pts[0].X, ln.pts[1].X, ln.pts[0].Y, ln.pts[1].Y
             };
 
@@ -157,8 +158,8 @@ namespace Renledex.Force
 
         public static PointLoad EqVer_ConcentratedLoad(PointLoad P, Line ln)
         {
-            // The line ends are shifted so the load sits at the origin. The resultant location
-            // below is then relative to the load, not absolute.
+            // The line ends are shifted so the load sits at the origin. The load's position is
+            // added back to the resultant location below.
             double[] inputs = new double[5] { P.yComponent, ln.pts[0].X - P.location.X, ln.pts[1].X - P.location.X, ln.pts[0].Y - P.location.Y, ln.pts[1].Y - P.location.Y };
 
             double N = Integration.Integrate(0, 1, delegate (double[] ins, double t)
@@ -183,8 +184,8 @@ namespace Renledex.Force
 
             PointLoad res = new PointLoad();
             res.zComponent = N;
-            res.location.X = (inputs[2] - inputs[1]) * Y + inputs[1];
-            res.location.Y = (inputs[4] - inputs[3]) * Y + inputs[3];
+            res.location.X = (inputs[2] - inputs[1]) * Y + inputs[1] + P.location.X;
+            res.location.Y = (inputs[4] - inputs[3]) * Y + inputs[3] + P.location.Y;
 
             return res;
         }
@@ -193,7 +194,7 @@ namespace Renledex.Force
         {
             double[] inputs = new double[8]
             {
-                P.yComponent, P.startLoad.location.Y, P.startLoad.location.X, P.endLoad.location.X,
+                P.yComponent, P.startLoad.location.Y, 0.5 * (P.startLoad.location.X + P.endLoad.location.X), P.endLoad.location.X - P.startLoad.location.X,
                 ln.pts[0].X, ln.pts[1].X, ln.pts[0].Y, ln.pts[1].Y
             };
 
