@@ -42,7 +42,7 @@ namespace Renledex.Interface
 		{
 			FileContent fileContent = new FileContent();
 			// With fewer than two values or a null, an empty FileContent is returned. Its Project
-			// is null, and IconSelect then fails on fc.Project.ToString().
+			// is null, and IconSelect then gives it an empty template.
 			if (values.GetLength(0) < 2 || values[0] == null || values[1] == null) return fileContent;
 			fileContent.window = values[1] as winStartUpScreen;
 			// DisplayMode stays 0 when the second value is not a winStartUpScreen.
@@ -81,7 +81,7 @@ namespace Renledex.Interface
 		{
 			DataTemplate template = new DataTemplate();
 			FileContent fc = item as FileContent;
-			if (fc != null)
+			if (fc != null && fc.Project != null)
 			{
 				// The last selected item's window is kept, and every canvas's size handler
 				// forwards to it.
