@@ -26,7 +26,7 @@ namespace Renledex.Interface
                 // A null value throws here inside the try and is reported as not a number.
                 if (value.ToString().Length > 0)
                 {
-                    newValue = double.Parse(value.ToString());
+                    newValue = double.Parse(value.ToString(), CultureInfo.InvariantCulture);
                 }
             }
             catch

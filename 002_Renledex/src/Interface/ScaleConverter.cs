@@ -31,7 +31,7 @@ namespace Renledex.Interface
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value != null && double.TryParse(value.ToString(), out double dvalue))
+            if (value != null && double.TryParse(value.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out double dvalue))
             {
                 dvalue /= ScaleFactor;
                 return dvalue;
