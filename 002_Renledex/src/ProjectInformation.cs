@@ -81,7 +81,7 @@ namespace Renledex
                 if (_spec == 0)
                 {
                     LoadTypes=(new string[] { "DC","EH_atRest","EV_rigBur","ES","LL","LS","WA","DW" }.ToList());
-                    LimitStates =(new string[] { "StrengthI","StrengtII","StrengthII","StrengthIV","StrengthV" }.ToList());
+                    LimitStates =(new string[] { "StrengthI","StrengthII","StrengthIII","StrengthIV","StrengthV" }.ToList());
                 }
                 // Requires LimitStates to be non-null and non-empty at this point; a null or empty
                 // list makes this index throw.
