@@ -214,9 +214,10 @@ namespace Renledex
                 SZe = (SZe > 80) ? 80 : SZe;
                 double[] beta = new double[11];
                 double[] theta = new double[11];
-                // This is the fraction of SZe past its last multiple of 5, in the range 0 to just
-                // under 1. For example, SZe = 12 gives 0.4 and SZe = 30 gives 0.
-                double SZm = (SZe - (int)(SZe / 5) * 5) / 5;
+                // This is the fraction of SZe across its table band, from the previous row's value
+                // to this row's. For example, SZe = 12 gives 0.4 and SZe = 30 gives 1.
+                double SZm = 0;
+                double[] SZ_edges = { 5, 10, 15, 20, 30, 40, 60, 80 };
                 int SZ_index;
                 double Es_ave;
                 // Each band picks a table row. The rows split at 5, 10, 15, 20, 30, 40 and 60.
@@ -251,6 +252,10 @@ namespace Renledex
                 else
                 {
                     SZ_index = 7;
+                }
+                if (SZ_index > 0)
+                {
+                    SZm = (SZe - SZ_edges[SZ_index - 1]) / (SZ_edges[SZ_index] - SZ_edges[SZ_index - 1]);
                 }
 
                 for (int i = 0; i < 11; i++)
