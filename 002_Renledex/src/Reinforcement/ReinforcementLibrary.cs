@@ -26,7 +26,7 @@ namespace Renledex.Reinforcement
             libraries[Types.Rebar].Add(Specification.US, new BarSizeCollection());
             libraries[Types.Rebar].Add(Specification.Metric, new BarSizeCollection());
             libraries[Types.Rebar].Add(Specification.Canadian, new BarSizeCollection());
-            // Mesh has no Canadian entry, so Sizes throws KeyNotFoundException while ReinType is
+            // Mesh has no Canadian entry here; Sizes adds an empty one the first time ReinType is
             // Mesh and ReinSpec is Canadian.
             libraries.Add(Types.Mesh, new Dictionary<Specification, BarSizeCollection>());
             libraries[Types.Mesh].Add(Specification.US, new BarSizeCollection());
@@ -146,7 +146,14 @@ namespace Renledex.Reinforcement
         {
             get
             {
-                return libraries[ReinType][ReinSpec];
+                Dictionary<Specification, BarSizeCollection> byType = libraries[ReinType];
+                BarSizeCollection sizes;
+                if (!byType.TryGetValue(ReinSpec, out sizes))
+                {
+                    sizes = new BarSizeCollection();
+                    byType.Add(ReinSpec, sizes);
+                }
+                return sizes;
             }
         }
         
