@@ -629,10 +629,10 @@ namespace Renledex
                     else
                     {
                         // On unparsable text, the last good text is parsed again and returned as a
-                        // number. If nothing has parsed yet, the field is null, TryParse fails and
-                        // the result is 0.
+                        // number in Storage units. If nothing has parsed yet, the field is null,
+                        // TryParse fails and the result is 0.
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.AreaLarge, this.Storage);
                     }                        
                 }
             }
@@ -678,7 +678,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.AreaSmall, this.Storage);
                     }
                 }
             }
@@ -725,7 +725,7 @@ namespace Renledex
                     {
                         // Falls back to the last good text, or to 0 if no text has parsed yet.
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.RAD_DEG();
                     }
                 }
             }
@@ -772,7 +772,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.DensityLarge, this.Storage);
                     }
                 }
             }
@@ -818,7 +818,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.DensitySmall, this.Storage);
                     }
                 }
             }
@@ -865,7 +865,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.ForceLarge, this.Storage);
                     }
                 }
             }
@@ -911,7 +911,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.ForceSmall, this.Storage);
                     }
                 }
             }
@@ -958,7 +958,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.LengthLarge, this.Storage);
                     }
                 }
             }
@@ -1004,7 +1004,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.LengthSmall, this.Storage);
                     }
                 }
             }
@@ -1051,7 +1051,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.LineLoadLarge, this.Storage);
                     }
                 }
             }
@@ -1097,7 +1097,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.LineLoadSmall, this.Storage);
                     }
                 }
             }
@@ -1144,7 +1144,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert( projInfo.MomentLarge, Storage);
                     }
                 }
             }
@@ -1191,7 +1191,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.MomentOfInertiaLarge, this.Storage);
                     }
                 }
             }
@@ -1238,7 +1238,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.MomentOfInertiaSmall, this.Storage);
                     }
                 }
             }
@@ -1284,7 +1284,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.MomentSmall, this.Storage);
                     }
                 }
             }
@@ -1331,7 +1331,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.PressureLarge, this.Storage);
                     }
                 }
             }
@@ -1377,7 +1377,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.PressureSmall, this.Storage);
                     }
                 }
             }
@@ -1424,7 +1424,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.SectionModulusLarge, this.Storage);
                     }
                 }
             }
@@ -1470,7 +1470,7 @@ namespace Renledex
                     else
                     {
                         double.TryParse(lastConvertBackString, out test);
-                        return test;
+                        return test.Convert(projInfo.SectionModulusSmall, this.Storage);
                     }
                 }
             }
