@@ -337,7 +337,7 @@ namespace CYLEBEX
                     // Depths are unsigned window depths scaled to the full uint range, so
                     // comparing the raw values finds the nearest hit. On a tie the earlier hit
                     // wins.
-                    if (z_min < nearest)
+                    if (nItemsPickedInThisHit > 0 && z_min < nearest)
                     {
                         nearest = z_min;
                         closest = (int)bottom;
@@ -874,6 +874,8 @@ namespace CYLEBEX
         public void ResetBoundingBoxes()
         {
             ResetLayerBoundingBoxes();
+            m_bFirstBBoxSet = false;
+            m_xmin = m_xmax = m_ymin = m_ymax = m_zmin = m_zmax = 0.0f;
             int num_elements = m_elements.Count;
             for (int loop = 0; loop < num_elements; loop++)
             {
