@@ -14,7 +14,7 @@ namespace CYLEBEX
 		private double _rotangle;
 
 		/// <summary>
-		/// The bounds come from the eight box corners, each rotated as an absolute position.
+		/// The bounds come from the eight box corners, each rotated about _origin as when drawn.
 		/// Because min and max are taken per axis, negative sizes still give ordered bounds. With
 		/// rotdeg 0, x = 1 and sizex = 2, the x bounds are 1..3.
 		/// </summary>
@@ -37,6 +37,8 @@ namespace CYLEBEX
 			Vec3 v1 = new Vec3();
 			v1.setvals(x, y, z);
 			Vec3 vt = m1.preMult(v1);
+			// Shift that moves corners rotated about the world origin to rotation about _origin.
+			double offx = x - vt.x(), offy = y - vt.y(), offz = z - vt.z();
 			// Min and max both start at the first corner.
 			double newx1 = vt.x(), newx2 = vt.x(), newy1 = vt.y(), newy2 = vt.y(), newz1 = vt.z(), newz2 = vt.z();
 
@@ -145,12 +147,12 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			_xmin = (float)newx1;
-			_xmax = (float)newx2;
-			_ymin = (float)newy1;
-			_ymax = (float)newy2;
-			_zmin = (float)newz1;
-			_zmax = (float)newz2;
+			_xmin = (float)(newx1 + offx);
+			_xmax = (float)(newx2 + offx);
+			_ymin = (float)(newy1 + offy);
+			_ymax = (float)(newy2 + offy);
+			_zmin = (float)(newz1 + offz);
+			_zmax = (float)(newz2 + offz);
 
 			
 		}
