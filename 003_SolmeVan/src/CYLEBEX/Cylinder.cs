@@ -22,8 +22,8 @@ namespace CYLEBEX
 
 		/// <summary>
 		/// rotdeg is in degrees about the axis (rotx, roty, rotz). The bounds come from the eight
-		/// corners of the squares around the bottom and top circles. Each corner is turned -90
-		/// degrees about x, then turned by rotdeg, then offset by (x, y, z). With botrad 1, toprad
+		/// corners of the squares around the bottom and top circles. Each corner is turned by
+		/// rotdeg, then turned -90 degrees about x, then offset by (x, y, z). With botrad 1, toprad
 		/// 0.5 and height 4, the corners span x and y from -1 to 1 and z from 0 to 4 before
 		/// rotation.
 		/// </summary>
@@ -48,9 +48,9 @@ namespace CYLEBEX
 			_visible = do_refresh;
 
 			Matrix m1 = new Matrix();
-			m1.makeRotate(Trackball.deg2rad(-90.0f), 1.0, 0.0, 0.0);
+			m1.makeRotate(Trackball.deg2rad((float)rotdeg), rotx, roty, rotz);
 			Matrix m2 = new Matrix();
-			m2.makeRotate(Trackball.deg2rad((float)rotdeg), rotx, roty, rotz);
+			m2.makeRotate(Trackball.deg2rad(-90.0f), 1.0, 0.0, 0.0);
 
 			Vec3 v1 = new Vec3();
 			v1.setvals(-botrad, -botrad, 0.0);
