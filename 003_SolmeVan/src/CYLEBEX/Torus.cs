@@ -19,10 +19,10 @@ namespace CYLEBEX
 
 
 		/// <summary>
-		/// The bounds come from the eight corners of the cube from (x, y, z) to (x + majorradius, y
-		/// + majorradius, z + majorradius), each passed through the rotation as an absolute
-		/// position. With rotdeg 0, majorradius 2 and centre (1, 0, 0), this gives x 1..3, y 0..2
-		/// and z 0..2.
+		/// The bounds come from the eight corners of the local box from -(majorradius + minorradius)
+		/// to majorradius + minorradius in x and y and -minorradius to minorradius in z, each turned
+		/// by the rotation and then moved to the centre (x, y, z). With rotdeg 0, majorradius 2,
+		/// minorradius 0.5 and centre (1, 0, 0), this gives x -1.5..3.5, y -2.5..2.5 and z -0.5..0.5.
 		/// </summary>
 		public void Init(long id, uint layer, double majorradius, double minorradius, double startangle, double endangle, double x, double y, double z, double rotdeg, double rotx, double roty, double rotz, bool do_refresh)
 		{
@@ -42,13 +42,14 @@ namespace CYLEBEX
 			Matrix m1 = new Matrix();
 			m1.makeRotate(Trackball.deg2rad((float)rotdeg), rotx, roty, rotz);
 
+			double ext = majorradius + minorradius;
 			Vec3 v1 = new Vec3();
-			v1.setvals(x, y, z);
+			v1.setvals(-ext, -ext, -minorradius);
 			Vec3 vt = m1.preMult(v1);
 			// Min and max both start at the first point.
 			double newx1 = vt.x(), newx2 = vt.x(), newy1 = vt.y(), newy2 = vt.y(), newz1 = vt.z(), newz2 = vt.z();
 
-			v1.setvals(x + majorradius, y, z);
+			v1.setvals(ext, -ext, -minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -63,7 +64,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x, y + majorradius, z);
+			v1.setvals(-ext, ext, -minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -78,7 +79,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x + majorradius, y + majorradius, z);
+			v1.setvals(ext, ext, -minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -93,7 +94,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x, y, z + majorradius);
+			v1.setvals(-ext, -ext, minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -108,7 +109,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x + majorradius, y, z + majorradius);
+			v1.setvals(ext, -ext, minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -123,7 +124,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x, y + majorradius, z + majorradius);
+			v1.setvals(-ext, ext, minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -138,7 +139,7 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			v1.setvals(x + majorradius, y + majorradius, z + majorradius);
+			v1.setvals(ext, ext, minorradius);
 			vt = m1.preMult(v1);
 			if (vt.x() < newx1)
 				newx1 = vt.x();
@@ -153,12 +154,12 @@ namespace CYLEBEX
 			if (vt.z() > newz2)
 				newz2 = vt.z();
 
-			_xmin = (float)newx1;
-			_xmax = (float)newx2;
-			_ymin = (float)newy1;
-			_ymax = (float)newy2;
-			_zmin = (float)newz1;
-			_zmax = (float)newz2;
+			_xmin = (float)(newx1 + x);
+			_xmax = (float)(newx2 + x);
+			_ymin = (float)(newy1 + y);
+			_ymax = (float)(newy2 + y);
+			_zmin = (float)(newz1 + z);
+			_zmax = (float)(newz2 + z);
 
 		}
 		public override void DrawElement()
@@ -210,11 +211,11 @@ namespace CYLEBEX
 					double twopi = 2.0 * pi;
 					double x, y, z;
 					double v, w;
-					// The angles become step indices with nphi 20. For example startangle π/2
-					// gives stip 10, and endangle π gives etip 21. Indices past 19 wrap through
+					// The angles become step indices with ntheta 20. For example startangle π/2
+					// gives stip 5, and endangle π gives etip 11. Indices past 19 wrap through
 					// itheta % ntheta and repeat earlier positions.
-					int stip = (int)(_startangle / Math.PI * nphi);
-					int etip = (int)(_endangle / Math.PI * nphi) + 1;
+					int stip = (int)(_startangle / twopi * ntheta);
+					int etip = (int)(_endangle / twopi * ntheta) + 1;
 					
 
 					GL.glColor3d(mycolor.x(), mycolor.y(), mycolor.z());
