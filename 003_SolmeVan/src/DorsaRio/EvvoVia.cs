@@ -368,10 +368,10 @@ namespace DorsaRio
 
                 if (BottomSlab)
                 {
-                    quad = new Quad(Left_x_u_h_top, Left_z_h_top, Total_z_u0, 
-                        Right_x_u_h_top, Right_z_h_top, Total_z_u0,
-                        Right_x_u_h_top, Total_z_u_r_h_top, Total_z_u0, 
-                        Left_x_u_h_top, Total_z_u_h_top, Total_z_u0);
+                    quad = new Quad(Left_x_u_h_bot, Left_z_h_bot, Total_z_u0, 
+                        Right_x_u_h_bot, Right_z_h_bot, Total_z_u0,
+                        Right_x_u_h_bot, Total_z_u_r_h_bot, Total_z_u0, 
+                        Left_x_u_h_bot, Total_z_u_h_bot, Total_z_u0);
                     Culv_GF.Add(quad.Clone() as Entity);
 
                     quad = new Quad(Left_x_u, Left_z_l, Left_HaunchLowLimit2_h_bot, 
@@ -905,7 +905,7 @@ namespace DorsaRio
             x_1 = xLocation;
             x_2 = x_1;
 
-            for (int ibox = 0; ibox < NumberOfBoxes; ibox++)
+            for (int ibox = 0; ibox < Math.Min(NumberOfBoxes, 1); ibox++)
             {
                 // The lower group starts LapLength above the bottom slab less coverIntWall and
                 // steps down. The upper group starts LapLength below the top of the opening plus
@@ -1240,7 +1240,7 @@ namespace DorsaRio
 
             double x_coverlongbars = coverlongbars / Math.Cos(Math.Abs(RightSkew * Math.PI / 180));
             double y_coverlongbars = coverlongbars / Math.Cos(Math.Abs(LeftSkew * Math.PI / 180));
-            for (int ibox = 0; ibox < NumberOfBoxes; ibox++)
+            for (int ibox = 0; ibox < Math.Min(NumberOfBoxes, 1); ibox++)
             {
                 // y_2 and y_4 are the two Y fronts. The y_2 bar runs from x_2 to y_1 and the y_4
                 // bar from y_3 to x_1. x_4 and x_3 are the bar lines of the left and right
@@ -2180,7 +2180,7 @@ namespace DorsaRio
             double x1, double y1, double z1, 
             double x2, double y2, double z2)
         {
-            Mesh bar = Mesh.CreateCylinder(BarDiameter(size), new Point3D(x1,y1,z1), 
+            Mesh bar = Mesh.CreateCylinder(BarDiameter(size) / 2, new Point3D(x1,y1,z1), 
                 new Point3D(x2,y2,z2),8);
             return bar;
         }
