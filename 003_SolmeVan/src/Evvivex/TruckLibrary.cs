@@ -388,6 +388,11 @@ namespace Evvivex
             // The name must be in the set, or this is null and the next line throws
             // NullReferenceException. The same holds for every Modify and Get method below.
             CTruck truckToModify = RetrieveAnalysisTruck(truckName);
+            if (newName != truckName)
+            {
+                AnalysisTrucks.Add(newName, truckToModify);
+                AnalysisTrucks.Remove(truckName);
+            }
             truckToModify.Name = newName;
         }
 
