@@ -117,9 +117,9 @@ namespace MilaVio
                 {
                     label.Content = ((string)label.Content).Replace(" m:", " ft:");
                     label.Content = ((string)label.Content).Replace(" mm:", " in:");
+                    label.Content = ((string)label.Content).Replace(" MPa: ", " ksi:");
                     label.Content = ((string)label.Content).Replace(" MPa:", " ksf:");
                     label.Content = ((string)label.Content).Replace(" kg/m3:", " kcf:");
-                    label.Content = ((string)label.Content).Replace(" MPa: ", " ksi:");
                 }
             }
         }
@@ -307,6 +307,8 @@ namespace MilaVio
         /// </summary>
         private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
+            if (!double.TryParse(txtMagnitude.Text, out double magnitude)) return;
+
             lstSurcharge.IsEnabled = true;
 
             btnNewSurcharge.IsEnabled = true;
@@ -322,7 +324,7 @@ namespace MilaVio
                 {
                     Number = surList.Count + 1,
                     LoadType = cmbType.Text,
-                    Magnitude = Convert.ToDouble(txtMagnitude.Text)
+                    Magnitude = magnitude
                 });
             }
             else if (state == 1)
@@ -331,7 +333,7 @@ namespace MilaVio
                 {
                     Number = surList[selected].Number,
                     LoadType = cmbType.Text,
-                    Magnitude = Convert.ToDouble(txtMagnitude.Text)
+                    Magnitude = magnitude
                 };
             }
 
@@ -772,9 +774,8 @@ namespace MilaVio
             // Asigns old values to new values 
 
             newWall.crossSection = Wall.crossSection;
-            // Only the fields listed here carry over. Everything else on the old wall, including
-            // surchargeList and FrontfillIncluded, is not copied. LoadType also switches enum,
-            // because it tests the wall's class.
+            // Only the fields listed here carry over. Everything else on the old wall is not
+            // copied. LoadType also switches enum, because it tests the wall's class.
             newWall.backFill = Wall.backFill;
             newWall.frontFill = Wall.frontFill;
             newWall.footTopBarCover = Wall.footTopBarCover;
@@ -793,6 +794,8 @@ namespace MilaVio
 
             newWall.lateralBackfillTheory = Wall.lateralBackfillTheory;
             newWall.lateralFrontfillTheory = Wall.lateralFrontfillTheory;
+            newWall.surchargeList = Wall.surchargeList;
+            newWall.FrontfillIncluded = Wall.FrontfillIncluded;
 
             // Changes the wall to hold the espected values
             Wall = newWall;

@@ -639,6 +639,8 @@ namespace Renledex
 
         private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
+            if (!double.TryParse(txtMagnitude.Text, out double magnitude)) return;
+
             lstSurcharge.IsEnabled = true;
             btnNewSurcharge.IsEnabled = true;
             btnDeleteSurcharge.IsEnabled = true;
@@ -656,14 +658,14 @@ namespace Renledex
                 state = 1;
 
             if (state == 0)
-                surList.Add(new surcharge() { Number = surList.Count + 1, LoadType = cmbType.Text, Magnitude = Convert.ToDouble(txtMagnitude.Text) });
+                surList.Add(new surcharge() { Number = surList.Count + 1, LoadType = cmbType.Text, Magnitude = magnitude });
             else if (state == 1)
             {
                 surList[selected] = new surcharge()
                 {
                     Number = surList[selected].Number,
                     LoadType = cmbType.Text,
-                    Magnitude = Convert.ToDouble(txtMagnitude.Text)
+                    Magnitude = magnitude
                 };
             }
 
