@@ -254,7 +254,7 @@ namespace MilaVio
 
             // Example: ActualWidth 1600 gives width 960. The page is capped at 816, and Zoom
             // becomes 960 / 816 * 100, about 117.6. Below the cap, Zoom keeps its last value.
-            double width = this.ActualWidth - 20 - 600 - 20;
+            double width = Math.Max(0, this.ActualWidth - 20 - 600 - 20);
             fDoc.PageWidth = width;
             if (fDoc.PageWidth > 816)
             {
@@ -262,7 +262,7 @@ namespace MilaVio
                 reader.Zoom = width / 816 * 100;
             }
             fDoc.FontSize = 12;
-            reader.Width = this.ActualWidth - 20 - 600 - 20;
+            reader.Width = width;
         }
         int state = 0;
 

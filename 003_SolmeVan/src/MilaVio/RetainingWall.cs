@@ -90,7 +90,7 @@ namespace MilaVio
             // This is the width left beside a fixed 600 margin plus two 20 margins. For example,
             // with ActualWidth 1500 the width is 860. That is above the 816 cap, so the page is
             // set to 816 and the zoom to 860 / 816 * 100, about 105.4.
-            double controlWidth = ActualWidth - 20 - 600 - 20;
+            double controlWidth = Math.Max(0, ActualWidth - 20 - 600 - 20);
             fDoc.PageWidth = controlWidth;
             if (fDoc.PageWidth > 816)
             {
@@ -100,7 +100,7 @@ namespace MilaVio
 
             fDoc.FontSize = 12;
 
-            reader.Width = ActualWidth - 20 - 600 - 20;
+            reader.Width = controlWidth;
 
             // New result lists are assigned before any case runs. LoadCombinations comes after
             // both the permanent and the surcharge cases.

@@ -107,7 +107,7 @@ namespace Renledex
         {
 
             // Setup the sizing for the document
-            double width = this.ActualWidth - 20 - 600 - 20; ;
+            double width = System.Math.Max(0, this.ActualWidth - 20 - 600 - 20); ;
             fDoc.PageWidth = width;
 
             // If too big, give it a max size

@@ -601,7 +601,7 @@ namespace Renledex
             _resizeTimer.IsEnabled = false;
             // Width left after the margins and the 600 px input panel. Example: ActualWidth 1400
             // gives 1400 - 20 - 600 - 20 = 760.
-            double bar = (this.ActualWidth - 20.0) - 600.0 - 20.0;
+            double bar = System.Math.Max(0, (this.ActualWidth - 20.0) - 600.0 - 20.0);
             fDoc.PageWidth = bar;
             // Pages wider than 816 are capped there and zoomed to fill the space instead. Example:
             // ActualWidth 2000 gives 1360, so zoom = 1360 / 816 * 100 ≈ 166.7.
@@ -611,7 +611,7 @@ namespace Renledex
                 fdrViewer.Zoom = ((bar / 816) * 100);
             }
             fDoc.FontSize = 12;
-            fdrViewer.Width = (this.ActualWidth - 20.0) - 600.0 - 20.0;
+            fdrViewer.Width = bar;
         }
 
         private void AddTitle(Table myTable, string title)
