@@ -26,6 +26,7 @@ namespace SolmeVan.Tests.MovingLoads
             cp.WallJointLocation = WallJointLocations.Top;
             cp.WallJointRelease = WallJointReleases.Moment;
             cp.UserDefinedLongitudinalSteel = true; // the project has no bars to take the distribution steel from
+            cp.AlwaysCalculateDeflection = true;
 
             var analysis = CulvertRun.Analyse(cp, out _).analysis;
 
@@ -39,6 +40,9 @@ namespace SolmeVan.Tests.MovingLoads
             }
             var atMaximum = analysis.oTruckPositions.Item(0);
             Assert.Contains(Enumerable.Range(0, atMaximum.AxleCount).Select(atMaximum.GetAxle),
+                            a => Math.Abs(a.rAxleWeight - P) < 1e-4 && Math.Abs(a.rAxlePosition - L / 2) < 1e-4);
+            var atMaximumDeflection = analysis.oTruckPositions.Item(4);
+            Assert.Contains(Enumerable.Range(0, atMaximumDeflection.AxleCount).Select(atMaximumDeflection.GetAxle),
                             a => Math.Abs(a.rAxleWeight - P) < 1e-4 && Math.Abs(a.rAxlePosition - L / 2) < 1e-4);
         }
     }

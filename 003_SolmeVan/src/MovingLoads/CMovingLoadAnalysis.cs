@@ -3307,7 +3307,7 @@ namespace MovingLoads
                                         var topSlabLocations = MemberLocations[MemberType.TopSlab];
                                         var TopSlab = topSlabLocations[topSlabLocations.Count - 1];
                                         var INode = CulvertInputs.CON[TopSlab, 1];
-                                        AnalysisModel.NodalLoads[INode, 1] += TempTruckAxle.rAxleWeight;
+                                        AnalysisModel.NodalLoads[INode, 1] -= TempTruckAxle.rAxleWeight;
                                         DistributedLoad += TempTruckAxle.rAxleWeightUnmod;
                                     }
                                     else if (CMathLib.LESS_THAN((float)alTruckAxleLocation[iLoadCalcs] - rAxlePos, (float)alMovingLoadLocations[iNPositions * nCells]))
@@ -3473,7 +3473,7 @@ namespace MovingLoads
             // Check on horizontal movement for single cell culverts on pinned supports
             if (oCulvertData.NumberOfBoxes == 1 && oCulvertData.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
             {
-                if (Math.Abs(AnalysisResults.Displacement[1, 0]) > Math.Abs(m_rMaxHorizMoveTruck))
+                if (Math.Abs(AnalysisResults.Displacement[0, 0]) > Math.Abs(m_rMaxHorizMoveTruck))
                     m_rMaxHorizMoveTruck = (float)AnalysisResults.Displacement[0, 0];
             }
 
@@ -3487,7 +3487,7 @@ namespace MovingLoads
             for (int iCulvertElement = 1; iCulvertElement <= 7; iCulvertElement++)
             {
                 // Determine if the maximum deflection occurs at the centerline
-                bMaxDefl = StoreDeflections(oCulvertData, oAnalysis, CulvertModel, MemberLocations, AnalysisResults);
+                bMaxDefl |= StoreDeflections(oCulvertData, oAnalysis, CulvertModel, MemberLocations, AnalysisResults);
 
                 for (int iCulvertSegment = 0; iCulvertSegment < 11; iCulvertSegment++)
                 {
