@@ -22,6 +22,7 @@ namespace Renledex.Core.Section
         public CornerCondition()
         {
             distance = 0.5;
+            Distance = 0.5;
             Type = SectionCornerTypes.None;
         }
 
@@ -34,7 +35,10 @@ namespace Renledex.Core.Section
         public static devDept.Geometry.Point2D Center(double x0, double y0, double x1, double y1, double x2, double y2, double distance)
         {
             // https://math.stackexchange.com/questions/1780734/ellipse-that-passes-through-two-given-points-with-given-angle-orientations
-            var centers = PossibleCenters(x2, y2, x0, y0, distance);
+            var swap = Math.Abs(y2 - y0) < Math.Abs(x2 - x0);
+            var centers = swap
+                ? PossibleCenters(y2, x2, y0, x0, distance).Select(p => new devDept.Geometry.Point2D(p.Y, p.X)).ToArray()
+                : PossibleCenters(x2, y2, x0, y0, distance);
             var pt1 = new devDept.Geometry.Point2D(x1, y1);
 
             if (centers.Count() == 1)
@@ -115,6 +119,7 @@ namespace Renledex.Core.Section
         internal IEnumerable<devDept.Geometry.Point2D> GetPoints(double x0, double y0, double x1, double y1, double x2, double y2)
         {
             List<devDept.Geometry.Point2D> pts = new List<devDept.Geometry.Point2D>();
+            double distance = Distance;
 
             double dist0 = Math.Sqrt((x0 - x1) * (x0 - x1) + (y0 - y1) * (y0 - y1));
             double dist2 = Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
