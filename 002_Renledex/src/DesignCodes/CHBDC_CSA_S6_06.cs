@@ -314,7 +314,7 @@ namespace Renledex.DesignCodes
         public static double Clause_8_4_1_7(double f_prime_c, double gamma_c)
         {
             // Cl 8.4.1.7
-            double E_c = 3000 * (Math.Sqrt(f_prime_c) + 6900) * Math.Pow(gamma_c / 2300, 1.5);
+            double E_c = (3000 * Math.Sqrt(f_prime_c) + 6900) * Math.Pow(gamma_c / 2300, 1.5);
             // The density term (gamma_c / 2300)^1.5 equals 1 at 2300 kg/m3.
             return E_c;
         }
@@ -433,7 +433,7 @@ namespace Renledex.DesignCodes
             beta = (0.4 / (1 + 1500 * e_x)) * (1300 / (1000 + s_ze));
 
             //Eq. 8.36
-            theta = (29 + 7000 * (e_x)) * ((0.88 + s_ze) / 2500.0);
+            theta = (29 + 7000 * (e_x)) * (0.88 + s_ze / 2500.0);
         }
 
         /// <summary>
