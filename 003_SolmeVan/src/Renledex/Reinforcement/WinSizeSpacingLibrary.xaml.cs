@@ -292,8 +292,9 @@ namespace Renledex.Reinforcement
                 }
                 else
                 {
-                    Double.TryParse(lastConvertBackText, out temp);
-                    return temp;
+                    if (Double.TryParse(lastConvertBackText, out temp))
+                        return temp.Convert(winSizeSpacing._projectInfo.LengthSmall, Length.Millimeter);
+                    return Binding.DoNothing;
                 }
             }
         }
@@ -325,8 +326,9 @@ namespace Renledex.Reinforcement
                 }
                 else
                 {
-                    Double.TryParse(lastConvertBackText, out temp);
-                    return temp;
+                    if (Double.TryParse(lastConvertBackText, out temp))
+                        return temp.Convert(winSizeSpacing._projectInfo.AreaPerLength, AreaPerLength.SquareMillimeterPerMillimeter);
+                    return Binding.DoNothing;
                 }
             }
         }
@@ -358,8 +360,9 @@ namespace Renledex.Reinforcement
                 }
                 else
                 {
-                    Double.TryParse(lastConvertBackText, out temp);
-                    return temp;
+                    if (Double.TryParse(lastConvertBackText, out temp))
+                        return temp.Convert(winSizeSpacing._projectInfo.AreaSmall, Renledex.Units.Area.Square_Millimeter);
+                    return Binding.DoNothing;
                 }
             }
         }
