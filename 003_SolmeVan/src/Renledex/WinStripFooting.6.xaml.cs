@@ -55,7 +55,7 @@ namespace Renledex
 			grd.Children.Add(TextBlockConst("Vr: " + (StripFooting.phiShear * Section.TwoWayShearCapacity(ProjectInfo.Spec, true, StripFooting.BetaC)).ToFormattedString(ProjectInfo.stringFormat, Units.Force.Kip, ProjectInfo.ForceLarge) + " " + ProjectInfo.ForceLarge_Str, thk, _row, 1, 0, 1, TextAlignment.Left));
 			_row++;
 			grd.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(1, GridUnitType.Auto) });
-			grd.Children.Add(TextBlockConst("Vn: " + Section.Shear.ToFormattedString(ProjectInfo.stringFormat, Units.Force.Kip, ProjectInfo.ForceLarge) + " " + ProjectInfo.ForceLarge_Str, thk, _row, 1, 0, 1, TextAlignment.Left));
+			grd.Children.Add(TextBlockConst("Vu: " + Section.Shear.ToFormattedString(ProjectInfo.stringFormat, Units.Force.Kip, ProjectInfo.ForceLarge) + " " + ProjectInfo.ForceLarge_Str, thk, _row, 1, 0, 1, TextAlignment.Left));
 
 
 			if (ratio == null)
