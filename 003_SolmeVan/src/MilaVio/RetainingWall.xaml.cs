@@ -398,14 +398,12 @@ namespace MilaVio
             header.Inlines.Add(run);
             run = new Run(Date.Text);
             header.Inlines.Add(run);
-            fDoc.Blocks.Add(header);
 
             run = new Run("\nDescription: ");
             run.FontWeight = FontWeights.Bold;
             header.Inlines.Add(run);
             run = new Run(txtDescription.Text);
             header.Inlines.Add(run);
-            fDoc.Blocks.Add(header);
         }
     }
 }

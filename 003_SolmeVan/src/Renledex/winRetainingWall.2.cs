@@ -230,14 +230,12 @@ namespace Renledex
             p.Inlines.Add(r);
             r = new Run(Date.Text);
             p.Inlines.Add(r);
-            fDoc.Blocks.Add(p);
 
             r = new Run("\nDescription: ");
             r.FontWeight = FontWeights.Bold;
             p.Inlines.Add(r);
             r = new Run(txtDescription.Text);
             p.Inlines.Add(r);
-            fDoc.Blocks.Add(p);
         }
 
     }
