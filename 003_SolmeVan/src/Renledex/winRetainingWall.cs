@@ -387,9 +387,9 @@ namespace Renledex
                 {
                     l.Content = ((string)l.Content).Replace(" m:", " ft:");
                     l.Content = ((string)l.Content).Replace(" mm:", " in:");
+                    l.Content = ((string)l.Content).Replace(" MPa: ", " ksi:");
                     l.Content = ((string)l.Content).Replace(" MPa:", " ksf:");
                     l.Content = ((string)l.Content).Replace(" kg/m3:", " kcf:");
-                    l.Content = ((string)l.Content).Replace(" MPa: ", " ksi:");
                 }
             }
         }
@@ -652,15 +652,26 @@ namespace Renledex
                            where n.LoadType == cmbType.Text
                            select n;
 
-            // If any row already has the chosen type, Confirm replaces the row at 'selected', even
+            // If any row already has the chosen type, Confirm replaces that row, even
             // from New. So each load type appears at most once in surList.
             if (includes.Count() > 0)
+            {
                 state = 1;
+                selected = surList.IndexOf(includes.First());
+            }
 
             if (state == 0)
                 surList.Add(new surcharge() { Number = surList.Count + 1, LoadType = cmbType.Text, Magnitude = magnitude });
             else if (state == 1)
             {
+                foreach (var force in Wall.surchargeList)
+                {
+                    if (force.label == surList[selected].LoadType)
+                    {
+                        force.label = cmbType.Text;
+                        break;
+                    }
+                }
                 surList[selected] = new surcharge()
                 {
                     Number = surList[selected].Number,
