@@ -28,6 +28,11 @@ namespace Renledex
     {
       // LoadNew is false only while an add is pending and LoadEditing only while an edit is
       // pending; each is set back to true once its values are stored.
+      if ((!LoadNew || !LoadEditing) && (!double.TryParse(txtSelectedxComponent.Text, out _) || !double.TryParse(txtSelectedyComponent.Text, out _)))
+      {
+        MessageBox.Show("Load components must be numeric.", "Invalid Input", MessageBoxButton.OK, MessageBoxImage.Warning);
+        return;
+      }
       grpLoadInput.Visibility = Visibility.Collapsed;
 
       if (!LoadNew)
