@@ -60,7 +60,7 @@ namespace Renledex
                     // Unparseable text gives the number from the last accepted text, or 0 if no
                     // text has been accepted yet.
                     double.TryParse(lastConvertBackText, out areaResult);
-                    return areaResult;
+                    return areaResult.Convert(_projectInfo.AreaLarge, Units.Area.SQ_IN);
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace Renledex
                 else
                 {
                     double.TryParse(lastConvertBackText, out areaResult);
-                    return areaResult;
+                    return areaResult.Convert(_projectInfo.AreaSmall, Units.Area.SQ_FT);
                 }
             }
         }

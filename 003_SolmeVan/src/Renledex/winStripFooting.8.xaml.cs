@@ -26,7 +26,7 @@ namespace Renledex
                     return result.Convert(_projectInfo.DensityLarge, Units.Density.KCF);
                 }
                 double.TryParse(lastConvertBackText, out result);
-                return result;
+                return result.Convert(_projectInfo.DensityLarge, Units.Density.KCF);
             }
         }
     }
