@@ -421,7 +421,7 @@ namespace SAC2
                 double s2 = Curvature[j, 1];
                 Diagram[j, 1] = Diagram[j - 1, 1] + 0.5 * (s2 + s1) * deltax;
             }
-            for (int j = 0; j < nPts; j++)
+            for (int j = 0; j <= nPts; j++)
                 Diagram[j, 1] = Diagram[j, 1] + BoundaryConditions[0][1];
             return Diagram;
         }
@@ -448,10 +448,12 @@ namespace SAC2
                 // each load is composed by this order [start, end, start magnitude, end magnitude]
                 // when the end of a load has the same value as the start of the next, the loads will be combined in one.
                 int limit = Loads.Trapezoidal.GetLength(0) - 1;
+                bool lastRowUsed = false;
                 // Only rows next to each other in the current order are compared. The rows are not
                 // sorted here.
                 for (int i = 0; i < limit; i++)
                 {
+                    int mergesBefore = countOfCombinedLoad;
                     double initialOne = Loads.Trapezoidal[i, 1];
                     double endOne = Loads.Trapezoidal[i, 3];
                     double initialTwo = Loads.Trapezoidal[i + 1, 1];
@@ -586,6 +588,18 @@ namespace SAC2
                         // Here row i keeps its own start and end magnitudes.
                         combinedLoadList.Add(val);
                     }
+                    // a merged pair consumes row i+1 as well
+                    if (countOfCombinedLoad > mergesBefore)
+                    {
+                        if (i + 1 == limit)
+                            lastRowUsed = true;
+                        i++;
+                    }
+                }
+                // the last row is never row i in the loop, so it is kept here
+                if (!lastRowUsed && limit >= 0)
+                {
+                    combinedLoadList.Add(new double[] { Loads.Trapezoidal[limit, 1], Loads.Trapezoidal[limit, 0], Loads.Trapezoidal[limit, 3], Loads.Trapezoidal[limit, 2] });
                 }
 
                 // count of combined load equals 0
