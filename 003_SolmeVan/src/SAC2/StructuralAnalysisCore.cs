@@ -48,7 +48,7 @@ namespace SAC2
                     int num02 = 0;
                     foreach (string text2 in Array)
                     {
-                        TEMP1[num01, num02] = Convert.ToDouble(text2);
+                        TEMP1[num01, num02] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num02 = checked(num02 + 1);
                     }
                     num01 = checked(num01 + 1);
@@ -103,7 +103,7 @@ namespace SAC2
 
                     foreach (string text2 in Array)
                     {
-                        TEMP3[num22, num23] = Convert.ToDouble(text2);
+                        TEMP3[num22, num23] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num23 = checked(num23 + 1);
                     }
 
@@ -129,7 +129,7 @@ namespace SAC2
                     int num33 = 0;
                     foreach (string text2 in Array)
                     {
-                        TEMP4[num32, num33] = Convert.ToDouble(text2);
+                        TEMP4[num32, num33] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num33 = checked(num33 + 1);
                     }
                     num32 = checked(num32 + 1);
@@ -217,7 +217,7 @@ namespace SAC2
                     {
                         // Uses the same single-separator and culture rules as the other
                         // real-valued tables.
-                        TEMP7[num7, num8] = Convert.ToDouble(text2);
+                        TEMP7[num7, num8] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num8 = checked(num8 + 1);
                     }
                     num7 = checked(num7 + 1);
@@ -239,7 +239,7 @@ namespace SAC2
                     int num8xx = 0;
                     foreach (string text2 in Array)
                     {
-                        TEMP8[num8x, num8xx] = Convert.ToDouble(text2);
+                        TEMP8[num8x, num8xx] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num8xx = checked(num8xx + 1);
                     }
                     num8x = checked(num8x + 1);
@@ -268,7 +268,7 @@ namespace SAC2
                     int num9x = 0;
                     foreach (string text2 in Array)
                     {
-                        TEMP9[num9, num9x] = Convert.ToDouble(text2);
+                        TEMP9[num9, num9x] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         num9x = checked(num9x + 1);
                     }
                     num9 = checked(num9 + 1);
@@ -318,7 +318,7 @@ namespace SAC2
                     int num6z3 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num6z4 = Convert.ToDouble(text2);
+                        double num6z4 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP02[num6z2, num6z3] = num6z4;
                         num6z3 = checked(num6z3 + 1);
                     }
@@ -408,7 +408,7 @@ namespace SAC2
                         // "5  0 -10" fills columns 0 to 2 with 5, 0 and -10.
                         if (text2 != "")
                         {
-                            TEMP05[num01xyz2, num01xyz3] = Convert.ToDouble(text2);
+                            TEMP05[num01xyz2, num01xyz3] = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                             num01xyz3 = checked(num01xyz3 + 1);
                         }
                     }
@@ -593,7 +593,7 @@ namespace SAC2
                     int num7x19 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num7x20 = Convert.ToDouble(text2);
+                        double num7x20 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP12[num7x18, num7x19] = num7x20;
                         num7x19 = checked(num7x19 + 1);
                     }
@@ -649,7 +649,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x27 = Convert.ToDouble(text2);
+                        double num7x27 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         // A line beyond the header count throws IndexOutOfRangeException. A blank
                         // line or a doubled separator throws FormatException.
                         X[num7x26].Add(num7x27);
@@ -677,7 +677,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x30 = Convert.ToDouble(text2);
+                        double num7x30 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y[num7x29].Add(num7x30);
                     }
                     num7x29 = checked(num7x29 + 1);
@@ -702,7 +702,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x33 = Convert.ToDouble(text2);
+                        double num7x33 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z[num7x32].Add(num7x33);
                     }
                     num7x32 = checked(num7x32 + 1);
@@ -753,7 +753,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x40 = Convert.ToDouble(text2);
+                        double num7x40 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X1[num7x39].Add(num7x40);
                     }
                     num7x39 = checked(num7x39 + 1);
@@ -778,7 +778,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x43 = Convert.ToDouble(text2);
+                        double num7x43 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y1[num7x42].Add(num7x43);
                     }
                     num7x42 = checked(num7x42 + 1);
@@ -803,7 +803,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x46 = Convert.ToDouble(text2);
+                        double num7x46 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z1[num7x45].Add(num7x46);
                     }
                     num7x45 = checked(num7x45 + 1);
@@ -854,7 +854,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x53 = Convert.ToDouble(text2);
+                        double num7x53 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X2[num7x52].Add(num7x53);
                     }
                     num7x52 = checked(num7x52 + 1);
@@ -879,7 +879,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x56 = Convert.ToDouble(text2);
+                        double num7x56 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y2[num7x55].Add(num7x56);
                     }
                     num7x55 = checked(num7x55 + 1);
@@ -904,7 +904,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x59 = Convert.ToDouble(text2);
+                        double num7x59 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z2[num7x58].Add(num7x59);
                     }
                     num7x58 = checked(num7x58 + 1);
@@ -929,7 +929,7 @@ namespace SAC2
                     int num7x62 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num7x63 = Convert.ToDouble(text2);
+                        double num7x63 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP16[num7x61, num7x62] = num7x63;
                         num7x62 = checked(num7x62 + 1);
                     }
@@ -981,7 +981,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x69 = Convert.ToDouble(text2);
+                        double num7x69 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X3[num7x66x].Add(num7x69);
                     }
                     num7x66x = checked(num7x66x + 1);
@@ -1006,7 +1006,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x72 = Convert.ToDouble(text2);
+                        double num7x72 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y3[num7x71].Add(num7x72);
                     }
                     num7x71 = checked(num7x71 + 1);
@@ -1030,7 +1030,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x75 = Convert.ToDouble(text2);
+                        double num7x75 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z3[num7x74].Add(num7x75);
                     }
                     num7x74 = checked(num7x74 + 1);
@@ -1081,7 +1081,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x82 = Convert.ToDouble(text2);
+                        double num7x82 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X4[num7x81].Add(num7x82);
                     }
                     num7x81 = checked(num7x81 + 1);
@@ -1106,7 +1106,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x85 = Convert.ToDouble(text2);
+                        double num7x85 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y4[num7x84].Add(num7x85);
                     }
                     num7x84 = checked(num7x84 + 1);
@@ -1131,7 +1131,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x88 = Convert.ToDouble(text2);
+                        double num7x88 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z4[num7x87].Add(num7x88);
                     }
                     num7x87 = checked(num7x87 + 1);
@@ -1182,7 +1182,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x95 = Convert.ToDouble(text2);
+                        double num7x95 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X5[num7x94].Add(num7x95);
                     }
                     num7x94 = checked(num7x94 + 1);
@@ -1207,7 +1207,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num7x98 = Convert.ToDouble(text2);
+                        double num7x98 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y5[num7x97].Add(num7x98);
                     }
                     num7x97 = checked(num7x97 + 1);
@@ -1232,7 +1232,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num8x = Convert.ToDouble(text2);
+                        double num8x = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z5[num8y].Add(num8x);
                     }
                     num8y = checked(num8y + 1);
@@ -1286,7 +1286,7 @@ namespace SAC2
                     int num9xy3 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num9xyz1 = Convert.ToDouble(text2);
+                        double num9xyz1 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP21[num9xy2, num9xy3] = num9xyz1;
                         num9xy3 = checked(num9xy3 + 1);
                     }
@@ -1338,7 +1338,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num9xyz8 = Convert.ToDouble(text2);
+                        double num9xyz8 = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         X6[num9xyz7].Add(num9xyz8);
                     }
                     num9xyz7 = checked(num9xyz7 + 1);
@@ -1363,7 +1363,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num9xyzy = Convert.ToDouble(text2);
+                        double num9xyzy = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Y6[num9xyzx].Add(num9xyzy);
                     }
                     num9xyzx = checked(num9xyzx + 1);
@@ -1388,7 +1388,7 @@ namespace SAC2
                     string[] Array = text.Split(new char[] { ' ', '\t' });
                     foreach (string text2 in Array)
                     {
-                        double num9xyzzx = Convert.ToDouble(text2);
+                        double num9xyzzx = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         Z6[num9xyzyx].Add(num9xyzzx);
                     }
                     num9xyzyx = checked(num9xyzyx + 1);
@@ -1414,7 +1414,7 @@ namespace SAC2
                     int num00x3 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num00xy = Convert.ToDouble(text2);
+                        double num00xy = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP23[num00x2, num00x3] = num00xy;
                         num00x3 = checked(num00x3 + 1);
                     }
@@ -1439,7 +1439,7 @@ namespace SAC2
                     int num00xy3 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num00xyz = Convert.ToDouble(text2);
+                        double num00xyz = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         TEMP24[num00xy2, num00xy3] = num00xyz;
                         num00xy3 = checked(num00xy3 + 1);
                     }
@@ -1465,7 +1465,7 @@ namespace SAC2
                     int num00xyy3 = 0;
                     foreach (string text2 in Array)
                     {
-                        double num00xyyx = Convert.ToDouble(text2);
+                        double num00xyyx = Convert.ToDouble(text2, System.Globalization.CultureInfo.InvariantCulture);
                         // Uses the same single-separator and culture rules as the other
                         // real-valued tables, so a doubled space in this file throws.
                         TEMP25[num00xyy2, num00xyy3] = num00xyyx;
