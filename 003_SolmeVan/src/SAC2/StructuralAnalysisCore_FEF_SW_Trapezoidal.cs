@@ -82,24 +82,27 @@ namespace SAC2
                 if (iDir_X != -1)
                 {
                     qLoad[0] = vLocal[0] * dbArea;
-                    // uInt stays zero, so each section's load runs with a = 0 and b = dbLen, that
-                    // is, over x from len - dbLen to len. Example: len 10 and a section 4 long
-                    // give x = 6 to 10.
-                    qInt[0] = dbLen;
+                    // Each section's load runs with a = len - dbRight and b = len - dbLeft, that
+                    // is, over x from dbLeft to dbRight. Example: len 10 and a section from 0 to 4
+                    // give x = 0 to 4.
+                    uInt[0] = len - dbRight;
+                    qInt[0] = len - dbLeft;
                     qLoad[1] = vLocal[0] * dbIZ;
                 }
 
                 if (iDir_Y != -1)
                 {
                     qLoad[2] = vLocal[1] * dbArea;
-                    qInt[1] = dbLen;
+                    uInt[1] = len - dbRight;
+                    qInt[1] = len - dbLeft;
                     qLoad[3] = vLocal[1] * dbIZ;
                 }
 
                 if (iDir_Z != -1)
                 {
                     qLoad[4] = vLocal[2] * dbArea;
-                    qInt[2] = dbLen;
+                    uInt[2] = len - dbRight;
+                    qInt[2] = len - dbLeft;
                     qLoad[5] = vLocal[2] * dbIZ;
                 }
 
@@ -213,7 +216,7 @@ namespace SAC2
 
                     }
 
-                    if (L < SecLeft && len - a < SecRight)
+                    if (L < SecLeft && len - a < SecRight && len - a > SecLeft)
                     {
                         Left = SecLeft;
                         Right = len - a;
@@ -229,7 +232,7 @@ namespace SAC2
 
                     }
 
-                    if (L > SecLeft && len - a > SecRight)
+                    if (L > SecLeft && len - a > SecRight && L < SecRight)
                     {
                         Left = L;
                         Right = SecRight;
@@ -300,7 +303,7 @@ namespace SAC2
 
                     }
 
-                    if (L < SecLeft && len - a < SecRight)
+                    if (L < SecLeft && len - a < SecRight && len - a > SecLeft)
                     {
                         Left = SecLeft;
                         Right = len - a;
@@ -316,7 +319,7 @@ namespace SAC2
 
                     }
 
-                    if (L > SecLeft && len - a > SecRight)
+                    if (L > SecLeft && len - a > SecRight && L < SecRight)
                     {
                         Left = L;
                         Right = SecRight;
@@ -544,7 +547,7 @@ namespace SAC2
                     {
                         K = K + Integral(dbRightM1L, dbLeftM1L, 1, 0, G, M1L_1, ShearAreaY, dbAy, dbAz, dbLen);
                         // J and YB are declared outside this block and feed the uniform solution
-                        // below. When the ramp block is skipped they stay zero.
+                        // below. When the ramp block is skipped they are summed in the uniform loop.
                         J = J + Integral(dbRightM1L, dbLeftM1L, pointLoad, L, 1, 0, 1, G, ShearAreaY, dbAy, dbAz, dbLen);
 
                     }
@@ -622,6 +625,22 @@ namespace SAC2
                     if (inertiaDirection == 0) inertiaDirection = 1;
 
                     ////For moment near the left hinge
+                    if (Math.Abs(load_1xM1L - load_2xM1L) <= .000000001)
+                    {
+                        int matIdx = (int)Convert.ToInt16(inputData.MemSections[memSecptrx + 1 + mbrSec, 3]);
+                        double G = dbDen / (2 * (1 + inputData.MatProp[matIdx, 1]));
+                        double dbAy = inputData.secProps.Data[inputData.secProps.Pointer[secType, 0], 3];
+                        double dbAz = inputData.secProps.Data[inputData.secProps.Pointer[secType, 1], 3];
+                        if (dbAy != 0 && dbAz != 0)
+                        {
+                            double jLeft = Math.Max(L, dbLeft), jRight = Math.Min(len - a, dbRight);
+                            if (jLeft < jRight)
+                                J = J + Integral(jLeft, jRight, pointLoad, L, 1, 0, 1, G, ShearAreaY, dbAy, dbAz, dbLen);
+                            double ybLeft = Math.Max(len - a, dbLeft);
+                            if (ybLeft < dbRight)
+                                YB = YB + Integral(ybLeft, dbRight, pointLoad * (b - a), 0, 0, 0, 1, G, ShearAreaY, dbAy, dbAz, len);
+                        }
+                    }
 
 
                     if (L >= dbLeft && len - a <= dbRight)
