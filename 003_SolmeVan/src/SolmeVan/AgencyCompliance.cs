@@ -182,7 +182,7 @@ namespace SolmeVan
                 nonCompliance.Add("Always include distribution steel");
 
             //WSDOT B.18.11
-            if (Math.Abs(cp.SlopeFactor - 1.15) < 0.0000000001)
+            if (Math.Abs(cp.SlopeFactor - 1.15f) >= 0.0000000001)
                 nonCompliance.Add("LLDF must be 1.15");
 
 
