@@ -27,6 +27,11 @@ namespace SolmeVan.Tests.Culvert
             Assert.Equal(midSpan, ev[16], 0.005 * midSpan);       // top slab mid-span
             Assert.All(ev.Take(11), m => Assert.Equal(-corner, m, 0.005 * corner)); // wall (member 1)
             Assert.True(run.analysis.gv.Results.rMllposUnfTenth.Max() > 0);
+            // bottom slab (member 4) middle, negative-envelope slot
+            int slot = CCulvertAnalysis.IndexIntoCriticalSectionArray(4, 3);
+            Assert.NotEqual(0, run.analysis.gv.Results.rVnegLFDTenth[41]);
+            Assert.Equal(run.analysis.gv.Results.rVnegLFDTenth[41], run.analysis.gv.Results.rVdesignLFD[slot]);
+            Assert.Equal(run.analysis.gv.Results.rMnegLFDTenth[41], run.analysis.gv.Results.rMuVdesignLFD[slot]);
             Assert.Null(message);
         }
 

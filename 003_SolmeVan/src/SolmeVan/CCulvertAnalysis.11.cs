@@ -137,11 +137,11 @@ namespace SolmeVan
             // L/2 earth pressure and surchage loadings
             gv.Results.rVlsSumUnfLFD[fLneg] = Interpolate(gv.Results.rVlsUnfTenth[kL], gv.Results.rVlsUnfTenth[gv.CriticleSec.n2 - 1], gv.CriticleSec.fk2 - gv.CriticleSec.ds2);
             gv.Results.rVlsSumUnfLFD[fRneg] = gv.Results.rVlsUnfTenth[5];
-            gv.Results.rVlsSumUnfLFD[fLpos] = gv.Results.rVlsSumUnfLFD[1];
+            gv.Results.rVlsSumUnfLFD[fLpos] = gv.Results.rVlsUnfTenth[5];
             gv.Results.rVlsSumUnfLFD[fRpos] = Interpolate(gv.Results.rVlsUnfTenth[jL], gv.Results.rVlsUnfTenth[gv.CriticleSec.n1 - 1], gv.CriticleSec.fn1 - gv.CriticleSec.ds1);
             gv.Results.rVawSumUnfLFD[fLneg] = Interpolate(gv.Results.rVawUnfTenth[kL], gv.Results.rVawUnfTenth[gv.CriticleSec.n2 - 1], gv.CriticleSec.fk2 - gv.CriticleSec.ds2);
             gv.Results.rVawSumUnfLFD[fRneg] = gv.Results.rVawUnfTenth[5];
-            gv.Results.rVawSumUnfLFD[fLpos] = gv.Results.rVawSumUnfLFD[1];
+            gv.Results.rVawSumUnfLFD[fLpos] = gv.Results.rVawUnfTenth[5];
             gv.Results.rVawSumUnfLFD[fRpos] = Interpolate(gv.Results.rVawUnfTenth[jL], gv.Results.rVawUnfTenth[gv.CriticleSec.n1 - 1], gv.CriticleSec.fn1 - gv.CriticleSec.ds1);
             // Live load has separate positive and negative envelopes. Here the neg-side slots read
             // rVllposUnfTenth and the pos-side slot reads rVllnegUnfTenth, the same split used by
@@ -348,7 +348,7 @@ namespace SolmeVan
             gv.Results.rVdesignLFD[fLneg] =  // => Neg  left wall bottom half
                 Interpolate(gv.Results.rVposLFDTenth[gv.CriticleSec.k6 + 23], gv.Results.rVposLFDTenth[gv.CriticleSec.n6 + 23],
                             gv.CriticleSec.fk6 - gv.CriticleSec.ds6);
-            gv.Results.rVdesignLFD[fRneg] = gv.Results.rVposLFDTenth[28];  // => Neg  right wall
+            gv.Results.rVdesignLFD[fRneg] = gv.Results.rVposLFDTenth[29];  // => Neg  right wall
             gv.Results.rVdesignLFD[fLpos] =  // => pos  left wall bottom half
                 Interpolate(gv.Results.rVnegLFDTenth[gv.CriticleSec.k5 + 23], gv.Results.rVnegLFDTenth[gv.CriticleSec.n5 + 23],
                             gv.CriticleSec.fn5 - gv.CriticleSec.ds5);
@@ -489,6 +489,7 @@ namespace SolmeVan
 
             // right wall top half Left Outter Shear Forces Vneg
             gv.Results.rVdesignLFD[fRneg] = gv.Results.rVposLFDTenth[41];
+            gv.Results.rVdesignLFD[fLpos] = gv.Results.rVnegLFDTenth[41];
 
             // right wall top half Right Outter Shear Forces Vpos
             gv.Results.rVdesignLFD[fRpos] =
@@ -511,6 +512,7 @@ namespace SolmeVan
                              gv.CriticleSec.fk7 - gv.CriticleSec.ds7);
             }
             gv.Results.rMuVdesignLFD[fRneg] = gv.Results.rMposLFDTenth[41];
+            gv.Results.rMuVdesignLFD[fLpos] = gv.Results.rMnegLFDTenth[41];
             // Member 4's far section uses k8 and n8 with fn8 − ds8. The same station numbers and
             // fraction appear again for member 7's pos slot, shifted by +71.
             if (Math.Abs((gv.Results.rMnegLFDTenth[gv.CriticleSec.n8 + 35] - gv.Results.rMnegLFDTenth[gv.CriticleSec.k8 + 35]) * (gv.CriticleSec.fn8 - gv.CriticleSec.ds8) + gv.Results.rMnegLFDTenth[gv.CriticleSec.k8 + 35])
@@ -606,7 +608,7 @@ namespace SolmeVan
                             gv.Results.rVllposUnfTenth[gv.CriticleSec.n7 + 35],
                             gv.CriticleSec.fk7 - gv.CriticleSec.ds7);
             gv.Results.rVllSumUnfLFD[fRneg] = gv.Results.rVllposUnfTenth[41];
-            gv.Results.rVllSumUnfLFD[fLpos] = gv.Results.rVllposUnfTenth[41];
+            gv.Results.rVllSumUnfLFD[fLpos] = gv.Results.rVllnegUnfTenth[41];
             gv.Results.rVllSumUnfLFD[fRpos] = Interpolate(gv.Results.rVllnegUnfTenth[gv.CriticleSec.k8 + 35],
                             gv.Results.rVllnegUnfTenth[gv.CriticleSec.n8 + 35],
                             gv.CriticleSec.fn8 - gv.CriticleSec.ds8);
@@ -682,6 +684,10 @@ namespace SolmeVan
                 gv.Results.rVdwSumUnfLFD[fLneg] =
                     Interpolate(gv.Results.rVdwUnfTenth[gv.CriticleSec.k9 + 43],
                        gv.Results.rVdwUnfTenth[gv.CriticleSec.n9 + 43],
+                       gv.CriticleSec.fk9 - gv.CriticleSec.ds4);
+                gv.Results.rVehSumUnfLFD[fLneg] =
+                    Interpolate(gv.Results.rVspUnfTenth[gv.CriticleSec.k9 + 43],
+                       gv.Results.rVspUnfTenth[gv.CriticleSec.n9 + 43],
                        gv.CriticleSec.fk9 - gv.CriticleSec.ds4);
                 gv.Results.rVwaSumUnfLFD[fLneg] =
                      Interpolate(gv.Results.rVwpUnfTenth[gv.CriticleSec.k9 + 43],
@@ -1009,7 +1015,7 @@ namespace SolmeVan
                                  gv.CriticleSec.fn8 - gv.CriticleSec.ds8);
 
                 gv.Results.rVllSumUnfLFD[fLneg] = Interpolate(gv.Results.rVllposUnfTenth[gv.CriticleSec.k10 + 71],
-                                gv.Results.rVllposUnfTenth[gv.CriticleSec.n10 + 71 + 1],
+                                gv.Results.rVllposUnfTenth[gv.CriticleSec.n10 + 71],
                                 gv.CriticleSec.fk10 - gv.CriticleSec.ds8);
                 // Member 7's live-load middle is index 77, the factored-layout middle, not the 71
                 // used for the unfactored loads above.
