@@ -171,7 +171,7 @@ namespace SolmeVan
             index = IndexIntoCriticalSectionArray(4, 1);
             i = IndexIntoCriticalSectionArray(4, 2);
             j = IndexIntoCriticalSectionArray(4, 3);
-            h = IndexIntoCriticalSectionArray(4, 3);
+            h = IndexIntoCriticalSectionArray(4, 4);
 
             // Member 4 uses SLD offset 35 with midpoint 41, and permanent offset 32 with midpoint
             // 38.
@@ -192,7 +192,7 @@ namespace SolmeVan
                 gv.Results.rVspUnfTenth[38] +
                 gv.Results.rVlsUnfTenth[38] +
                 gv.Results.rVwpUnfTenth[38];
-            gv.Results.rVnonllSumUnfSLD[j] = gv.Results.rVnonllSumUnfSLD[j];
+            gv.Results.rVnonllSumUnfSLD[j] = gv.Results.rVnonllSumUnfSLD[i];
             gv.Results.rVnonllSumUnfSLD[h] = (gv.Results.rVdlUnfTenth[(gv.CriticleSec.n8 + 32)] - gv.Results.rVdlUnfTenth[(gv.CriticleSec.k8 + 32)]) * (gv.CriticleSec.fn8 - gv.CriticleSec.ds8) + gv.Results.rVdlUnfTenth[(gv.CriticleSec.k8 + 32)] +
                 (gv.Results.rVevUnfTenth[(gv.CriticleSec.n8 + 32)] - gv.Results.rVevUnfTenth[(gv.CriticleSec.k8 + 32)]) * (gv.CriticleSec.fn8 - gv.CriticleSec.ds8) + gv.Results.rVevUnfTenth[(gv.CriticleSec.k8 + 32)] +
                 (gv.Results.rVdwUnfTenth[(gv.CriticleSec.n8 + 32)] - gv.Results.rVdwUnfTenth[(gv.CriticleSec.k8 + 32)]) * (gv.CriticleSec.fn8 - gv.CriticleSec.ds8) + gv.Results.rVdwUnfTenth[(gv.CriticleSec.k8 + 32)] +
