@@ -560,7 +560,7 @@ namespace SolmeVan
                                     // is requested for it.
                                     if (gv.Steel.rFss < allowableFs)
                                     {
-                                        if (tempBarSpc <= temporaryBarSpacing)
+                                        if (gv.Steel.rBarSpacingAsMaxReqd <= temporaryBarSpacing)
                                             bMasterPassed = true;
                                     }
                                     else
