@@ -375,7 +375,7 @@ namespace SolmeVan
                             {
                                 if (gv.Steel.rFss < bsi)
                                 {
-                                    if (bs <= yfc)
+                                    if (gv.Steel.rBarSpacingAsMaxReqd <= yfc)
                                     {
                                         found = true;
                                         break;
