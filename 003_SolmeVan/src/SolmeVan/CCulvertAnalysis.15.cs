@@ -571,9 +571,9 @@ namespace SolmeVan
                 }
             }
             // If no sign change is found in the searched points, the location falls back to 0.15
-            // of the length.
-            if (gv.Load.zerom2 == 0) gv.Load.zerom2 = 0.15;
-            if (gv.Load.zerom4 == 0) gv.Load.zerom4 = 0.15;
+            // of the length, except for a single cell.
+            if (gv.Load.zerom2 == 0 && nCells != 1) gv.Load.zerom2 = 0.15;
+            if (gv.Load.zerom4 == 0 && nCells != 1) gv.Load.zerom4 = 0.15;
             // When top and bottom are not designed independently, the top slab point is raised to
             // the larger of the two locations. The bottom value is left as found.
             if (gv.Analysis.uIndTopBotDesign == 0 && gv.Load.zerom2 < gv.Load.zerom4) gv.Load.zerom2 = gv.Load.zerom4;
