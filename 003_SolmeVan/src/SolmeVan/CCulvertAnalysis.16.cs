@@ -140,12 +140,12 @@ namespace SolmeVan {
             oPositionLabelList.Add("Maximum -Shear in Top Slab");
             if (gv.Analysis.bDeflectionCheckReqd)
                 oPositionLabelList.Add("Maximum Deflection in Top Slab");
-            oPositionLabelList.Add("Maximum +Moment in Top Slab");
-            oPositionLabelList.Add("Maximum -Moment in Top Slab");
-            oPositionLabelList.Add("Maximum +Shear in Top Slab");
-            oPositionLabelList.Add("Maximum -Shear in Top Slab");
+            oPositionLabelList.Add("Maximum +Moment in Bottom Slab");
+            oPositionLabelList.Add("Maximum -Moment in Bottom Slab");
+            oPositionLabelList.Add("Maximum +Shear in Bottom Slab");
+            oPositionLabelList.Add("Maximum -Shear in Bottom Slab");
             if (gv.Analysis.bDeflectionCheckReqd)
-                oPositionLabelList.Add("Maximum Deflection in Top Slab");
+                oPositionLabelList.Add("Maximum Deflection in Bottom Slab");
             oPositionMaxLoad.Clear();
             oPositionCorrMaxLoad.Clear();
             oPositionMaxLoad.Add("Maximum +Moment             :");
