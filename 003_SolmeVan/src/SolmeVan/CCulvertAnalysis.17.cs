@@ -465,12 +465,13 @@ namespace SolmeVan
                     else
                         continue;
                 }
-                // The moment step grows thickness and Ds but not rDsBot. The tiny tolerance keeps
-                // a moment equal to the capacity from thickening.
+                // The moment step grows thickness, Ds and rDsBot. The tiny tolerance keeps a moment
+                // equal to the capacity from thickening.
                 if (rMMcheck < gv.Results.rDesignMoment && Math.Abs(rMMcheck - gv.Results.rDesignMoment) > 0.0000000001)
                 {
                     gv.AnalysisModel.rMemberThick += gv.Analysis.rThickInc;
                     gv.AnalysisModel.rDs += gv.Analysis.rThickInc;
+                    gv.AnalysisModel.rDsBot += gv.Analysis.rThickInc;
                     iCount += 1;
                     if (iCount > 10)
                     {

@@ -166,6 +166,7 @@ namespace SolmeVan
                     {
                         gv.AnalysisModel.rMemberThick = gv.AnalysisModel.rMemberThick + gv.Analysis.rThickInc;
                         gv.AnalysisModel.rDs = gv.AnalysisModel.rDs + gv.Analysis.rThickInc;
+                        gv.AnalysisModel.rDsBot = gv.AnalysisModel.rDsBot + gv.Analysis.rThickInc;
                         nCount += 1;
                         if (nCount > 10)
                         {
