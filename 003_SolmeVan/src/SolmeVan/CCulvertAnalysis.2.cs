@@ -383,7 +383,7 @@ namespace SolmeVan
                                             {
                                                 gv.Results.rDesignMoment = gv.Results.rMdesignLFD[IAxialIndex];
                                                 gv.Results.rCorrAxialForce = -gv.Results.rPdesignLFD[IAxialIndex];
-                                                gv.Results.rDesignShear = gv.Results.rVdesignLFD[IAxialIndex];
+                                                gv.Results.rDesignShear = -gv.Results.rVdesignLFD[IAxialIndex];
                                                 gv.Results.rCorrMomentShr = gv.Results.rMuVdesignLFD[IAxialIndex];
                                                 rcouter = 11;
                                             }
