@@ -117,9 +117,9 @@ namespace SolmeVan
                                 // Compute effective shear depth if at end of member, else use ds
                                 if (uLRFDDvFlag[iIndex] == 1)
                                 {
-                                    if ((iCurrMem == 2) || (iCurrMem == 5))
+                                    if ((iCurrMem == 4) || (iCurrMem == 7))
                                         rDv = DepthToReinforcemnt.SetDv_BottomSlabs(fLocalShearDv, 0.0, oCulvertData, ref gv, iCurrMem, iCritStart );                                        
-                                    else if ((iCurrMem == 4) || (iCurrMem == 7))
+                                    else if ((iCurrMem == 2) || (iCurrMem == 5))
                                         rDv = DepthToReinforcemnt.SetDv_TopSlabs(iCurrMem, iCritStart, fLocalShearDv, 0.0, oCulvertData, ref gv);
                                     else
                                         rDv = DepthToReinforcemnt.SetDv_Walls(0.0, ref gv);
