@@ -198,7 +198,7 @@ namespace SolmeVan
                                           spacings[8] * longLegLem2 * 2.0 * (culvertData.NumberOfBoxes - 1.0) * 12.0;
 
             var countd1 = gv.Steel.iNC1Bars;
-            gv.Steel.rBarScheduleWeights[9] = countd1 * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[9], specType) * 12.0;
+            gv.Steel.rBarScheduleWeights[9] = countd1 * types[9] * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[9], specType) * 12.0;
             countd1 = gv.Steel.iNCE1Bars;
             gv.Steel.rBarScheduleWeights[12] = countd1 * types[12] * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[12], specType) * 12.0;
             // The count uses the decoded spacing, so a list value of 106 divides by 6.
@@ -307,7 +307,7 @@ namespace SolmeVan
             gv.Steel.rBarScheduleWeights[8] = types[8] * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[8], specType) /
                                           spacings[8] * longLengLem2 * 2.0 * (culvertData.NumberOfBoxes - 1.0) * 12.0;
             double countd1 = gv.Steel.iNC1Bars;
-            gv.Steel.rBarScheduleWeights[9] = countd1 * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[9], specType) * 12.0;
+            gv.Steel.rBarScheduleWeights[9] = countd1 * types[9] * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[9], specType) * 12.0;
             countd1 = gv.Steel.iNCE1Bars;
 
             gv.Steel.rBarScheduleWeights[12] = countd1 * types[12] * ReinforcementLibrary.MeshWeight(gv.Steel.iMasterRebarSizeList[12], specType) *
