@@ -94,5 +94,19 @@ namespace SolmeVan.Tests.Culvert
 
             Assert.Equal("No design solution found.\nUnable to determine rebar size/spacing for design.\nRebar spacing too large.", message);
         }
+
+        [Fact]
+        public void LaneGroundReaction_ComesFromTheLaneShear()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
+            cp.IncludeLaneLoad = true;
+            var run = CulvertRun.Analyse(cp, out _);
+            var gv = run.analysis.gv;
+            var reactions = run.results.FEM_Reactions.Values.Single();
+            double lane = ResultsLibrary.ReturnLargerMagnitude(gv.Results.rVllposUnfLaneTenth[0], gv.Results.rVllnegUnfLaneTenth[0]);
+            Assert.NotEqual(0, lane);
+            Assert.Contains(reactions.HorizontalReactionsDictionary.Values, f => System.Math.Abs(f.LL_Lane + lane) < 1e-9);
+        }
     }
 }

@@ -557,13 +557,13 @@ namespace SolmeVan
                 {
                     rSaveFillDepth = gv.Fill.rDesignFillDepth;
                     gv.Fill.rDesignFillDepth = ((double)0);
-                    // Only the LRFD2013Interims specification recomputes the impact factor for the
+                    // Only LRFD 2013 or later recomputes the impact factor for the
                     // tandem rerun.
-                    if (oCulvertData.Specification == SpecificationTypes.LRFD2013Interims) ImpactFactor(oCulvertData); //Just in case the impact factor would have changed
+                    if (oCulvertData.IsSpecificationLRFD_2013orLater()) ImpactFactor(oCulvertData); //Just in case the impact factor would have changed
                     oMovingAnalysis.ResetData();
 #pragma warning disable CS0618 // Type or member is obsolete
                     oMovingAnalysis.MovingLoadAnalysisCulvert(CulvertInputs, AnalysisModel, oCulvertData, this, oTruck, (float)gv.Fill.rDesignFillDepth, rImpactFactor, rLaneSepForDefl, rTruckEff, oCulvertData.TrafficDirection,
-                        iNoconnections, iNoBoxes, iNoJoints, WallJointNodes, MemberLocations, LoadCombinationMethod.AdjacentLanes,
+                        iNoconnections, iNoBoxes, iNoJoints, WallJointNodes, MemberLocations, LoadCombinationMethod.SameLane,
                         ref oCulvertData.OverlappingAxles, ref Results, out TandemMPF);
 #pragma warning restore CS0618 // Type or member is obsolete
                     for (iNMem = 1; iNMem <= gv.AnalysisModel.iTotMembers; iNMem++)
@@ -647,7 +647,7 @@ namespace SolmeVan
                 }
             }
             //Add Live Load Ground Reactions
-            Results.AddMaxLLGroundReaction(ReactionForces.ForceTypes.LL_Lane, oCulvertData, BottomOfWallNodes, gv.Results.rVllposUnfTruckTenth, gv.Results.rVllnegUnfTruckTenth, gv.Results.rPllposUnfLaneTenth, gv.Results.rPllnegUnfLaneTenth);
+            Results.AddMaxLLGroundReaction(ReactionForces.ForceTypes.LL_Lane, oCulvertData, BottomOfWallNodes, gv.Results.rVllposUnfLaneTenth, gv.Results.rVllnegUnfLaneTenth, gv.Results.rPllposUnfLaneTenth, gv.Results.rPllnegUnfLaneTenth);
             //#Update 5.0.0: Sum results considering truck + Lane or Tandem + Lane
             if (oCulvertData.Truck.VehicleComboOption == VehicleComboOptions.TruckPlusLaneORTandemPlusLane)
             {
