@@ -469,7 +469,7 @@ namespace SolmeVan
                 }
                 if (gv.Steel.x1 > gv.Steel.rAsMinAlt)
                 {
-                    gv.Steel.as1 = gv.Steel.rAsMinAlt;
+                    gv.Steel.as1 = Math.Max(gv.Steel.rAs, gv.Steel.rAsMinAlt);
                 }
             }
             if (gv.Steel.rAs >= gv.Steel.x1)
