@@ -344,7 +344,7 @@ namespace SolmeVan
                                         12.0.IN_MM()
                                         );
 
-                    rVsstressAll = rVsstressAll.N_KN();
+                    rVsstressAll = rVsstressAll / 1.0.KIP_N();
 
                     rVsstressAll = rVsstressAll / (12.0 * rDv);
 
@@ -446,7 +446,7 @@ namespace SolmeVan
                     {
                         gv.Analysis.eShearCalcMethod = ShearCalculationMethods.ConstantBeta;
 
-                        rVcstressAll = 0.0632 * Math.Sqrt(rConc1);
+                        rVcstressAll = 0.0632 * gv.Conc.rConcDensModFactor * Math.Sqrt(rConc1);
 
                         // set allowable stress
                         gv.Conc.rVcstressMin = rVcstressAll;
@@ -640,7 +640,7 @@ namespace SolmeVan
 
                             rTransReinDens = ((rTempDv / rOriginalRDv - .5 * gv.Results.rCorrAxialForce + .5 * Math.Abs(gv.Results.rDesignShear) *
                                             (1.0 / Math.Tan(ns_theta * Math.PI / 180.0))) / (oCulvertData.SteelElasticity *
-                                            gv.Steel.rAs));
+                                            rAsOriginal));
 
                             if (rTransReinDens < 0.0)
                             {
@@ -649,7 +649,7 @@ namespace SolmeVan
 
                                 rTransReinDens = ((rTempDv / rOriginalRDv - .5 * gv.Results.rCorrAxialForce + .5 * Math.Abs(gv.Results.rDesignShear) *
                                                (1.0 / Math.Tan(ns_theta * Math.PI / 180.0))) / (2.0 * (oCulvertData.ConcreteElasticity_Bot * adjDepth +
-                                               oCulvertData.SteelElasticity * gv.Steel.rAs)));
+                                               oCulvertData.SteelElasticity * rAsOriginal)));
                             }
 
                             rTransReinDens = Math.Min(rTransReinDens, 0.002);
@@ -676,8 +676,8 @@ namespace SolmeVan
 
                         // set allowable stress
                         rConc3_Temp = 0.25 * rConc1;
-                        if (retVcTemp > gv.Conc.rVcstressMax)
-                            retVcTemp = gv.Conc.rVcstressMax;
+                        if (retVcTemp > rConc3_Temp)
+                            retVcTemp = rConc3_Temp;
 
                         if (bRunFlag == false || gv.Analysis.sAnalysisDesignFlag == "ANALYZ")
                         {
