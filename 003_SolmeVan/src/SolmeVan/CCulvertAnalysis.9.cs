@@ -385,16 +385,16 @@ namespace SolmeVan {
                                 gv.Results.rMlsSumUnfLFD[index2] = c1 * gv.Results.rMlsUnfTenth[5 + I5];
                             }
 
-                            if (c1 * gv.Results.rMlsUnfTenth[4 + indexOffset] > c1 * gv.Results.rMlsUnfTenth[5 + indexOffset]) {
-                                gv.Results.rMlsSumUnfLFD[index3] = c1 * gv.Results.rMlsUnfTenth[5 + indexOffset];
+                            if (c1 * gv.Results.rMlsUnfTenth[4 + I5] > c1 * gv.Results.rMlsUnfTenth[5 + I5]) {
+                                gv.Results.rMlsSumUnfLFD[index3] = c1 * gv.Results.rMlsUnfTenth[5 + I5];
                             }
 
                             if (gv.Results.rMawSumUnfLFD[index2] < c1 * gv.Results.rMawUnfTenth[5 + I5]) {
                                 gv.Results.rMawSumUnfLFD[index2] = c1 * gv.Results.rMawUnfTenth[5 + I5];
                             }
 
-                            if (c1 * gv.Results.rMawUnfTenth[4 + indexOffset] > c1 * gv.Results.rMawUnfTenth[5 + indexOffset]) {
-                                gv.Results.rMawSumUnfLFD[index3] = c1 * gv.Results.rMawUnfTenth[5 + indexOffset];
+                            if (c1 * gv.Results.rMawUnfTenth[4 + I5] > c1 * gv.Results.rMawUnfTenth[5 + I5]) {
+                                gv.Results.rMawSumUnfLFD[index3] = c1 * gv.Results.rMawUnfTenth[5 + I5];
                             }
 
                             if (gv.Results.rMllnegUnfTenth[4 + indexOffset] > gv.Results.rMllnegUnfTenth[5 + indexOffset]) {
