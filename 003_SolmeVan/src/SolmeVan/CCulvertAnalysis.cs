@@ -347,7 +347,7 @@ namespace SolmeVan
                         // 0.80, f'c 5000, εcu 0.003, Es 29000000 and fy 60000 give about 0.0335.
                         // CHBDC adds the φc and φs resistance factors.
                         if (oCulvertData.IsSpecificationCHBDC())
-                            gv.Steel.rBalSteelRatio = gv.AnalysisModel.rAlpha1 * oCulvertData.m_rResistanceFactorConcreteCHBDC * gv.AnalysisModel.rBeta1 * gv.Conc.rFc * gv.Conc.rEcu * gv.Steel.rEs / (gv.AnalysisModel.rAlpha1 * oCulvertData.m_rResistanceFactorSteelCHBDC * gv.Steel.rFyRebar) / (gv.Conc.rEcu * gv.Steel.rEs + oCulvertData.m_rResistanceFactorSteelCHBDC * gv.Steel.rFyRebar);
+                            gv.Steel.rBalSteelRatio = gv.AnalysisModel.rAlpha1 * oCulvertData.m_rResistanceFactorConcreteCHBDC * gv.AnalysisModel.rBeta1 * gv.Conc.rFc * gv.Conc.rEcu * gv.Steel.rEs / (oCulvertData.m_rResistanceFactorSteelCHBDC * gv.Steel.rFyRebar) / (gv.Conc.rEcu * gv.Steel.rEs + oCulvertData.m_rResistanceFactorSteelCHBDC * gv.Steel.rFyRebar);
                         else
                             gv.Steel.rBalSteelRatio = gv.Conc.rAlpha1 * gv.AnalysisModel.rBeta1 * gv.Conc.rFc * gv.Conc.rEcu * gv.Steel.rEs / gv.Steel.rFyRebar / (gv.Conc.rEcu * gv.Steel.rEs + gv.Steel.rFyRebar);
 
@@ -434,7 +434,7 @@ namespace SolmeVan
                     oCulvert.LRFD4_6_2_10_4_EdgeBeamReqd = true;
 
                 // 12.14.5.4
-                if (gv.AnalysisModel.rCalcTopThick < (oCulvertData.ClearSpan + 10.0) / 30.0)
+                if (gv.AnalysisModel.rCalcTopThick / 12 < (oCulvertData.ClearSpan + 10.0) / 30.0)
                     oCulvert.LRFD12_14_5_4ShearTransReqd = true;
                 else
                     oCulvert.LRFD12_14_5_4ShearTransReqd = false;
