@@ -1016,7 +1016,7 @@ namespace SolmeVan
                 else
                 {
                     double t1, t2;
-                    CHBDC_CSA_S6_06.Table_7_13(m_eInstallTypeVert, out t1, out t2, out val);
+                    CHBDC_CSA_S6_06.Table_7_13(m_eInstallTypeHorz, out t1, out t2, out val);
                 }
                 return val;
             }
@@ -1033,7 +1033,7 @@ namespace SolmeVan
                 else
                 {
                     double t1, t2;
-                    CHBDC_CSA_S6_06.Table_7_13(m_eInstallTypeVert, out t1, out val, out t2);
+                    CHBDC_CSA_S6_06.Table_7_13(m_eInstallTypeHorz, out t1, out val, out t2);
                 }
                 return val;
             }
@@ -2823,6 +2823,8 @@ namespace SolmeVan
 
                 #region v3.3
                 bw.Write((double)m_rSurchargeDepth);
+                bw.Write((bool)(m_bLimitDistributionWidthToCulvertLengthFillLessThanTwoFeet ?? (m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.AllFillDepths || m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.FillsLessThan2ft)));
+                bw.Write((bool)(m_bLimitDistributionWidthToCulvertLengthFillGreaterThanTwoFeet ?? (m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.AllFillDepths || m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.FillsGreaterThan2ft)));
                 bw.Write((int)m_iMaxNumberOfLanes);
                 bw.Write((bool)m_bDesignMaxNumberOfLanes);
                 #endregion
@@ -2905,6 +2907,7 @@ namespace SolmeVan
 
                 #region v4.2
                 bw.Write((bool)m_bAlwaysIncludeDistSteel);
+                bw.Write((bool)(m_bCombineAxleOverlaps ?? (m_eLongitudinalAxleDistribution != LiveLoadDistributionCombinationMethods.DoNotCombine)));
                 bw.Write((double)m_rAggregateMaximumSize);
                 bw.Write((double)m_rCoverInteriorBot);
                 bw.Write((double)m_rAsMaxUsedInVcCalcs);

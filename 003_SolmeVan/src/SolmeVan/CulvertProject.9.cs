@@ -142,6 +142,8 @@ namespace SolmeVan
                 bw.Write(m_bDisplayVariableDepthResults);
 
                 bw.Write((double)m_rSurchargeDepth);
+                bw.Write(m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.AllFillDepths || m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.FillsLessThan2ft);
+                bw.Write(m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.AllFillDepths || m_eLiveLoadDistributionLimit == LimitLLDistributionToCulvertLengthOptions.FillsGreaterThan2ft);
                 bw.Write(m_iMaxNumberOfLanes);
                 bw.Write(m_bDesignMaxNumberOfLanes);
 
@@ -227,6 +229,7 @@ namespace SolmeVan
                 } // end shear steel zone writing.
 
                 bw.Write(m_bAlwaysIncludeDistSteel);
+                bw.Write(m_bCombineAxleOverlaps ?? (m_eLongitudinalAxleDistribution != LiveLoadDistributionCombinationMethods.DoNotCombine));
                 bw.Write((double)m_rAggregateMaximumSize);
                 bw.Write((double)m_rCoverInteriorBot);
                 bw.Write((double)m_rAsMaxUsedInVcCalcs);
