@@ -339,7 +339,7 @@ namespace SolmeVan.Critical_Sections
 			bool includeTopCornerBars = (bool)oCulvertData.IncludeTopCornerBars;
 
 			if (iCurrMem == 1)
-				return CalculateDs_ExtWalls(oCulvertData.ReinforcementType, iCritSec, oCulvertData.Reinforcement.SpecType, gv.AnalysisModel.rCalcExtThick, gv.Conc.rCoverExt, gv.Conc.rCoverInt, gv.Steel.hafbar, oCulvertData.ClearHeight, oCulvertData.IncludeBottomCornerBars, oCulvertData.IncludeTopCornerBars, ref gv.Steel.iMasterRebarSizeList, ref gv.Steel.rMasterRebarSpacingList);
+				return CalculateDs_ExtWalls(oCulvertData.ReinforcementType, iCritSec, oCulvertData.Reinforcement.SpecType, gv.AnalysisModel.rCalcExtThick, gv.Conc.rCoverExt, gv.Conc.rCoverInt, gv.Steel.hafbar, oCulvertData.ClearHeight, includeBottomCornerBars, includeTopCornerBars, ref gv.Steel.iMasterRebarSizeList, ref gv.Steel.rMasterRebarSpacingList);
 			else if (iCurrMem == 2)
 				return CalculateDs_ExtTopSlab(location, iCritSec, includeHaunches, oCulvertData, includeTopCornerBars, gv);
 			else if (iCurrMem == 3)
