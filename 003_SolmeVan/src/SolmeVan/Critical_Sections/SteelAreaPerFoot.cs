@@ -335,9 +335,8 @@ namespace SolmeVan.Critical_Sections
 
             // Extra[1, 3] = CenterBottomSteel                ' Bottom Steel, Center, Inside Face        ************************** "B" or "E" *************************************
             rTempIndex = CCulvertAnalysis.IndexIntoCriticalSectionArray(iCurrMem, 3);
-            // The A400 area is gated here on spacing index 4, while the other A400 sections are
-            // gated on index 5.
-            if (gv.Steel.rMasterRebarSpacingList[4] > 0) // "E", A400
+            // The A400 area is gated here on spacing index 5, as the other A400 sections are.
+            if (gv.Steel.rMasterRebarSpacingList[5] > 0) // "E", A400
                 rTempSteelAreaPerFt[rTempIndex] = oCulvertData.CalculateAreaPerFtMesh(BarList.A400, gv.Steel.iMasterRebarSizeList, gv.Steel.rMasterRebarSpacingList);
 
             // Extra[1, 4] = CorBottomSteel                      'Bottom Steel, Exte Corner, Inside Face       ************************** "F", "A" or "E" ***************************
