@@ -1015,7 +1015,7 @@ namespace SolmeVan
                     // When the horizontal installation type is not UserDefined, the factor comes
                     // from the Table_7_13 lookup, which returns three values through out
                     // parameters. This getter keeps only the third one and discards the first two.
-                    Table_7_13(m_eInstallTypeVert, out double Fv_max, out double Fv_min, out arching);
+                    Table_7_13(m_eInstallTypeHorz, out double Fv_max, out double Fv_min, out arching);
                 }
                 return arching;
             }
@@ -1036,7 +1036,7 @@ namespace SolmeVan
                     // Same lookup as the Max getter, but this getter keeps the second out value
                     // and discards the first and third. If the lookup's parameter order changes,
                     // both getters must change together, or the min and max silently swap.
-                    Table_7_13(m_eInstallTypeVert, out double Fv_max, out arching, out double Fh_max);
+                    Table_7_13(m_eInstallTypeHorz, out double Fv_max, out arching, out double Fh_max);
                 }
                 return arching;
             }
