@@ -475,16 +475,16 @@ namespace SolmeVan.Culvert_Loads
                     // Every base node gets a downward vertical load, which is also added to the
                     // top slab total.
                     double Multiply = -1;
-                    DL.NodalLoads[Node, 1] = Multiply * CulvertData.InvertedLoads.DC.VerticalMag;
+                    DL.NodalLoads[Node, 1] = Multiply * CulvertData.InvertedLoads.DC.VerticalMag / 1000;
                     BottomSlabLoad += CulvertData.InvertedLoads.DC.VerticalMag;
                     // The horizontal load is opposite at the two end nodes and zero at interior
                     // nodes.
                     Multiply = GetHorizontalLoadDirection(Node, FirstNode, LastNode);
-                    DL.NodalLoads[Node, 0] = Multiply * CulvertData.InvertedLoads.DC.HorizontalMag;
+                    DL.NodalLoads[Node, 0] = Multiply * CulvertData.InvertedLoads.DC.HorizontalMag / 1000;
 
                     // create eccentricity
                     if (Node == FirstNode || Node == LastNode)
-                        DL.NodalLoads[Node, 5] = Multiply * CulvertData.InvertedLoads.DC.VerticalMag * CulvertData.InvertedLoads.DC.Eccentricity;
+                        DL.NodalLoads[Node, 5] = Multiply * CulvertData.InvertedLoads.DC.VerticalMag * CulvertData.InvertedLoads.DC.Eccentricity / 1000;
                 }
             }
 

@@ -27,14 +27,14 @@ namespace SolmeVan.Culvert_Loads
                 foreach (int Node in Nodes)
                 {
                     double Multiply = -1;
-                    DL.NodalLoads[Node, 1] = Multiply * CulvertData.InvertedLoads.LL.VerticalMag;
+                    DL.NodalLoads[Node, 1] = Multiply * CulvertData.InvertedLoads.LL.VerticalMag / 1000;
                     BottomSlabLoad += CulvertData.InvertedLoads.LL.VerticalMag;
                     Multiply = DeadLoad.GetHorizontalLoadDirection(Node, FirstNode, LastNode);
-                    DL.NodalLoads[Node, 0] = Multiply * CulvertData.InvertedLoads.LL.HorizontalMag;
+                    DL.NodalLoads[Node, 0] = Multiply * CulvertData.InvertedLoads.LL.HorizontalMag / 1000;
 
                     // create eccentricity
                     if (Node == FirstNode || Node == LastNode)
-                        DL.NodalLoads[Node, 5] = Multiply * CulvertData.InvertedLoads.LL.VerticalMag * CulvertData.InvertedLoads.LL.Eccentricity;
+                        DL.NodalLoads[Node, 5] = Multiply * CulvertData.InvertedLoads.LL.VerticalMag * CulvertData.InvertedLoads.LL.Eccentricity / 1000;
                 }
             }
             
