@@ -73,8 +73,8 @@ namespace SolmeVan.Culvert_Loads
         }
 
         /// <summary>
-        /// Each segment contributes its start magnitude × covered length, placed at the segment
-        /// midpoint. Example: fractions 0.2 to 0.6 with magnitude 0.5 on a member 120 long give 24.
+        /// Each segment contributes its average magnitude × covered length, placed at the trapezoid
+        /// centroid. Example: fractions 0.2 to 0.6 with magnitude 0.5 on a member 120 long give 24.
         /// </summary>
         private static bool DetermineCentroidAndMagnitudeOfAppliedTrapezoidalLoad(SAC2.AnalysisStaticLoads Loads, 
                                                                                   SAC2.InputData Model, 
@@ -108,7 +108,9 @@ namespace SolmeVan.Culvert_Loads
                         double dx = Loads.mem.local.Trapezoidal.Y[x][y + 2] - Loads.mem.local.Trapezoidal.Y[x][y];
                         
                         // this is a running collector of the magnitude
-                        double hyp = Loads.mem.local.Trapezoidal.Y[x][y + 1] * dx * memLength;
+                        double w1 = Loads.mem.local.Trapezoidal.Y[x][y + 1];
+                        double w2 = Loads.mem.local.Trapezoidal.Y[x][y + 3];
+                        double hyp = (w1 + w2) / 2 * dx * memLength;
                         magnitude += hyp;
 
                         // the only way to find the centroid is how far the load is from the start
@@ -119,6 +121,8 @@ namespace SolmeVan.Culvert_Loads
                         double StartLocation = Loads.mem.local.Trapezoidal.Y[x][y] * memLength + start;
                         double EndLocation = Loads.mem.local.Trapezoidal.Y[x][y + 2] * memLength + start;
                         double Foo = (EndLocation - StartLocation) / 2 + StartLocation;
+                        if (w1 + w2 != 0)
+                            Foo = StartLocation + (EndLocation - StartLocation) * (w1 + 2 * w2) / (3 * (w1 + w2));
 
                         // so the centroid should be $ cen = \frac{ \sum cen_{xi} M_i}{\sum M_i}$
                         centroid += Foo * hyp;
