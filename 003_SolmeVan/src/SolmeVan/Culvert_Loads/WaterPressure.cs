@@ -617,7 +617,7 @@ namespace SolmeVan.Culvert_Loads
                 {
                     if (culvertData.CulvertDesignType != CulvertDesignTypes.Inverted_Three_Sided)
                         BottomSlabArea = (2 * (culvertData.ExteriorWallThickness / 12)) * culvertData.Length
-                            + (2 * (culvertData.InteriorWallThickness / 12)) * culvertData.Length * (culvertData.NumberOfBoxes - 1); //side footprints                     
+                            + (culvertData.InteriorWallThickness / 12) * culvertData.Length * (culvertData.NumberOfBoxes - 1); //side footprints                     
                     else
                     {
                         BottomSlab = (culvertData.Length) * (culvertData.TopSlabThickness / 12) * GrossCulvertWidth;
