@@ -183,18 +183,18 @@ namespace SolmeVan.Culvert_Loads
                     double VertDirection = -1;
                     // NodalLoads columns are 0 horizontal, 1 vertical and 5 moment. Each node adds
                     // VerticalMag to AdjustedLoad.
-                    Load.NodalLoads[node, 1] = VertDirection * CulvertData.InvertedLoads.DW.VerticalMag;
+                    Load.NodalLoads[node, 1] = VertDirection * CulvertData.InvertedLoads.DW.VerticalMag / 1000.0;
                     AdjustedLoad += CulvertData.InvertedLoads.DW.VerticalMag;
 
                     //Applies horizontal direction loads
                     VertDirection = DeadLoad.GetHorizontalLoadDirection(node, LeftWallNode, RightWallNode);
                     // The variable now holds the horizontal sign, and the end-node moment V × e
                     // also takes that sign.
-                    Load.NodalLoads[node, 0] = VertDirection * CulvertData.InvertedLoads.DW.HorizontalMag;
+                    Load.NodalLoads[node, 0] = VertDirection * CulvertData.InvertedLoads.DW.HorizontalMag / 1000.0;
 
                     //Applies the moment from the eccentricity of the load
                     if (node == LeftWallNode || node == RightWallNode)
-                        Load.NodalLoads[node, 5] = VertDirection * CulvertData.InvertedLoads.DW.VerticalMag * CulvertData.InvertedLoads.DW.Eccentricity;
+                        Load.NodalLoads[node, 5] = VertDirection * CulvertData.InvertedLoads.DW.VerticalMag * CulvertData.InvertedLoads.DW.Eccentricity / 1000.0;
                 }
             }
 
