@@ -338,7 +338,7 @@ namespace SolmeVan
                     dLoadModifier = gv.Fill.rSoilPressRatio;
 
                 if (gv.Results.rMwpUnfTenth[index11] >= 0.0)
-                    dGroundWaterMod = 1.0;
+                    dGroundWaterMod = 0.0;
 
                 gv.Results.fmomn[index11] = gv.Results.rMdlUnfTenth[index11] + gv.Results.rMevUnfTenth[index11] +
                                                                       gv.Results.rMdwUnfTenth[index11] + dLoadModifier * gv.Results.rMspUnfTenth[index11] + dLoadModifier * gv.Results.rMlsUnfTenth[index11] +
