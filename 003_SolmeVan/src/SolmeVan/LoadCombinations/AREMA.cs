@@ -378,7 +378,7 @@ namespace SolmeVan.LoadCombinations
             if (gv.Results.rMspUnfTenth[index11] + gv.Results.rMlsUnfTenth[index11] >= 0)
                 f = gv.Fill.rSoilPressRatio;
             if (gv.Results.rMwpUnfTenth[index11] >= 0)
-                b = 1;
+                b = 0;
             gv.Results.fmomn[index11] = gv.Results.rMdlUnfTenth[index11] + gv.Results.rMevUnfTenth[index11] + gv.Results.rMdwUnfTenth[index11] + f * gv.Results.rMspUnfTenth[index11] + f * gv.Results.rMlsUnfTenth[index11] + b * gv.Results.rMwpUnfTenth[index11] + gv.Results.rMllnegUnfTenth[index12];
             gv.Results.fpldn[index11] = gv.Results.rPdlUnfTenth[index11] + gv.Results.rPevUnfTenth[index11] + gv.Results.rPdwUnfTenth[index11] + f * gv.Results.rPspUnfTenth[index11] + f * gv.Results.rPlsUnfTenth[index11] + b * gv.Results.rPwpUnfTenth[index11] + gv.Results.rPllnegUnfTenth[index12];
             gv.Results.xmomn[index11] = gv.Results.fmomn[index11];
