@@ -462,7 +462,7 @@ namespace SolmeVan.LoadCombinations
                 EHlocal = System.Math.Abs(gv.Results.rMevUnfTenth[index]);
                 SMlocal = System.Math.Abs(gv.Results.rMspUnfTenth[index]);
                 LLlocalpos = System.Math.Abs(gv.Results.rMllposUnfTenth[index12]);
-                LLlocalneg = System.Math.Abs(gv.Results.rMllposUnfTenth[index12]);
+                LLlocalneg = System.Math.Abs(gv.Results.rMllnegUnfTenth[index12]);
 
                 (double fmomn, double fmomp) = MaxVerticalMaxOutwardLimitState(gv,
                     DClocal, DWlocal, WAlocal, SMlocal, EHlocal, LLlocalpos, LLlocalneg, LLLF, EParth);
@@ -654,7 +654,7 @@ namespace SolmeVan.LoadCombinations
                 else LSlocal = System.Math.Abs(gv.Results.rMlsUnfTenth[index]);
 
                 LLlocalpos = System.Math.Abs(gv.Results.rMllposUnfTenth[index12]);
-                LLlocalneg = System.Math.Abs(gv.Results.rMllposUnfTenth[index12]);
+                LLlocalneg = System.Math.Abs(gv.Results.rMllnegUnfTenth[index12]);
                 EVlocal = System.Math.Abs(gv.Results.rMevUnfTenth[index]);
                 EHlocal = System.Math.Abs(gv.Results.rMspUnfTenth[index]);
 
