@@ -78,7 +78,7 @@ namespace SolmeVan.LoadRating
                     if ((iCurrMem == 1) && (iCritSec == 1) && oCulvertData.BottomSlabSupport == BottomSlabSupportTypes.NoBottomSlabPinnedSupports)
                         rOperRatingMom = rInvRatingMom = 0.0F;
                 }
-                if (System.Math.Abs(gv.Results.rMllSumUnfSLD[iCritSecArrayPosition]) > 0.00001)      //  make sure a combination has been selected
+                if (System.Math.Abs(gv.Results.rVllSumUnfSLD[iCritSecArrayPosition]) > 0.00001)      //  make sure a combination has been selected
                 {
                     //  Set rating to minimum value [ Muallow - abs(1.0*Md1 + 1.0*Ms + 1.0*Mll)]/[Mll]
                     rInvRatingShr = (rShear_Inventory - System.Math.Abs(gv.Results.rVnonllSumUnfSLD[iCritSecArrayPosition])) /
