@@ -154,6 +154,7 @@ namespace SolmeVan
             Dictionary<int, List<List<double[]>>> AxialForces;
             CalculateNonSymmetricIntermediateResults(10, CulvertData, CulvertAnalysis, CulvertModel, false, inputLoads, Results, out AxialForces, out Shear, out Moment);
             DeleteInvalidPoints(10.0, ref Shear, ref Moment);
+            DeleteInvalidPoints(10.0, ref AxialForces, ref AxialForces);
 
             for (int SACmem = 1; SACmem <= 7; SACmem++)
             {
@@ -485,13 +486,13 @@ namespace SolmeVan
                         }
                     }
 
-                    int id_localPoint = inputLoads.mem.local.Point.Pointer[id_mem, 1];
+                    int id_localPoint = inputLoads.mem.local.Pointer[id_mem, 2];
                     if (id_localPoint > -1)
                     {
                         int id_point = inputLoads.mem.local.Point.Pointer[id_localPoint, 1];
                         if (id_point > -1)
                         {
-                            var localValue = inputLoads.mem.local.Point.Y[id_localPoint];
+                            var localValue = inputLoads.mem.local.Point.Y[id_point];
                             // Point loads are stored as {position, magnitude} pairs, so the array
                             // length must be even.
                             for (int a = 0; a < localValue.Count(); a += 2)
@@ -575,7 +576,7 @@ namespace SolmeVan
                             for (int a = 0; a < globalValue.Count(); a += 2)
                             {
                                 Load t;
-                                t.loadValues = new[] { globalValue[a], globalValue[a + 1] };
+                                t.loadValues = new[] { globalValue[a], -globalValue[a + 1] };
                                 t.loadType = LoadType.Point;
                                 loads.Add(t);
                             }
