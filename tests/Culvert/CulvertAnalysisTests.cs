@@ -95,6 +95,19 @@ namespace SolmeVan.Tests.Culvert
             Assert.Equal("No design solution found.\nUnable to determine rebar size/spacing for design.\nRebar spacing too large.", message);
         }
 
+        /// <summary>
+        /// A precast box longer than 60 ft keeps its longitudinal bars in one piece of the box's length.
+        /// </summary>
+        [Fact]
+        public void PrecastBoxLongerThan60Ft_GetsOnePieceLongitudinalBars()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.DesignMode);
+            cp.Length = 62;
+            var run = CulvertRun.Analyse(cp, out _);
+            CBarMark c100 = run.project.BarSchedule.m_oBarMark.Cast<CBarMark>().Single(m => m.Mark == "C100");
+            Assert.Equal(62 * 12 - 1, c100.Length, 0.5);
+        }
+
         [Fact]
         public void LaneGroundReaction_ComesFromTheLaneShear()
         {

@@ -483,7 +483,7 @@ namespace SolmeVan.Reinforcement
                 if (oCulvertData.CulvertType == CulvertTypes.Precast)
                     lensicb = gv.AnalysisModel.rCLLengthIn - 1.0;
 
-                if (lensicb > 720.0)
+                if (lensicb > 720.0 && oCulvertData.CulvertType != CulvertTypes.Precast)
                 {
                     nc++;
                 }
@@ -2055,7 +2055,7 @@ namespace SolmeVan.Reinforcement
                 // Bars stop once the horizontal leg drops under 22 in.
                 while (hleg >= 22.0)
                 {
-                    General.ConvertLengthtoFeetInch(gv.Steel.legh[0], ref ibgl1, ref ibin1);
+                    General.ConvertLengthtoFeetInch(hleg, ref ibgl1, ref ibin1);
                     General.ConvertLengthtoFeetInch(gv.Steel.legv[0], ref igvl1feet, ref igvl1in);
                     gi = hleg + gv.Steel.legv[0];
                     General.ConvertLengthtoFeetInch(gi, ref gv.Steel.lensf, ref gv.Steel.lensi);
@@ -2217,7 +2217,7 @@ namespace SolmeVan.Reinforcement
                     double hleg = gv.Steel.legh[1] - step;
                     while (hleg >= 22.0)
                     {
-                        General.ConvertLengthtoFeetInch(gv.Steel.legh[1], ref ibgl1, ref ibin1);
+                        General.ConvertLengthtoFeetInch(hleg, ref ibgl1, ref ibin1);
                         General.ConvertLengthtoFeetInch(gv.Steel.legv[1], ref igvl1feet, ref igvl1in);
                         gi = hleg + gv.Steel.legv[1];
                         General.ConvertLengthtoFeetInch(gi, ref gv.Steel.lensf, ref gv.Steel.lensi);
