@@ -420,9 +420,9 @@ namespace SolmeVan.Reinforcement
                 // reduction for mesh.
                 num14 = gv.Steel.rMasterRebarSpacingList[gv.Steel.k - 1];
                 // A stored spacing above 100 carries an offset of 100 and marks a count of 2. That
-                // count multiplies the mesh area in the older smooth-mesh formula. A spacing of
+                // count multiplies the mesh area in both smooth-mesh formulas. A spacing of
                 // zero or less becomes 0.01 so the divisions stay finite, and its count of 0 makes
-                // that formula yield zero.
+                // those formulas yield zero.
                 if (num14 > 100.0)
                 {
                     num14 -= 100.0;
@@ -499,9 +499,9 @@ namespace SolmeVan.Reinforcement
                     }
                     else
                     {
-                        // Unlike the older formula below, this one does not multiply by the count
-                        // num. num14 is used directly as the divisor.
-                        gv.Steel.rLd = 8.5 * ((ReinforcementLibrary.MeshArea(gv.Steel.iMasterRebarSizeList[gv.Steel.k - 1], specType) / num14)) * (num4 / (gv.Conc.rConcDensModFactor * Math.Sqrt(num5)));
+                        // As in the older formula below, the count num scales the wire area and
+                        // num14 is the divisor.
+                        gv.Steel.rLd = 8.5 * ((num * ReinforcementLibrary.MeshArea(gv.Steel.iMasterRebarSizeList[gv.Steel.k - 1], specType) / num14)) * (num4 / (gv.Conc.rConcDensModFactor * Math.Sqrt(num5)));
                         // The splice is at least the largest of 1.5 × rLd, cross-wire spacing + 2
                         // in, and 6 in. It uses rLd before the minimums below raise it.
                         gv.Steel.rClassCSpliceLength = Math.Max(Math.Max(1.5 * gv.Steel.rLd, 2.0 + oCulvertData.MaxCrossWireSpacing), 6.0);
