@@ -233,7 +233,7 @@ namespace SolmeVan
             // keep the same sign.
             axial[0] = (Math.Abs(NegAxial[0]) > Math.Abs(PosAxial[0])) ? -NegAxial[0] : -PosAxial[0];
             axial[1] = (project.NumberOfBoxes == 1) ? axial[0] : ((Math.Abs(NegAxial[24]) > Math.Abs(PosAxial[24])) ? -NegAxial[24] : -PosAxial[24]);
-            axial[2] = (project.NumberOfBoxes == 2) ? axial[0] : ((project.NumberOfBoxes == 3) ? axial[1] : ReturnLargerMagnitude(NegAxial[48], PosAxial[48]));
+            axial[2] = (project.NumberOfBoxes == 2) ? axial[0] : ((project.NumberOfBoxes == 3) ? axial[1] : ((Math.Abs(NegAxial[48]) > Math.Abs(PosAxial[48])) ? -NegAxial[48] : -PosAxial[48]));
             axial[3] = (project.NumberOfBoxes == 3) ? axial[0] : axial[1];
             axial[4] = axial[0];
             int size = BottomOfWallNodes.Count();
