@@ -104,7 +104,7 @@ namespace SolmeVan
                 if (m_oCulvertData.IsSpecificationLRFD())
                     txtExposureFactorUserDefined.Text = "1.00";
                 else
-                    txtExposureFactorUserDefined.Text = "170.00";
+                    txtExposureFactorUserDefined.Text = oUnits.dKinKnmm(170, 2);
             }
         }
 
@@ -119,7 +119,7 @@ namespace SolmeVan
                 if (m_oCulvertData.IsSpecificationLRFD())
                     txtExposureFactorUserDefined.Text = "0.75";
                 else
-                    txtExposureFactorUserDefined.Text = "130.00";
+                    txtExposureFactorUserDefined.Text = oUnits.dKinKnmm(130, 2);
             }
         }
 
@@ -133,7 +133,7 @@ namespace SolmeVan
                 if (m_oCulvertData.IsSpecificationLRFD())
                     txtExposureFactorUserDefined.Text = m_oCulvertData.ExposureFactorUserDefinedValueLRFD.ToString("f2");
                 else
-                    txtExposureFactorUserDefined.Text = m_oCulvertData.ExposureFactorUserDefinedValueSTND.ToString("f2");
+                    txtExposureFactorUserDefined.Text = oUnits.dKinKnmm(m_oCulvertData.ExposureFactorUserDefinedValueSTND, 2);
             }
         }
 
@@ -578,8 +578,8 @@ namespace SolmeVan
             else if (m_oCulvertData.ExposureFactorType == ExposureFactorTypes.UserDefined)
             {
                 // The text is set again after Checked. If the radio was already checked, its
-                // handler did not fire. For non-LRFD specs, this also replaces the handler's plain
-                // text with the unit-converted value.
+                // handler did not fire. For non-LRFD specs, the value is shown unit-converted, as
+                // the handler does.
                 radExposureFactorUserDefined.Checked = true;
                 if (m_oCulvertData.IsSpecificationLRFD())
                     txtExposureFactorUserDefined.Text = m_oCulvertData.ExposureFactorUserDefinedValueLRFD.ToString("f2");
