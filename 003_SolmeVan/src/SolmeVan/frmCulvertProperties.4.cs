@@ -394,8 +394,8 @@ namespace SolmeVan
         }
         /// <summary>
         /// The indices follow the item order filled by SetWallJointProperties, so that method must
-        /// have filled the combo first. Only Top, Bottom and Other get their own index; every other
-        /// location selects index 0.
+        /// have filled the combo first. Only Top, Bottom, Top and Bottom, and Other get their own
+        /// index; every other location selects index 0.
         /// </summary>
         void SetWallJointRadioButtons()
         {
@@ -408,6 +408,12 @@ namespace SolmeVan
             else if (m_oCulvertData.WallJointLocation == WallJointLocations.Bottom)
             {
                 cmbJointLocation.SelectedIndex = 2;
+                this.txtJointLoc.Visible = false;
+                this.label35.Visible = false;
+            }
+            else if (m_oCulvertData.WallJointLocation == WallJointLocations.TopAndBottom)
+            {
+                cmbJointLocation.SelectedIndex = 4;
                 this.txtJointLoc.Visible = false;
                 this.label35.Visible = false;
             }
