@@ -158,15 +158,15 @@ namespace SolmeVan
 				if (m_oCulvertData.IsSpecificationCHBDC())
 				{
 					fElasticity = (3000f * m_oCulvertData.ConcreteStrength_Top.KSI_MPA().Sqrt() + 6900); // in MPa
-					fElasticity *= (m_oCulvertData.ConcreteDensity_Top.KCF_KGPM3() / 2300f).Power(1.5f);
+					fElasticity *= (m_oCulvertData.ConcreteDensityEc_Top.KCF_KGPM3() / 2300f).Power(1.5f);
 				}
 				else if (m_oCulvertData.IsSpecificationLRFD7thorLater())
 				{
-					fElasticity = 120000f * (float)Math.Pow(m_oCulvertData.ConcreteDensity_Top, 2) * (float)Math.Pow(m_oCulvertData.ConcreteStrength_Top, 0.33);
+					fElasticity = 120000f * (float)Math.Pow(m_oCulvertData.ConcreteDensityEc_Top, 2) * (float)Math.Pow(m_oCulvertData.ConcreteStrength_Top, 0.33);
 				}
 				else
 				{
-					fElasticity = 33000f * (float)Math.Pow(m_oCulvertData.ConcreteDensity_Top, 1.5) * (float)Math.Pow(m_oCulvertData.ConcreteStrength_Top, 0.5);
+					fElasticity = 33000f * (float)Math.Pow(m_oCulvertData.ConcreteDensityEc_Top, 1.5) * (float)Math.Pow(m_oCulvertData.ConcreteStrength_Top, 0.5);
 				}
 
 				txtConcreteElasticity2.Text = fElasticity.ToString("f0");
