@@ -492,7 +492,7 @@ namespace SolmeVan
 				}
 
 				lblFillDepth.Text = "Fill Depth:";
-				txtFillDepth.Text = Renledex.FloatExtensionMethods.ToFormattedString(m_oCulvertData.MaxFillDepth, "f2", Renledex.Units.Length.ft, uLength, "");
+				txtFillDepth.Text = Renledex.FloatExtensionMethods.ToFormattedString(m_oCulvertData.FillDepth, "f2", Renledex.Units.Length.ft, uLength, "");
 
 				lblMinFillDepth.Enabled = false;
 				txtMinFillDepth.Enabled = false;
@@ -607,7 +607,7 @@ namespace SolmeVan
 				txtMinFillDepth.Text = "0.00";
 				txtFillDepthIncrement.Text = "0.00";
 				// Unchecking raises CheckedChanged only if the box was checked. That handler
-				// updates the model and rewrites txtFillDepth from MaxFillDepth, so the fill depth
+				// updates the model and rewrites txtFillDepth from FillDepth, so the fill depth
 				// is zeroed on the next line, after this one, for the zero to stick.
 				chkUseRangeOfFillDepths.Checked = false;
 				txtFillDepth.Text = "0.00";
