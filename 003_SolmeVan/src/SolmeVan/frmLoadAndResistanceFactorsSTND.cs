@@ -249,6 +249,17 @@ namespace SolmeVan
 			txtLoadFactorsBetaD.ForeColor = SetTextColor(txtLoadFactorsBetaD.Text, m_oCulvertData.LoadFactorBetaD);
 		}
 
+		private void txtLoadFactorsBeta1A_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		{
+			CTextEdit.EditPositiveReal(e, txtLoadFactorsBeta1A.Text, txtLoadFactorsBeta1A.SelectedText);
+		}
+
+		private void txtLoadFactorsBeta1A_Leave(object sender, System.EventArgs e)
+		{
+			CTextEdit.ControlLeave(txtLoadFactorsBeta1A, FieldTypes.Real, 3);
+			txtLoadFactorsBeta1A.ForeColor = SetTextColor(txtLoadFactorsBeta1A.Text, m_oCulvertData.LoadFactorGamma1A);
+		}
+
 		private void txtBetaLGroupI_Enter(object sender, System.EventArgs e)
 		{
 			CTextEdit.ControlEnter(txtBetaLGroupI);
@@ -398,6 +409,8 @@ namespace SolmeVan
             this.txtLoadFactorsBeta1A.Name = "txtLoadFactorsBeta1A";
             this.txtLoadFactorsBeta1A.Size = new System.Drawing.Size(92, 22);
             this.txtLoadFactorsBeta1A.TabIndex = 36;
+            this.txtLoadFactorsBeta1A.Leave += new System.EventHandler(this.txtLoadFactorsBeta1A_Leave);
+            this.txtLoadFactorsBeta1A.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtLoadFactorsBeta1A_KeyPress);
             // 
             // lblBeta1A
             // 
