@@ -309,6 +309,11 @@ namespace SolmeVan
             // StartProgram returns false, the application exits.
             m_bNewFile = true;
             this.Close();
+            if (!this.IsDisposed && this.Visible)
+            {
+                m_bNewFile = false;
+                return;
+            }
             if (!Program.StartProgram(null))
             {
                 System.Windows.Forms.Application.Exit();
