@@ -577,6 +577,7 @@ namespace SolmeVan
                         {
                             MdiChildren[i].ShowInTaskbar = true;
                             MdiChildren[i].Enabled = enabled;
+                            MdiChildren[i].Visible = true;
 
                             return;
                         }
