@@ -309,21 +309,24 @@ namespace SolmeVan
             if (frmProjectSettings.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // Resistance factors are reset only when the culvert type changes, so factors the
-                // user entered survive other project setting edits. Cast-in-place with a full
-                // bottom slab gets 1.0 for moment and 0.90 for shear. Other cast-in-place cases
-                // get 0.95 and 0.90.
+                // user entered survive other project setting edits. Outside the Standard
+                // specification, cast-in-place with a full bottom slab gets 1.0 for moment and
+                // 0.90 for shear, and other cast-in-place cases get 0.95 and 0.90. Under the
+                // Standard specification, cast-in-place gets 0.90 and 0.85.
                 if (m_oCulvertData.CulvertType != frmProjectSettings.CulvertDataObject.CulvertType)
                 {
                     // Update culvert type load and resistance factors
                     if (frmProjectSettings.CulvertDataObject.CulvertType == CulvertTypes.CastInPlace &&
-                        frmProjectSettings.CulvertDataObject.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab)
+                        frmProjectSettings.CulvertDataObject.BottomSlabSupport == BottomSlabSupportTypes.FullBottomSlab &&
+                        !frmProjectSettings.CulvertDataObject.IsSpecificationSTND())
                     {
                         // Cast-in-place with full bottom slab support
                         frmProjectSettings.CulvertDataObject.ResistanceFactorMoment = 1.0f;
                         frmProjectSettings.CulvertDataObject.ResistanceFactorShear = 0.90f;
                     }
                     else if (frmProjectSettings.CulvertDataObject.CulvertType == CulvertTypes.CastInPlace &&
-                     frmProjectSettings.CulvertDataObject.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab)
+                     frmProjectSettings.CulvertDataObject.BottomSlabSupport != BottomSlabSupportTypes.FullBottomSlab &&
+                     !frmProjectSettings.CulvertDataObject.IsSpecificationSTND())
                     {
                         // Cast-in-place with no bottom slab
                         frmProjectSettings.CulvertDataObject.ResistanceFactorMoment = 0.95f;
@@ -984,7 +987,7 @@ namespace SolmeVan
                 {
                     // The 3D view is closed rather than updated, and its tab pages are removed.
                     MdiChildren[i].Close();
-                    for(int k = 5; k < tabctrlMain.TabPages.Count; k++)
+                    for(int k = tabctrlMain.TabPages.Count - 1; k >= 5; k--)
                         tabctrlMain.TabPages.RemoveAt(k);
                 }
             }
