@@ -286,7 +286,7 @@ namespace SolmeVan
                 culvertalt.GetBottomSlabExteriorExposureFactor().SetValue(m_oCulvertData.ExposureFactor, (int)Abosys.PerUnitConversionType.PerUnitOfLength);
                 culvertalt.GetWallExteriorExposureFactor().SetValue(m_oCulvertData.ExposureFactor, (int)Abosys.PerUnitConversionType.PerUnitOfLength);
                 culvertalt.GetSurfaceInteriorExposureFactor().SetValue(m_oCulvertData.ExposureFactor, (int)Abosys.PerUnitConversionType.PerUnitOfLength);
-                if (m_oCulvertData.IsSpecificationLRFD5th() || m_oCulvertData.IsSpecificationLRFD6th() || m_oCulvertData.Specification == SpecificationTypes.LRFD7thEdition)
+                if (m_oCulvertData.IsSpecificationLRFD5th() || m_oCulvertData.IsSpecificationLRFD6th() || m_oCulvertData.Specification == SpecificationTypes.LRFD7thEdition || m_oCulvertData.Specification == SpecificationTypes.LRFD8thEdition || m_oCulvertData.Specification == SpecificationTypes.LRFD9thEdition)
                 {
                     culvertalt.GetDefaultAnalysisMethodType().SetCurrentTypeId(21703); //LRFD
                 }
@@ -877,6 +877,7 @@ namespace SolmeVan
 
                             ElreFen.IDoCulvertBarMarkDef mesh_bar_mark_v = barmarklist.Add();
                             int nBarMarkId = BELNETECWareCreateMeshBarMark(ref mesh_bar_mark_v, "A100", sheetZone_int_wall.HLegLenth, sheetZone_int_wall.Size, sheetZone_int_wall.Spacing, lReinf);
+                            GlobalVariables.Reinforcement.WWRSheetZone sheetZone_top_slab = sheetZone_int_wall;
 
                             foreach (GlobalVariables.Reinforcement.WWRSheetZone currSheetZone in m_oCulvertAnalysis.gv.Steel.SheetList)
                             {
@@ -886,6 +887,7 @@ namespace SolmeVan
 
                             ElreFen.IDoCulvertBarMarkDef mesh_bar_mark_h = barmarklist.Add();
                             int nBarMarkId2 = BELNETECWareCreateMeshBarMark(ref mesh_bar_mark_h, "A200", sheetZone_int_wall.HLegLenth, sheetZone_int_wall.Size, sheetZone_int_wall.Spacing, lReinf);
+                            GlobalVariables.Reinforcement.WWRSheetZone sheetZone_bot_slab = sheetZone_int_wall;
 
                             foreach (GlobalVariables.Reinforcement.WWRSheetZone currSheetZone in m_oCulvertAnalysis.gv.Steel.SheetList)
                             {
@@ -901,11 +903,11 @@ namespace SolmeVan
                                 //Horizontal bars
                                 ElreFen.IDoCulvdefRcboxSegReinprof reinprof = reinproflist.AddTopSlabBotBars();
                                 reinprof.SetBarMarkDefId(nBarMarkId);
-                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorTop, sheetZone_int_wall.Spacing, sheetZone_int_wall.HLegLenth / 2.0, i + 1, false);
+                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorTop, sheetZone_top_slab.Spacing, sheetZone_top_slab.HLegLenth / 2.0, i + 1, false);
 
                                 reinprof = reinproflist.AddBotSlabTopBars();
                                 reinprof.SetBarMarkDefId(nBarMarkId2);
-                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorBottom, sheetZone_int_wall.Spacing, sheetZone_int_wall.HLegLenth / 2.0, i + 1, false);
+                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorBottom, sheetZone_bot_slab.Spacing, sheetZone_bot_slab.HLegLenth / 2.0, i + 1, false);
 
                                 reinprof = reinproflist.AddWall();
                                 reinprof.SetBarMarkDefId(nBarMarkId3);
@@ -1274,7 +1276,7 @@ namespace SolmeVan
 
                             reinprof = reinproflist.AddBotSlabBotBars();
                             reinprof.SetBarMarkDefId(nBarMarkId2);
-                            BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverExteriorBottomSlab, sheetZone_West.Spacing, dCulvertOutsideWidth * 6 - m_oCulvertData.CoverExteriorWalls, 1, true);
+                            BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverExteriorBottomSlab, sheetZone_East.Spacing, dCulvertOutsideWidth * 6 - m_oCulvertData.CoverExteriorWalls, 1, true);
 
                             reinprof = reinproflist.AddWall();
                             reinprof.SetBarMarkDefId(nBarMarkId3);
@@ -1611,7 +1613,7 @@ namespace SolmeVan
                 culvertalt.WallExteriorExposureFactor.SetValue(m_oCulvertData.ExposureFactor, (int)Abosys.PerUnitConversionType.PerUnitOfLength);
                 culvertalt.SurfaceInteriorExposureFactor.SetValue(m_oCulvertData.ExposureFactor, (int)Abosys.PerUnitConversionType.PerUnitOfLength);
 
-                if (m_oCulvertData.IsSpecificationLRFD5th() || m_oCulvertData.IsSpecificationLRFD6th() || m_oCulvertData.Specification == SpecificationTypes.LRFD7thEdition)
+                if (m_oCulvertData.IsSpecificationLRFD5th() || m_oCulvertData.IsSpecificationLRFD6th() || m_oCulvertData.Specification == SpecificationTypes.LRFD7thEdition || m_oCulvertData.Specification == SpecificationTypes.LRFD8thEdition || m_oCulvertData.Specification == SpecificationTypes.LRFD9thEdition)
                 {
                     culvertalt.DefaultAnalysisMethodType.SetValue(21703); //LRFD
                 }
@@ -2246,6 +2248,7 @@ namespace SolmeVan
                                 barmarklist.Add() as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef;
                             mesh_bar_mark_v.SetRebar(rebars[11]);
                             BELNETECWareCreateMeshBarMark(ref mesh_bar_mark_v, "A100", sheetZone_int_wall.HLegLenth, sheetZone_int_wall.Size, sheetZone_int_wall.Spacing, steelreinf, meshTypes, sheetZone_int_wall, m_oCulvertData.MeshType);
+                            GlobalVariables.Reinforcement.WWRSheetZone sheetZone_top_slab = sheetZone_int_wall;
 
                             foreach (GlobalVariables.Reinforcement.WWRSheetZone currSheetZone in m_oCulvertAnalysis.gv.Steel.SheetList)
                             {
@@ -2256,6 +2259,7 @@ namespace SolmeVan
                             BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef mesh_bar_mark_h =
                                 barmarklist.Add() as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef;
                             BELNETECWareCreateMeshBarMark(ref mesh_bar_mark_h, "A200", sheetZone_int_wall.HLegLenth, sheetZone_int_wall.Size, sheetZone_int_wall.Spacing, steelreinf, meshTypes, sheetZone_int_wall, m_oCulvertData.MeshType);
+                            GlobalVariables.Reinforcement.WWRSheetZone sheetZone_bot_slab = sheetZone_int_wall;
 
                             foreach (GlobalVariables.Reinforcement.WWRSheetZone currSheetZone in m_oCulvertAnalysis.gv.Steel.SheetList)
                             {
@@ -2273,11 +2277,11 @@ namespace SolmeVan
                                 BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile reinprof =
                                     reinproflist.AddTopSlabBotBars() as BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile;
                                 reinprof.SetBarMarkDef(mesh_bar_mark_v as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef);
-                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorTop, sheetZone_int_wall.Spacing, sheetZone_int_wall.HLegLenth / 2.0, i + 1, false);
+                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorTop, sheetZone_top_slab.Spacing, sheetZone_top_slab.HLegLenth / 2.0, i + 1, false);
 
                                 reinprof = reinproflist.AddBotSlabTopBars() as BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile;
                                 reinprof.SetBarMarkDef(mesh_bar_mark_h as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef);
-                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorBottom, sheetZone_int_wall.Spacing, sheetZone_int_wall.HLegLenth / 2.0, i + 1, false);
+                                BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverInteriorBottom, sheetZone_bot_slab.Spacing, sheetZone_bot_slab.HLegLenth / 2.0, i + 1, false);
 
                                 reinprof = reinproflist.AddWall() as BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile;
                                 reinprof.SetBarMarkDef(mesh_bar_mark_intwall as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef);
@@ -2660,7 +2664,7 @@ namespace SolmeVan
 
                             reinprof = reinproflist.AddBotSlabBotBars() as BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile;
                             reinprof.SetBarMarkDef(mesh_bar_mark2 as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef);
-                            BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverExteriorBottomSlab, sheetZone_West.Spacing, dCulvertOutsideWidth * 6 - m_oCulvertData.CoverExteriorWalls, 1, true);
+                            BELNETECWareCreateSlabMesh(ref reinprof, m_oCulvertData.CoverExteriorBottomSlab, sheetZone_East.Spacing, dCulvertOutsideWidth * 6 - m_oCulvertData.CoverExteriorWalls, 1, true);
 
                             reinprof = reinproflist.AddWall() as BELNETEC.BrDR.Domain.Bridge.DoCulvertDefReinforcedConcreteBoxSegmentReinforcementProfile;
                             reinprof.SetBarMarkDef(mesh_bar_mark_extwall as BELNETEC.BrDR.Domain.Bridge.DoCulvertBarMarkDef);
