@@ -202,6 +202,7 @@ namespace SolmeVan
 			}
 			else if(truck.Type == Evvivex.TruckTypes.Legal)
 			{
+				if(!culvertData.IsSpecificationAREMA() && !culvertData.IsSpecificationSTND()) txtInvFactor.Enabled = true;
 				cmbVehicleType.SelectedIndex = 1; //sets DD box to Legal
 				lblLoadRatingFactor1.Visible = false; //makes Inventory Rating Factor Box Invisible
 				lblRatingLoadFactor2.Visible = false; //makes Operating Rating Factor Box Invisible
@@ -210,6 +211,7 @@ namespace SolmeVan
 			}
 			else
 			{
+				if(!culvertData.IsSpecificationAREMA() && !culvertData.IsSpecificationSTND()) txtInvFactor.Enabled = true;
 				cmbVehicleType.SelectedIndex = 2; //sets DD box to Permit
 				lblLoadRatingFactor1.Visible = false; //makes Inventory Rating Factor Box Invisible
 				lblRatingLoadFactor2.Visible = false; //makes Operating Rating Factor Box Invisible
@@ -232,6 +234,7 @@ namespace SolmeVan
 		private void button2_Click(object sender, EventArgs e)
 		{
 			ReadTrucks();
+			if(readTrucksFailed) return;
 			ReadTrafficDirection();
 			ReadLaneLoad();
 			ReadMaxLanes();
@@ -242,6 +245,7 @@ namespace SolmeVan
 		private void btnApply_Click(object sender, EventArgs e)
 		{
 			ReadTrucks();
+			if(readTrucksFailed) return;
 			ReadTrafficDirection();
 			ReadLaneLoad();
 			ReadMaxLanes();
@@ -249,8 +253,11 @@ namespace SolmeVan
 			Close();
 		}
 
+		private bool readTrucksFailed;
+
 		private void ReadTrucks()
 		{
+			readTrucksFailed = false;
 			foreach(KeyValuePair<string,CTruck> kvp in Trucks.AnalysisTrucks)
 				Trucks.ModifyAnalysisTruck_IncludeInAnalysis(kvp.Key,false);
 			foreach(string name in AnalysisTruckList.CheckedItems)
@@ -266,6 +273,7 @@ namespace SolmeVan
                         if (kvp.Value.Legal_LoadFactor == 0)
 						{
 							string message = "Legal load factor must be larger than 0.0";
+							readTrucksFailed = true;
 							if(MessageBox.Show(message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.OK)
 							{
 								AnalysisTruckList.SelectedIndex = index;
@@ -279,6 +287,7 @@ namespace SolmeVan
                         if (kvp.Value.Permit_LoadFactor == 0)
 						{
 							string message = "Permit load factor must be larger than 0.0";
+							readTrucksFailed = true;
 							if(MessageBox.Show(message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.OK)
 							{
 								AnalysisTruckList.SelectedIndex = index;
@@ -447,7 +456,7 @@ namespace SolmeVan
 			// Default to current FileName
 			saveFileD.FileName = Trucks.FileName;
 
-			saveFileD.ShowDialog();
+			if(saveFileD.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
             
 			if(saveFileD.FileName !="")
 			{
