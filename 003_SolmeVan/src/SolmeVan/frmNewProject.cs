@@ -407,6 +407,7 @@ namespace SolmeVan
             if (radSingleCellPrecastMesh.Checked)
             {
                 m_oCulvertData.NewSingleCellPrecastCulvert(ReinforcementTypes.Mesh);
+                m_oCulvertData.Trucks = TruckLoadsfrm.NewProjects_OneCell();
                 ReinforcementSizeSpacing = new frmRebarSizeSpacing(ref m_oCulvertData, false);
                 
                 btnSelectFile.Enabled = false;
@@ -420,6 +421,7 @@ namespace SolmeVan
             if (radSingleCellPrecastNoBottomSlabMesh.Checked)
             {
                 m_oCulvertData.NewSingleCellNoBottomSlabCulvert(ReinforcementTypes.Mesh);
+                m_oCulvertData.Trucks = TruckLoadsfrm.NewProjects_ThreeSided();
                 ReinforcementSizeSpacing = new frmRebarSizeSpacing(ref m_oCulvertData, false);
 
                 btnSelectFile.Enabled = false;
@@ -433,6 +435,7 @@ namespace SolmeVan
             if (radTwoCellPrecastMesh.Checked)
             {
                 m_oCulvertData.NewTwoCellPrecastCulvert(ReinforcementTypes.Mesh);
+                m_oCulvertData.Trucks = TruckLoadsfrm.NewProjects_TwoCell();
                 ReinforcementSizeSpacing = new frmRebarSizeSpacing(ref m_oCulvertData, false);
 
                 btnSelectFile.Enabled = false;
