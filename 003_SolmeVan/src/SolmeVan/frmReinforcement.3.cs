@@ -641,6 +641,7 @@ namespace SolmeVan
                     oZone.EndDistance = oZone.StartDistance + oZone.Length;
 
                     m_oCulvertData.ShearSteelZonesTopSlabInteriorCells.Add(oZone);
+                    oPrevZone = oZone;
                 }
                 // The rebuild creates fresh views, so any colouring from
                 // DisableTopSlabInteriorGrid is not kept.
