@@ -272,7 +272,7 @@ namespace SolmeVan
 
             //Area provided in area provided column
             float AreaT = (m_oCulvertData.CalculateAreaProvided(oBarMark.Size, oBarMark.Spacing, oBarMark.NumberOfLayers, m_oCulvertData.Reinforcement.SpecType) +
-                m_oCulvertData.CalculateAreaProvided(oBarMark.NestSize, oBarMark.Spacing, oBarMark.NumberOfLayers, m_oCulvertData.Reinforcement.SpecType)) * (float)oUnits.in2ft_to_mm2m;
+                m_oCulvertData.CalculateAreaProvided(oBarMark.NestSize, (float)oBarMark.NestSpacing, oBarMark.NumberOfLayers, m_oCulvertData.Reinforcement.SpecType)) * (float)oUnits.in2ft_to_mm2m;
             // AreaT is the main plus nest contribution, converted with in2ft_to_mm2m. The total
             // column further on adds the adder area to it.
             this.gridReinforcement[Row, Column] = new SourceGrid.Cells.Cell(AreaT, typeof(float));
@@ -409,6 +409,7 @@ namespace SolmeVan
                     // value need to keep that relation.
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesTopSlabInteriorCells.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillTopSlabInteriorCellGrid();
             }
@@ -449,6 +450,7 @@ namespace SolmeVan
                     _NewCtl.StartDistance = oShearSteelZone.EndDistance;
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesBottomSlabInteriorCells.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillBottomSlabInteriorCellGrid();
             }
@@ -489,6 +491,7 @@ namespace SolmeVan
                     _NewCtl.StartDistance = oShearSteelZone.EndDistance;
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesTopSlabExteriorCells.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillTopSlabExteriorCellGrid();
             }
@@ -529,6 +532,7 @@ namespace SolmeVan
                     _NewCtl.StartDistance = oShearSteelZone.EndDistance;
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesBottomSlabExteriorCells.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillBottomSlabExteriorCellGrid();
             }
@@ -568,6 +572,7 @@ namespace SolmeVan
                     _NewCtl.StartDistance = oShearSteelZone.EndDistance;
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesExteriorWalls.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillExteriorWallGrid();
             }
@@ -607,6 +612,7 @@ namespace SolmeVan
                     _NewCtl.StartDistance = oShearSteelZone.EndDistance;
                     _NewCtl.EndDistance = _NewCtl.StartDistance + _NewCtl.Length;
                     m_oCulvertData.ShearSteelZonesInteriorWalls.Add(_NewCtl);
+                    oShearSteelZone = _NewCtl;
                 }
                 this.FillInteriorWallGrid();
             }
