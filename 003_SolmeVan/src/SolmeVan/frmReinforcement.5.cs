@@ -452,6 +452,7 @@ namespace SolmeVan
                         case "C100 (AS5)":
                         case "CE100 (AS5)":
                         case "C100":
+                        case "CE100":
                             if (m_oCulvertData.UserDefinedLongitudinalSteel)
                             {
                                 for (int iMark = 0; iMark < m_oCulvertData.BarSchedule.Quantity; iMark++)
@@ -550,6 +551,18 @@ namespace SolmeVan
             // setting untouched. The zone grids have already been read into m_oCulvertData by
             // then.
             if (ReadShearReinforcement()) return;
+            double dMaxCrossWireSpacing;
+            if (!double.TryParse(txtMaxCrossWireSpacing.Text, out dMaxCrossWireSpacing))
+            {
+                MessageBox.Show("Max cross wire spacing must be a number. Please correct it before clicking OK.", "Invalid Data", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            double dBaseReinfArea = m_oCulvertData.BaseReinfArea;
+            if (txtBoxBaseReinf.Text != "" && !double.TryParse(txtBoxBaseReinf.Text, out dBaseReinfArea))
+            {
+                MessageBox.Show("Base reinforcement area must be a number. Please correct it before clicking OK.", "Invalid Data", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
 
             ReadReinforcementType();                        //-Grab Reinforcement Type
             ReadReinforcementUnits();                       //-Grab Reinforcement Units
@@ -566,14 +579,13 @@ namespace SolmeVan
             m_oCulvertData.Reinforcement = new ReinforcementLibrary(m_oCulvertData.ReinforcementLib);
             // culvert minimum as reinforcement option
             m_oCulvertData.DistributeMinReinfPerFace = chkLegacyReinf.Checked;
-            // An empty box keeps the current BaseReinfArea. Other text is parsed with the current
-            // culture and throws FormatException if it is not numeric.
-            m_oCulvertData.BaseReinfArea = txtBoxBaseReinf.Text != "" ? Convert.ToDouble(txtBoxBaseReinf.Text) : m_oCulvertData.BaseReinfArea;
+            // An empty box keeps the current BaseReinfArea. Other text was parsed and checked
+            // before any setting was stored.
+            m_oCulvertData.BaseReinfArea = dBaseReinfArea;
             m_oCulvertData.UseIndivMemberThicknessForMinSteel = chkBoxUseMemberThickness.Checked;
-            // An empty box is not skipped here. Empty or non-numeric text throws FormatException
-            // after the settings above are already stored, so DialogResult and Close are not
-            // reached.
-            m_oCulvertData.MaxCrossWireSpacing = Convert.ToDouble(txtMaxCrossWireSpacing.Text);
+            // The max cross wire spacing text was parsed and checked before any setting was
+            // stored.
+            m_oCulvertData.MaxCrossWireSpacing = dMaxCrossWireSpacing;
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -374,7 +374,7 @@ namespace SolmeVan
                 MatMark = (string)gridReinforcement[nReinfComponent, 1].Value;
                 //Toggles the distribution steel
                 if (MatMark == "CE1 (AS6)" || MatMark == "C1 (AS6)" || MatMark == "CE100 (AS5)" ||
-                    MatMark == "C100 (AS5)" || MatMark == "C200" || MatMark == "CE200" || MatMark == "C100")
+                    MatMark == "C100 (AS5)" || MatMark == "C200" || MatMark == "CE200" || MatMark == "C100" || MatMark == "CE100")
                 {
                     // Size and spacing cells are editable only when the user defines the
                     // longitudinal steel, matching the combo being disabled.
