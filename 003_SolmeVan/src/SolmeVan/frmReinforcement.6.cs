@@ -283,7 +283,7 @@ namespace SolmeVan
             //Compare bottom slab steel
             FlagFourtyPercentCells(ref ReinforcementGrid, pnSizes, pnNestSizes, pnRowFound, BarList.B2, BarList.C1);
             if (pnRowFound[8] != 0)
-                FlagFourtyPercentCells(ref ReinforcementGrid, pnSizes, pnNestSizes, pnRowFound, BarList.B2, BarList.C1);
+                FlagFourtyPercentCells(ref ReinforcementGrid, pnSizes, pnNestSizes, pnRowFound, (BarList)8, BarList.C1);
 
 
             //Redraw the grid so all our setups are visible
@@ -304,7 +304,7 @@ namespace SolmeVan
                                             BarList Main, BarList Cross)
         {
             //The >0.1% check is built into the requirement that it is in the gray boxes
-            if (0.4 * BaseSize[(int)Main] > BaseSize[(int)Cross] && 0.4 * BaseSize[(int)Cross] > BaseSize[(int)Main])
+            if ((0.4 * BaseSize[(int)Main] > BaseSize[(int)Cross] || 0.4 * BaseSize[(int)Cross] > BaseSize[(int)Main]) && BaseSize[(int)Main] != 0 && BaseSize[(int)Cross] != 0)
             {
                 ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 2]).View.ForeColor = Color.Red;
                 // The flag is only ever raised here, never lowered, so it accumulates across all
@@ -317,7 +317,7 @@ namespace SolmeVan
             }
             // The nonzero guard keeps rows without nest bars from ever being colored red in column
             // 4.
-            if (0.4 * NestSize[(int)Main] > BaseSize[(int)Cross] && 0.4 * BaseSize[(int)Cross] > NestSize[(int)Main] && NestSize[(int)Main] != 0)
+            if ((0.4 * NestSize[(int)Main] > BaseSize[(int)Cross] || 0.4 * BaseSize[(int)Cross] > NestSize[(int)Main]) && NestSize[(int)Main] != 0 && BaseSize[(int)Cross] != 0)
             {
                 ((SourceGrid.Cells.ICellVirtual)ReinforcementGrid[RowFound[(int)Main], 4]).View.ForeColor = Color.Red;
                 FourtyPercentFlag = true;
