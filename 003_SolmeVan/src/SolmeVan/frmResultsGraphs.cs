@@ -415,7 +415,7 @@ namespace SolmeVan
 
 			// The unboxing cast needs the list items to be boxed floats; any other numeric type
 			// throws InvalidCastException. With no list entries, the project FillDepth is used.
-			float rFillDepth = cmbFillDepth.SelectedItem == null ? m_oCulvertData.FillDepth : (float)cmbFillDepth.SelectedItem;
+			float rFillDepth = cmbFillDepth.SelectedItem == null ? m_oCulvertData.FillDepth : (float)Convert.ToDouble((float)cmbFillDepth.SelectedItem).Convert(m_oCulvertData.ProjectInfo.LengthLarge, Length.Feet);
 			int iUnits;
 			if(m_oCulvertData.Units == UnitTypes.Metric) iUnits = 0; else iUnits = 1;
 			Converter oUnits = new Converter(iUnits==1 ? true : false);
@@ -976,7 +976,7 @@ namespace SolmeVan
 						else if(cmbResultType.Text.Contains("Shear") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rVposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
 						else if(cmbResultType.Text.Contains("Shear") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rVnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 						else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
-						else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPposLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
+						else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 					}
 				}
 				else
@@ -1005,14 +1005,14 @@ namespace SolmeVan
 					else if(cmbResultType.Text.Contains("Shear") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rVposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
 					else if(cmbResultType.Text.Contains("Shear") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rVnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
-					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPposLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
+					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibLFD.rPnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 				}
 			}
 			else if(Load == "Service Load Design")
 			{
 				foreach(KeyValuePair<ResultsLibrary.TruckAndFill, ResultsLibrary.LL_AnalysisResultsValue> truck in ResultsLib.AnalysisResults_LL)
 				{
-					if(truck.Key.FillDepth != FillDepth) continue;
+					if(truck.Key.FillDepth != Math.Round((double)FillDepth,2)) continue;
 					ResultsLibrary.LoadComboArrays rlibServ;
 					ResultsLib.RetrieveDictionaryEntry(truck.Key.truckName, (double)FillDepth, out rlibServ);
 					if(cmbResultType.Text.Contains("Moment") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rMposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
@@ -1020,7 +1020,7 @@ namespace SolmeVan
 					else if(cmbResultType.Text.Contains("Shear") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rVposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
 					else if(cmbResultType.Text.Contains("Shear") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rVnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==true)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rPposLFDTenth[i + (MemberIndex-1)*12].Max((double)dataList[i]);
-					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rPposLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
+					else if(cmbResultType.Text.Contains("Axial Force") && (WantPositive==false)) for(int i=0; i<11; ++i) dataList[i] = (float)rlibServ.rPnegLFDTenth[i + (MemberIndex-1)*12].Min((double)dataList[i]);
 				}
 			}
 			return dataList;
