@@ -156,11 +156,12 @@ namespace SolmeVan
 					cmbTruck.Items.Add(kvp.Key);
 			}
 
-			// Each of these throws ArgumentOutOfRangeException on an empty list. The truck list is
-			// empty when no truck is included in the analysis.
+			// The first two throw ArgumentOutOfRangeException on an empty list. The truck list is
+			// empty when no truck is included in the analysis, and is then left without a selection.
 			cmbMember.SelectedIndex = 0;
 			cmbLoadType.SelectedIndex = 0;
-			cmbTruck.SelectedIndex = 0;
+			if (cmbTruck.Items.Count > 0)
+				cmbTruck.SelectedIndex = 0;
 
 			m_blnLoading = false;
 
@@ -199,6 +200,9 @@ namespace SolmeVan
 		/// </summary>
 		private void FillGrid()
 		{
+			// With no truck listed there is no live load or combination entry to look up, so the
+			// grid is left empty.
+			if (cmbTruck.SelectedIndex < 0) return;
             int i, j, k, l;
             int intCounter = 1;
             float rIncrement = 0;
@@ -724,7 +728,11 @@ namespace SolmeVan
 
 		private void frmResultsGrid_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			e.Cancel=true; 
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel=true; 
+				Hide();
+			}
 		}
 
 
