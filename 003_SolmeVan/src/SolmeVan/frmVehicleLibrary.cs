@@ -105,6 +105,8 @@ namespace SolmeVan
                     units = UnitTypes.US;
                 else if(RenledexIni.ReadValue("Options", "Default Units") == "US Customary")
                     units = UnitTypes.US;
+                else
+                    units = UnitTypes.Metric;
 
                 LibraryLocation = RenledexIni.ReadValue("Options", "Vehicle Library File Location");
             }
@@ -164,6 +166,9 @@ namespace SolmeVan
                 // another selection makes UpdateForm rewrite txtVehicleName, which raises
                 // txtVehicleName_TextChanged.
                 if (!bAdded) label11.Visible = true;
+
+                if (!bAdded)
+                    return;
 
                 if (lstFiles.Items.Count > 0)
                     this.DialogResult = DialogResult.OK;
