@@ -308,11 +308,11 @@ namespace SolmeVan
                     innerGeom.Segments.Add(new System.Windows.Media.LineSegment(point, true));
 
                     point.X -= (int)(scale * (culvertData.ClearSpan / 2.0 - culvertData.BottomHaunchX / 12.0));
-                    point.Y += (int)(culvertData.AddedThicknessForBottomSlab);
+                    point.Y += (int)(scale * culvertData.AddedThicknessForBottomSlab / 12.0);
                     innerGeom.Segments.Add(new System.Windows.Media.LineSegment(point, true));
 
                     point.X -= (int)(scale * (culvertData.ClearSpan / 2.0 - culvertData.BottomHaunchX / 12.0));
-                    point.Y += (int)culvertData.AddedThicknessForBottomSlab;
+                    point.Y += (int)(scale * culvertData.AddedThicknessForBottomSlab / 12.0);
                     innerGeom.Segments.Add(new System.Windows.Media.LineSegment(point, true));
 
                     innerGeom.IsClosed = true;

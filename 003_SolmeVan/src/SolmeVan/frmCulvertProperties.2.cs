@@ -505,11 +505,11 @@ namespace SolmeVan
                     pts2[6] = pt;
 
                     pt.X = (int)(pt.X - fScale*(m_oCulvertData.ClearSpan/2.0f - m_oCulvertData.BottomHaunchX/12.0f));
-                    pt.Y = pt.Y + (int)m_oCulvertData.AddedThicknessForBottomSlab;
+                    pt.Y = (int)(pt.Y + fScale*(m_oCulvertData.AddedThicknessForBottomSlab/12.0f));
                     pts2[7] = pt;
                     
                     pt.X = (int)(pt.X - fScale*(m_oCulvertData.ClearSpan/2.0f - m_oCulvertData.BottomHaunchX/12.0f));
-                    pt.Y = pt.Y - (int)m_oCulvertData.AddedThicknessForBottomSlab;
+                    pt.Y = (int)(pt.Y - fScale*(m_oCulvertData.AddedThicknessForBottomSlab/12.0f));
                     pts2[8] = pt;
                     
 

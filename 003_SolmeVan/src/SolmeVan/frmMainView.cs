@@ -1670,10 +1670,10 @@ namespace SolmeVan
 					start.Y = start.Y + (int) (ScaleFactor*(m_oCulvertData.BottomHaunchY/12));
 					triVertices[6] = start;
 					start.X = start.X - (int) (ScaleFactor*(m_oCulvertData.ClearSpan/2 - m_oCulvertData.BottomHaunchX/12));
-					start.Y = start.Y + (int) m_oCulvertData.AddedThicknessForBottomSlab;
+					start.Y = start.Y + (int) (ScaleFactor*m_oCulvertData.AddedThicknessForBottomSlab/12);
 					triVertices[7] = start;
 					start.X = start.X - (int) (ScaleFactor*(m_oCulvertData.ClearSpan/2 - m_oCulvertData.BottomHaunchX/12));
-					start.Y = start.Y - (int) m_oCulvertData.AddedThicknessForBottomSlab;
+					start.Y = start.Y - (int) (ScaleFactor*m_oCulvertData.AddedThicknessForBottomSlab/12);
 					triVertices[8] = start;
 					// Openings are filled white over the gray concrete fill so the cells read as
 					// voids on screen.

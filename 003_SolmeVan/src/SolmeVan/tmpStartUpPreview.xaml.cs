@@ -12,13 +12,14 @@ namespace SolmeVan
     public partial class tmpStartUpPreview : UserControl
     {
         /// <summary>
-        /// The default is one tmpStartUpScrrenViewModel created at registration. WPF gives that
-        /// same instance to every control that never sets ViewModel, so CulvertData written in
-        /// UserControl_DataContextChanged is shared among them.
+        /// The default is one tmpStartUpScrrenViewModel created at registration. The constructor
+        /// gives each control its own instance, so CulvertData written in
+        /// UserControl_DataContextChanged is not shared among them.
         /// </summary>
         public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(tmpStartUpScrrenViewModel), typeof(tmpStartUpPreview), new PropertyMetadata(new tmpStartUpScrrenViewModel() ));
         public tmpStartUpPreview()
         {
+            SetCurrentValue( ViewModelProperty, new tmpStartUpScrrenViewModel() );
             InitializeComponent();
         }
 
@@ -180,6 +181,11 @@ namespace SolmeVan
                     {
                         startPt.Y = botStartPt.Y - (int)( scaleFactor * ( absHeight / 2.0 + culvertData.WallJointLocationValue / 12.0 + 2.0f / 12.0f ) );
                         endPt.Y = botStartPt.Y - (int)( scaleFactor * ( absHeight - topSlabThk / 2.0 ) );
+                        if (culvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided)
+                        {
+                            startPt.Y = minY + ( maxY - startPt.Y );
+                            endPt.Y = minY + ( maxY - endPt.Y );
+                        } // if
                     } // if wall joint at other location
                     else if (culvertData.CulvertDesignType == CulvertDesignTypes.Inverted_Three_Sided)
                     {
@@ -1447,10 +1453,10 @@ namespace SolmeVan
                     start.Y = start.Y - (int)( scaleFactor * ( culvertData.BottomHaunchY / 12.0 ) );
                     f.Segments.Add( new LineSegment( start, true ) );
                     start.X = start.X - (int)( scaleFactor * ( ( culvertData.ClearSpan / 2.0 - culvertData.BottomHaunchX / 12.0 ) ) );
-                    start.Y = start.Y + (int)culvertData.AddedThicknessForBottomSlab;
+                    start.Y = start.Y + (int)( scaleFactor * culvertData.AddedThicknessForBottomSlab / 12.0 );
                     f.Segments.Add( new LineSegment( start, true ) );
                     start.X = start.X - (int)( scaleFactor * ( ( culvertData.ClearSpan / 2.0 - culvertData.BottomHaunchX / 12.0 ) ) );
-                    start.Y = start.Y + (int)culvertData.AddedThicknessForBottomSlab;
+                    start.Y = start.Y + (int)( scaleFactor * culvertData.AddedThicknessForBottomSlab / 12.0 );
                     f.Segments.Add( new LineSegment( start, true ) );
                     f.IsClosed = true;
                     fg.Children.Add( new PathGeometry()

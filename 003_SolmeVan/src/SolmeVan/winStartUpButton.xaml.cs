@@ -385,10 +385,10 @@ namespace SolmeVan
                     // The bottom edge is drawn in two halves meeting at the cell centre, so
                     // AddedThicknessForBottomSlab can shape the floor there.
                     pt.X -= (int)(scl * (culvertData.ClearSpan / 2d - culvertData.BottomHaunchX / 12d));    //i=0: add slabadd
-                    pt.Y += (int)(culvertData.AddedThicknessForBottomSlab);                                 //i=0: add slabadd
+                    pt.Y += (int)(scl * culvertData.AddedThicknessForBottomSlab / 12d);                     //i=0: add slabadd
                     pf.Segments.Add(new LineSegment(pt, true));                                       //i=0: add slabadd
                     pt.X -= (int)(scl * (culvertData.ClearSpan / 2d - culvertData.BottomHaunchX / 12d));    //i=0: add slabadd
-                    pt.Y += (int)(culvertData.AddedThicknessForBottomSlab);                                 //i=0: add slabadd
+                    pt.Y += (int)(scl * culvertData.AddedThicknessForBottomSlab / 12d);                     //i=0: add slabadd
                     pf.Segments.Add(new LineSegment(pt, true));                                       //i=0: add slabadd
                     // Closing the figure draws the last edge, the left bottom haunch, back to the
                     // start point.
