@@ -46,8 +46,8 @@ namespace SolmeVan
         {
             List<string> vehicleList = new List<string>();
 
-            // With no trucks, Vehicles keeps its previous list rather than being emptied.
-            if(_culvertData?.Trucks?.AnalysisTrucks == null) return;
+            // With no trucks, Vehicles is set to an empty list.
+            if(_culvertData?.Trucks?.AnalysisTrucks == null) { Vehicles = vehicleList; return; }
 
             foreach (KeyValuePair<string, CTruck> kvp in _culvertData?.Trucks?.AnalysisTrucks)
             {
