@@ -214,7 +214,7 @@ namespace SolmeVan
                 pg.Points.Add(p2a);
 
                 Canvas.SetLeft(pg, xoff + ccx);
-                Canvas.SetBottom(pg, yoff + ccy);
+                Canvas.SetBottom(pg, yoff - ccy);
                 cvs.Children.Add(pg);
 
                 if (System.Math.Abs(p2a.Y - p2b.Y) < 2) slope2 = 0f;
