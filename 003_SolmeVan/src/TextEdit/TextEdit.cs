@@ -511,6 +511,14 @@ namespace TextEdit {
 						fMin = (float)Math.Floor(fNumber);
 						fDec = fNumber - fMin;
 						fDec = (float)Math.Round(fDec * 60.0f);
+						if (fDec >= 60.0f) {
+							fDec -= 60.0f;
+							fMin += 1.0f;
+						}
+						if (fMin >= 60.0f) {
+							fMin -= 60.0f;
+							fMaj += 1.0f;
+						}
 						sb = new StringBuilder(fMaj.ToString());
 						sb.Append('.');
 						if (fMin < 10.0f) sb.Append('0');
