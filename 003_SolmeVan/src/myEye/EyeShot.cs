@@ -294,6 +294,7 @@ namespace myEye
                 dimPoints.Add(new Point3D(scale * wall.lengthToe, 0 - dimLength));
                 LinearDim dimToe = new LinearDim(new Plane(new Vector3D(0, 0, 1)), dimPoints[0], dimPoints[2],
                     new Point2D(scale * wall.lengthToe / 2, -dimLength), textHeight);
+                dimToe.TextOverride = FeetToString(dimToe.Distance*unit_conversion,US);
                 eyeShot.Entities.Add(dimToe, "Wall Dimensions");
                 #endregion
 
