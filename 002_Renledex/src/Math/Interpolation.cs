@@ -1,16 +1,27 @@
 using System;
+using Renledex.Geometry;
+using Renledex.LinAlg;
 
 namespace Renledex.Math
 {
     /// <summary>
-    /// Interpolation between two numbers for t from 0 (a) to 1 (b).
+    /// Interpolation between two values for t from 0 (a) to 1 (b), for double, Vector and Point.
     /// </summary>
     public static class Interpolation<T>
     {
         public static T Linear(T a, T b, double t)
         {
-            double da = System.Convert.ToDouble(a);
-            return (T)System.Convert.ChangeType(da + (System.Convert.ToDouble(b) - da) * t, typeof(T));
+            object result;
+            if (a is Vector va)
+                result = va + ((Vector)(object)b - va) * t;
+            else if (a is Point pa)
+                result = new Point(pa.coor + (((Point)(object)b).coor - pa.coor) * t);
+            else
+            {
+                double da = System.Convert.ToDouble(a);
+                result = System.Convert.ChangeType(da + (System.Convert.ToDouble(b) - da) * t, typeof(T));
+            }
+            return (T)result;
         }
         /// <summary>
         /// Holds the lower value until t reaches 1.
