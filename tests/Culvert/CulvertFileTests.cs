@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 
 namespace SolmeVan.Tests.Culvert
@@ -25,6 +27,24 @@ namespace SolmeVan.Tests.Culvert
             Assert.Equal(0.5f, opened.Trucks.AnalysisTrucks["HL-93"].LaneLoad);
             Assert.Equal(cp.Reinforcement.DefaultSteelAreaList, opened.Reinforcement.DefaultSteelAreaList);
             Assert.Equal(file, opened.FilePath);
+        }
+
+        /// <summary>
+        /// A project file that holds a type the program never writes is refused, with the reason
+        /// shown, instead of being built.
+        /// </summary>
+        [Fact]
+        public void ProjectFileHoldingAnotherType_IsRefused()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "culvert-other-type.etcx");
+            using (var fs = File.Create(file))
+                new BinaryFormatter().Serialize(fs, new System.Collections.Hashtable { ["ClearSpan"] = 12.5 });
+
+            Exception error = null;
+            string message = CulvertRun.MessageShown(() => error = Record.Exception(() => CulvertProject.ReadFromFile(file)), out _);
+
+            Assert.IsType<SerializationException>(error);
+            Assert.StartsWith("Failed to deserialize", message);
         }
 
         /// <summary>

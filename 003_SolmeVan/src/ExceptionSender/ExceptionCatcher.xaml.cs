@@ -242,7 +242,7 @@ namespace ExceptionSender
             stream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
             try
             {
-                BinaryFormatter formatter = new BinaryFormatter();
+                BinaryFormatter formatter = new BinaryFormatter { Binder = new SolmeVan.ProjectFileBinder() };
                 ExcepData = (ExceptionData)formatter.Deserialize(stream);
 
             }

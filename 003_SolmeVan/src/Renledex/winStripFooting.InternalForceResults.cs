@@ -520,7 +520,7 @@ namespace Renledex
 					FileStream infile = new FileStream(OF.FileName, FileMode.Open);
 					try
 					{
-						BinaryFormatter formatter = new BinaryFormatter();
+						BinaryFormatter formatter = new BinaryFormatter { Binder = new SolmeVan.ProjectFileBinder() };
 
 						this.ProjectInfo = (ProjectInformation)formatter.Deserialize(infile);
 						this.StripFooting = (StripFooting)formatter.Deserialize(infile);

@@ -1894,7 +1894,7 @@ namespace SolmeVan
                 readFile = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 try
                 {
-                    var bf = new BinaryFormatter();
+                    var bf = new BinaryFormatter { Binder = new ProjectFileBinder() };
                     fileCulvert = (CCulvertData)bf.Deserialize(readFile);
                 }
                 catch (Exception e)

@@ -520,7 +520,7 @@ namespace SolmeVan
 
             try // to read and deserialize the stream
             {
-                var oFormatter = new BinaryFormatter();
+                var oFormatter = new BinaryFormatter { Binder = new ProjectFileBinder() };
                 this.ReinforcementLib = ((Renledex.Reinforcement.ReinforcementLibrary)oFormatter.Deserialize(oInputStream));
                 oInputStream.Close();
             }

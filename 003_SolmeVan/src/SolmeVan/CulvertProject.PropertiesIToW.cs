@@ -415,7 +415,7 @@ namespace SolmeVan
 
                     //read culvert data from error report
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin =
-                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ProjectFileBinder() };
 
                     Renledex.Interface.ErrorReport err = (Renledex.Interface.ErrorReport)bin.Deserialize(fsI);
                     culvert = err.projectFile as CulvertProject;
@@ -436,7 +436,7 @@ namespace SolmeVan
 
                         try
                         {
-                            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ProjectFileBinder() };
                             var obj = bin.Deserialize(fsI);
                             if (obj is CulvertProject) culvert = (CulvertProject)obj;
                             else if (obj is CCulvertData)

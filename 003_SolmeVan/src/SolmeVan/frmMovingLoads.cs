@@ -507,7 +507,7 @@ namespace SolmeVan
 				FileStream fs = new FileStream(openFileD.FileName, FileMode.Open);
 				try
 				{
-					BinaryFormatter bFormatter = new BinaryFormatter();
+					BinaryFormatter bFormatter = new BinaryFormatter { Binder = new ProjectFileBinder() };
 					newTrucks = (TruckLibrary)bFormatter.Deserialize(fs);
 
 					UpdatefrmMovingLoads(newTrucks,openFileD.FileName,openFileD.FileName);

@@ -182,7 +182,7 @@ namespace SolmeVan
                     fsFile = new System.IO.FileStream(sFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     try
                     {
-                        BinaryFormatter aFormatter = new BinaryFormatter();
+                        BinaryFormatter aFormatter = new BinaryFormatter { Binder = new ProjectFileBinder() };
                         m_oCulvertData = ((CulvertProject)(aFormatter.Deserialize(fsFile)));
                     }
                     catch (System.Runtime.Serialization.SerializationException serException)

@@ -474,7 +474,7 @@ namespace Renledex.Reinforcement
                 {
                     try
                     {
-                        var formatter = new BinaryFormatter();
+                        var formatter = new BinaryFormatter { Binder = new SolmeVan.ProjectFileBinder() };
                         ReinforcementLibrary = (ReinforcementLibrary)formatter.Deserialize(stream);
                         grdSizeSpacing.ItemsSource = ReinforcementLibrary.Sizes;
                         grdSummary.ItemsSource = ReinforcementLibrary;
