@@ -150,7 +150,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
         /// <returns>True if it was successful; false otherwise.</returns>
         public override bool Save(DoAgencyBridgeDesignParameter doAgencyBridgeDesignParameter)
         {
-            // Chooses create or update from the payload status: both create states insert, and
+            // Chooses create or update from the payload status: both create states and a duplicate insert, and
             // every other state updates. PostSave runs only on success.
             bool bResult = false;
 
@@ -164,7 +164,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 
             bool bCreate = false;
 
-            if (payloadRecord.Status == PayloadStatus.ChangedCreate || payloadRecord.Status == PayloadStatus.NotChangedCreate)
+            if (payloadRecord.Status == PayloadStatus.ChangedCreate || payloadRecord.Status == PayloadStatus.NotChangedCreate || payloadRecord.Status == PayloadStatus.Duplicated)
             {
                 bCreate = true;
             }

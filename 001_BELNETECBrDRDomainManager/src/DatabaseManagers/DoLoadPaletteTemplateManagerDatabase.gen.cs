@@ -147,7 +147,7 @@ namespace BELNETEC.BrDR.Domain.Manager.DatabaseManagers
 			PayloadStatus eStatus = ((IPayloadRecord)record).Status;
 			// A record still in CreatedDeleted state is treated as new, so it is inserted rather
 			// than updated.
-			if (eStatus == PayloadStatus.Created || eStatus == PayloadStatus.CreatedDeleted)
+			if (eStatus == PayloadStatus.Created || eStatus == PayloadStatus.NewUpdated || eStatus == PayloadStatus.CreatedDeleted)
 				bCreate = true;
 
 			// PreSave can veto the save; in that case nothing is written and PostSave does not
