@@ -96,7 +96,7 @@ namespace Renledex.Interface
                     rb.BorderBrush = Brushes.Transparent;
                     rb.BorderThickness = new Thickness(0);
                     rb.IsHitTestVisible = false;
-                    rb.IsReadOnly = false;
+                    rb.IsReadOnly = true;
                     rb.Background = Brushes.Transparent;
                     rb.IsTabStop = false;
                 }
@@ -105,7 +105,7 @@ namespace Renledex.Interface
                     rb.BorderBrush = Brushes.Black;
                     rb.BorderThickness = new Thickness(1);
                     rb.IsHitTestVisible = true;
-                    rb.IsReadOnly = true;
+                    rb.IsReadOnly = false;
                     rb.Background = Brushes.White;
                     rb.IsTabStop = true;
                 }
