@@ -138,6 +138,8 @@ namespace Renledex.Interface
                     reader.Close();
                 }
             }
+            // The filled entries, or the error message, are shown above the buttons.
+            changeLog.Content = textBox;
         }
 
         #region Button Methods
