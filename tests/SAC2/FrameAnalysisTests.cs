@@ -164,6 +164,29 @@ namespace SolmeVan.Tests.SAC2
             Near(3 * w * L / 8, r.Reaction[1, 1]);
         }
 
+        /// <summary>A local-z trapezoid starting exactly at a segment's start and running past its end still counts that segment.</summary>
+        [Fact]
+        public void TrapezoidStartingAtASegmentStartLoadsThatWholeSegment()
+        {
+            // Pin and Roller both hold z and the rotation about y, so out of plane the beam is fixed-fixed.
+            const double L = 240;
+            InputData m = Frame(new double[,] { { 0, 0, 0 }, { L, 0, 0 } }, new[,] { { 0, 1, 0 } }, new[] { Pin, Roller });
+            m.MemSections = new double[,] { { 2, 0, 0, 0 }, { 0, L / 2, 0, 0 }, { L / 2, L, 0, 0 } };
+            AnalysisStaticLoads loads = Loads(m);
+            // -0.1 at x = 60 to -0.3 at x = 240. FixedEndForce_TrapezoidalLoad_z clips its span
+            // [L - b, L - a] = [0, 180] to the segments: it starts at the first one's start and runs past its end.
+            loads.mem.local.Trapezoidal.Pointer[0, 2] = 0;
+            loads.mem.local.Trapezoidal.Z = new[] { new List<double> { 0.25, -0.1, 1, -0.3 } };
+
+            StaticOutput r = Solve(m, loads);
+
+            // Fixed-end forces of w(x) over [60, 240] (total 36): ∫w(L-x)²(L+2x)/L³, ∫wx(L-x)²/L², ∫wx²(L-x)/L².
+            Near(9.871875, r.Reaction[0, 2]);
+            Near(36 - 9.871875, r.Reaction[1, 2]);
+            Near(-577.125, r.Reaction[0, 4]);
+            Near(907.875, r.Reaction[1, 4]);
+        }
+
         [Fact]
         public void ShearReleaseAtTheJEndWithBothEndMomentsReleasedIsRefused()
         {

@@ -154,7 +154,7 @@ namespace SAC2
                     {
                         tempLowerIntegral2 = tempx1; tempUpperIntegral3 = tempx2;
                     }
-                    else if (d > tempx1 && len - a > tempx2 && d < tempx2)
+                    else if (d >= tempx1 && len - a > tempx2 && d < tempx2)
                     {
                         tempLowerIntegral2 = d; tempUpperIntegral3 = tempx2;
                     }
@@ -261,7 +261,7 @@ namespace SAC2
                     {
                         tempLowerIntegral2 = tempx1; tempUpperIntegral3 = tempx2;
                     }
-                    else if (d > tempx1 && len - a > tempx2 && d < tempx2)
+                    else if (d >= tempx1 && len - a > tempx2 && d < tempx2)
                     {
                         tempLowerIntegral2 = d; tempUpperIntegral3 = tempx2;
                     }
