@@ -185,7 +185,7 @@ namespace SolmeVan
                 // As of version 2.5.5, do this only AFTER design, to avoid confusing the design routine.
 
                 bFound = BarSchedule.GetBarMark(BarLocationTypes.LongitudinalTopSlabOutsideFace, ref BarMark);
-                if (!bFound || BarMark.Quantity < 0)
+                if (!bFound || BarMark.Quantity <= 0)
                 {
                     // Add bars
                     barMark.LocationType = BarLocationTypes.LongitudinalTopSlabOutsideFace;
