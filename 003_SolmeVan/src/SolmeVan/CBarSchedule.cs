@@ -80,7 +80,7 @@ namespace SolmeVan
                     // Contains, so a mark such as A100B also takes its values from A100.
                     if (newMark.Mark == "A1")
                     {
-                        oldBarSchedule.GetBarMark("A1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -88,7 +88,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark == "AE1")
                     {
-                        oldBarSchedule.GetBarMark("AE1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -96,7 +96,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark == "A2")
                     {
-                        oldBarSchedule.GetBarMark("A2", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A2", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -104,7 +104,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark == "AE2")
                     {
-                        oldBarSchedule.GetBarMark("AE2", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE2", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -112,7 +112,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("A100"))
                     {
-                        oldBarSchedule.GetBarMark("A100", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A100", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -120,7 +120,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("AE100"))
                     {
-                        oldBarSchedule.GetBarMark("AE100", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE100", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -128,7 +128,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("A200"))
                     {
-                        oldBarSchedule.GetBarMark("A200", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A200", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -136,7 +136,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("AE200"))
                     {
-                        oldBarSchedule.GetBarMark("AE200", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE200", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -144,7 +144,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("A300"))
                     {
-                        oldBarSchedule.GetBarMark("A300", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A300", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -152,7 +152,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("AE300"))
                     {
-                        oldBarSchedule.GetBarMark("AE300", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE300", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -160,7 +160,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("A400"))
                     {
-                        oldBarSchedule.GetBarMark("A400", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("A400", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -168,7 +168,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("AE400"))
                     {
-                        oldBarSchedule.GetBarMark("AE400", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("AE400", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -181,7 +181,7 @@ namespace SolmeVan
                     // values. BE marks never contain B1, B2 or B3, so they reach their own tests.
                     if (newMark.Mark.Contains("B1"))
                     {
-                        oldBarSchedule.GetBarMark("B1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("B1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -189,7 +189,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("BE1"))
                     {
-                        oldBarSchedule.GetBarMark("BE1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("BE1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -197,7 +197,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("B2"))
                     {
-                        oldBarSchedule.GetBarMark("B2", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("B2", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -205,7 +205,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("BE2"))
                     {
-                        oldBarSchedule.GetBarMark("BE2", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("BE2", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -213,7 +213,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("B3"))
                     {
-                        oldBarSchedule.GetBarMark("B3", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("B3", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -221,7 +221,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("BE3"))
                     {
-                        oldBarSchedule.GetBarMark("BE3", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("BE3", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -234,7 +234,7 @@ namespace SolmeVan
                     // tested only after G1 and GE1 fail.
                     if (newMark.Mark.Contains("G1"))
                     {
-                        oldBarSchedule.GetBarMark("G1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("G1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -242,7 +242,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("GE1"))
                     {
-                        oldBarSchedule.GetBarMark("GE1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("GE1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -250,7 +250,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("S1"))
                     {
-                        oldBarSchedule.GetBarMark("S1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("S1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -258,7 +258,7 @@ namespace SolmeVan
                     }
                     else if (newMark.Mark.Contains("SE1"))
                     {
-                        oldBarSchedule.GetBarMark("SE1", ref oBarMark);
+                        if (!oldBarSchedule.GetBarMark("SE1", ref oBarMark)) oBarMark = newMark;
                         newMark.AsRequired = oBarMark.AsRequired;
                         newMark.Truck = oBarMark.Truck;
                         newMark.FillDepth = oBarMark.FillDepth;
@@ -279,7 +279,7 @@ namespace SolmeVan
             {
                 if (barMark.Mark.Contains("C"))
                 {
-                    barSchedule.GetBarMark(barMark.Mark, ref oBarMark);
+                    if (!barSchedule.GetBarMark(barMark.Mark, ref oBarMark)) oBarMark = barMark;
                     barMark.AsRequired = oBarMark.AsRequired;
                     AddBarMark(barMark);
                 }
