@@ -121,5 +121,55 @@ namespace SolmeVan.Tests.Culvert
             Assert.NotEqual(0, lane);
             Assert.Contains(reactions.HorizontalReactionsDictionary.Values, f => System.Math.Abs(f.LL_Lane + lane) < 1e-9);
         }
+
+        /// <summary>Depth-of-member rule: the interior wall's top-end flexure section is measured from the top slab (dn7), not the bottom.</summary>
+        [Fact]
+        public void TwoCellBoxWithDepthOfMemberRule_PlacesTheInteriorWallTopSectionByTheTopSlab()
+        {
+            var cp = CulvertRun.Project(2, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.ExteriorWallThickness = cp.InteriorWallThickness = 10;
+            cp.BottomSlabThickness = 14;
+            cp.FlexureCriticalSectionLocation = FlexureCriticalSectionLocations.DepthOfMember;
+
+            var run = CulvertRun.Analyse(cp, out string message);
+
+            double[] loc = run.analysis.gv.CriticleSec.rCritSecLocMom;
+            int Slot(int member, int section) => CCulvertAnalysis.IndexIntoCriticalSectionArray(member, section);
+            // half the top slab plus the part of the top haunch beyond half the wall (Locations.cs, dn7)
+            double top = 0.5 * 10 + System.Math.Max(0, cp.TopHaunchY - 0.5 * 10);
+            double bottom = 0.5 * 14 + System.Math.Max(0, cp.BottomHaunchY - 0.5 * 10);
+            Assert.Equal(top, loc[Slot(3, 3)], 6);
+            Assert.Equal(bottom, loc[Slot(3, 1)], 6);
+            // walls of equal thickness: the interior wall's ends mirror the exterior wall's
+            Assert.Equal(loc[Slot(1, 4)], loc[Slot(3, 3)], 6);
+            Assert.Equal(loc[Slot(1, 1)], loc[Slot(3, 1)], 6);
+            Assert.Null(message);
+        }
+
+        /// <summary>CSA S6 seismic combination: the factored thrust and shear add the EQ thrust and shear, not the EQ moment.</summary>
+        [Fact]
+        public void ChbdcBoxWithSeismic_FactorsTheEarthquakeThrustAndShearIntoTheSeismicCombination()
+        {
+            // design mode: an analysis-mode CSA S6 run stops on a negative dv shear section
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.DesignMode);
+            cp.Specification = SpecificationTypes.CSA_S6_06;
+            cp.IncludeSeismic = IncludeSeismicAnalysis.Always;
+
+            var run = CulvertRun.Analyse(cp, out _);
+
+            var r = run.analysis.gv.Results;
+            var p = run.project;
+            Assert.Contains(r.rVeqUnfTenthPos.Take(22), v => v != 0);
+            Assert.Contains(r.rPeqUnfTenthPos.Take(22), v => v != 0);
+            // the seismic combination runs last, so the scratch sums of members 1 and 2 hold its values
+            for (int i = 0; i < 22; i++)
+            {
+                double dead(double dl, double ev, double sp) => p.m_rLoadFactorDCMaximumCHBDC * dl + p.m_rLoadFactorEVMaximumCHBDC * ev + p.m_rLoadFactorEHMinimumCHBDC * sp;
+                Assert.Equal(dead(r.rPdlUnfTenth[i], r.rPevUnfTenth[i], r.rPspUnfTenth[i]) + p.m_rLoadFactorEQCHBDC * r.rPeqUnfTenthPos[i], r.fpldp[i], 6);
+                Assert.Equal(dead(r.rPdlUnfTenth[i], r.rPevUnfTenth[i], r.rPspUnfTenth[i]) + p.m_rLoadFactorEQCHBDC * r.rPeqUnfTenthNeg[i], r.fpldn[i], 6);
+                Assert.Equal(dead(r.rVdlUnfTenth[i], r.rVevUnfTenth[i], r.rVspUnfTenth[i]) + p.m_rLoadFactorEQCHBDC * r.rVeqUnfTenthPos[i], r.fshrp[i], 6);
+                Assert.Equal(dead(r.rVdlUnfTenth[i], r.rVevUnfTenth[i], r.rVspUnfTenth[i]) + p.m_rLoadFactorEQCHBDC * r.rVeqUnfTenthNeg[i], r.fshrn[i], 6);
+            }
+        }
     }
 }

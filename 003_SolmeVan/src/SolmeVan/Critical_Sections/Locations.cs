@@ -425,7 +425,7 @@ namespace SolmeVan.Critical_Sections
 				}
 				else
 				{
-					gv.CriticleSec.rCritSecLocMom[num2] = gv.CriticleSec.dn10 * gv.AnalysisModel.rDesignHeight * 12.0;
+					gv.CriticleSec.rCritSecLocMom[num2] = gv.CriticleSec.dn7 * gv.AnalysisModel.rDesignHeight * 12.0;
 				}
 			}
 		}

@@ -363,12 +363,12 @@ namespace SolmeVan.LoadCombinations
             gv.Results.fpldp[index11] = oCulvertData.m_rLoadFactorDCMaximumCHBDC * gv.Results.rPdlUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEVMaximumCHBDC * gv.Results.rPevUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEHMinimumCHBDC * gv.Results.rPspUnfTenth[index11]
-                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rMeqUnfTenthPos[index11];
+                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rPeqUnfTenthPos[index11];
 
             gv.Results.fshrp[index11] = oCulvertData.m_rLoadFactorDCMaximumCHBDC * gv.Results.rVdlUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEVMaximumCHBDC * gv.Results.rVevUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEHMinimumCHBDC * gv.Results.rVspUnfTenth[index11]
-                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rMeqUnfTenthPos[index11];
+                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rVeqUnfTenthPos[index11];
 
             gv.Results.fmomn[index11] = oCulvertData.m_rLoadFactorDCMaximumCHBDC * gv.Results.rMdlUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEVMaximumCHBDC * gv.Results.rMevUnfTenth[index11]
@@ -378,12 +378,12 @@ namespace SolmeVan.LoadCombinations
             gv.Results.fpldn[index11] = oCulvertData.m_rLoadFactorDCMaximumCHBDC * gv.Results.rPdlUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEVMaximumCHBDC * gv.Results.rPevUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEHMinimumCHBDC * gv.Results.rPspUnfTenth[index11]
-                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rMeqUnfTenthNeg[index11];
+                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rPeqUnfTenthNeg[index11];
 
             gv.Results.fshrn[index11] = oCulvertData.m_rLoadFactorDCMaximumCHBDC * gv.Results.rVdlUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEVMaximumCHBDC * gv.Results.rVevUnfTenth[index11]
                                       + oCulvertData.m_rLoadFactorEHMinimumCHBDC * gv.Results.rVspUnfTenth[index11]
-                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rMeqUnfTenthNeg[index11];
+                                      + oCulvertData.m_rLoadFactorEQCHBDC * gv.Results.rVeqUnfTenthNeg[index11];
 
             // Compared against the envelope left by the five other factored combinations; ties
             // keep the earlier value.
