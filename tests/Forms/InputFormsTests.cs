@@ -22,7 +22,8 @@ namespace SolmeVan.Tests.Forms
 
         /// <summary>
         /// A numeric field refuses a letter typed into it, and an emptied field reads as zero when
-        /// it is left; the clear span edited is the project's once OK is pressed.
+        /// it is left; a field left stores its own value; the clear span edited is the project's
+        /// once OK is pressed.
         /// </summary>
         [Fact]
         public void CulvertProperties_NumericFieldsRefuseLettersAndOkKeepsTheEditedClearSpan()
@@ -46,6 +47,14 @@ namespace SolmeVan.Tests.Forms
                     Assert.Equal(0f, form.CulvertDataObject.ClearHeight);
                     height.Text = clearHeight;
                     Raise(height, "OnLeave", EventArgs.Empty);
+
+                    // each user-defined installation factor is kept in its own field
+                    float vertical = form.CulvertDataObject.InstallTypeVertUserDefined;
+                    var horizontalMax = CulvertRun.Field<TextBox>(form, "txtUserDefinedHorzMax");
+                    horizontalMax.Text = "0.65";
+                    Raise(horizontalMax, "OnLeave", EventArgs.Empty);
+                    Assert.Equal(0.65f, form.CulvertDataObject.InstallTypeHorzMaxUserDefined);
+                    Assert.Equal(vertical, form.CulvertDataObject.InstallTypeVertUserDefined);
 
                     var span = CulvertRun.Field<TextBox>(form, "txtClearSpan");
                     Assert.Equal(main.m_oCulvertData.ClearSpan, float.Parse(span.Text));

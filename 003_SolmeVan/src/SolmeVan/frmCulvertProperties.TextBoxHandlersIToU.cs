@@ -581,11 +581,11 @@ namespace SolmeVan
             if (string.IsNullOrWhiteSpace(txtUserDefinedHorzMax.Text))
                 txtUserDefinedHorzMax.Text = "0.0";
 
-            if (System.Convert.ToDouble(txtUserDefinedHorzMax.Text) != m_oCulvertData.InstallTypeVertUserDefined)
+            if (System.Convert.ToDouble(txtUserDefinedHorzMax.Text) != m_oCulvertData.InstallTypeHorzMaxUserDefined)
                 txtUserDefinedHorzMax.ForeColor = System.Drawing.Color.Blue;
             TextEdit.CTextEdit.ControlLeave(txtUserDefinedHorzMax, TextEdit.FieldTypes.Real, 2);
 
-            m_oCulvertData.InstallTypeVertUserDefined = (float)(System.Convert.ToDouble(txtUserDefinedHorzMax.Text));
+            m_oCulvertData.InstallTypeHorzMaxUserDefined = (float)(System.Convert.ToDouble(txtUserDefinedHorzMax.Text));
         }
         private void txtUserDefinedHorzMin_Enter(object sender, System.EventArgs e)
         {
@@ -600,11 +600,11 @@ namespace SolmeVan
             if (string.IsNullOrWhiteSpace(txtUserDefinedHorzMin.Text))
                 txtUserDefinedHorzMin.Text = "0.0";
 
-            if (System.Convert.ToDouble(txtUserDefinedHorzMin.Text) != m_oCulvertData.InstallTypeVertUserDefined)
+            if (System.Convert.ToDouble(txtUserDefinedHorzMin.Text) != m_oCulvertData.InstallTypeHorzMinUserDefined)
                 txtUserDefinedHorzMin.ForeColor = System.Drawing.Color.Blue;
             TextEdit.CTextEdit.ControlLeave(txtUserDefinedHorzMin, TextEdit.FieldTypes.Real, 2);
 
-            m_oCulvertData.InstallTypeVertUserDefined = (float)(System.Convert.ToDouble(txtUserDefinedHorzMin.Text));
+            m_oCulvertData.InstallTypeHorzMinUserDefined = (float)(System.Convert.ToDouble(txtUserDefinedHorzMin.Text));
         }
         private void txtUserDefinedVert_Enter(object sender, System.EventArgs e)
         {
