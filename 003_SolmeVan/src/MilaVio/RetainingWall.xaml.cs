@@ -272,7 +272,7 @@ namespace MilaVio
             b.Name = "Moment_Design";
             MyBlock myBlock = new MyBlock(null, b);
             blockList.Add(myBlock);
-            b = tblResult.RowGroups[1].Rows[0].Cells[0].Blocks.First();
+            b = tblResult.RowGroups[2].Rows[0].Cells[0].Blocks.First();
             b.Name = "Heel";
             MyBlock myBlock2 = new MyBlock(myBlock, b);
             // A section fails when capacity divided by demand is below 1 on either face. Only
@@ -314,7 +314,7 @@ namespace MilaVio
             newRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[5, 0, 0] * momentUnitsConv < 0 ? Wall._internal[5, 0, 0] * momentUnitsConv : 0).ToString("0.00")))));
             newRow.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(moment / (Wall._internal[5, 0, 0] * momentUnitsConv < 0 ? Wall._internal[5, 0, 0] * momentUnitsConv : 0)).ToString("0.00")))));
 
-            b = tblResult.RowGroups[2].Rows[0].Cells[0].Blocks.First();
+            b = tblResult.RowGroups[3].Rows[0].Cells[0].Blocks.First();
             b.Name = "Toe";
             myBlock2 = new MyBlock(myBlock, b);
             if (Math.Abs(LRFD.FlexuralCapacity(Wall.fy, Wall.fc, 12, Wall.thicknessFoot * 12, Wall.footTopBarCover, Wall.footTopRein.Diameter(), Wall.footTopRein.Area() * 12/ Wall.footTopBarSpacing, Wall.Es) / (Wall._internal[5, 1, 0] > 0 ? Wall._internal[5, 1, 0] : 0)) < 1
@@ -337,7 +337,7 @@ namespace MilaVio
             newRow.Cells.Add(new TableCell(new Paragraph(new Run((Wall._internal[8, 1, 0] * momentUnitsConv > 0 ? Wall._internal[8, 1, 0] * momentUnitsConv : 0).ToString("0.00")))));
             newRow.Cells.Add(new TableCell(new Paragraph(new Run(Math.Abs(moment / (Wall._internal[8, 1, 0] * momentUnitsConv > 0 ? Wall._internal[8, 1, 0] * momentUnitsConv : 0)).ToString("0.00")))));
 
-            b = tblResult.RowGroups[3].Rows[0].Cells[0].Blocks.First();
+            b = tblResult.RowGroups[4].Rows[0].Cells[0].Blocks.First();
             b.Name = "Stem";
             myBlock2 = new MyBlock(myBlock, b);
             // The stem verdict divides Wall.stemFlexure directly rather than calling
