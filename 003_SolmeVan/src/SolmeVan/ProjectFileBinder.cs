@@ -15,7 +15,7 @@ namespace SolmeVan
     {
         private static readonly Type[] AllowedSystemTypes =
         {
-            typeof(string), typeof(object), typeof(DateTime), typeof(decimal), typeof(TimeSpan), typeof(Guid),
+            typeof(string), typeof(object), typeof(DateTime),
             typeof(Nullable<>), typeof(System.Collections.ArrayList), typeof(System.Collections.Generic.List<>),
             typeof(System.Collections.Generic.Queue<>),
             typeof(System.Collections.Generic.Dictionary<,>), typeof(System.Collections.Generic.KeyValuePair<,>),
