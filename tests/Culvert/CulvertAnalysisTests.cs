@@ -171,5 +171,42 @@ namespace SolmeVan.Tests.Culvert
                 Assert.Equal(dead(r.rVdlUnfTenth[i], r.rVevUnfTenth[i], r.rVspUnfTenth[i]) + p.m_rLoadFactorEQCHBDC * r.rVeqUnfTenthNeg[i], r.fshrn[i], 6);
             }
         }
+
+        /// <summary>End-of-haunch rule: a haunch deeper than it is long sets the bottom slab's end sections as the same haunch sets the top slab's.</summary>
+        [Fact]
+        public void SingleCellBoxWithEndOfHaunchRule_PlacesTheBottomSlabSectionsAsTheTopSlabs()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
+            cp.TopHaunchX = cp.BottomHaunchX = 4;
+            cp.TopHaunchY = cp.BottomHaunchY = 6;
+            cp.FlexureCriticalSectionLocation = FlexureCriticalSectionLocations.EndOfHaunch;
+
+            var run = CulvertRun.Analyse(cp, out string message);
+
+            double[] loc = run.analysis.gv.CriticleSec.rCritSecLocMom;
+            int Slot(int member, int section) => CCulvertAnalysis.IndexIntoCriticalSectionArray(member, section);
+            Assert.Equal(loc[Slot(2, 1)], loc[Slot(4, 1)], 6);
+            Assert.Equal(loc[Slot(2, 3)], loc[Slot(4, 3)], 6);
+            Assert.Null(message);
+        }
+
+        /// <summary>The fatigue moments at each slab's end section are read from that slab's own tenth points.</summary>
+        [Fact]
+        public void SingleCellBox_FatigueMomentsAtEachSlabsEndSectionAreThatSlabsOwn()
+        {
+            var cp = CulvertRun.Project(1, 4, ProgramOperationTypes.AnalysisMode);
+            cp.TopSlabThickness = cp.BottomSlabThickness = cp.ExteriorWallThickness = 10;
+
+            var run = CulvertRun.Analyse(cp, out _);
+
+            var r = run.analysis.gv.Results;
+            foreach (int member in new[] { 2, 4 })
+            {
+                int slot = CCulvertAnalysis.IndexIntoCriticalSectionArray(member, 3), midspan = 5 + (member - 1) * 11;
+                Assert.Equal(r.faldmp[midspan], r.famp[slot]);
+                Assert.Equal(r.faldmn[midspan], r.famn[slot]);
+            }
+        }
     }
 }

@@ -82,5 +82,29 @@ namespace SolmeVan.Tests.Drawing
                 Assert.Equal(bars.Count / 2, bars.Count(b => b.BoxMin.X < width / 2));
             }
         }
+
+        /// <summary>
+        /// Mesh walls with one sheet a face, flat or C-shaped: the interior-wall sheets stand only
+        /// at the one interior wall of two cells, so as many bars reach into the far exterior wall
+        /// as into the near one.
+        /// </summary>
+        [Fact]
+        public void TwoCellMeshBoxWithOneSheetAFace_SheetsOnlyTheInteriorWallThatExists()
+        {
+            foreach (var lap in new[] { global::Renledex.Reinforcement.Mesh.LapLoc.Wall, global::Renledex.Reinforcement.Mesh.LapLoc.Right })
+            {
+                var cp = Designed.Value.DeepCopy();
+                cp.ReinforcementType = ReinforcementTypes.Mesh;
+                cp.SheetCountInt = global::Renledex.Reinforcement.Mesh.SheetCount.One;
+                cp.LapLocInt = lap;
+                double width = 2 * cp.ExteriorWallThickness + 2 * cp.ClearSpan * 12 + cp.InteriorWallThickness;
+
+                EntityList bars = new CulvertModeler(cp).GetReinforcement();
+
+                int near = bars.Count(b => b.BoxMin.Z < cp.ExteriorWallThickness), far = bars.Count(b => b.BoxMax.Z > width - cp.ExteriorWallThickness);
+                Assert.NotEqual(0, near);
+                Assert.Equal(near, far);
+            }
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace SolmeVan.Tests.Forms
         /// <summary>
         /// A numeric field refuses a letter typed into it, and an emptied field reads as zero when
         /// it is left; a field left stores its own value; the clear span edited is the project's
-        /// once OK is pressed.
+        /// once OK is pressed, with an emptied bridge width read as zero.
         /// </summary>
         [Fact]
         public void CulvertProperties_NumericFieldsRefuseLettersAndOkKeepsTheEditedClearSpan()
@@ -59,10 +59,12 @@ namespace SolmeVan.Tests.Forms
                     var span = CulvertRun.Field<TextBox>(form, "txtClearSpan");
                     Assert.Equal(main.m_oCulvertData.ClearSpan, float.Parse(span.Text));
                     span.Text = "14.5";
+                    CulvertRun.Field<TextBox>(form, "txtBridgeWidth").Text = "";
                     CulvertRun.Click(form, "btnOK");
                 }, CulvertRun.Menu(main, "culvertPropertiesToolStripMenuItem").PerformClick);
 
                 Assert.Equal(14.5f, main.m_oCulvertData.ClearSpan);
+                Assert.Equal(0f, main.m_oCulvertData.BridgeWidth);
             }
             finally { CulvertRun.Close(main); }
         }

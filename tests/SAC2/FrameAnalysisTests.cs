@@ -188,6 +188,27 @@ namespace SolmeVan.Tests.SAC2
         }
 
         [Fact]
+        public void MemberSkewedInAllThreeAxesGetsAnOrthonormalRotationAlongIt()
+        {
+            InputData m = Frame(new double[,] { { 0, 0, 0 }, { 3, 4, 12 } }, new[,] { { 0, 1, 0 } }, new[] { Fixed, Free });
+            AnalysisModel model = new AnalysisModel();
+
+            new StructuralAnalysisCore().ThreeD_Frame_Build_AnalysisModel(m, ref model);
+
+            for (int a = 0; a < 3; a++)
+            {
+                for (int b = 0; b < 3; b++)
+                {
+                    double dot = 0;
+                    for (int k = 0; k < 3; k++)
+                        dot += model.T[a, k, 0] * model.T[b, k, 0];
+                    Near(a == b ? 1 : 0, dot);
+                }
+                Near(new[] { 3, 4, 12 }[a] / 13.0, model.T[0, a, 0]);
+            }
+        }
+
+        [Fact]
         public void ShearReleaseAtTheJEndWithBothEndMomentsReleasedIsRefused()
         {
             // Local z shear at j (8) with moments about y at both ends (4, 10) leaves w unresisted.

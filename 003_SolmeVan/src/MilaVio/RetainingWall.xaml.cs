@@ -45,10 +45,10 @@ namespace MilaVio
 
             for (int i = iRowGroup; i < eRowGroup; i++)
             {
-                iRow = Math.Max(0, Math.Min(myTable.RowGroups[i].Rows.Count(), iRow));
-                eRow = Math.Max(0, Math.Min(myTable.RowGroups[i].Rows.Count(), eRow));
+                int firstRow = Math.Max(0, Math.Min(myTable.RowGroups[i].Rows.Count(), iRow));
+                int endRow = Math.Max(0, Math.Min(myTable.RowGroups[i].Rows.Count(), eRow));
 
-                for (int o = iRow; o < eRow; o++)
+                for (int o = firstRow; o < endRow; o++)
                 {
                     int sumCol = 0;
                     foreach (TableCell c in myTable.RowGroups[i].Rows[o].Cells)

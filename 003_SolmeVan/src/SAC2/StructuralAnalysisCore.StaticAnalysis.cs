@@ -215,9 +215,8 @@ namespace SAC2
 		}
 
         /// <summary>
-        /// The components are divided by the length projected on the X-Y plane, not by the 3D
-        /// length. Example: DX = 3, DY = 4, DZ = 12 gives (0.6, 0.8, 2.4). A vertical pair gives
-        /// D12 = 0.
+        /// The components are divided by the 3D length. Example: DX = 3, DY = 4, DZ = 12 gives
+        /// (3/13, 4/13, 12/13).
         /// </summary>
         public double[] ElementDC(int i, int j, double[,] XYZ)
         {
@@ -228,7 +227,7 @@ namespace SAC2
             double DZ = XYZ[j, 2] - XYZ[i, 2];
 
             double D12;
-            D12 = Math.Sqrt(DX * DX + DY * DY);
+            D12 = Math.Sqrt(DX * DX + DY * DY + DZ * DZ);
 
             eldc[0] = DX / D12;
             eldc[1] = DY / D12;
@@ -915,14 +914,14 @@ namespace SAC2
 
                         partialSliceOfTransform[1, 0] = (-cx * cz * Math.Sin(beta) - cy * Math.Cos(beta)) / d2;
                         // C29 cell
-                        partialSliceOfTransform[1, 1] = (-cx_ * cz * Math.Sin(beta) + cx * Math.Cos(beta)) / d2;
+                        partialSliceOfTransform[1, 1] = (-cy * cz * Math.Sin(beta) + cx * Math.Cos(beta)) / d2;
                         // C30 cell
                         partialSliceOfTransform[1, 2] = Math.Sin(beta) * d2;
                         // C31 cell
 
                         partialSliceOfTransform[2, 0] = (-cx * cz * Math.Cos(beta) + cy * Math.Sin(beta)) / d2;
                         // C33 cell
-                        partialSliceOfTransform[2, 1] = (-cy_ * cz * Math.Cos(beta) - cx * Math.Sin(beta)) / d2;
+                        partialSliceOfTransform[2, 1] = (-cy * cz * Math.Cos(beta) - cx * Math.Sin(beta)) / d2;
                         // C34 cell
                         partialSliceOfTransform[2, 2] = Math.Cos(beta) * d2;
                         // C35 cell

@@ -207,8 +207,8 @@ namespace SolmeVan {
                     case 1:
                     case 2:
                     case 4:
-                        gv.Results.famp[index3] = gv.Results.faldmp[5];
-                        gv.Results.famn[index3] = gv.Results.faldmn[5];
+                        gv.Results.famp[index3] = gv.Results.faldmp[5 + I5];
+                        gv.Results.famn[index3] = gv.Results.faldmn[5 + I5];
                         break;
                 }
 

@@ -1541,7 +1541,7 @@ namespace SolmeVan
                 transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
 
 
-                for (int ii = 0; ii < _culvert.NumberOfBoxes; ii++)
+                for (int ii = 0; ii < _culvert.NumberOfBoxes - 1; ii++)
                 {
                     // Centre line of interior wall ii. Example: exterior wall 8, span 72, interior
                     // wall 8 give 84 for ii = 0, the middle of the wall spanning 80..88.
@@ -1593,7 +1593,7 @@ namespace SolmeVan
                 mainDiameterNest = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, mainInt.NestSize / 100d);
                 transDiameter = AbstractReinforcement.Diameter((Types)_culvert.ReinforcementType, (Specification)spec, transInt.Size / 100d);
 
-                for (int ii = 0; ii < _culvert.NumberOfBoxes; ii++)
+                for (int ii = 0; ii < _culvert.NumberOfBoxes - 1; ii++)
                 {
                     var transOffset = _culvert.ExteriorWallThickness + (ii + 1) * (_culvert.ClearSpan * 12 + _culvert.InteriorWallThickness) - _culvert.InteriorWallThickness / 2;
 

@@ -230,6 +230,8 @@ namespace SolmeVan
             txtBottomHaunchY_Leave(sender, e);
             txtCulvertSkewAngle_Leave(sender, e);
 
+            if (string.IsNullOrWhiteSpace(txtBridgeWidth.Text))
+                txtBridgeWidth.Text = "0.0";
             m_oCulvertData.BridgeWidth = Convert.ToSingle(txtBridgeWidth.Text) / (float)oUnits.ft_to_m;
 
             // to avoid exceptions inthe next lines

@@ -122,7 +122,7 @@ namespace SolmeVan.Critical_Sections
 			gv.Steel.x1 = ((BottomHaunchX <= BottomHaunchY) ? BottomHaunchY : (BottomHaunchY - num));
 			value = ((gv.Steel.x1 > 0.0) ? gv.Steel.x1 : 0.0);
 			gv.CriticleSec.dn8 = (0.5 * gv.AnalysisModel.rCalcBotThick + value) / gv.AnalysisModel.rDesignHeight / 12.0;
-			gv.Steel.x1 = ((BottomHaunchX >= BottomHaunchY) ? BottomHaunchY : (BottomHaunchY - 0.5 * gv.AnalysisModel.rCalcBotThick));
+			gv.Steel.x1 = ((BottomHaunchX <= BottomHaunchY) ? BottomHaunchY : (BottomHaunchY - 0.5 * gv.AnalysisModel.rCalcBotThick));
 			value = ((gv.Steel.x1 > 0.0) ? gv.Steel.x1 : 0.0);
 			gv.CriticleSec.dn9 = (num + value) / gv.AnalysisModel.rDesignSpan / 12.0;
 			gv.CriticleSec.dn12 = ((nBoxes <= 1) ? gv.CriticleSec.dn9 : ((num2 + value) / gv.AnalysisModel.rDesignSpan / 12.0));
