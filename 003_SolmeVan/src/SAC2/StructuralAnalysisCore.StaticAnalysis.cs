@@ -902,9 +902,6 @@ namespace SAC2
                         // the branch below.
                         double beta = Math.Atan2(cy, cx);
 
-                        double cx_ = -cy / d2;
-                        double cy_ = cx / d2;
-
                         partialSliceOfTransform[0, 0] = cx;
                         // C25 cell
                         partialSliceOfTransform[0, 1] = cy;
